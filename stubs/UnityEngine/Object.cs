@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Object (the engine is not here): see README.md.
+namespace UnityEngine
+{
+	public class Object
+	{
+		public string name;
+	}
+}
