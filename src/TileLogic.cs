@@ -1,4 +1,5 @@
 using UnityEngine;
+using static TileInfo;
 
 /// <summary>
 /// Chooses wall, wall-top, border and shadow pieces for one cell from which neighbouring cells hold

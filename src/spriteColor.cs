@@ -1,0 +1,10 @@
+// The colouring ObjectSprite puts on a sprite.
+
+public enum spriteColor
+{
+	None,
+	Flash,
+	Highlight,
+	ItemHighlight,
+	RedHighlight
+}

@@ -1,0 +1,17 @@
+// The material of a wall tile (TileData.wallMaterial).
+
+public enum wallMaterialType
+{
+	None,
+	Normal,
+	Wood,
+	Steel,
+	Glass,
+	Bars,
+	BarbedWire,
+	Border,
+	Door,
+	DoorOpen,
+	Window,
+	LockdownWall
+}
