@@ -12,28 +12,8 @@ using UnityEngine.Networking.NetworkSystem;
 using Rewired;
 using UnityEngine.Networking.Types;
 
-public class Agent : PlayfieldObject
+public partial class Agent : PlayfieldObject
 {
-    public StatusEffects statusEffects;
-    public InvDatabase inventory;
-    public Brain brain;
-    public BrainUpdate brainUpdate;
-    public Combat combat;
-    public PathfindingAI pathfindingAI;
-    public Animator agentSpriteAnimator;
-    public int clientPing;
-    public string playerUniqueID { get; set; }
-    public int playerUniqueNum { get; set; }
-    public int isPlayer = 0;
-    public bool dead { get; set; }
-    public bool sleeping { get; set; }
-    public bool dancing { get; set; }
-    public int playerColor { get; set; }
-    public bool localPlayer;
-    public bool objectAgent;
-    public int quitOnLevel; // for big game
-    public AgentHitbox agentHitboxScript;
-    public TileData curTileData;
 
     /// <summary>
     /// Restart order matters: Start runs first, then brain, update and pathfinding. Object agents

@@ -4,12 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 
-public class ObjectMult : ObjectMultPlayfield
+public partial class ObjectMult : ObjectMultPlayfield
 {
-    [SyncVar]
-    public string equippedWeapon;
-
-    public Vector3 tempTeleportOldPos;
 
     [ClientRpc]
     public void RpcRemoveShakedownPerson(NetworkInstanceId myAgentID, int shakedownAmount)

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Networking;
 
-public class ObjectMult : ObjectMultPlayfield
+public partial class ObjectMult : ObjectMultPlayfield
 {
     public void TakeItemFromAgent(Agent myAgent, string itemName)
     {

@@ -1224,27 +1224,3 @@ public class ObjectVars : MonoBehaviour
 		return shiftLocation;
 	}
 }
-
-/// <summary>
-/// Per-name placement settings. Every field stays false, 0 or null unless ObjectVars.Awake sets it.
-/// SetInitialPos reads only moveUpSlightly from here.
-/// </summary>
-[System.Serializable]
-public class ObjectVar
-{
-	public string originalName;
-	public bool fourDirection;
-	public bool shiftTowardWallsExclusive;
-	public bool shiftTowardWalls;
-	public bool faceAwayFromWalls;
-	public bool faceAwayFromWallsFlipEW;
-	public int initialSpawns;
-	public bool onFloor;
-	public float shiftAmountN;
-	public float shiftAmountS;
-	public float shiftAmountEW;
-	public bool moveUpSlightly;
-	public bool onShadowLayer;
-	public bool simpleObject;
-	public bool beneathPlayer;
-}

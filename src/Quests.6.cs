@@ -2,17 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class Quests : MonoBehaviour
+public partial class Quests : MonoBehaviour
 {
-	private GameController gc;
-
-	public bool floorComplete;
-
-	private Chunk chosenChunk;
-
-	public Quest twitchQuest;
-
-	public List<Quest> mainQuestList;
 
 	/// <summary>
 	/// An Escort target joins the accepting player's party and follows them. Rescue and FreeSlave

@@ -1,0 +1,25 @@
+public enum bulletStatus
+{
+	None,
+	Normal,
+	Revolver,
+	Shotgun,
+	Laser,
+	Rocket,
+	Fire,
+	Fireball,
+	Dart,
+	Tranquilizer,
+	Taser,
+	Water,
+	Water2,
+	WaterPistol,
+	FireExtinguisher,
+	FreezeRay,
+	GhostBlaster,
+	LeafBlower,
+	MindControl,
+	ResearchGun,
+	Shrink,
+	ZombieSpit
+}

@@ -1,0 +1,11 @@
+public enum buttonType
+{
+	Attack,
+	Interact,
+	Inventory,
+	Cancel,
+	Quests,
+	SpecialAbility,
+	Stats,
+	UseHealth
+}

@@ -1,0 +1,15 @@
+public enum dangerSizeType
+{
+	None,
+	Normal,
+	Medium,
+	Large,
+	Huge,
+	Varied,
+	ChunkSize,
+	ChunkSizePlus,
+	HoleSize,
+	ConveyorBeltSize,
+	AnnoyedAgent,
+	Spooked
+}

@@ -1,0 +1,22 @@
+public enum dangerStatus
+{
+	None,
+	ReallyMinor,
+	Minor,
+	MajorMinor,
+	Major,
+	Fire,
+	FireSpewer,
+	Gas,
+	Haunting,
+	Hole,
+	Prison,
+	SawBlade,
+	Stop,
+	Targeted,
+	Tracks,
+	Water,
+	ConveyorBelt,
+	BadMusic1,
+	BadMusic2
+}

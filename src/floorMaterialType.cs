@@ -1,0 +1,5 @@
+public enum floorMaterialType
+{
+	None,
+	Normal
+}

@@ -1,0 +1,7 @@
+public enum goalStatus
+{
+	Inactive,
+	Active,
+	Completed,
+	Failed
+}

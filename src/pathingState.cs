@@ -1,0 +1,6 @@
+public enum pathingState
+{
+	NoPath,
+	HasPath,
+	Failed
+}

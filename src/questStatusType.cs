@@ -1,0 +1,9 @@
+public enum questStatusType
+{
+	None,
+	NotAccepted,
+	Accepted,
+	Completed,
+	Done,
+	Failed
+}

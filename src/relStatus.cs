@@ -1,0 +1,10 @@
+public enum relStatus
+{
+	Neutral,
+	Friendly,
+	Loyal,
+	Aligned,
+	Submissive,
+	Annoyed,
+	Hostile
+}

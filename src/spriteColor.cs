@@ -1,0 +1,8 @@
+public enum spriteColor
+{
+	None,
+	Highlight,
+	ItemHighlight,
+	RedHighlight,
+	Flash
+}

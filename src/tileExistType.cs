@@ -1,0 +1,7 @@
+public enum tileExistType
+{
+	None,
+	SameType,
+	Shadow,
+	ShadowOtherWall
+}

@@ -1,0 +1,15 @@
+public enum wallMaterialType
+{
+	None,
+	Normal,
+	Wood,
+	Steel,
+	Glass,
+	Bars,
+	BarbedWire,
+	Border,
+	Door,
+	DoorOpen,
+	Window,
+	LockdownWall
+}

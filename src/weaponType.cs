@@ -1,0 +1,6 @@
+public enum weaponType
+{
+	WeaponMelee,
+	WeaponProjectile,
+	WeaponThrown
+}
