@@ -324,19 +324,19 @@ public class CloneMachine : ObjectReal
         TileData tileDataW = gc.tileInfo.GetTileData(cloneSpotW);
         // Checks one tile (0.64) away in the order S, N, E, W and uses the first spot without a
         // wall.
-        if (tileDataS.wallMaterial == TileData.WallMaterial.NA)
+        if (tileDataS.wallMaterial == wallMaterialType.None)
         {
             cloneSpot = cloneSpotS;
         }
-        else if (tileDataN.wallMaterial == TileData.WallMaterial.NA)
+        else if (tileDataN.wallMaterial == wallMaterialType.None)
         {
             cloneSpot = cloneSpotN;
         }
-        else if (tileDataE.wallMaterial == TileData.WallMaterial.NA)
+        else if (tileDataE.wallMaterial == wallMaterialType.None)
         {
             cloneSpot = cloneSpotE;
         }
-        else if (tileDataW.wallMaterial == TileData.WallMaterial.NA)
+        else if (tileDataW.wallMaterial == wallMaterialType.None)
         {
             cloneSpot = cloneSpotW;
         }

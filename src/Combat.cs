@@ -197,7 +197,7 @@ public class Combat : MonoBehaviour {
 
                 if (!agent.dead) {
                     if (!agent.localPlayer) {
-                        if (tData.wallMaterial == WallType.NA || tData.destroyedWall) {
+                        if (tData.wallMaterial == wallMaterialType.None || tData.destroyedWall) {
                             agent.networkTransform.enabled = false;
                         } else {
                             canLerpPos = false;

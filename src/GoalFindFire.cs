@@ -32,7 +32,7 @@ public class GoalFindFire : Goal
 		// Within 0.96 units, the fire counts as reached with 360-degree sight, or without it when
 		// the fire's tile holds a wall.
 		if (Vector2.Distance (agent.tr.position, fire.tr.position) < 0.96f) {
-			if (agent.movement.HasLOSObject(fire, "360") || fire.curTileData.wallMaterial != WallMaterial.NoWall) {
+			if (agent.movement.HasLOSObject(fire, "360") || fire.curTileData.wallMaterial != wallMaterialType.None) {
 				brain.RemoveAllSubgoals (this);
 			}
 		}

@@ -23,7 +23,7 @@ public class GoalFleeDanger : Goal
 		// danger, ignores fire spewers. Other cases keep the current setting.
 		if (dangerType == "Gas") {
 			agent.SetTraversable ("NoLasers");
-		} else if (agent.prisoner == 0 && agent.curTileData.floorMaterial != FloorMaterial.NoFloor) {
+		} else if (agent.prisoner == 0 && agent.curTileData.floorMaterial != floorMaterialType.None) {
 			agent.SetTraversable ("IgnoreFireSpewer");
 		} else if (dangerType == "Prison") {
 			agent.SetTraversable ("IgnoreFireSpewer");

@@ -16,7 +16,7 @@ public class GoalPathTo: Goal
 
         agent.SetFinalDestPosition(pathToPosition);
         agent.SetFinalDestObject(null);
-        agent.pathing = AgentMotor.pathingType.PATHING_YES;
+        agent.pathing = (int)pathingState.HasPath;
     }
 
     public override void Process()
@@ -25,9 +25,9 @@ public class GoalPathTo: Goal
 
         // Pathing is re-asserted every tick, but a failed state is left alone so the check below
         // can report Failed.
-        if(agent.pathing != AgentMotor.pathingType.PATHING_FAILED)
+        if(agent.pathing != (int)pathingState.Failed)
         {
-            agent.pathing = AgentMotor.pathingType.PATHING_YES;
+            agent.pathing = (int)pathingState.HasPath;
         }
 
         // Distance is measured in 2D, so any z difference is ignored.
@@ -47,7 +47,7 @@ public class GoalPathTo: Goal
         }
         else
         {
-            if(agent.pathing == AgentMotor.pathingType.PATHING_FAILED)
+            if(agent.pathing == (int)pathingState.Failed)
             {
                 SetGoalState("Failed");
             }
@@ -58,7 +58,7 @@ public class GoalPathTo: Goal
     {
         base.Terminate();
 
-        agent.pathing = AgentMotor.pathingType.START;
+        agent.pathing = (int)pathingState.NoPath;
 		agent.movement.PathStop();
         agent.investigatingCrime = false;
     }

@@ -17,7 +17,7 @@ public class GoalPathToAgent: Goal
 
         agent.SetFinalDestPosition(pathToAgent.curPosition);
         agent.SetFinalDestObject(pathToAgent);
-        agent.pathing = AgentMotor.pathingType.PATHING_YES;
+        agent.pathing = (int)pathingState.HasPath;
     }
 
     public override void Process()
@@ -56,9 +56,9 @@ public class GoalPathToAgent: Goal
                 agent.SetFinalDestObject(counter);
 
                 // A failed path is kept rather than overwritten, so the goal can report Failed.
-                if(agent.pathing != AgentMotor.pathingType.PATHING_FAILED)
+                if(agent.pathing != (int)pathingState.Failed)
                 {
-                    agent.pathing = AgentMotor.pathingType.PATHING_YES;
+                    agent.pathing = (int)pathingState.HasPath;
                 }
 
                 // Arrival uses the tighter 0.32 radius, not the 0.72 used by position goals.
@@ -68,7 +68,7 @@ public class GoalPathToAgent: Goal
                 }
                 else
                 {
-                    if(agent.pathing == AgentMotor.pathingType.PATHING_FAILED)
+                    if(agent.pathing == (int)pathingState.Failed)
                     {
                         SetGoalState("Failed");
                     }
@@ -80,9 +80,9 @@ public class GoalPathToAgent: Goal
                 agent.SetFinalDestPosition(pathToAgent.curPosition);
                 agent.SetFinalDestObject(pathToAgent);
 
-                if(agent.pathing != AgentMotor.pathingType.PATHING_FAILED)
+                if(agent.pathing != (int)pathingState.Failed)
                 {
-                    agent.pathing = AgentMotor.pathingType.PATHING_YES;
+                    agent.pathing = (int)pathingState.HasPath;
                 }
 
                 if(Vector2.Distance(agent.tr.position, pathToAgent.tr.position) <= 0.32f)
@@ -91,7 +91,7 @@ public class GoalPathToAgent: Goal
                 }
                 else
                 {
-                    if(agent.pathing == AgentMotor.pathingType.PATHING_FAILED)
+                    if(agent.pathing == (int)pathingState.Failed)
                     {
                         SetGoalState("Failed");
                     }
@@ -103,9 +103,9 @@ public class GoalPathToAgent: Goal
             agent.SetFinalDestPosition(pathToAgent.curPosition);
             agent.SetFinalDestObject(pathToAgent);
 
-            if(agent.pathing != AgentMotor.pathingType.PATHING_FAILED)
+            if(agent.pathing != (int)pathingState.Failed)
             {
-                agent.pathing = AgentMotor.pathingType.PATHING_YES;
+                agent.pathing = (int)pathingState.HasPath;
             }
 
             if(Vector2.Distance(agent.tr.position, pathToAgent.tr.position) <= 0.32f)
@@ -114,7 +114,7 @@ public class GoalPathToAgent: Goal
             }
             else
             {
-                if(agent.pathing == AgentMotor.pathingType.PATHING_FAILED)
+                if(agent.pathing == (int)pathingState.Failed)
                 {
                     SetGoalState("Failed");
                 }
@@ -126,7 +126,7 @@ public class GoalPathToAgent: Goal
     {
         base.Terminate();
 
-        agent.pathing = AgentMotor.pathingType.START;
+        agent.pathing = (int)pathingState.NoPath;
 		agent.movement.PathStop();
     }
 

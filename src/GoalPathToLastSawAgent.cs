@@ -20,7 +20,7 @@ public class GoalPathToLastSawAgent: Goal
         rel = agent.relationships.GetRelationship(pathToAgent);
 
         agent.SetFinalDestPosition(rel.lastSawPosition);
-        agent.pathing = AgentMotor.pathingType.PATHING_YES;
+        agent.pathing = (int)pathingState.HasPath;
 
     }
 
@@ -38,9 +38,9 @@ public class GoalPathToLastSawAgent: Goal
             agent.SetFinalDestPosition(rel.lastSawPosition);
         }
 
-        if (agent.pathing != AgentMotor.pathingType.PATHING_FAILED)
+        if (agent.pathing != (int)pathingState.Failed)
         {
-            agent.pathing = AgentMotor.pathingType.PATHING_YES;
+            agent.pathing = (int)pathingState.HasPath;
         }
 
         if (Vector2.Distance(agent.tr.position, rel.lastSawPosition) <= 0.96f)
@@ -49,14 +49,14 @@ public class GoalPathToLastSawAgent: Goal
         }
         else
         {
-            if (agent.pathing == AgentMotor.pathingType.PATHING_FAILED)
+            if (agent.pathing == (int)pathingState.Failed)
             {
                 SetGoalState("Failed");
             }
         }
         // Once the target is in sight again while still pathing, this subgoal removes itself from
         // the parent goal.
-        if(agent.pathing == AgentMotor.pathingType.PATHING_YES)
+        if(agent.pathing == (int)pathingState.HasPath)
         {
             if(rel.HasLOS(""))
             {
@@ -70,7 +70,7 @@ public class GoalPathToLastSawAgent: Goal
     {
         base.Terminate();
 
-        agent.pathing = AgentMotor.pathingType.START;
+        agent.pathing = (int)pathingState.NoPath;
 		agent.movement.PathStop();
     }
 

@@ -16,7 +16,7 @@ public class GoalPathToObject: Goal
 
         agent.SetFinalDestPosition(pathToObject.curPosition);
 		agent.SetFinalDestObject(pathToObject);
-        agent.pathing = AgentMotor.pathingType.PATHING_YES;
+        agent.pathing = (int)pathingState.HasPath;
     }
 
     public override void Process()
@@ -28,9 +28,9 @@ public class GoalPathToObject: Goal
         agent.SetFinalDestPosition(pathToObject.curPosition);
 		agent.SetFinalDestObject(pathToObject);
 
-        if(agent.pathing != AgentMotor.pathingType.PATHING_FAILED)
+        if(agent.pathing != (int)pathingState.Failed)
         {
-            agent.pathing = AgentMotor.pathingType.PATHING_YES;
+            agent.pathing = (int)pathingState.HasPath;
         }
 
         // A null object counts as completed rather than failed.
@@ -43,7 +43,7 @@ public class GoalPathToObject: Goal
             }
             else
             {
-                if(agent.pathing == AgentMotor.pathingType.PATHING_FAILED)
+                if(agent.pathing == (int)pathingState.Failed)
                 {
                     SetGoalState("Failed");
                 }
@@ -60,7 +60,7 @@ public class GoalPathToObject: Goal
     {
         base.Terminate();
 
-        agent.pathing = AgentMotor.pathingType.START;
+        agent.pathing = (int)pathingState.NoPath;
 		agent.movement.PathStop();
     }
 

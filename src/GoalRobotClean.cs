@@ -42,7 +42,7 @@ public class GoalRobotClean: Goal
         {
             // Within 1.28 the walk is dropped early, leaving the clean subgoal to run; this is
             // wider than the 0.96 that PathToObject uses.
-            if(agent.pathing == AgentMotor.pathingType.PATHING_YES && Vector2.Distance(agent.tr.position, cleaningObject.tr.position) <= 1.28f)
+            if(agent.pathing == (int)pathingState.HasPath && Vector2.Distance(agent.tr.position, cleaningObject.tr.position) <= 1.28f)
             {
                 brain.TerminateSubgoalType(this, "PathToObject");
                 brain.RemoveSubgoalType(this, "PathToObject");

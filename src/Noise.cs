@@ -326,7 +326,7 @@ public class Noise : PlayfieldObject
 					}
 				}
 				if (agentt.startingChunk == door.startingChunk && door.owner == agentt.ownerID && 
-					agentt.dead == false && agentt.prisoner == 0 && agentt.curTileData.floorMaterial != TileInfo.FloorMaterial.None && okToGo2) {
+					agentt.dead == false && agentt.prisoner == 0 && agentt.curTileData.floorMaterial != floorMaterialType.None && okToGo2) {
 					float newDistance = Vector2.Distance (agentt.tr.position, door.tr.position);
 					// A quest giver or ender ends the search at once. Otherwise the nearest agent
 					// wins, and during "Lockdown" only a quest agent can be picked.
@@ -360,7 +360,7 @@ public class Noise : PlayfieldObject
 				if (closestAgent.startingChunk == window.startingChunk && window.owner == closestAgent.ownerID && 
 					window.prisonObject == closestAgent.prisoner && 
 					(closestAgent.sleeping == false || volume >= 3 || type2 != "RapOnWindow") && 
-					closestAgent.dead == false && closestAgent.curTileData.floorMaterial != TileInfo.FloorMaterial.None) {
+					closestAgent.dead == false && closestAgent.curTileData.floorMaterial != floorMaterialType.None) {
 					float newDistance = Vector2.Distance (closestAgent.tr.position, window.tr.position);
 					float distToWindowHelper = Vector2.Distance (closestAgent.tr.position, windowHelper.tr.position);
 					// The agent must be nearer the helper than the window, and not already claimed

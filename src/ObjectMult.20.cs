@@ -345,7 +345,7 @@ public partial class ObjectMult : ObjectMultPlayfield {
 						TileData tileData = gc.tileInfo.GetTileData (agent.tr.position);
 						bool flag2 = true;
 						if (!agent.dead) {
-							if (tileData.wallMaterial == WallMaterial.undefined || tileData.destroyedWall) {
+							if (tileData.wallMaterial == wallMaterialType.None || tileData.destroyedWall) {
 								agent.networkTransform.enabled = false;
 							} else {
 								flag2 = false;
@@ -389,7 +389,7 @@ public partial class ObjectMult : ObjectMultPlayfield {
 					if (oma.networkTransformOff != oma.previousNetworkTransformOff) {
 						if (gc.loadComplete && agent.isPlayer == 0) {
 							TileData tileData2 = gc.tileInfo.GetTileData (agent.tr.position);
-							if (tileData2.wallMaterial == WallMaterial.undefined || tileData2.destroyedWall || !oma.networkTransformOff) {
+							if (tileData2.wallMaterial == wallMaterialType.None || tileData2.destroyedWall || !oma.networkTransformOff) {
 								oma.previousNetworkTransformOff = oma.networkTransformOff;
 								agent.networkTransform.enabled = !oma.networkTransformOff;
 							}

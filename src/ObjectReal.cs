@@ -2454,7 +2454,7 @@ public class ObjectReal : PlayfieldObject
                 // Each side is probed one tile (0.64) away, using the position left by the earlier
                 // shifts. Each probe has its own try so one failed lookup does not stop the rest.
                 // An empty myDir allows all four.
-                if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y + 0.64f)).wallMaterial) != (int)TileData.WallMaterial.noWall)
+                if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y + 0.64f)).wallMaterial) != (int)wallMaterialType.None)
                 {
                     if ((myDir == "" || myDir == "S"))
                     {
@@ -2467,7 +2467,7 @@ public class ObjectReal : PlayfieldObject
             }
             try
             {
-                if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y - 0.64f)).wallMaterial) != (int)TileData.WallMaterial.noWall)
+                if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y - 0.64f)).wallMaterial) != (int)wallMaterialType.None)
                 {
                     if ((myDir == "" || myDir == "N"))
                     {
@@ -2483,7 +2483,7 @@ public class ObjectReal : PlayfieldObject
             }
             try
             {
-                if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y)).wallMaterial) != (int)TileData.WallMaterial.noWall)
+                if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y)).wallMaterial) != (int)wallMaterialType.None)
                 {
                     if ((myDir == "" || myDir == "E"))
                     {
@@ -2496,7 +2496,7 @@ public class ObjectReal : PlayfieldObject
             }
             try
             {
-                if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y)).wallMaterial) != (int)TileData.WallMaterial.noWall)
+                if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y)).wallMaterial) != (int)wallMaterialType.None)
                 {
                     if ((myDir == "" || myDir == "W"))
                     {
@@ -2555,19 +2555,19 @@ public class ObjectReal : PlayfieldObject
             }
             // Moves at most once. N or S allows only vertical moves and E or W only horizontal
             // ones. Probes run in the order above, below, left, right.
-            if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y + 0.64f)).wallMaterial) != (int)TileData.WallMaterial.noWall && (tempDir == "N" || tempDir == "S"))
+            if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y + 0.64f)).wallMaterial) != (int)wallMaterialType.None && (tempDir == "N" || tempDir == "S"))
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y + shiftAmountN, transform.position.z);
             }
-            else if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y - 0.64f)).wallMaterial) != (int)TileData.WallMaterial.noWall && (tempDir == "N" || tempDir == "S"))
+            else if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y - 0.64f)).wallMaterial) != (int)wallMaterialType.None && (tempDir == "N" || tempDir == "S"))
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y - shiftAmountS, transform.position.z);
             }
-            else if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y)).wallMaterial) != (int)TileData.WallMaterial.noWall && (tempDir == "E" || tempDir == "W"))
+            else if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y)).wallMaterial) != (int)wallMaterialType.None && (tempDir == "E" || tempDir == "W"))
             {
                 transform.position = new Vector3(transform.position.x - shiftAmountEW, transform.position.y, transform.position.z);
             }
-            else if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y)).wallMaterial) != (int)TileData.WallMaterial.noWall && (tempDir == "E" || tempDir == "W"))
+            else if (((int)gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y)).wallMaterial) != (int)wallMaterialType.None && (tempDir == "E" || tempDir == "W"))
             {
                 transform.position = new Vector3(transform.position.x + shiftAmountEW, transform.position.y, transform.position.z);
             }

@@ -941,8 +941,8 @@ public class ObjectVars : MonoBehaviour
 	{
 		TileData tileData = gc.tileInfo.GetTileData(new Vector2(newPosX, newPosY));
 		// A tile counts as a wall whenever wallMaterialOriginal is anything other than
-		// WallMaterial.None.
-		if (tileData.wallMaterialOriginal != WallMaterial.None)
+		// wallMaterialType.None.
+		if (tileData.wallMaterialOriginal != wallMaterialType.None)
 		{
 			return true;
 		}

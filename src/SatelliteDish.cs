@@ -345,19 +345,19 @@ public class SatelliteDish : ObjectReal
                 TileData rightTD = gc.tileInfo.GetTileData(rightPos);
                 TileData leftTD = gc.tileInfo.GetTileData(leftPos);
 
-                if (upTD.wallMaterial == TileData.WallMaterial.Air)
+                if (upTD.wallMaterial == wallMaterialType.None)
                 {
                     alienTile = upPos;
                 }
-                else if (downTD.wallMaterial == TileData.WallMaterial.Air)
+                else if (downTD.wallMaterial == wallMaterialType.None)
                 {
                     alienTile = downPos;
                 }
-                else if (rightTD.wallMaterial == TileData.WallMaterial.Air)
+                else if (rightTD.wallMaterial == wallMaterialType.None)
                 {
                     alienTile = rightPos;
                 }
-                else if (leftTD.wallMaterial == TileData.WallMaterial.Air)
+                else if (leftTD.wallMaterial == wallMaterialType.None)
                 {
                     alienTile = leftPos;
                 }

@@ -31,19 +31,19 @@ public partial class SpawnerMain : MonoBehaviour
 
         // Neighbours are tried in a fixed order: y − 0.64, then y + 0.64, then x + 0.64, then x −
         // 0.64. The first tile with no wall material wins.
-        if (dataU.wallMaterial == WallMaterial.None)
+        if (dataU.wallMaterial == wallMaterialType.None)
         {
             spawnPos = nodeUp;
         }
-        else if (dataD.wallMaterial == WallMaterial.None)
+        else if (dataD.wallMaterial == wallMaterialType.None)
         {
             spawnPos = nodeDown;
         }
-        else if (dataR.wallMaterial == WallMaterial.None)
+        else if (dataR.wallMaterial == wallMaterialType.None)
         {
             spawnPos = nodeRight;
         }
-        else if (dataL.wallMaterial == WallMaterial.None)
+        else if (dataL.wallMaterial == wallMaterialType.None)
         {
             spawnPos = nodeLeft;
         }

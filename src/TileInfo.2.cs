@@ -195,7 +195,7 @@ public partial class TileInfo : MonoBehaviour
     /// wallMaterialOffsetTop of the tile one row below. For example, ME with an offset of 64 draws
     /// 66.
     /// </summary>
-    public void setWallBorderN(int x, int y, TileInfo.borderType myType)
+    public void setWallBorderN(int x, int y, borderType myType)
     {
         if (this.dynamicWallTops)
         {
@@ -240,7 +240,7 @@ public partial class TileInfo : MonoBehaviour
                 int layer = 1;
                 switch (myType)
                 {
-                case TileInfo.borderType.None:
+                case borderType.None:
                     // -1 is the empty tile. Clearing is skipped when the layer is already empty.
                     if (tilemap.GetTile(tileX, tileY, layer) != -1)
                     {
@@ -248,25 +248,25 @@ public partial class TileInfo : MonoBehaviour
                     }
                     break;
                 // Border types not listed in the switch leave the layer unchanged.
-                case TileInfo.borderType.All:
+                case borderType.All:
                     tilemap.SetTile(tileX, tileY, layer, myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.M:
+                case borderType.M:
                     tilemap.SetTile(tileX, tileY, layer, 1 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.ME:
+                case borderType.ME:
                     tilemap.SetTile(tileX, tileY, layer, 2 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.MW:
+                case borderType.MW:
                     tilemap.SetTile(tileX, tileY, layer, 3 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.E:
+                case borderType.E:
                     tilemap.SetTile(tileX, tileY, layer, 4 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.W:
+                case borderType.W:
                     tilemap.SetTile(tileX, tileY, layer, 5 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.EW:
+                case borderType.EW:
                     tilemap.SetTile(tileX, tileY, layer, 6 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
                 }
@@ -289,7 +289,7 @@ public partial class TileInfo : MonoBehaviour
     /// <summary>
     /// Works like setWallBorderN but on layer 2, with bases 7 to 13.
     /// </summary>
-    public void setWallBorderS(int x, int y, TileInfo.borderType myType)
+    public void setWallBorderS(int x, int y, borderType myType)
     {
         if (this.dynamicWallTops)
         {
@@ -330,31 +330,31 @@ public partial class TileInfo : MonoBehaviour
                 int layer = 2;
                 switch (myType)
                 {
-                case TileInfo.borderType.None:
+                case borderType.None:
                     if (tilemap.GetTile(tileX, tileY, layer) != -1)
                     {
                         tilemap.SetTile(tileX, tileY, layer, -1);
                     }
                     break;
-                case TileInfo.borderType.All:
+                case borderType.All:
                     tilemap.SetTile(tileX, tileY, layer, 7 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.M:
+                case borderType.M:
                     tilemap.SetTile(tileX, tileY, layer, 8 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.ME:
+                case borderType.ME:
                     tilemap.SetTile(tileX, tileY, layer, 9 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.MW:
+                case borderType.MW:
                     tilemap.SetTile(tileX, tileY, layer, 10 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.E:
+                case borderType.E:
                     tilemap.SetTile(tileX, tileY, layer, 11 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.W:
+                case borderType.W:
                     tilemap.SetTile(tileX, tileY, layer, 12 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.EW:
+                case borderType.EW:
                     tilemap.SetTile(tileX, tileY, layer, 13 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
                 }
@@ -378,7 +378,7 @@ public partial class TileInfo : MonoBehaviour
     /// Layer 3. Only MS, MN and MAll draw, with bases 16, 15 and 14. Other types, such as All,
     /// leave the layer unchanged.
     /// </summary>
-    public void setWallBorderE(int x, int y, TileInfo.borderType myType)
+    public void setWallBorderE(int x, int y, borderType myType)
     {
         if (this.dynamicWallTops)
         {
@@ -419,19 +419,19 @@ public partial class TileInfo : MonoBehaviour
                 int layer = 3;
                 switch (myType)
                 {
-                case TileInfo.borderType.None:
+                case borderType.None:
                     if (tilemap.GetTile(tileX, tileY, layer) != -1)
                     {
                         tilemap.SetTile(tileX, tileY, layer, -1);
                     }
                     break;
-                case TileInfo.borderType.MS:
+                case borderType.MS:
                     tilemap.SetTile(tileX, tileY, layer, 16 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.MN:
+                case borderType.MN:
                     tilemap.SetTile(tileX, tileY, layer, 15 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.MAll:
+                case borderType.MAll:
                     tilemap.SetTile(tileX, tileY, layer, 14 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
                 }
@@ -454,7 +454,7 @@ public partial class TileInfo : MonoBehaviour
     /// <summary>
     /// Layer 4. Only MS, MN and MAll draw, with bases 23, 22 and 21.
     /// </summary>
-    public void setWallBorderW(int x, int y, TileInfo.borderType myType)
+    public void setWallBorderW(int x, int y, borderType myType)
     {
         if (this.dynamicWallTops)
         {
@@ -495,19 +495,19 @@ public partial class TileInfo : MonoBehaviour
                 int layer = 4;
                 switch (myType)
                 {
-                case TileInfo.borderType.None:
+                case borderType.None:
                     if (tilemap.GetTile(tileX, tileY, layer) != -1)
                     {
                         tilemap.SetTile(tileX, tileY, layer, -1);
                     }
                     break;
-                case TileInfo.borderType.MS:
+                case borderType.MS:
                     tilemap.SetTile(tileX, tileY, layer, 23 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.MN:
+                case borderType.MN:
                     tilemap.SetTile(tileX, tileY, layer, 22 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.MAll:
+                case borderType.MAll:
                     tilemap.SetTile(tileX, tileY, layer, 21 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
                 }
@@ -530,7 +530,7 @@ public partial class TileInfo : MonoBehaviour
     /// <summary>
     /// Layer 5. Only S draws, with base 29.
     /// </summary>
-    public void setWallBorderSideE(int x, int y, TileInfo.borderType myType)
+    public void setWallBorderSideE(int x, int y, borderType myType)
     {
         if (this.dynamicWallTops)
         {
@@ -571,13 +571,13 @@ public partial class TileInfo : MonoBehaviour
                 int layer = 5;
                 switch (myType)
                 {
-                case TileInfo.borderType.None:
+                case borderType.None:
                     if (tilemap.GetTile(tileX, tileY, layer) != -1)
                     {
                         tilemap.SetTile(tileX, tileY, layer, -1);
                     }
                     break;
-                case TileInfo.borderType.S:
+                case borderType.S:
                     tilemap.SetTile(tileX, tileY, layer, 29 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
                 }
@@ -600,7 +600,7 @@ public partial class TileInfo : MonoBehaviour
     /// <summary>
     /// Layer 6. Only S draws, with base 28.
     /// </summary>
-    public void setWallBorderSideW(int x, int y, TileInfo.borderType myType)
+    public void setWallBorderSideW(int x, int y, borderType myType)
     {
         if (this.dynamicWallTops)
         {
@@ -641,13 +641,13 @@ public partial class TileInfo : MonoBehaviour
                 int layer = 6;
                 switch (myType)
                 {
-                case TileInfo.borderType.None:
+                case borderType.None:
                     if (tilemap.GetTile(tileX, tileY, layer) != -1)
                     {
                         tilemap.SetTile(tileX, tileY, layer, -1);
                     }
                     break;
-                case TileInfo.borderType.S:
+                case borderType.S:
                     tilemap.SetTile(tileX, tileY, layer, 28 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
                 }
@@ -670,7 +670,7 @@ public partial class TileInfo : MonoBehaviour
     /// <summary>
     /// Layer 7. All, M, E and W draw, with bases 35 to 38.
     /// </summary>
-    public void setWallOverN(int x, int y, TileInfo.borderType myType)
+    public void setWallOverN(int x, int y, borderType myType)
     {
         if (this.dynamicWallTops)
         {
@@ -711,22 +711,22 @@ public partial class TileInfo : MonoBehaviour
                 int layer = 7;
                 switch (myType)
                 {
-                case TileInfo.borderType.None:
+                case borderType.None:
                     if (tilemap.GetTile(tileX, tileY, layer) != -1)
                     {
                         tilemap.SetTile(tileX, tileY, layer, -1);
                     }
                     break;
-                case TileInfo.borderType.All:
+                case borderType.All:
                     tilemap.SetTile(tileX, tileY, layer, 35 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.M:
+                case borderType.M:
                     tilemap.SetTile(tileX, tileY, layer, 36 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.E:
+                case borderType.E:
                     tilemap.SetTile(tileX, tileY, layer, 37 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.W:
+                case borderType.W:
                     tilemap.SetTile(tileX, tileY, layer, 38 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
                 }
@@ -749,7 +749,7 @@ public partial class TileInfo : MonoBehaviour
     /// <summary>
     /// Layer 8. All, M, E and W draw, with bases 42 to 45.
     /// </summary>
-    public void setWallOverS(int x, int y, TileInfo.borderType myType)
+    public void setWallOverS(int x, int y, borderType myType)
     {
         if (this.dynamicWallTops)
         {
@@ -790,22 +790,22 @@ public partial class TileInfo : MonoBehaviour
                 int layer = 8;
                 switch (myType)
                 {
-                case TileInfo.borderType.None:
+                case borderType.None:
                     if (tilemap.GetTile(tileX, tileY, layer) != -1)
                     {
                         tilemap.SetTile(tileX, tileY, layer, -1);
                     }
                     break;
-                case TileInfo.borderType.All:
+                case borderType.All:
                     tilemap.SetTile(tileX, tileY, layer, 42 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.M:
+                case borderType.M:
                     tilemap.SetTile(tileX, tileY, layer, 43 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.E:
+                case borderType.E:
                     tilemap.SetTile(tileX, tileY, layer, 44 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
-                case TileInfo.borderType.W:
+                case borderType.W:
                     tilemap.SetTile(tileX, tileY, layer, 45 + myTileArray[x, y - 1].wallMaterialOffsetTop);
                     break;
                 }
@@ -885,7 +885,7 @@ public partial class TileInfo : MonoBehaviour
         // first match wins. All eight present gives 1. A missing outer corner (the three
         // neighbours around it) gives 10 to 13. A missing single diagonal with all four sides
         // present gives 6 to 9. A missing side gives 2 to 5.
-        if (this.FloorExist(tileX + 1, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, TileInfo.tileExistType.SameType, layerNum))
+        if (this.FloorExist(tileX + 1, tileY + 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY + 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, tileExistType.SameType, layerNum))
         {
             this.setFloor(tileX, tileY, 1, layerNum);
         }
@@ -893,25 +893,25 @@ public partial class TileInfo : MonoBehaviour
         {
             // Outer corners are tested before single sides. A tile missing north, north-east and
             // east therefore gets 10, not the 2 a missing north alone would give.
-            if (!this.FloorExist(tileX + 1, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && !this.FloorExist(tileX + 1, tileY, TileInfo.tileExistType.SameType, layerNum) && !this.FloorExist(tileX, tileY + 1, TileInfo.tileExistType.SameType, layerNum))
+            if (!this.FloorExist(tileX + 1, tileY + 1, tileExistType.SameType, layerNum) && !this.FloorExist(tileX + 1, tileY, tileExistType.SameType, layerNum) && !this.FloorExist(tileX, tileY + 1, tileExistType.SameType, layerNum))
             {
                 this.setFloor(tileX, tileY, 10, layerNum);
             }
             else
             {
-                if (!this.FloorExist(tileX - 1, tileY, TileInfo.tileExistType.SameType, layerNum) && !this.FloorExist(tileX - 1, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && !this.FloorExist(tileX, tileY + 1, TileInfo.tileExistType.SameType, layerNum))
+                if (!this.FloorExist(tileX - 1, tileY, tileExistType.SameType, layerNum) && !this.FloorExist(tileX - 1, tileY + 1, tileExistType.SameType, layerNum) && !this.FloorExist(tileX, tileY + 1, tileExistType.SameType, layerNum))
                 {
                     this.setFloor(tileX, tileY, 11, layerNum);
                 }
                 else
                 {
-                    if (!this.FloorExist(tileX + 1, tileY, TileInfo.tileExistType.SameType, layerNum) && !this.FloorExist(tileX + 1, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && !this.FloorExist(tileX, tileY - 1, TileInfo.tileExistType.SameType, layerNum))
+                    if (!this.FloorExist(tileX + 1, tileY, tileExistType.SameType, layerNum) && !this.FloorExist(tileX + 1, tileY - 1, tileExistType.SameType, layerNum) && !this.FloorExist(tileX, tileY - 1, tileExistType.SameType, layerNum))
                     {
                         this.setFloor(tileX, tileY, 12, layerNum);
                     }
                     else
                     {
-                        if (!this.FloorExist(tileX, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && !this.FloorExist(tileX - 1, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && !this.FloorExist(tileX - 1, tileY, TileInfo.tileExistType.SameType, layerNum))
+                        if (!this.FloorExist(tileX, tileY - 1, tileExistType.SameType, layerNum) && !this.FloorExist(tileX - 1, tileY - 1, tileExistType.SameType, layerNum) && !this.FloorExist(tileX - 1, tileY, tileExistType.SameType, layerNum))
                         {
                             this.setFloor(tileX, tileY, 13, layerNum);
                         }
@@ -920,25 +920,25 @@ public partial class TileInfo : MonoBehaviour
                             // Each test from here on also needs all four sides present, so only
                             // the named diagonal is missing: north-east gives 6, north-west 7,
                             // south-east 8 and south-west 9.
-                            if (!this.FloorExist(tileX + 1, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, TileInfo.tileExistType.SameType, layerNum))
+                            if (!this.FloorExist(tileX + 1, tileY + 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, tileExistType.SameType, layerNum))
                             {
                                 this.setFloor(tileX, tileY, 6, layerNum);
                             }
                             else
                             {
-                                if (!this.FloorExist(tileX - 1, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, TileInfo.tileExistType.SameType, layerNum))
+                                if (!this.FloorExist(tileX - 1, tileY + 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, tileExistType.SameType, layerNum))
                                 {
                                     this.setFloor(tileX, tileY, 7, layerNum);
                                 }
                                 else
                                 {
-                                    if (!this.FloorExist(tileX + 1, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, TileInfo.tileExistType.SameType, layerNum))
+                                    if (!this.FloorExist(tileX + 1, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, tileExistType.SameType, layerNum))
                                     {
                                         this.setFloor(tileX, tileY, 8, layerNum);
                                     }
                                     else
                                     {
-                                        if (!this.FloorExist(tileX - 1, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, TileInfo.tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, TileInfo.tileExistType.SameType, layerNum))
+                                        if (!this.FloorExist(tileX - 1, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY - 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX - 1, tileY, tileExistType.SameType, layerNum) && this.FloorExist(tileX, tileY + 1, tileExistType.SameType, layerNum) && this.FloorExist(tileX + 1, tileY, tileExistType.SameType, layerNum))
                                         {
                                             this.setFloor(tileX, tileY, 9, layerNum);
                                         }
@@ -947,25 +947,25 @@ public partial class TileInfo : MonoBehaviour
                                             // Single missing sides are checked in the order north,
                                             // south, east, west. A tile missing both north and
                                             // south, if no earlier test matched, gets 2.
-                                            if (!this.FloorExist(tileX, tileY + 1, TileInfo.tileExistType.SameType, layerNum))
+                                            if (!this.FloorExist(tileX, tileY + 1, tileExistType.SameType, layerNum))
                                             {
                                                 this.setFloor(tileX, tileY, 2, layerNum);
                                             }
                                             else
                                             {
-                                                if (!this.FloorExist(tileX, tileY - 1, TileInfo.tileExistType.SameType, layerNum))
+                                                if (!this.FloorExist(tileX, tileY - 1, tileExistType.SameType, layerNum))
                                                 {
                                                     this.setFloor(tileX, tileY, 3, layerNum);
                                                 }
                                                 else
                                                 {
-                                                    if (!this.FloorExist(tileX + 1, tileY, TileInfo.tileExistType.SameType, layerNum))
+                                                    if (!this.FloorExist(tileX + 1, tileY, tileExistType.SameType, layerNum))
                                                     {
                                                         this.setFloor(tileX, tileY, 4, layerNum);
                                                     }
                                                     else
                                                     {
-                                                        if (!this.FloorExist(tileX - 1, tileY, TileInfo.tileExistType.SameType, layerNum))
+                                                        if (!this.FloorExist(tileX - 1, tileY, tileExistType.SameType, layerNum))
                                                         {
                                                             this.setFloor(tileX, tileY, 5, layerNum);
                                                         }

@@ -167,12 +167,12 @@ public class Turret : ObjectReal
                     tr.rotation = Quaternion.Euler(0f, 0f, 90f);
                     // A wall at either side turns the turret diagonally and pulls it 0.16 toward
                     // that wall. Otherwise it only moves 0.16 down for N, or 0.14 up for S.
-                    if (gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y - 0.16f)).wallMaterial != Enums.WallMaterial.None)
+                    if (gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y - 0.16f)).wallMaterial != wallMaterialType.None)
                     {
                         tr.rotation = Quaternion.Euler(0f, 0f, 45f);
                         tr.position = new Vector3(tr.position.x - 0.16f, tr.position.y - 0.16f, tr.position.z);
                     }
-                    else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y - 0.16f)).wallMaterial != Enums.WallMaterial.None)
+                    else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y - 0.16f)).wallMaterial != wallMaterialType.None)
                     {
                         tr.rotation = Quaternion.Euler(0f, 0f, 135f);
                         tr.position = new Vector3(tr.position.x + 0.16f, tr.position.y - 0.16f, tr.position.z);
@@ -185,12 +185,12 @@ public class Turret : ObjectReal
 
                 case "S":
                     tr.rotation = Quaternion.Euler(0f, 0f, 270f);
-                    if (gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y - 0.16f)).wallMaterial != Enums.WallMaterial.None)
+                    if (gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y - 0.16f)).wallMaterial != wallMaterialType.None)
                     {
                         tr.rotation = Quaternion.Euler(0f, 0f, 315f);
                         tr.position = new Vector3(tr.position.x - 0.16f, tr.position.y + 0.14f, tr.position.z);
                     }
-                    else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y - 0.16f)).wallMaterial != Enums.WallMaterial.None)
+                    else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y - 0.16f)).wallMaterial != wallMaterialType.None)
                     {
                         tr.rotation = Quaternion.Euler(0f, 0f, 225f);
                         tr.position = new Vector3(tr.position.x + 0.16f, tr.position.y + 0.14f, tr.position.z);
@@ -594,7 +594,7 @@ public class Turret : ObjectReal
                 Agent thisAgent = gc.activeBrainAgentList[i];
                 if (isOpponent(thisAgent, true))
                 {
-                    if (thisAgent.curTileData.floorMaterial != Enums.FloorMaterial.None)
+                    if (thisAgent.curTileData.floorMaterial != floorMaterialType.None)
                     {
                         float dist = Vector2.Distance(thisAgent.curPosition, curPosition);
                         if (dist < 9)
