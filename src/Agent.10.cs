@@ -259,12 +259,12 @@ public partial class Agent : PlayfieldObject
         yield break;
     }
 
-    public IEnumerator ChangeJobBig(string newJob)
+    public IEnumerator ChangeJobBig(string newJob = null)
     {
         // The job changes 0.3 s after the call, and its code is recomputed from the string at that
         // moment.
         yield return new WaitForSeconds(0.3f);
-        this.jobBig = newJob;
+        this.jobBig = newJob ?? this.job;
         this.jobBigCode = this.GetJobCode(this.jobBig);
         yield break;
     }

@@ -1939,13 +1939,13 @@ public class ItemFunctions
                     bool consumeItem = true;
                     if (agent.statusEffects.hasTrait("ThiefToolsMayNotSubtract2"))
                     {
-                        if (gc.percentChance(agent.DetermineLuck(80, "ThiefToolsMayNotSubtract")))
+                        if (gc.percentChance(agent.DetermineLuck(80, "ThiefToolsMayNotSubtract", true)))
                         {
                             consumeItem = false;
                         }
                     } else if (agent.statusEffects.hasTrait("ThiefToolsMayNotSubtract"))
                     {
-                        if (gc.percentChance(agent.DetermineLuck(40, "ThiefToolsMayNotSubtract")))
+                        if (gc.percentChance(agent.DetermineLuck(40, "ThiefToolsMayNotSubtract", true)))
                         {
                             consumeItem = false;
                         }
@@ -2885,14 +2885,14 @@ public class ItemFunctions
                                     // bigger chance wins.
                                     if (agent.statusEffects.hasTrait("ThiefToolsMayNotSubtract2"))
                                     {
-                                        if (gc.percentChance(agent.DetermineLuck(80, "ThiefToolsMayNotSubtract")))
+                                        if (gc.percentChance(agent.DetermineLuck(80, "ThiefToolsMayNotSubtract", true)))
                                         {
                                             consumeItem = false;
                                         }
                                     }
                                     else if (agent.statusEffects.hasTrait("ThiefToolsMayNotSubtract"))
                                     {
-                                        if (gc.percentChance(agent.DetermineLuck(40, "ThiefToolsMayNotSubtract")))
+                                        if (gc.percentChance(agent.DetermineLuck(40, "ThiefToolsMayNotSubtract", true)))
                                         {
                                             consumeItem = false;
                                         }

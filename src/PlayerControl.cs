@@ -1893,7 +1893,7 @@ public class PlayerControl : MonoBehaviour
 	/// into five-slot arrays (0–4). When the aggregate is rebuilt, only status 1 counts as
 	/// blocking.
 	/// </summary>
-	public void SetCantPressGameplayButtons(string myType, int myStatus, int playerNum)
+	public void SetCantPressGameplayButtons(string myType, int myStatus, int playerNum = 0)
 	{
 		bool setAny = false;
 		switch (myType)
@@ -4107,7 +4107,7 @@ public class PlayerControl : MonoBehaviour
 	/// direction for one frame, then "None". The first pulse comes on the frame after the stick
 	/// leaves the dead zone, then repeats every 0.17 real seconds while held.
 	/// </summary>
-	public IEnumerator analogNEWSUpdate(int i)
+	public IEnumerator analogNEWSUpdate(int i = 0)
 	{
 		bool canDoUpdate = true;
 

@@ -493,7 +493,7 @@ public class SaveGame : MonoBehaviour
         return mySE;
     }
 
-    public void Invalidate(bool isMultiplayer)
+    public void Invalidate(bool isMultiplayer = false)
     {
         if (!invalidating && !gc.debugMode && !gc.levelEditing && !gc.wasLevelEditing)
         {

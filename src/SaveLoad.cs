@@ -429,7 +429,7 @@ public class SaveLoad : MonoBehaviour
 		}
 	}
 
-    public void LoadSettings(bool secondTry)
+    public void LoadSettings(bool secondTry = false)
 	{
 		gc = GameController.gameController;
 		string myStr = gc.sessionDataBig.GetSaveSlotText();
@@ -653,7 +653,7 @@ public class SaveLoad : MonoBehaviour
 		}
 	}
 
-	public void LoadTechSettings(bool secondTry)
+	public void LoadTechSettings(bool secondTry = false)
 	{
 		gc = GameController.gameController;
 		string text = "/TechSettings.dat";

@@ -626,7 +626,7 @@ public class Unlocks : MonoBehaviour
 		this.resetCertainAbilities.Add("Alpha 29g4");
 	}
 
-	public void LoadUnlockData(bool secondTry)
+	public void LoadUnlockData(bool secondTry = false)
 	{
 		this.gc = GameController.gameController;
 		string saveSlotText = this.gc.sessionDataBig.GetSaveSlotText();
