@@ -1,5 +1,4 @@
 using UnityEngine;
-using static TileInfo;
 
 /// <summary>
 /// Chooses wall, wall-top, border and shadow pieces for one cell from which neighbouring cells hold

@@ -1,5 +1,3 @@
-// The kind of a fired bullet (Bullet.bulletType), which decides its damage and what it hits.
-
 public enum bulletStatus
 {
 	None,
@@ -8,11 +6,14 @@ public enum bulletStatus
 	Shotgun,
 	Laser,
 	Rocket,
+	Fire,
+	Fireball,
 	Dart,
 	Tranquilizer,
 	Taser,
-	Fire,
-	Fireball,
+	Water,
+	Water2,
+	WaterPistol,
 	FireExtinguisher,
 	FreezeRay,
 	GhostBlaster,
@@ -20,8 +21,5 @@ public enum bulletStatus
 	MindControl,
 	ResearchGun,
 	Shrink,
-	Water,
-	Water2,
-	WaterPistol,
 	ZombieSpit
 }

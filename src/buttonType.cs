@@ -1,13 +1,11 @@
-// The buttons of the player controls that PlayerControl reads.
-
 public enum buttonType
 {
 	Attack,
 	Interact,
 	Inventory,
-	SpecialAbility,
-	UseHealth,
+	Cancel,
 	Quests,
+	SpecialAbility,
 	Stats,
-	Cancel
+	UseHealth
 }

@@ -1,5 +1,3 @@
-// The size of a Danger's area.
-
 public enum dangerSizeType
 {
 	None,
@@ -10,8 +8,8 @@ public enum dangerSizeType
 	Varied,
 	ChunkSize,
 	ChunkSizePlus,
-	ConveyorBeltSize,
 	HoleSize,
+	ConveyorBeltSize,
 	AnnoyedAgent,
 	Spooked
 }

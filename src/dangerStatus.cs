@@ -1,5 +1,3 @@
-// The kind of a Danger that agents avoid or flee.
-
 public enum dangerStatus
 {
 	None,
@@ -12,13 +10,13 @@ public enum dangerStatus
 	Gas,
 	Haunting,
 	Hole,
+	Prison,
+	SawBlade,
+	Stop,
+	Targeted,
+	Tracks,
 	Water,
 	ConveyorBelt,
-	SawBlade,
-	Tracks,
-	Targeted,
-	Prison,
-	Stop,
 	BadMusic1,
 	BadMusic2
 }

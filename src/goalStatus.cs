@@ -1,5 +1,3 @@
-// The state of a Brain goal.
-
 public enum goalStatus
 {
 	Inactive,

@@ -1,5 +1,3 @@
-// The kind of a Brain goal (Goal.goalCode).
-
 public enum goalType
 {
 	None,
@@ -16,29 +14,29 @@ public enum goalType
 	DoJob,
 	DoNothing,
 	Follow,
-	GoGet,
-	Interact,
-	Investigate,
-	CuriousObject,
-	NoiseReact,
 	Battle,
 	Bite,
 	Cannibalize,
+	Cinematic,
 	CommitArson,
+	CuriousObject,
 	FindFire,
 	Flee,
 	FleeDanger,
+	GetElectionResults,
+	GoGet,
 	Hide,
+	IceSkate,
+	Interact,
+	Investigate,
+	Joke,
+	ListenToJokeNPC,
+	NoiseReact,
+	RobotClean,
+	RobotFollow,
 	Steal,
 	Swim,
 	Tattle,
 	WaitForDangerEnd,
-	WalkToExit,
-	IceSkate,
-	Joke,
-	ListenToJokeNPC,
-	GetElectionResults,
-	RobotClean,
-	RobotFollow,
-	Cinematic
+	WalkToExit
 }

@@ -1,14 +1,12 @@
-// The job an agent is sent to do (Agent.jobCode).
-
 public enum jobType
 {
 	None,
 	Attack,
 	Follow,
+	GoHere,
 	GetDrink,
 	GetDrugs,
 	GetSupplies,
-	GoHere,
 	HackSomething,
 	LockpickDoor,
 	Ruckus,

@@ -1,11 +1,9 @@
-// The state of a quest (Quest.questStatusCode); a new quest is not accepted yet.
-
 public enum questStatusType
 {
+	None,
 	NotAccepted,
 	Accepted,
 	Completed,
 	Done,
-	Failed,
-	None
+	Failed
 }

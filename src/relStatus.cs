@@ -1,5 +1,3 @@
-// How one agent stands toward another (Relationships' relTypeCode); Neutral is where a relationship starts.
-
 public enum relStatus
 {
 	Neutral,

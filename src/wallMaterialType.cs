@@ -1,5 +1,3 @@
-// The material of a wall tile (TileData.wallMaterial).
-
 public enum wallMaterialType
 {
 	None,
