@@ -126,6 +126,11 @@ namespace UnityEngine.Networking
 			return true;
 		}
 
+		internal static void SetNotReady()
+		{
+			s_IsReady = false;
+		}
+
 		internal static void HandleClientDisconnect(NetworkConnection conn)
 		{
 			if (conn != null && s_ReadyConnection == conn && s_IsReady)

@@ -81,6 +81,7 @@ namespace UnityEngine.Networking
 			ClientScene.RegisterSystemHandlers(this, false);
 			m_Connection = new NetworkConnection();
 			m_Connection.Initialize(m_ServerIp, 0, 1);
+			m_Connection.m_Connected = false;
 			m_Connection.SetHandlers(m_Handlers);
 			m_ClientId = s_Clients.IndexOf(this);
 			SetActive(true);

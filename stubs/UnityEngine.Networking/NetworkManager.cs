@@ -326,7 +326,7 @@ namespace UnityEngine.Networking
 
 		void OnClientNotReadyMessageInternal(NetworkMessage netMsg)
 		{
-			ClientScene.HandleClientDisconnect(netMsg.conn);
+			ClientScene.SetNotReady();
 			OnClientNotReady(netMsg.conn);
 		}
 

@@ -262,17 +262,12 @@ namespace UnityEngine.Networking
 			return SendWriterToReady(contextObj, writer, Channels.DefaultReliable);
 		}
 
-		// Sends to the observers of contextObj that are ready, or to every ready connection when
-		// the object has none.
+		// Sends to the ready observers of contextObj, or to every ready connection when there is
+		// no context object.
 		public static bool SendWriterToReady(GameObject contextObj, NetworkWriter writer, int channelId)
 		{
-			NetworkIdentity uv = contextObj == null ? null : contextObj.GetComponent<NetworkIdentity>();
 			List<NetworkConnection> targets = new List<NetworkConnection>();
-			if (uv != null && uv.observerList != null)
-			{
-				targets.AddRange(uv.observerList);
-			}
-			else
+			if (contextObj == null)
 			{
 				foreach (NetworkConnection conn in s_Connections)
 				{
@@ -281,6 +276,16 @@ namespace UnityEngine.Networking
 						targets.Add(conn);
 					}
 				}
+			}
+			else
+			{
+				NetworkIdentity uv = contextObj.GetComponent<NetworkIdentity>();
+				if (uv == null || uv.observerList == null)
+				{
+					Debug.LogWarning("SendBytesToReady object " + contextObj + " has not been spawned");
+					return false;
+				}
+				targets.AddRange(uv.observerList);
 			}
 			bool result = true;
 			foreach (NetworkConnection conn in targets)
@@ -439,7 +444,8 @@ namespace UnityEngine.Networking
 
 		internal static void DestroyObject(NetworkIdentity uv, bool destroyServerObject)
 		{
-			if (uv.netId.IsEmpty() && !uv.isServer)
+			NetworkIdentity spawned;
+			if (!s_Objects.TryGetValue(uv.netId, out spawned) || spawned != uv)
 			{
 				return;
 			}
