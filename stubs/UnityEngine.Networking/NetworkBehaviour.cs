@@ -9,10 +9,10 @@ namespace UnityEngine.Networking
 {
 	public class NetworkBehaviour : MonoBehaviour
 	{
-		uint m_SyncVarDirtyBits;
-		internal float m_LastSendTime;
-		bool m_SyncVarGuard;
-		NetworkIdentity m_MyView;
+		[NonSerialized] uint m_SyncVarDirtyBits;
+		[NonSerialized] internal float m_LastSendTime;
+		[NonSerialized] bool m_SyncVarGuard;
+		[NonSerialized] NetworkIdentity m_MyView;
 
 		public bool localPlayerAuthority { get { return myView.localPlayerAuthority; } }
 

@@ -1,6 +1,7 @@
 // Stands in for the engine's networking (UNet HLAPI, UnityEngine.Networking): see README.md.
 // The network identity of a game object: its netId once spawned, its observers, who owns it,
 // and the dispatch of commands and RPCs to its NetworkBehaviours.
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -12,19 +13,19 @@ namespace UnityEngine.Networking
 		bool m_LocalPlayerAuthority;
 		NetworkHash128 m_AssetId;
 
-		NetworkInstanceId m_NetId;
-		bool m_IsClient;
-		bool m_IsServer;
-		bool m_HasAuthority;
-		bool m_IsLocalPlayer;
-		short m_PlayerId = -1;
-		bool m_Reset;
-		NetworkConnection m_ConnectionToServer;
-		NetworkConnection m_ConnectionToClient;
-		NetworkConnection m_ClientAuthorityOwner;
-		List<NetworkConnection> m_Observers;
-		HashSet<int> m_ObserverConnections;
-		NetworkBehaviour[] m_NetworkBehaviours;
+		[NonSerialized] NetworkInstanceId m_NetId;
+		[NonSerialized] bool m_IsClient;
+		[NonSerialized] bool m_IsServer;
+		[NonSerialized] bool m_HasAuthority;
+		[NonSerialized] bool m_IsLocalPlayer;
+		[NonSerialized] short m_PlayerId = -1;
+		[NonSerialized] bool m_Reset;
+		[NonSerialized] NetworkConnection m_ConnectionToServer;
+		[NonSerialized] NetworkConnection m_ConnectionToClient;
+		[NonSerialized] NetworkConnection m_ClientAuthorityOwner;
+		[NonSerialized] List<NetworkConnection> m_Observers;
+		[NonSerialized] HashSet<int> m_ObserverConnections;
+		[NonSerialized] NetworkBehaviour[] m_NetworkBehaviours;
 
 		public bool isClient { get { return m_IsClient; } }
 

@@ -21,11 +21,11 @@ namespace UnityEngine.Networking
 		public uint matchSize = 4;
 		public NetworkMatch matchMaker;
 		public List<MatchInfoSnapshot> matches;
-		public NetworkClient client;
+		[System.NonSerialized] public NetworkClient client;
 		public bool isNetworkActive;
 
 		ConnectionConfig m_ConnectionConfig;
-		MatchInfo m_MatchInfo;
+		[System.NonSerialized] MatchInfo m_MatchInfo;
 		static string s_PendingSceneChange;
 
 		public static NetworkManager singleton;
@@ -266,6 +266,11 @@ namespace UnityEngine.Networking
 			{
 				OnServerSceneChanged(networkSceneName);
 			}
+		}
+
+		public bool IsClientConnected()
+		{
+			return client != null && client.isConnected;
 		}
 
 		public void SetMatchHost(string newHost, int port, bool https)
