@@ -1382,7 +1382,7 @@ public partial class Agent : PlayfieldObject
                 // The mech weapon is created and filled to its initCount here instead of through
                 // the player-start path.
                 inventory.mechWeapon = new InvItem();
-                inventory.mechWeapon.SetupDetails(menuItem: false);
+                inventory.mechWeapon.SetupDetails(false);
                 inventory.mechWeapon.invItemCount = inventory.mechWeapon.initCount;
                 // Pickup sounds are muted just around this AddItem and turned back on right after.
                 inventory.DontPlayPickupSounds(newValue: true);

@@ -269,14 +269,19 @@ public class InvItem
 	}
 
 	// Fills in what follows from invItemName: the shown name and description from the name
-	// databases, the sprite, and the weapon code that goes with the item type. A menu item
-	// (character creation, unlock lists) belongs to no inventory, so it is not tied to one.
-	public void SetupDetails(bool menuItem)
+	// databases, the sprite, the weapon code that goes with the item type, and the inventory it
+	// sits in. notNew: the item is a copy of one that existed (split off a stack, thrown, cloned,
+	// sent over the network) and keeps the sprite it was given; a new item shows its own.
+	public void SetupDetails(bool notNew)
 	{
 		GameController gc = GameController.gameController;
 		if (itemFunctions == null)
 		{
 			itemFunctions = new ItemFunctions();
+		}
+		if (contents == null)
+		{
+			contents = new List<string>();
 		}
 		if (string.IsNullOrEmpty(invItemName))
 		{
@@ -291,7 +296,7 @@ public class InvItem
 		{
 			invItemRealName = invItemName;
 		}
-		if (string.IsNullOrEmpty(spriteName))
+		if (!notNew || string.IsNullOrEmpty(spriteName))
 		{
 			spriteName = invItemName;
 		}
@@ -316,7 +321,7 @@ public class InvItem
 		{
 			initCount = Mathf.Max(invItemCount, 1);
 		}
-		if (!menuItem && database == null)
+		if (database == null)
 		{
 			if (agent != null)
 			{
@@ -334,16 +339,11 @@ public class InvItem
 		ItemSetup(false);
 	}
 
-	// Sets up an item that goes into an inventory. notNew: the item existed before (taken out of
-	// storage, cloned, put back), so its contents stay as they are.
+	// Sets up an item that goes into an inventory (InvDatabase.AddItem and the machines that hand
+	// items out): its details, and the inventory screen of the agent that holds it.
 	public void ItemSetup(bool notNew)
 	{
-		List<string> keptContents = contents;
-		SetupDetails(false);
-		if (notNew && keptContents != null)
-		{
-			contents = keptContents;
-		}
+		SetupDetails(notNew);
 		if (agent != null && invInterface == null && agent.mainGUI != null)
 		{
 			invInterface = agent.mainGUI.invInterface;

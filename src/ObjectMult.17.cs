@@ -555,7 +555,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 			{
 				InvItem invItem = new InvItem();
 				invItem.invItemName = invItemArray[k];
-				invItem.SetupDetails(autoSetCount: false);
+				invItem.SetupDetails(false);
 				invItem.invItemCount = invItem.initCount;
 				invItem.startingItem = true;
 				agent.inventory.InvItemList[k] = invItem;

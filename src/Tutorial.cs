@@ -180,7 +180,7 @@ public class Tutorial : MonoBehaviour
 		}
 		InvItem iItem = new InvItem();
 		iItem.invItemName = "HardHat";
-		iItem.SetupDetails(startingItem: false);
+		iItem.SetupDetails(false);
 		// The count is read after SetupDetails, so it uses the initCount that SetupDetails filled
 		// in.
 		iItem.invItemCount = iItem.initCount;
@@ -208,7 +208,7 @@ public class Tutorial : MonoBehaviour
 		}
 		iItem = new InvItem();
 		iItem.invItemName = "HackingTool";
-		iItem.SetupDetails(startingItem: false);
+		iItem.SetupDetails(false);
 		iItem.invItemCount = 1;
 		shopkeeperAgent.inventory.AddItem(iItem);
 		// The player gets a random short hairstyle and a non-grey hair colour with no facial hair.
@@ -2327,7 +2327,7 @@ public class Tutorial : MonoBehaviour
 		{
 			position = new Vector2(48f, 62f);
 		}
-		iItem.SetupDetails(startingItem: false);
+		iItem.SetupDetails(false);
 		Item item = gc.spawnerMain.SpawnItem(position, iItem);
 		// Spawned items are always made pick-up-able.
 		item.SetCantPickUp(value: false);
