@@ -628,12 +628,12 @@ public partial class Agent : PlayfieldObject
                     {
                         identifierSprite.SetSprite(identifierSprite.GetSpriteIdByName("PlayerIdentifier1"));
                     }
-                    else if (identifierRel == IdentifierRelation.None)
+                    else if (identifierRel == relStatus.Neutral)
                     {
                         playerIdentifier.SetActive(false);
                     }
                 }
-                else if (identifierRel == IdentifierRelation.None)
+                else if (identifierRel == relStatus.Neutral)
                 {
                     playerIdentifier.SetActive(false);
                 }

@@ -2577,7 +2577,7 @@ public partial class Agent : PlayfieldObject
                     // they wander far. Otherwise they idle.
                     SetDefaultGoal(gc.Choose("Idle", "CuriousObject"));
                 }
-                else if (ownerID == 0 && gc.levelShape == LevelShape.Square)
+                else if (ownerID == 0 && gc.levelShape == 0)
                 {
                     SetDefaultGoal("WanderFar");
                 }

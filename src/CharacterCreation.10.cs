@@ -227,7 +227,7 @@ public partial class CharacterCreation : MonoBehaviour
 			dummyAgent.agentInvDatabase.AddStartingHeadPiece(startingHeadPieceTemp);
 		}
 
-		HeadPiece agentHeadPiece = dummyAgent.inventory.defaultArmorHead;
+		InvItem agentHeadPiece = dummyAgent.inventory.defaultArmorHead;
 
 		if (dummyAgent.inventory.equippedArmorHead == null && agentHeadPiece != null)
 		{

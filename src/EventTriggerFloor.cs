@@ -277,7 +277,7 @@ public class EventTriggerFloor : ObjectReal
 			Door door = (Door)gc.objectRealList[i];
 			if (!(door.startingChunkReal != startingChunkReal))
 			{
-				NodeData tileData = gc.tileInfo.GetTileData(door.tr.position);
+				TileData tileData = gc.tileInfo.GetTileData(door.tr.position);
 				if (tileData.arenaFloor)
 				{
 					return door;
@@ -556,7 +556,7 @@ public class EventTriggerFloor : ObjectReal
 		{
 			if (gc.wallsList[i].layer == 21)
 			{
-				NodeData tileData = gc.tileInfo.GetTileData(gc.wallsList[i].transform.position);
+				TileData tileData = gc.tileInfo.GetTileData(gc.wallsList[i].transform.position);
 				if (tileData.arenaFloor)
 				{
 					gc.wallsList[i].layer = 9;
@@ -573,7 +573,7 @@ public class EventTriggerFloor : ObjectReal
 			{
 				continue;
 			}
-			NodeData tileData = gc.tileInfo.GetTileData(gc.wallsList[i].transform.position);
+			TileData tileData = gc.tileInfo.GetTileData(gc.wallsList[i].transform.position);
 			if (tileData.arenaFloor)
 			{
 				// Only glass walls go back to layer 21; other arena walls stay on layer 9.

@@ -343,7 +343,7 @@ public class FireSpewer : ObjectReal
                 checkPos = new Vector2(originalPosition.x, originalPosition.y - (stepCount * 0.64f) - 0.08f);
             }
             myBlocker = gc.tileInfo.IsOverlappingBlocker(checkPos);
-            Tile myTile = gc.tileInfo.GetTileData(checkPos);
+            TileData myTile = gc.tileInfo.GetTileData(checkPos);
             myTile.dangerousToWalk = true;
             if (direction == "E" || direction == "W")
             {
@@ -838,7 +838,7 @@ public class FireSpewer : ObjectReal
         else if (collidingObject.CompareTag("Agent"))
         {
             Agent agent = (Agent)collidingObject;
-            ObjectAgent objectAgent = agent.objectAgent;
+            bool objectAgent = agent.objectAgent;
             //I'll just not allow them to interact here for now.
         }
 

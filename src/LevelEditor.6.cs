@@ -740,9 +740,9 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
 							// This relies on the enum order. Shapes after OneByOneNormal, other
 							// than 1x2 and 2x2, add a type label looked up as "ChunkType" plus the
 							// shape's number.
-							if (chunkRef.shape != ChunkShape.OneByTwo && chunkRef.shape != ChunkShape.TwoByTwo)
+							if (chunkRef.shape != 5 && chunkRef.shape != 6)
 							{
-								if (chunkRef.shape > ChunkShape.OneByOneNormal)
+								if (chunkRef.shape > 0)
 								{
 									tempName += "1x1 (" + gc.nameDB.GetName("ChunkType" + (int)chunkRef.shape, "Interface") + ")_";
 								}
@@ -751,11 +751,11 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
 									tempName += "1x1" + "_";
 								}
 							}
-							else if (chunkRef.shape == ChunkShape.OneByTwo)
+							else if (chunkRef.shape == 5)
 							{
 								tempName += "1x2" + "_";
 							}
-							else if (chunkRef.shape == ChunkShape.TwoByTwo)
+							else if (chunkRef.shape == 6)
 							{
 								tempName += "2x2" + "_";
 							}
@@ -764,11 +764,11 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
 
 							// Start and end sections replace the built name entirely, ordinal
 							// included.
-							if (chunkRef.shape == ChunkShape.LevelStart)
+							if (chunkRef.shape == 10)
 							{
 								tempName = gc.nameDB.GetName("LevelStart", "Interface");
 							}
-							else if (chunkRef.shape == ChunkShape.LevelEnd)
+							else if (chunkRef.shape == 11)
 							{
 								tempName = gc.nameDB.GetName("LevelEnd", "Interface");
 							}

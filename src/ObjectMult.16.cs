@@ -576,7 +576,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 		}
 		if ((unlockName == "GangbangerB" && unlockType == "Agent"))
 		{
-			GameSessionDataPublic sessionData = gc.sessionData;
+			SessionData sessionData = gc.sessionData;
 			int gangbangersKilled = sessionData.gangbangersKilled;
 			sessionData.gangbangersKilled = gangbangersKilled + 1;
 			// Since the test is at or above the threshold, DoUnlock runs again on every kill past

@@ -728,7 +728,7 @@ public class Turntables : ObjectReal
 						agent.assignedObject = null;
 						agent.SetPreviousDefaultGoal(agent.defaultGoal);
 						agent.SetDefaultGoal("Investigate");
-						agent.investigation = Investigation.CompletelyInvestigating;
+						agent.investigation = 1;
 						agent.modVigilant = 0;
 						agent.oma.modProtectsProperty = 0;
 						agent.SetFollowing(null);

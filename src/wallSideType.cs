@@ -1,5 +1,3 @@
-// The side of a wall that a door, window or bars sit on.
-
 public enum wallSideType
 {
 	None,
