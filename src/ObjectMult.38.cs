@@ -533,6 +533,19 @@ public partial class ObjectMult : ObjectMultPlayfield
     }
 
     /// <summary>
+    /// The guard form of RpcCreateBigQuestMarker, run as a coroutine by GuardQuestMarkerRoutine.
+    /// </summary>
+    private IEnumerator RpcCreateBigQuestMarker2(NetworkInstanceId myPlayerID, string questMarkerType, bool extraVar)
+    {
+        GuardQuestMarkerRoutine routine = new GuardQuestMarkerRoutine(0);
+        routine.owner = this;
+        routine.myPlayerID = myPlayerID;
+        routine.questMarkerType = questMarkerType;
+        routine.extraVar = extraVar;
+        return routine;
+    }
+
+    /// <summary>
     /// A hand-built coroutine that waits for the local copy of the player's object, then makes it
     /// the guard-quest target. State 0 runs the entry checks, 1 resumes the wait, and anything else
     /// ends the routine.

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// SyncVar changes on this marker go out on channel 3 and are sent at most once every 0.1 s.
 /// </summary>
 [NetworkSettings(channel = 3, sendInterval = 0.1f)]
-public class QuestMarker : NetworkBehaviour
+public partial class QuestMarker : NetworkBehaviour
 {
 	public GameController gc;
 

@@ -11,7 +11,7 @@ using Vectrosity;
 /// SyncVars go on channel 3 at most every 0.1 s.
 /// </summary>
 [NetworkSettings(channel = 3, sendInterval = 0.1f)]
-public class QuestMarkerSmall : NetworkBehaviour, IPointerEnterHandler, IEventSystemHandler, IPointerExitHandler, IPointerDownHandler
+public partial class QuestMarkerSmall : NetworkBehaviour, IPointerEnterHandler, IEventSystemHandler, IPointerExitHandler, IPointerDownHandler
 {
 	// Quest Marker small for list icon or minimap icon.
 
