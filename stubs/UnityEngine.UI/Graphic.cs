@@ -153,7 +153,7 @@ namespace UnityEngine.UI
 		}
 	}
 
-	/// <summary>Finds the graphics of its canvas under the pointer.</summary>
+	/// <summary>Finds the graphics of its canvas under the pointer, later siblings in front.</summary>
 	public class GraphicRaycaster : BaseRaycaster
 	{
 		private readonly Vector3[] m_Corners = new Vector3[4];
@@ -161,13 +161,12 @@ namespace UnityEngine.UI
 		public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
 		{
 			Canvas canvas = GetComponent<Canvas>();
-			Camera camera = canvas != null && canvas.renderMode != RenderMode.ScreenSpaceOverlay ? (canvas.worldCamera ?? Camera.main) : null;
 			int sortingOrder = canvas != null ? canvas.sortingOrder : 0;
 			Graphic[] graphics = GetComponentsInChildren<Graphic>();
 			for (int i = 0; i < graphics.Length; i++)
 			{
 				Graphic graphic = graphics[i];
-				if (!graphic.isActiveAndEnabled || !graphic.raycastTarget || !BlocksRaycasts(graphic.transform) || !Contains(graphic.rectTransform, eventData.position, camera))
+				if (!graphic.isActiveAndEnabled || !graphic.raycastTarget || !BlocksRaycasts(graphic.transform) || !Contains(graphic.rectTransform, eventData.position))
 				{
 					continue;
 				}
@@ -195,7 +194,8 @@ namespace UnityEngine.UI
 			return true;
 		}
 
-		private bool Contains(RectTransform rt, Vector2 screenPoint, Camera camera)
+		/// <summary>Whether the rect covers the point; the canvas is taken as screen space, a world unit being a pixel.</summary>
+		private bool Contains(RectTransform rt, Vector2 screenPoint)
 		{
 			if (rt == null)
 			{
@@ -205,7 +205,7 @@ namespace UnityEngine.UI
 			float minX = float.MaxValue, minY = float.MaxValue, maxX = float.MinValue, maxY = float.MinValue;
 			for (int i = 0; i < 4; i++)
 			{
-				Vector3 p = camera != null ? camera.WorldToScreenPoint(m_Corners[i]) : m_Corners[i];
+				Vector3 p = m_Corners[i];
 				minX = Math.Min(minX, p.x);
 				minY = Math.Min(minY, p.y);
 				maxX = Math.Max(maxX, p.x);

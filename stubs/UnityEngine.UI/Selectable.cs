@@ -176,12 +176,27 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable, IPointerClickHandler
 	{
+		public class ToggleEvent : UnityEvent<bool>
+		{
+		}
+
 		private bool m_IsOn;
 
+		public ToggleEvent onValueChanged = new ToggleEvent();
+
+		/// <summary>A change calls onValueChanged's listeners with the new value.</summary>
 		public bool isOn
 		{
 			get { return m_IsOn; }
-			set { m_IsOn = value; }
+			set
+			{
+				if (m_IsOn == value)
+				{
+					return;
+				}
+				m_IsOn = value;
+				onValueChanged.Invoke(value);
+			}
 		}
 
 		/// <summary>A left click flips isOn.</summary>
@@ -218,16 +233,38 @@ namespace UnityEngine.UI
 	/// <summary>Keeps its text; focus follows the EventSystem's selection.</summary>
 	public class InputField : Selectable
 	{
+		public class OnChangeEvent : UnityEvent<string>
+		{
+		}
+
+		public class SubmitEvent : UnityEvent<string>
+		{
+		}
+
 		private string m_Text = string.Empty;
 
 		private bool m_AllowInput;
 
 		public Graphic placeholder;
 
+		public OnChangeEvent onValueChanged = new OnChangeEvent();
+
+		public SubmitEvent onEndEdit = new SubmitEvent();
+
+		/// <summary>Never null; a change calls onValueChanged's listeners.</summary>
 		public string text
 		{
 			get { return m_Text; }
-			set { m_Text = value ?? string.Empty; }
+			set
+			{
+				string newText = value ?? string.Empty;
+				if (m_Text == newText)
+				{
+					return;
+				}
+				m_Text = newText;
+				onValueChanged.Invoke(m_Text);
+			}
 		}
 
 		public bool isFocused
@@ -249,9 +286,15 @@ namespace UnityEngine.UI
 			}
 		}
 
+		/// <summary>Drops focus; ending an edit calls onEndEdit's listeners with the text.</summary>
 		public void DeactivateInputField()
 		{
+			if (!m_AllowInput)
+			{
+				return;
+			}
 			m_AllowInput = false;
+			onEndEdit.Invoke(m_Text);
 		}
 
 		public override void OnSelect(BaseEventData eventData)
