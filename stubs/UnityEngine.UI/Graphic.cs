@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI (UnityEngine.UI, the engine is not here): Graphic, Image, Text and the
 // GraphicRaycaster. Nothing is drawn; the values set are kept, and text is measured with a plain
-// per-character estimate where the code reads a size or a line count back.
+// per-character estimate (the engine's TextGenerator) where the code reads a size or a line
+// count back.
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -90,25 +91,13 @@ namespace UnityEngine.UI
 				{
 					m_TextCache = new TextGenerator();
 				}
-				m_TextCache.lines.Clear();
 				RectTransform rt = rectTransform;
-				float width = rt != null ? rt.rect.width : 0f;
-				int count = WrappedLines(width).Count;
-				for (int i = 0; i < count; i++)
-				{
-					m_TextCache.lines.Add(new UILineInfo());
-				}
+				Populate(m_TextCache, rt != null ? rt.rect.width : 0f);
 				return m_TextCache;
 			}
 		}
 
-		/// <summary>Estimated width of one character: half the font size.</summary>
-		private float CharWidth
-		{
-			get { return fontSize * 0.5f; }
-		}
-
-		/// <summary>Width of the longest line, unwrapped.</summary>
+		/// <summary>Width of the longest line, unwrapped, at half the font size per character.</summary>
 		internal float preferredWidth
 		{
 			get
@@ -119,37 +108,28 @@ namespace UnityEngine.UI
 				{
 					longest = Math.Max(longest, lines[i].Length);
 				}
-				return longest * CharWidth;
+				return longest * fontSize * 0.5f;
 			}
 		}
 
 		/// <summary>Height of the text wrapped at width (no wrapping when width is 0 or less).</summary>
 		internal float PreferredHeight(float width)
 		{
-			return WrappedLines(width).Count * fontSize;
+			TextGenerator generator = new TextGenerator();
+			Populate(generator, width);
+			return generator.lineCount * fontSize;
 		}
 
-		/// <summary>Splits at line breaks and wraps words that pass width.</summary>
-		private List<string> WrappedLines(float width)
+		private void Populate(TextGenerator generator, float width)
 		{
-			List<string> result = new List<string>();
-			int perLine = width > 0f && CharWidth > 0f ? Math.Max(1, (int)(width / CharWidth)) : int.MaxValue;
-			foreach (string line in m_Text.Split('\n'))
+			generator.Populate(m_Text, new TextGenerationSettings
 			{
-				string rest = line;
-				while (rest.Length > perLine)
-				{
-					int cut = rest.LastIndexOf(' ', perLine);
-					if (cut <= 0)
-					{
-						cut = perLine;
-					}
-					result.Add(rest.Substring(0, cut));
-					rest = rest.Substring(cut).TrimStart(' ');
-				}
-				result.Add(rest);
-			}
-			return result;
+				font = font,
+				fontSize = fontSize,
+				lineSpacing = 1f,
+				generationExtents = new Vector2(width, 0f),
+				horizontalOverflow = HorizontalWrapMode.Wrap
+			});
 		}
 	}
 
@@ -161,12 +141,13 @@ namespace UnityEngine.UI
 		public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
 		{
 			Canvas canvas = GetComponent<Canvas>();
+			Camera camera = canvas != null && canvas.renderMode != RenderMode.ScreenSpaceOverlay ? (canvas.worldCamera ?? Camera.main) : null;
 			int sortingOrder = canvas != null ? canvas.sortingOrder : 0;
 			Graphic[] graphics = GetComponentsInChildren<Graphic>();
 			for (int i = 0; i < graphics.Length; i++)
 			{
 				Graphic graphic = graphics[i];
-				if (!graphic.isActiveAndEnabled || !graphic.raycastTarget || !BlocksRaycasts(graphic.transform) || !Contains(graphic.rectTransform, eventData.position))
+				if (!graphic.isActiveAndEnabled || !graphic.raycastTarget || !BlocksRaycasts(graphic.transform) || !Contains(graphic.rectTransform, eventData.position, camera))
 				{
 					continue;
 				}
@@ -194,8 +175,8 @@ namespace UnityEngine.UI
 			return true;
 		}
 
-		/// <summary>Whether the rect covers the point; the canvas is taken as screen space, a world unit being a pixel.</summary>
-		private bool Contains(RectTransform rt, Vector2 screenPoint)
+		/// <summary>Whether the rect covers the point; corners go to the screen through the camera, if any.</summary>
+		private bool Contains(RectTransform rt, Vector2 screenPoint, Camera camera)
 		{
 			if (rt == null)
 			{
@@ -205,7 +186,7 @@ namespace UnityEngine.UI
 			float minX = float.MaxValue, minY = float.MaxValue, maxX = float.MinValue, maxY = float.MinValue;
 			for (int i = 0; i < 4; i++)
 			{
-				Vector3 p = m_Corners[i];
+				Vector3 p = camera != null ? camera.WorldToScreenPoint(m_Corners[i]) : m_Corners[i];
 				minX = Math.Min(minX, p.x);
 				minY = Math.Min(minY, p.y);
 				maxX = Math.Max(maxX, p.x);
