@@ -95,19 +95,6 @@ namespace UnityEngine.Networking
 			return s_ReadyConnection.Send(MsgType.AddPlayer, new IntegerMessage(playerControllerId));
 		}
 
-		public static bool RemovePlayer(short playerControllerId)
-		{
-			if (s_ReadyConnection == null || playerControllerId < 0 || playerControllerId >= s_LocalPlayers.Count || !s_LocalPlayers[playerControllerId].IsValid)
-			{
-				Debug.LogError("Failed to find player ID " + playerControllerId);
-				return false;
-			}
-			s_ReadyConnection.Send(MsgType.RemovePlayer, new IntegerMessage(playerControllerId));
-			s_ReadyConnection.RemovePlayerController(playerControllerId);
-			s_LocalPlayers[playerControllerId] = new PlayerController();
-			return true;
-		}
-
 		public static bool Ready(NetworkConnection conn)
 		{
 			if (s_IsReady)
@@ -149,12 +136,6 @@ namespace UnityEngine.Networking
 			}
 			s_SpawnHandlers[assetId] = spawnHandler;
 			s_UnspawnHandlers[assetId] = unspawnHandler;
-		}
-
-		public static void UnregisterSpawnHandler(NetworkHash128 assetId)
-		{
-			s_SpawnHandlers.Remove(assetId);
-			s_UnspawnHandlers.Remove(assetId);
 		}
 
 		internal static bool InvokeUnSpawnHandler(NetworkHash128 assetId, GameObject obj)

@@ -11,7 +11,6 @@ namespace UnityEngine.Networking
 	{
 		[NonSerialized] uint m_SyncVarDirtyBits;
 		[NonSerialized] internal float m_LastSendTime;
-		[NonSerialized] bool m_SyncVarGuard;
 		[NonSerialized] NetworkIdentity m_MyView;
 
 		public bool localPlayerAuthority { get { return myView.localPlayerAuthority; } }
@@ -35,8 +34,6 @@ namespace UnityEngine.Networking
 		protected uint syncVarDirtyBits { get { return m_SyncVarDirtyBits; } }
 
 		internal uint syncVarDirtyBitsInternal { get { return m_SyncVarDirtyBits; } }
-
-		protected bool syncVarHookGuard { get { return m_SyncVarGuard; } set { m_SyncVarGuard = value; } }
 
 		NetworkIdentity myView
 		{
@@ -118,32 +115,6 @@ namespace UnityEngine.Networking
 			}
 			writer.FinishMessage();
 			conn.SendWriter(writer, channelId);
-		}
-
-		public virtual bool InvokeCommand(int cmdHash, NetworkReader reader)
-		{
-			return InvokeDelegate(cmdHash, UNetInvokeType.Command, reader);
-		}
-
-		public virtual bool InvokeRPC(int cmdHash, NetworkReader reader)
-		{
-			return InvokeDelegate(cmdHash, UNetInvokeType.ClientRpc, reader);
-		}
-
-		bool InvokeDelegate(int cmdHash, UNetInvokeType invokeType, NetworkReader reader)
-		{
-			Type invokeClass;
-			CmdDelegate invokeFunction;
-			if (!GetInvokerForHash(cmdHash, invokeType, out invokeClass, out invokeFunction))
-			{
-				return false;
-			}
-			if (GetType() != invokeClass && !GetType().IsSubclassOf(invokeClass))
-			{
-				return false;
-			}
-			invokeFunction(this, reader);
-			return true;
 		}
 
 		// The first registration of a hash stands; a later one for the same hash is ignored.

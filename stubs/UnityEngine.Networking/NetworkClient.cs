@@ -55,11 +55,6 @@ namespace UnityEngine.Networking
 			}
 		}
 
-		public void UnregisterHandler(short msgType)
-		{
-			m_Handlers.Remove(msgType);
-		}
-
 		// No remote server can be reached: the attempt ends as a lost connection on the next
 		// network update (Disconnect handler, then NetworkManager.OnClientDisconnect).
 		public void Connect(string serverIp, int serverPort)
@@ -133,26 +128,6 @@ namespace UnityEngine.Networking
 			s_Clients = new List<NetworkClient>();
 			s_IsActive = false;
 			ClientScene.Shutdown();
-		}
-
-		public bool Send(short msgType, MessageBase msg)
-		{
-			if (m_Connection == null || !m_Connection.isConnected)
-			{
-				Debug.LogError("NetworkClient Send when not connected to a server");
-				return false;
-			}
-			return m_Connection.Send(msgType, msg);
-		}
-
-		public bool SendWriter(NetworkWriter writer, int channelId)
-		{
-			if (m_Connection == null || !m_Connection.isConnected)
-			{
-				Debug.LogError("NetworkClient SendWriter when not connected to a server");
-				return false;
-			}
-			return m_Connection.SendWriter(writer, channelId);
 		}
 
 		// Round-trip time in milliseconds; the local link has none.

@@ -122,14 +122,6 @@ namespace UnityEngine.Networking
 			m_PlayerControllers[player.playerControllerId] = player;
 		}
 
-		internal void RemovePlayerController(short playerControllerId)
-		{
-			if (playerControllerId >= 0 && playerControllerId < m_PlayerControllers.Count)
-			{
-				m_PlayerControllers[playerControllerId] = new PlayerController();
-			}
-		}
-
 		internal bool GetPlayerController(short playerControllerId, out PlayerController playerController)
 		{
 			playerController = null;

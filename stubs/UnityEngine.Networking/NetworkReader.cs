@@ -17,12 +17,6 @@ namespace UnityEngine.Networking
 			m_Buffer = new byte[0];
 		}
 
-		public NetworkReader(NetworkWriter writer)
-		{
-			m_Buffer = writer.AsArray();
-			m_Length = writer.Position;
-		}
-
 		public NetworkReader(byte[] buffer)
 		{
 			m_Buffer = buffer;
@@ -261,35 +255,6 @@ namespace UnityEngine.Networking
 			hash.i8 = ReadByte(); hash.i9 = ReadByte(); hash.i10 = ReadByte(); hash.i11 = ReadByte();
 			hash.i12 = ReadByte(); hash.i13 = ReadByte(); hash.i14 = ReadByte(); hash.i15 = ReadByte();
 			return hash;
-		}
-
-		// Finds the object by netId, on the server's table when a server runs, else the client's.
-		public GameObject ReadGameObject()
-		{
-			NetworkInstanceId netId = ReadNetworkId();
-			if (netId.IsEmpty())
-			{
-				return null;
-			}
-			GameObject go = NetworkServer.active ? NetworkServer.FindLocalObject(netId) : ClientScene.FindLocalObject(netId);
-			if (go == null)
-			{
-				Debug.Log("ReadGameObject netId:" + netId + " go: null");
-			}
-			return go;
-		}
-
-		public NetworkIdentity ReadNetworkIdentity()
-		{
-			GameObject go = ReadGameObject();
-			return go == null ? null : go.GetComponent<NetworkIdentity>();
-		}
-
-		public TMsg ReadMessage<TMsg>() where TMsg : MessageBase, new()
-		{
-			TMsg msg = new TMsg();
-			msg.Deserialize(this);
-			return msg;
 		}
 
 		public override string ToString()

@@ -30,22 +30,7 @@ namespace UnityEngine.Networking
 
 		public static ReadOnlyCollection<NetworkConnection> connections { get { return s_ConnectionsReadOnly; } }
 
-		public static ReadOnlyCollection<NetworkConnection> localConnections
-		{
-			get
-			{
-				List<NetworkConnection> list = new List<NetworkConnection>();
-				if (s_LocalConnection != null)
-				{
-					list.Add(s_LocalConnection);
-				}
-				return list.AsReadOnly();
-			}
-		}
-
 		public static Dictionary<NetworkInstanceId, NetworkIdentity> objects { get { return s_Objects; } }
-
-		public static Dictionary<short, NetworkMessageDelegate> handlers { get { return s_Handlers; } }
 
 		public static bool Listen(int serverPort)
 		{
@@ -72,7 +57,6 @@ namespace UnityEngine.Networking
 		{
 			RegisterHandlerSafe(MsgType.Ready, OnClientReadyMessage);
 			RegisterHandlerSafe(MsgType.Command, OnCommandMessage);
-			RegisterHandlerSafe(MsgType.RemovePlayer, OnRemovePlayerMessage);
 		}
 
 		static void RegisterHandlerSafe(short msgType, NetworkMessageDelegate handler)
@@ -86,16 +70,6 @@ namespace UnityEngine.Networking
 		public static void RegisterHandler(short msgType, NetworkMessageDelegate handler)
 		{
 			s_Handlers[msgType] = handler;
-		}
-
-		public static void UnregisterHandler(short msgType)
-		{
-			s_Handlers.Remove(msgType);
-		}
-
-		public static void ClearHandlers()
-		{
-			s_Handlers.Clear();
 		}
 
 		public static void Shutdown()
@@ -531,20 +505,6 @@ namespace UnityEngine.Networking
 			else
 			{
 				SetClientReady(netMsg.conn);
-			}
-		}
-
-		static void OnRemovePlayerMessage(NetworkMessage netMsg)
-		{
-			short playerControllerId = (short)netMsg.ReadMessage<NetworkSystem.IntegerMessage>().value;
-			PlayerController player;
-			if (netMsg.conn.GetPlayerController(playerControllerId, out player))
-			{
-				netMsg.conn.RemovePlayerController(playerControllerId);
-				if (player.unetView != null)
-				{
-					DestroyObject(player.unetView, true);
-				}
 			}
 		}
 

@@ -307,37 +307,5 @@ namespace UnityEngine.Networking
 			Write(value.i12); Write(value.i13); Write(value.i14); Write(value.i15);
 		}
 
-		// Objects travel as the netId of their NetworkIdentity (zero when there is none).
-		public void Write(NetworkIdentity value)
-		{
-			if (value == null)
-			{
-				WritePackedUInt32(0);
-				return;
-			}
-			Write(value.netId);
-		}
-
-		public void Write(GameObject value)
-		{
-			if (value == null)
-			{
-				WritePackedUInt32(0);
-				return;
-			}
-			NetworkIdentity identity = value.GetComponent<NetworkIdentity>();
-			if (identity != null)
-			{
-				Write(identity.netId);
-				return;
-			}
-			Debug.LogWarning("NetworkWriter " + value + " has no NetworkIdentity");
-			WritePackedUInt32(0);
-		}
-
-		public void Write(MessageBase msg)
-		{
-			msg.Serialize(this);
-		}
 	}
 }
