@@ -74,6 +74,7 @@ public class StatusEffects : MonoBehaviour
 	{
 		gc = GameController.gameController;
 		agent = GetComponent<Agent>();
+		specialAttackAimObject = agent;
 	}
 
 	private bool SendsOnline()
@@ -150,7 +151,7 @@ public class StatusEffects : MonoBehaviour
 
 	public bool hasSpecialAbility(string abilityName)
 	{
-		return agent.specialAbility == abilityName && agent.inventory.equippedSpecialAbility != null;
+		return agent.specialAbility == abilityName;
 	}
 
 	// An agent is innocent in the eyes of an enforcer unless it is wanted or is hostile to it.
@@ -283,7 +284,7 @@ public class StatusEffects : MonoBehaviour
 			statusEffect.causingAgent = causingAgent;
 			StatusEffectList.Add(statusEffect);
 			SetStatusEffectOnAgent(statusEffectName, true);
-			statusEffect.effectCoroutine = StartCoroutine(UpdateStatusEffect(statusEffect, true));
+			statusEffect.effectCoroutine = StartCoroutine(UpdateStatusEffect(statusEffect, false));
 			if (myStatusEffectDisplay != null)
 			{
 				myStatusEffectDisplay.AddDisplayPiece(statusEffect, null);
@@ -341,6 +342,8 @@ public class StatusEffects : MonoBehaviour
 		}
 		if (restarting)
 		{
+			// Started from outside (a new level): this coroutine is not the one stored on the effect.
+			statusEffect.effectCoroutine = null;
 			SetStatusEffectOnAgent(statusEffect.statusEffectName, true);
 		}
 		while (StatusEffectList.Contains(statusEffect))
@@ -360,6 +363,7 @@ public class StatusEffects : MonoBehaviour
 				TickStatusEffect(statusEffect);
 				if (!statusEffect.infiniteTime && statusEffect.curTime <= 0)
 				{
+					statusEffect.effectCoroutine = null;
 					RemoveStatusEffect(statusEffect.statusEffectName, true, FromClientID());
 					yield break;
 				}
@@ -1298,6 +1302,17 @@ public class StatusEffects : MonoBehaviour
 		{
 			return;
 		}
+		// The agent aimed at; the agent itself when there is none (melee then aims as usual).
+		Agent target = agent.movement.FindAimTarget(false, bulletStatus.None) as Agent;
+		if (target == null)
+		{
+			target = agent;
+		}
+		specialAttackAimObject = target;
+		if (target == agent)
+		{
+			target = null;
+		}
 		switch (agent.specialAbility)
 		{
 			case "InvisibleLimitedItem":
@@ -1323,9 +1338,9 @@ public class StatusEffects : MonoBehaviour
 				PressedMechTransform();
 				break;
 			case "Possess":
-				if (!agent.possessing && specialAttackAimObject != null && specialAttackAimObject != agent)
+				if (!agent.possessing && target != null)
 				{
-					PossessStart(specialAttackAimObject);
+					PossessStart(target);
 				}
 				break;
 			case "Joke":
@@ -1342,58 +1357,58 @@ public class StatusEffects : MonoBehaviour
 				}
 				break;
 			case "Bite":
-				if (agent.bitingAgent == null && specialAttackAimObject != null && specialAttackAimObject.dead == false)
+				if (agent.bitingAgent == null && target != null && !target.dead)
 				{
-					StartBiting(specialAttackAimObject);
+					StartBiting(target);
 					if (gc.serverPlayer)
 					{
-						StartCoroutine(Bite(specialAttackAimObject));
+						StartCoroutine(Bite(target));
 					}
 					else
 					{
-						agent.objectMult.SpecialAbility("Bite", specialAttackAimObject);
+						agent.objectMult.SpecialAbility("Bite", target);
 					}
 				}
 				break;
 			case "Cannibalize":
-				if (agent.bitingAgent == null && specialAttackAimObject != null && specialAttackAimObject.dead)
+				if (agent.bitingAgent == null && target != null && target.dead)
 				{
-					StartCannibalizing(specialAttackAimObject);
+					StartCannibalizing(target);
 					if (gc.serverPlayer)
 					{
-						StartCoroutine(Cannibalize(specialAttackAimObject));
+						StartCoroutine(Cannibalize(target));
 					}
 					else
 					{
-						agent.objectMult.SpecialAbility("Cannibalize", specialAttackAimObject);
+						agent.objectMult.SpecialAbility("Cannibalize", target);
 					}
 				}
 				break;
 			case "Handcuffs":
-				if (agent.arrestingAgent == null && specialAttackAimObject != null && !specialAttackAimObject.dead)
+				if (agent.arrestingAgent == null && target != null && !target.dead)
 				{
-					StartArrest(specialAttackAimObject);
+					StartArrest(target);
 					if (gc.serverPlayer)
 					{
 						StartCoroutine(Arrest());
 					}
 					else
 					{
-						agent.objectMult.SpecialAbility("Arrest", specialAttackAimObject);
+						agent.objectMult.SpecialAbility("Arrest", target);
 					}
 				}
 				break;
 			case "Enslave":
-				if (agent.arrestingAgent == null && specialAttackAimObject != null && specialAttackAimObject.slaveOwners.Count == 0)
+				if (agent.arrestingAgent == null && target != null && target.slaveOwners.Count == 0)
 				{
-					StartEnslave(specialAttackAimObject);
+					StartEnslave(target);
 					if (gc.serverPlayer)
 					{
 						StartCoroutine(Enslave());
 					}
 					else
 					{
-						agent.objectMult.SpecialAbility("Enslave", specialAttackAimObject);
+						agent.objectMult.SpecialAbility("Enslave", target);
 					}
 				}
 				break;
@@ -2200,7 +2215,7 @@ public class StatusEffects : MonoBehaviour
 		recentlyPossessed = false;
 		recentlyDepossessed = false;
 		cantGoInvisible = false;
-		specialAttackAimObject = null;
+		specialAttackAimObject = agent;
 		timeSinceLastShot = 0f;
 		respawnAsGhostCoroutine = null;
 		transformCoroutine = null;
