@@ -606,17 +606,20 @@ public class StatusEffects : MonoBehaviour
 
 	// ---------- traits ----------
 
-	public void AddTrait(string traitName)
+	// isStarting: part of the character from the start, so not listed as gained in the game.
+	// actuallyGive: the trait acts on the agent even when the agent already has it (a new body or level).
+	public void AddTrait(string traitName, bool isStarting = false, bool actuallyGive = false)
 	{
-		AddTrait(traitName, false, false);
-	}
-
-	// isStarting: part of the character from the start (shown on the character sheet).
-	// justThisAgent: not sent to the other players (they add it themselves).
-	public void AddTrait(string traitName, bool isStarting, bool justThisAgent)
-	{
-		if (traitName == null || traitName == "" || hasTrait(traitName))
+		if (traitName == null || traitName == "")
 		{
+			return;
+		}
+		if (hasTrait(traitName))
+		{
+			if (actuallyGive)
+			{
+				SetTraitOnAgent(traitName, true);
+			}
 			return;
 		}
 		Trait trait = new Trait();
@@ -624,18 +627,7 @@ public class StatusEffects : MonoBehaviour
 		trait.addedInGame = !isStarting && gc.loadComplete;
 		trait.requiresUpdates = traitName.StartsWith("RegenerateHealth");
 		TraitList.Add(trait);
-		if (traitName == "Zombify")
-		{
-			agent.zombified = true;
-		}
-		else if (traitName == "Diminutive")
-		{
-			agent.diminutive = true;
-		}
-		else if (traitName == "Electronic")
-		{
-			agent.electronic = true;
-		}
+		SetTraitOnAgent(traitName, true);
 		if (trait.requiresUpdates)
 		{
 			StartCoroutine(UpdateTrait(trait));
@@ -644,9 +636,27 @@ public class StatusEffects : MonoBehaviour
 		{
 			myTraitDisplay.AddDisplayPiece(null, trait);
 		}
-		if (!justThisAgent)
+		agent.objectMult.AddTrait(traitName);
+	}
+
+	// The agent's own flags that a trait turns on and off.
+	private void SetTraitOnAgent(string traitName, bool isOn)
+	{
+		switch (traitName)
 		{
-			agent.objectMult.AddTrait(traitName);
+			case "Zombify":
+				agent.zombified = isOn;
+				break;
+			case "Diminutive":
+				agent.diminutive = isOn;
+				break;
+			case "Electronic":
+				agent.electronic = isOn;
+				break;
+			case "Naked":
+				agent.agentHitboxScript.SetShirtless(isOn);
+				agent.agentHitboxScript.SetPantsless(isOn);
+				break;
 		}
 	}
 
@@ -679,18 +689,7 @@ public class StatusEffects : MonoBehaviour
 			if (trait.traitName == traitName)
 			{
 				TraitList.RemoveAt(i);
-				if (traitName == "Zombify")
-				{
-					agent.zombified = false;
-				}
-				else if (traitName == "Diminutive")
-				{
-					agent.diminutive = false;
-				}
-				else if (traitName == "Electronic")
-				{
-					agent.electronic = false;
-				}
+				SetTraitOnAgent(traitName, false);
 				if (myTraitDisplay != null)
 				{
 					myTraitDisplay.RemoveDisplayPiece(null, trait);
