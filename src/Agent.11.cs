@@ -1,12 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
-using Anima2D;
 using Pathfinding;
 using Rewired;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using XboxCtrlrInput;
 
 public partial class Agent : PlayfieldObject
 {

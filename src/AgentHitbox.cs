@@ -1,7 +1,6 @@
 using Pathfinding;
 using System.Collections;
 using System.Collections.Generic;
-using tk2dRuntime.TileMap;
 using UnityEngine;
 
 /// <summary>

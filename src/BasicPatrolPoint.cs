@@ -4,7 +4,6 @@ using UnityEngine.PostProcessing;
 using System.IO.Compression;
 using Pathfinding;
 using Rewired;
-using GracesGames.Shared.Scripts;
 
 public class BasicPatrolPoint : MonoBehaviour
 {

@@ -6,7 +6,6 @@ using UnityEngine.PostProcessing;
 using System.IO.Compression;
 using Pathfinding;
 using Rewired;
-using GracesGames.Shared.Scripts;
 
 public class BasicSpawn : MonoBehaviour
 {

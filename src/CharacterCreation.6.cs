@@ -1,5 +1,3 @@
-using Rewired.Integration.UnityUI;
-using SFB;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using I2.Loc;
 using Pathfinding;
 using Rewired;
 using UnityEngine;

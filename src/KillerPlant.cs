@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using I2.Loc;
 using Pathfinding;
 using Rewired;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using Rewired;
-using Rewired.Utils;
 using Rewired.UI.ControlMapper;
 using UnityEngine;
 using UnityEngine.EventSystems;

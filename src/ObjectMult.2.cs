@@ -7,9 +7,6 @@ using UnityEngine.Analytics;
 using Rewired;
 using UnityEngine.Rendering;
 using UnityEngine.Networking.Match;
-using static LatencyDisplay;
-using static Map;
-using static GunControl;
 using static ObjectMult;
 
 public partial class ObjectMult : ObjectMultPlayfield

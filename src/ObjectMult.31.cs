@@ -5,9 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.Networking;
 using UnityEngine.Networking.Match;
 using System.Net.Sockets;
-using HelpyHelpersNamespace;
 using Random = UnityEngine.Random;
-using DevionGames;
 public partial class ObjectMult : ObjectMultPlayfield
 {
     /// <summary>

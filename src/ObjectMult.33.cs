@@ -4,11 +4,9 @@ using UnityEngine.AI;
 using Pathfinding;
 using UnityEngine.Networking;
 using UnityEngine.Events;
-using HighlightingSystem;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using UnityEngine.EventSystems;
-using TMPro;
 using Rewired;
 using Unity;
 

@@ -4,9 +4,7 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.AI;
-using QFSW.QC;
 using Rewired;
-using WorldBuilding;
 using XGamingRuntime;
 using UnityEngine.Networking.Match;
 

@@ -1,4 +1,3 @@
-using Rewired.ComponentControls.Effects;
 using UnityEngine;
 using UnityEngine.Networking;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Rewired.ComponentControls.Effects;
 using UnityEngine;
 using UnityEngine.Networking;
 

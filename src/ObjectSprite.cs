@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Rewired;
-using tk2dRuntime.TileMap;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PathologicalGames;
 
 /// <summary>
 /// Builds the light pools. Every entry has weight 1, so each pool draws its listed lights with

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PathologicalGames;
 using System;
 
 //This file defines the item pools used in objects.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PathologicalGames;
 
 public class RandomObjects{
 	public void fillObjects(){

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PathologicalGames;
 
 //This file defines all quests and their odds of spawning during quest selection
 

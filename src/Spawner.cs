@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
-using tk2dRuntime.TileMap;
 
 /// <summary>
 /// Base spawner. It registers itself at Awake, decides whether and what to spawn, and passes

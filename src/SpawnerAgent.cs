@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
-using tk2dRuntime.TileMap;
 
 /// <summary>
 /// Places one agent at this spawner's position, then destroys the spawner in every path.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HomebrewUtilities;
 
 public partial class SpawnerMain : MonoBehaviour
 {

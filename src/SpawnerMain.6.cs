@@ -7,10 +7,7 @@ using Pathfinding;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Networking;
-using FMODUnity;
 using Rewired;
-using TMPro;
-using I2.Loc;
 
 public partial class SpawnerMain : MonoBehaviour
 {

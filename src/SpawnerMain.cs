@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
 
 public partial class SpawnerMain : MonoBehaviour 
 {

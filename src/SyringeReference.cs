@@ -1,5 +1,4 @@
 using System;
-using RTG;
 using Rewired;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine;
 using UnityEngine.UI;
-using tk2dRuntime.TileMap;
 public partial class TileInfo : MonoBehaviour
 {
 	public void DeterminePrisons(int chunkID)

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using EasyButtons;
 using Rewired;
 using Rewired.UI;
 using System.Runtime.Serialization.Formatters.Binary;
-using Sirenix.OdinInspector;
 
 
 public class UIAnim : MonoBehaviour
