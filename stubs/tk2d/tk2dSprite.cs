@@ -13,7 +13,8 @@ public class tk2dSpriteDefinition
 
 public class tk2dSpriteCollectionData : MonoBehaviour
 {
-	public List<tk2dSpriteDefinition> spriteDefinitions = new List<tk2dSpriteDefinition>();
+	// Definition 0 is the blank sprite a new tk2dSprite shows; tk2d answers 0 for a name it does not hold.
+	public List<tk2dSpriteDefinition> spriteDefinitions = new List<tk2dSpriteDefinition> { new tk2dSpriteDefinition { name = "" } };
 
 	public int Count
 	{
@@ -21,7 +22,7 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 	}
 
 	// The id of the definition with this name. Definitions are blank placeholders (no art is here),
-	// so a name not yet in the collection is added and keeps its id from then on.
+	// so a name not yet in the collection is added after the blank one and keeps its id from then on.
 	public int GetSpriteIdByName(string name)
 	{
 		for (int i = 0; i < spriteDefinitions.Count; i++)
