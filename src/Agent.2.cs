@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using GameIDData;
 using Pathfinding;
 using Rewired;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using SaveDataEnums;
 using UnityEngine;
 
 public class CornerCombatHelper : ObjectReal {
