@@ -512,21 +512,26 @@ public class StatusEffects : MonoBehaviour
 		RemoveAllStatusEffects(true);
 	}
 
-	// On death only the effects that don't go on after death are removed.
-	public void RemoveAllStatusEffects(bool onlyRemoveOnDeath)
+	public void RemoveAllStatusEffects(bool showText)
 	{
 		for (int i = StatusEffectList.Count - 1; i >= 0; i--)
 		{
-			if (i >= StatusEffectList.Count)
+			if (i < StatusEffectList.Count)
 			{
-				continue;
+				RemoveStatusEffect(StatusEffectList[i].statusEffectName, showText, false);
 			}
-			StatusEffect statusEffect = StatusEffectList[i];
-			if (onlyRemoveOnDeath && statusEffect.dontRemoveOnDeath)
+		}
+	}
+
+	// On death only the effects that go on after death stay.
+	private void RemoveStatusEffectsOnDeath()
+	{
+		for (int i = StatusEffectList.Count - 1; i >= 0; i--)
+		{
+			if (i < StatusEffectList.Count && !StatusEffectList[i].dontRemoveOnDeath)
 			{
-				continue;
+				RemoveStatusEffect(StatusEffectList[i].statusEffectName, false, false);
 			}
-			RemoveStatusEffect(statusEffect.statusEffectName, false, false);
 		}
 	}
 
@@ -577,10 +582,6 @@ public class StatusEffects : MonoBehaviour
 		if (agent.localPlayer)
 		{
 			gc.spawnerMain.SpawnStatusText(agent, "ItemPickUpSyringe", statusEffectName, "StatusEffect");
-		}
-		if (gc.multiplayerMode && gc.serverPlayer && !agent.localPlayer && agent.isPlayer != 0)
-		{
-			agent.objectMult.CallRpcIdentifySyringe(statusEffectName);
 		}
 	}
 
@@ -723,7 +724,7 @@ public class StatusEffects : MonoBehaviour
 	// finalHealthNum is the health a client arrived at; the server takes it over for that client's agent.
 	public void ChangeHealth(float healthNum, PlayfieldObject damagerObject, NetworkInstanceId cameFromClient, float finalHealthNum, string damagerObjectName, byte extraVar)
 	{
-		if (agent.ghost || (agent.dead && healthNum <= 0f))
+		if (agent.ghost || agent.dead)
 		{
 			return;
 		}
@@ -767,7 +768,7 @@ public class StatusEffects : MonoBehaviour
 	private void Die(string damagerObjectName)
 	{
 		bool resurrect = hasStatusEffect("Resurrection");
-		if (damagerObjectName != null && damagerObjectName != "" && agent.deathMethod == "")
+		if (damagerObjectName != null && damagerObjectName != "" && string.IsNullOrEmpty(agent.deathMethod))
 		{
 			agent.deathMethod = damagerObjectName;
 		}
@@ -796,7 +797,7 @@ public class StatusEffects : MonoBehaviour
 		{
 			agent.transforming = false;
 		}
-		RemoveAllStatusEffects(true);
+		RemoveStatusEffectsOnDeath();
 		if (!resurrect)
 		{
 			ExplodeAfterDeathChecks();
