@@ -69,6 +69,8 @@ namespace UnityEngine
 		internal bool m_Started;
 		[NonSerialized]
 		internal Engine.Callbacks m_Callbacks;
+		[NonSerialized]
+		internal Action m_FixedUpdate, m_Update, m_LateUpdate;
 
 		public bool enabled
 		{

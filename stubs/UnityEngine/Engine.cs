@@ -30,6 +30,55 @@ namespace UnityEngine
 			finally { BuildingPrefab = was; }
 		}
 
+		/// <summary>The engine's script execution order: behaviours of a type with a lower number wake first when a scene is built (default 0).</summary>
+		public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
+
+		/// <summary>Builds a scene the way the engine loads one: the objects made inside build() wake (Awake, OnEnable) only when it
+		/// returns, all of them, in ExecutionOrder.</summary>
+		public static void BuildScene(Action build)
+		{
+			s_Deferring++;
+			try { build(); }
+			finally
+			{
+				s_Deferring--;
+				if (s_Deferring == 0) RunDeferred();
+			}
+		}
+
+		static int s_Deferring;
+		static readonly List<Behaviour> s_Deferred = new List<Behaviour>();
+		static readonly HashSet<Behaviour> s_DeferredSet = new HashSet<Behaviour>();
+
+		static int OrderOf(Type t)
+		{
+			for (; t != null; t = t.BaseType)
+			{
+				int o;
+				if (ExecutionOrder.TryGetValue(t, out o)) return o;
+			}
+			return 0;
+		}
+
+		static void RunDeferred()
+		{
+			List<Behaviour> list = new List<Behaviour>(s_Deferred);
+			s_Deferred.Clear();
+			s_DeferredSet.Clear();
+			List<KeyValuePair<int, Behaviour>> sorted = new List<KeyValuePair<int, Behaviour>>();
+			for (int i = 0; i < list.Count; i++) sorted.Add(new KeyValuePair<int, Behaviour>(i, list[i]));
+			sorted.Sort((a, b) =>
+			{
+				int c = OrderOf(a.Value.GetType()).CompareTo(OrderOf(b.Value.GetType()));
+				return c != 0 ? c : a.Key.CompareTo(b.Key);
+			});
+			foreach (KeyValuePair<int, Behaviour> kv in sorted)
+			{
+				Behaviour b = kv.Value;
+				if (!b.m_Destroyed && (object)b.m_GameObject != null && b.m_GameObject.activeInHierarchy) Activate(b);
+			}
+		}
+
 		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate, end of frame, destroys, scene load.</summary>
 		public static void Step()
 		{
@@ -56,6 +105,7 @@ namespace UnityEngine
 			RunCoroutines(Phase.EndOfFrame);
 			RunDestroys();
 			if (s_PendingScene != null) DoLoadScene();
+			Compact();
 		}
 
 		/// <summary>Runs the given number of frames.</summary>
@@ -75,6 +125,9 @@ namespace UnityEngine
 			s_Invokes.Clear();
 			s_DelayedDestroys.Clear();
 			s_PendingScene = null;
+			s_Deferred.Clear();
+			s_DeferredSet.Clear();
+			s_Deferring = 0;
 			Time.Reset();
 			Input.ResetInputState();
 		}
@@ -84,7 +137,17 @@ namespace UnityEngine
 		static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly List<Behaviour> s_Behaviours = new List<Behaviour>();
 
+		static bool s_ObjectsDirty;
+
 		internal static void Register(GameObject go) { s_Objects.Add(go); }
+
+		// destroyed objects leave the registry in one pass
+		static void Compact()
+		{
+			if (!s_ObjectsDirty) return;
+			s_ObjectsDirty = false;
+			s_Objects.RemoveAll(go => go.m_Destroyed);
+		}
 
 		internal static List<GameObject> AllGameObjects() { return s_Objects; }
 
@@ -180,10 +243,20 @@ namespace UnityEngine
 		static void Activate(Behaviour b)
 		{
 			if (b.m_Destroyed) return;
+			if (s_Deferring > 0)
+			{
+				if (s_DeferredSet.Add(b)) s_Deferred.Add(b);
+				return;
+			}
 			if (!b.m_Awoken)
 			{
 				b.m_Awoken = true;
-				s_Behaviours.Add(b);
+				Callbacks cb = b.m_Callbacks;
+				if (cb.Start != null || cb.FixedUpdate != null || cb.Update != null || cb.LateUpdate != null) s_Behaviours.Add(b);
+				else b.m_Started = true;
+				b.m_FixedUpdate = MakeAction(b, b.m_Callbacks.FixedUpdate);
+				b.m_Update = MakeAction(b, b.m_Callbacks.Update);
+				b.m_LateUpdate = MakeAction(b, b.m_Callbacks.LateUpdate);
 				Call(b, b.m_Callbacks.Awake);
 				if (b.m_Destroyed || !b.m_GameObject.activeInHierarchy) return;
 			}
@@ -236,6 +309,7 @@ namespace UnityEngine
 
 		static void RunStarts()
 		{
+			s_Behaviours.RemoveAll(b => b.m_Destroyed);
 			foreach (Behaviour b in s_Behaviours.ToArray())
 			{
 				if (b.m_Started || b.m_Destroyed || !b.m_OnEnableCalled) continue;
@@ -247,13 +321,21 @@ namespace UnityEngine
 			}
 		}
 
+		static Action MakeAction(Behaviour b, MethodInfo m)
+		{
+			if (m == null || m.ReturnType != typeof(void)) return null;
+			return (Action)Delegate.CreateDelegate(typeof(Action), b, m);
+		}
+
 		static void RunPhase(int phase)
 		{
 			foreach (Behaviour b in s_Behaviours.ToArray())
 			{
 				if (!b.m_Started || b.m_Destroyed || !b.m_OnEnableCalled) continue;
-				MethodInfo m = phase == 0 ? b.m_Callbacks.FixedUpdate : (phase == 1 ? b.m_Callbacks.Update : b.m_Callbacks.LateUpdate);
-				if (m != null) Call(b, m);
+				Action a = phase == 0 ? b.m_FixedUpdate : (phase == 1 ? b.m_Update : b.m_LateUpdate);
+				if (a == null) continue;
+				try { a(); }
+				catch (Exception e) { Debug.LogException(e, b); }
 			}
 		}
 
@@ -299,16 +381,10 @@ namespace UnityEngine
 		static void RunDestroys()
 		{
 			if (s_DelayedDestroys.Count == 0) return;
-			List<DelayedDestroy> due = new List<DelayedDestroy>();
-			for (int i = 0; i < s_DelayedDestroys.Count; i++)
-			{
-				if (s_DelayedDestroys[i].time <= Time.time)
-				{
-					due.Add(s_DelayedDestroys[i]);
-					s_DelayedDestroys.RemoveAt(i);
-					i--;
-				}
-			}
+			float now = Time.time;
+			List<DelayedDestroy> due = s_DelayedDestroys.FindAll(d => d.time <= now);
+			if (due.Count == 0) return;
+			s_DelayedDestroys.RemoveAll(d => d.time <= now);
 			foreach (DelayedDestroy d in due)
 				if (!d.target.m_Destroyed) DestroyNow(d.target);
 		}
@@ -345,7 +421,7 @@ namespace UnityEngine
 			foreach (Transform child in go.m_Transform.m_Children.ToArray()) DestroyTree(child.m_GameObject);
 			foreach (Component c in go.m_Components.ToArray()) DestroyComponent(c, false);
 			go.m_Destroyed = true;
-			s_Objects.Remove(go);
+			s_ObjectsDirty = true;
 		}
 
 		static void DestroyComponent(Component c, bool removeFromObject)
@@ -355,7 +431,6 @@ namespace UnityEngine
 			{
 				Deactivate(b);
 				if (b.m_Awoken) Call(b, b.m_Callbacks.OnDestroy);
-				s_Behaviours.Remove(b);
 			}
 			MonoBehaviour mb = c as MonoBehaviour;
 			if ((object)mb != null)
@@ -541,11 +616,16 @@ namespace UnityEngine
 		/// <summary>Calls a message with no argument on every live behaviour (OnApplicationQuit and the like).</summary>
 		internal static void SendToAll(string methodName)
 		{
-			foreach (Behaviour b in s_Behaviours.ToArray())
+			foreach (GameObject go in s_Objects.ToArray())
 			{
-				if (b.m_Destroyed) continue;
-				MethodInfo m = FindMethod(b.GetType(), methodName, 0);
-				if (m != null) Call(b, m);
+				if (go.m_Destroyed || go.m_IsPrefab) continue;
+				foreach (Component c in go.m_Components.ToArray())
+				{
+					Behaviour b = c as Behaviour;
+					if ((object)b == null || b.m_Destroyed || !b.m_Awoken) continue;
+					MethodInfo m = FindMethod(b.GetType(), methodName, 0);
+					if (m != null) Call(b, m);
+				}
 			}
 		}
 
@@ -565,12 +645,13 @@ namespace UnityEngine
 				if (go.m_Destroyed || (object)go.m_Transform.m_Parent != null || go.m_DontDestroyOnLoad || go.m_IsPrefab) continue;
 				DestroyNow(go);
 			}
-			foreach (DelayedDestroy d in s_DelayedDestroys.ToArray())
-				if (d.target.m_Destroyed) s_DelayedDestroys.Remove(d);
+			s_DelayedDestroys.RemoveAll(d => d.target.m_Destroyed);
+			Compact();
+			string previous = s_ActiveScene;
 			s_ActiveScene = name;
 			Time.s_LevelLoadTime = Time.time;
-			if (SceneBuilder != null) SceneBuilder(name);
-			SceneManagement.SceneManager.OnLoaded(name);
+			if (SceneBuilder != null) BuildScene(() => SceneBuilder(name));
+			SceneManagement.SceneManager.OnLoaded(previous, name);
 		}
 	}
 }

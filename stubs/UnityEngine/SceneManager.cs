@@ -71,9 +71,9 @@ namespace UnityEngine.SceneManagement
 			return s_Pending;
 		}
 
-		internal static void OnLoaded(string name)
+		internal static void OnLoaded(string previous, string name)
 		{
-			Scene old = new Scene { m_Name = name };
+			Scene old = new Scene { m_Name = previous };
 			Scene scene = new Scene { m_Name = name };
 			AsyncOperation op = s_Pending;
 			s_Pending = null;
