@@ -3836,7 +3836,7 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
-	public void OwnCheckPosition(Agent otherAgent, Vector2 myPosition, int strikes) {
+	public void OwnCheckPosition(Agent otherAgent, Vector2 myPosition, int strikes = 0) {
 		// Clients forward ownership checks to the server through objectMult. Only the server
 		// evaluates them.
 		if (!serverPlayer) {
@@ -3860,7 +3860,7 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
-	public void OwnCheck(Agent otherAgent, GameObject affectedGameObject, string ownCheckType, int strikes) {
+	public void OwnCheck(Agent otherAgent, GameObject affectedGameObject, string ownCheckType, int strikes = 0) {
 		OwnCheck(otherAgent, affectedGameObject, ownCheckType, strikes, null);
 	}
 

@@ -1343,10 +1343,10 @@ public class ItemFunctions
                     
                 break;
             case "Newspaper":
-                agent.mainGUI.ShowBigImage("Newspaper Text", "BaconCheeseburger");
+                agent.mainGUI.ShowBigImage("Newspaper Text", "BaconCheeseburger", null);
                 break;
             case "Note":
-                agent.mainGUI.ShowBigImage("Newspaper Text", "BaconCheeseburger");
+                agent.mainGUI.ShowBigImage("Newspaper Text", "BaconCheeseburger", null);
                 break;
             // QuickEscapeTeleporter tries in stages. First up to 10 random spots at least 20 away,
             // then up to 10 at least 10 away, then 10 unconditioned tries. A later stage runs only

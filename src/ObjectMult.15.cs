@@ -162,11 +162,11 @@ public partial class ObjectMult : ObjectMultPlayfield
 
             for (int i = 0; i < waterArray.Length; i++)
             {
-                gc.tileInfo.SpillLiquid(new Vector2(waterArray[i].x * .64f, waterArray[i].y * .64f), "Water");
+                gc.tileInfo.SpillLiquid(new Vector2(waterArray[i].x * .64f, waterArray[i].y * .64f), "Water", false);
             }
             for (int i = 0; i < oilArray.Length; i++)
             {
-                gc.tileInfo.SpillLiquid(new Vector2(oilArray[i].x * .64f, oilArray[i].y * .64f), "Oil");
+                gc.tileInfo.SpillLiquid(new Vector2(oilArray[i].x * .64f, oilArray[i].y * .64f), "Oil", false);
             }
             for (int i = 0; i < oozeArray.Length; i++)
             {
@@ -316,11 +316,11 @@ public partial class ObjectMult : ObjectMultPlayfield
             {
                 // Liquid positions are in tile units, scaled by 0.64 as with lakes, e.g. (3, 2)
                 // becomes (1.92, 1.28).
-                gc.tileInfo.SpillLiquid(new Vector2(waterArray[i].x * .64f, waterArray[i].y * .64f), "Water");
+                gc.tileInfo.SpillLiquid(new Vector2(waterArray[i].x * .64f, waterArray[i].y * .64f), "Water", false);
             }
             for (int i = 0; i < oilArray.Length; i++)
             {
-                gc.tileInfo.SpillLiquid(new Vector2(oilArray[i].x * .64f, oilArray[i].y * .64f), "Oil");
+                gc.tileInfo.SpillLiquid(new Vector2(oilArray[i].x * .64f, oilArray[i].y * .64f), "Oil", false);
             }
             for (int i = 0; i < oozeArray.Length; i++)
             {

@@ -424,7 +424,7 @@ public class ReadChunks : MonoBehaviour
                         {
                         }
 
-                        gc.unlocks.CopyToCorrupted(myFileName, myFileName + ".dat");
+                        gc.unlocks.CopyToCorrupted(myFileName, myFileName + ".dat", "");
                         LoadChunk(true, myFileName);
                     }
                     else
@@ -441,7 +441,7 @@ public class ReadChunks : MonoBehaviour
                         {
                         }
 
-                        gc.unlocks.CopyToCorrupted(myFileName, "Backup" + myFileName + ".dat");
+                        gc.unlocks.CopyToCorrupted(myFileName, "Backup" + myFileName + ".dat", "");
                     }
                 }
                 else
@@ -458,7 +458,7 @@ public class ReadChunks : MonoBehaviour
                     {
                     }
 
-                    gc.unlocks.CopyToCorrupted(myFileName, "Backup" + myFileName + ".dat");
+                    gc.unlocks.CopyToCorrupted(myFileName, "Backup" + myFileName + ".dat", "");
                 }
             }
         }

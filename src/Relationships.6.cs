@@ -728,7 +728,7 @@ public partial class Relationships : UnityEngine.MonoBehaviour
 	/// and not aligned or submissive to the attacker, turn hateful along with the victim. Returns
 	/// whether any did. Ghost or invisible attackers never provoke this.
 	/// </summary>
-	public bool HurtFriendCheck(Agent hurtAgent, bool moreSpecific)
+	public bool HurtFriendCheck(Agent hurtAgent, bool moreSpecific = false)
 	{
 		bool turnedHostile = false;
 		if (!this.agent.ghost && !this.agent.invisible)

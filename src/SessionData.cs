@@ -1055,7 +1055,7 @@ public class SessionData : MonoBehaviour
     /// <summary>
     /// Runs as a coroutine because the target agent may not exist yet on the frame this is called.
     /// </summary>
-    public void RetrieveStats(int playerNum, Agent npcAgent)
+    public void RetrieveStats(int playerNum, Agent npcAgent = null)
     {
         StartCoroutine(RetrieveStats2(playerNum, npcAgent));
     }
