@@ -26,7 +26,7 @@ namespace UnityEngine.Networking
 
 		ConnectionConfig m_ConnectionConfig;
 		[System.NonSerialized] MatchInfo m_MatchInfo;
-		static string s_PendingSceneChange;
+		static AsyncOperation s_LoadingSceneAsync;
 
 		public static NetworkManager singleton;
 		public static string networkSceneName = "";
@@ -97,6 +97,7 @@ namespace UnityEngine.Networking
 			client.RegisterHandler(MsgType.Connect, OnClientConnectInternal);
 			client.RegisterHandler(MsgType.Disconnect, OnClientDisconnectInternal);
 			client.RegisterHandler(MsgType.NotReady, OnClientNotReadyMessageInternal);
+			client.RegisterHandler(MsgType.Scene, OnClientSceneInternal);
 		}
 
 		public bool StartServer()
@@ -126,7 +127,7 @@ namespace UnityEngine.Networking
 			return true;
 		}
 
-		public NetworkClient StartHost()
+		public virtual NetworkClient StartHost()
 		{
 			OnStartHost();
 			if (StartServer())
@@ -241,30 +242,29 @@ namespace UnityEngine.Networking
 			NetworkServer.SetAllClientsNotReady();
 			networkSceneName = newSceneName;
 			NetworkServer.SendToAll(MsgType.Scene, new StringMessage(networkSceneName));
-			s_PendingSceneChange = newSceneName;
-			SceneManager.LoadScene(newSceneName);
+			s_LoadingSceneAsync = SceneManager.LoadSceneAsync(newSceneName);
 		}
 
 		internal static void UpdateScene()
 		{
-			if (s_PendingSceneChange == null || singleton == null)
+			if (s_LoadingSceneAsync == null || !s_LoadingSceneAsync.isDone || singleton == null)
 			{
 				return;
 			}
-			s_PendingSceneChange = null;
+			s_LoadingSceneAsync = null;
 			singleton.FinishLoadScene();
 		}
 
 		void FinishLoadScene()
 		{
+			if (NetworkServer.active)
+			{
+				OnServerSceneChanged(networkSceneName);
+			}
 			if (client != null && client.isConnected)
 			{
 				RegisterClientMessages(client);
 				OnClientSceneChanged(client.connection);
-			}
-			if (NetworkServer.active)
-			{
-				OnServerSceneChanged(networkSceneName);
 			}
 		}
 
@@ -327,6 +327,17 @@ namespace UnityEngine.Networking
 		void OnClientDisconnectInternal(NetworkMessage netMsg)
 		{
 			OnClientDisconnect(netMsg.conn);
+		}
+
+		// The host's client shares the server's scene; only a remote client would load it.
+		void OnClientSceneInternal(NetworkMessage netMsg)
+		{
+			string newSceneName = netMsg.reader.ReadString();
+			if (client != null && client.isConnected && !NetworkServer.active)
+			{
+				networkSceneName = newSceneName;
+				s_LoadingSceneAsync = SceneManager.LoadSceneAsync(newSceneName);
+			}
 		}
 
 		void OnClientNotReadyMessageInternal(NetworkMessage netMsg)
