@@ -13,6 +13,8 @@ public partial class LoadLevel
 	// The chunks the level draws from, in the order sessionData.usedChunks indexes them.
 	private List<ChunkData> chunkPool = new List<ChunkData>();
 	private int nextChunkID;
+	// Set when the same level is played again, so it keeps its seed.
+	private bool keepSeed;
 
 	// START
 	/// <summary>
@@ -51,6 +53,7 @@ public partial class LoadLevel
 			yield break;
 		}
 		startedLoadStuff2 = true;
+		quittingToMainMenu = false;
 		Debug.Log("loadStuff2: level " + gc.sessionDataBig.curLevel + " - " + gc.levelType);
 		gc.loadComplete = false;
 		gc.loadCompleteEarly = false;
@@ -198,11 +201,12 @@ public partial class LoadLevel
 		startedSetupMore4 = true;
 		recentlyStartedLevel = true;
 		gc.loadComplete = true;
-		if (AIOffsetGroupsCoroutine == null)
+		if (AIOffsetGroupsCoroutine != null)
 		{
-			AIOffsetGroupsCoroutine = AIOffsetGroupsCycle();
-			StartCoroutine(AIOffsetGroupsCoroutine);
+			StopCoroutine(AIOffsetGroupsCoroutine);
 		}
+		AIOffsetGroupsCoroutine = AIOffsetGroupsCycle();
+		StartCoroutine(AIOffsetGroupsCoroutine);
 		// At HomeBase, character select opens first; SetupMore5 follows once a character is chosen.
 		if (gc.levelType != "HomeBase" || gc.serverPlayer)
 		{
@@ -236,23 +240,46 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// Shares the brains' extra work out over frames: each frame is one group's turn.
+	/// Keeps the AI offset groups to live agents: one group is checked each frame, in turn.
 	/// </summary>
 	private IEnumerator AIOffsetGroupsCycle()
 	{
+		int group = 0;
 		while (true)
 		{
-			totalAISpeedOffset = 0f;
+			List<Agent> agents = AIOffsetGroups[group];
+			for (int i = agents.Count - 1; i >= 0; i--)
+			{
+				if (agents[i] == null || !agents[i].gameObject.activeSelf)
+				{
+					agents.RemoveAt(i);
+				}
+			}
+			group = (group + 1) % AIOffsetGroups.Count;
 			yield return null;
 		}
 	}
 
 	// SEED AND THEME
+	/// <summary>
+	/// A run keeps one seed: later levels, a restored save, a replayed level and a continue take
+	/// the seed the run already has; a new run takes the player's seed, the daily run's, or a new
+	/// one.
+	/// </summary>
 	private void SetSeed()
 	{
-		if (randomSeedLetter != "" && randomSeedLetter != null && randomSeedNum != 0)
+		bool runGoesOn = gc.sessionDataBig.curLevelEndless > 1 || gc.sessionDataBig.restoringGame || keepSeed;
+		keepSeed = false;
+		if (runGoesOn)
 		{
-			return;
+			if (gc.sessionData.randomSeedLetter != "" && gc.sessionData.randomSeedLetter != null && gc.sessionData.randomSeedNum != 0)
+			{
+				gc.sessionData.RetrieveSeeds();
+			}
+			if (randomSeedLetter != "" && randomSeedLetter != null && randomSeedNum != 0)
+			{
+				return;
+			}
 		}
 		string seed = gc.sessionDataBig.userSetSeed;
 		if (gc.sessionDataBig.dailyRun && gc.sessionDataBig.dailyRunSeed != "" && gc.sessionDataBig.dailyRunSeed != null)
@@ -341,7 +368,27 @@ public partial class LoadLevel
 		{
 			gc.readChunks.GetInfo();
 			int before = list.Count;
-			gc.readChunks.LoadAllChunks();
+			// ReadChunks.LoadChunk adds ".dat" itself, so each file is named without it; the
+			// backups and the temporary file beside them are not chunks of their own.
+			string chunkFolder = Application.persistentDataPath;
+			if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
+			{
+				chunkFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
+			}
+			chunkFolder += "/Chunks/";
+			if (System.IO.Directory.Exists(chunkFolder))
+			{
+				string[] files = System.IO.Directory.GetFiles(chunkFolder, "*.dat");
+				System.Array.Sort(files, System.StringComparer.Ordinal);
+				for (int i = 0; i < files.Length; i++)
+				{
+					string chunkFileName = System.IO.Path.GetFileNameWithoutExtension(files[i]);
+					if (!chunkFileName.StartsWith("Backup") && chunkFileName != "Temp")
+					{
+						gc.readChunks.LoadChunk(false, chunkFileName);
+					}
+				}
+			}
 			for (int i = list.Count - 1; i >= before; i--)
 			{
 				if (list[i] == null || ContainsChunk(list, list[i].chunkName, i))
@@ -674,9 +721,11 @@ public partial class LoadLevel
 	// CHUNKS
 	private void CreateChunk(MapChunk cell)
 	{
-		ChunkData data = ChooseChunk(cell);
+		// Without basic spawns the chunk prefabs ChunkLoad holds are used, where there are any.
+		bool usePrefabs = !gc.basicSpawns && gc.chunkLoad != null && gc.chunkLoad.chunkList.Count > 0 && (cell.chunkName == null || cell.chunkName == "" || FindChunkData(cell.chunkName) == null);
+		ChunkData data = usePrefabs ? null : ChooseChunk(cell);
 		GameObject chunkObject;
-		if (gc.basicSpawns || data != null || gc.chunkLoad == null || gc.chunkLoad.chunkList.Count == 0)
+		if (!usePrefabs)
 		{
 			if (gc.readChunks != null && gc.readChunks.chunkPrefab != null)
 			{
@@ -694,6 +743,7 @@ public partial class LoadLevel
 			GameObject prefab = gc.chunkLoad.chunkList[Random.Range(0, gc.chunkLoad.chunkList.Count)];
 			chunkObject = Instantiate(prefab, ChunkPosition(cell.posX, cell.posY), Quaternion.identity);
 			chunkObject.name = prefab.name;
+			usedChunksThisLevelBasic.Add(prefab.name);
 		}
 		Chunk chunk = chunkObject.GetComponent<Chunk>();
 		if (chunk == null)
@@ -769,7 +819,7 @@ public partial class LoadLevel
 		}
 		if (chunkPool.Count == 0)
 		{
-			return PlainChunk();
+			return PlainChunk(cell);
 		}
 		string wanted = "";
 		if (cell.special == "LevelStart" || cell.special == "LevelStartEnd")
@@ -823,21 +873,45 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// Used when no chunk data exists at all: a bare floor.
+	/// Used when no chunk data exists at all: a bare floor, walled in on the sides that face no
+	/// other chunk.
 	/// </summary>
-	private ChunkData PlainChunk()
+	private ChunkData PlainChunk(MapChunk cell)
 	{
 		ChunkData data = new ChunkData();
 		data.chunkName = "Plain";
 		data.description = "Generic";
 		data.functionType = "";
-		SpawnerBasic floor = new SpawnerBasic();
-		floor.spawnerName = "DirtyTiles";
-		floor.spawnerType = "Floor";
-		floor.myScaleX = 16;
-		floor.myScaleY = 16;
-		data.spawnerList.Add(floor);
+		data.spawnerList.Add(PlainSpawner("DirtyTiles", "Floor", 0f, 0f, 16, 16));
+		if (cell.blockedN)
+		{
+			data.spawnerList.Add(PlainSpawner("Border", "Wall", 0f, 480f, 16, 1));
+		}
+		if (cell.blockedS)
+		{
+			data.spawnerList.Add(PlainSpawner("Border", "Wall", 0f, -480f, 16, 1));
+		}
+		if (cell.blockedE)
+		{
+			data.spawnerList.Add(PlainSpawner("Border", "Wall", 480f, 0f, 1, 16));
+		}
+		if (cell.blockedW)
+		{
+			data.spawnerList.Add(PlainSpawner("Border", "Wall", -480f, 0f, 1, 16));
+		}
 		return data;
+	}
+
+	private SpawnerBasic PlainSpawner(string spawnerName, string spawnerType, float posX, float posY, int scaleX, int scaleY)
+	{
+		SpawnerBasic spawner = new SpawnerBasic();
+		spawner.spawnerName = spawnerName;
+		spawner.spawnerType = spawnerType;
+		spawner.myPosX = posX;
+		spawner.myPosY = posY;
+		spawner.myScaleX = scaleX;
+		spawner.myScaleY = scaleY;
+		return spawner;
 	}
 
 	private void AddSpawners(Chunk chunk, ChunkData data, MapChunk cell)

@@ -146,12 +146,11 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			gc.playerAgent.objectMult.CallRpcNextLevel();
 		}
-		if (!gc.sessionDataBig.dailyRun || gc.sessionDataBig.nextLevelType == "")
+		// Leaving HomeBase or the tutorial leads into the run proper.
+		string nextLevelType = gc.sessionDataBig.nextLevelType;
+		if (nextLevelType == "" || nextLevelType == null || nextLevelType == gc.levelType && (gc.levelType == "HomeBase" || gc.levelType == "Tutorial"))
 		{
-			if (gc.sessionDataBig.nextLevelType == "" || gc.sessionDataBig.nextLevelType == null || gc.levelType == "HomeBase" || gc.levelType == "Tutorial")
-			{
-				gc.sessionDataBig.nextLevelType = "Normal";
-			}
+			gc.sessionDataBig.nextLevelType = "Normal";
 		}
 		IncreaseLevel();
 		switchingLevel = true;
@@ -282,6 +281,7 @@ public partial class LoadLevel : MonoBehaviour
 		}
 		else if (gc.sessionData != null && gc.sessionData.usedChunks != null)
 		{
+			keepSeed = true;
 			// The same level again: the chunks it used are free for it once more.
 			for (int i = 0; i < usedChunksThisLevel.Count; i++)
 			{
@@ -325,6 +325,7 @@ public partial class LoadLevel : MonoBehaviour
 			mustDepleteContinue = false;
 		}
 		yield return null;
+		keepSeed = true;
 		if (gc.sessionData != null && gc.sessionData.usedChunks != null)
 		{
 			for (int i = 0; i < usedChunksThisLevel.Count; i++)
