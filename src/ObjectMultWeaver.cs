@@ -1110,6 +1110,22 @@ public partial class ObjectMult : ObjectMultPlayfield
         SendRPCInternal(networkWriter, 0, "RpcGib");
     }
 
+    public void CallRpcIdentifySyringe(string myEffect)
+    {
+        if (!NetworkServer.active)
+        {
+            Debug.LogError((object)"RPC Function RpcIdentifySyringe called on client.");
+            return;
+        }
+        NetworkWriter networkWriter = new NetworkWriter();
+        networkWriter.Write((short)0);
+        networkWriter.Write((short)2);
+        networkWriter.WritePackedUInt32((uint)kRpcRpcIdentifySyringe);
+        networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+        networkWriter.Write(myEffect);
+        SendRPCInternal(networkWriter, 0, "RpcIdentifySyringe");
+    }
+
     public void CallRpcInteractSuccess(NetworkInstanceId myNetID, int teamSize, int otherTeamSize, string talkString)
     {
         if (!NetworkServer.active)
