@@ -36,6 +36,8 @@ public class StatusEffects : MonoBehaviour
 
 	public Coroutine respawnAsGhostCoroutine;
 	public Coroutine transformCoroutine;
+	private float healthBeforePossess;	//the possessor's own health and maximum, back when it leaves the body
+	private float healthMaxBeforePossess;
 
 	public const int defaultStatusEffectTime = 15;	//seconds an effect lasts when no time is given
 	public const float respawnAsGhostTime = 5f;
@@ -599,9 +601,16 @@ public class StatusEffects : MonoBehaviour
 	public void StatusEffectsUpdate()
 	{
 		timeSinceLastShot += Time.deltaTime;
-		if (justTempExitedBox && !agent.underBox)
+		// Effects marked removeOnKnockout end as soon as the agent goes down.
+		if (StatusEffectList.Count > 0 && (agent.dead || agent.KnockedOut()))
 		{
-			justTempExitedBox = false;
+			for (int i = StatusEffectList.Count - 1; i >= 0; i--)
+			{
+				if (i < StatusEffectList.Count && StatusEffectList[i].removeOnKnockout)
+				{
+					RemoveStatusEffect(StatusEffectList[i].statusEffectName, false);
+				}
+			}
 		}
 	}
 
@@ -767,6 +776,20 @@ public class StatusEffects : MonoBehaviour
 
 	private void Die(string damagerObjectName)
 	{
+		// A destroyed mech lets its pilot out, and a possessed body throws its possessor out, instead of dying.
+		if (agent.agentName == "MechFilled")
+		{
+			MechTransformBackStart(true);
+			return;
+		}
+		if (agent.possessing)
+		{
+			if (transformCoroutine == null)
+			{
+				DepossessStart(null, true);
+			}
+			return;
+		}
 		bool resurrect = hasStatusEffect("Resurrection");
 		if (damagerObjectName != null && damagerObjectName != "" && string.IsNullOrEmpty(agent.deathMethod))
 		{
@@ -793,9 +816,9 @@ public class StatusEffects : MonoBehaviour
 		agent.UnJump();
 		StopInteractionsDead();
 		FreeSlavesOnDeath();
-		if (agent.transforming || agent.possessing)
+		if (agent.agentName == "WerewolfB")
 		{
-			agent.transforming = false;
+			WerewolfTransformBackStart(true);
 		}
 		RemoveStatusEffectsOnDeath();
 		if (!resurrect)
@@ -1230,7 +1253,7 @@ public class StatusEffects : MonoBehaviour
 	private IEnumerator TempExitBoxReturn()
 	{
 		yield return new WaitForSeconds(0.5f);
-		while (agent.interactingAgent != null || agent.worldSpaceGUI.intObject != null)
+		while (agent.interactingAgent != null || (agent.worldSpaceGUI != null && agent.worldSpaceGUI.intObject != null))
 		{
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -2066,6 +2089,8 @@ public class StatusEffects : MonoBehaviour
 		agentBeforeTransform = agent.agentName;
 		agent.Teleport(targetAgent.tr.position, false, true);
 		agent.agentName = targetAgent.agentName;
+		healthBeforePossess = agent.health;
+		healthMaxBeforePossess = agent.healthMax;
 		agent.health = targetAgent.health;
 		agent.healthMax = targetAgent.healthMax;
 		targetAgent.statusEffects.Disappear(true);
@@ -2136,10 +2161,16 @@ public class StatusEffects : MonoBehaviour
 		{
 			agent.agentName = agentBeforeTransform;
 		}
-		if (!isDead && !hasTrait("NoDepossessHealthLoss"))
+		if (healthMaxBeforePossess > 0f)
+		{
+			agent.healthMax = healthMaxBeforePossess;
+			agent.health = healthBeforePossess;
+		}
+		if (isDead || !hasTrait("NoDepossessHealthLoss"))
 		{
 			agent.health = Mathf.Max(1f, agent.health / 2f);
 		}
+		agent.health = Mathf.Min(agent.health, agent.healthMax);
 		recentlyDepossessed = true;
 		StartCoroutine(ClearRecentlyDepossessed());
 		UseSpecialAbility();
@@ -2219,5 +2250,7 @@ public class StatusEffects : MonoBehaviour
 		timeSinceLastShot = 0f;
 		respawnAsGhostCoroutine = null;
 		transformCoroutine = null;
+		healthBeforePossess = 0f;
+		healthMaxBeforePossess = 0f;
 	}
 }
