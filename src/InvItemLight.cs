@@ -108,7 +108,7 @@ public class InvItemLight
 	public int strengthMod;
 	public bool thiefCantSteal;
 	public int throwDamage;
-	public float throwDistance;
+	public int throwDistance;
 	public bool throwExtraDist;
 	public int tiedToItemCode;
 	public float touchDamage;
