@@ -181,7 +181,20 @@ namespace UnityEngine
 
 		static readonly Dictionary<Type, Callbacks> s_CallbackCache = new Dictionary<Type, Callbacks>();
 
+		static readonly Dictionary<(Type, string, int), MethodInfo> s_MethodCache = new Dictionary<(Type, string, int), MethodInfo>();
+
 		internal static MethodInfo FindMethod(Type type, string name, int paramCount)
+		{
+			MethodInfo found;
+			if (!s_MethodCache.TryGetValue((type, name, paramCount), out found))
+			{
+				found = LookUpMethod(type, name, paramCount);
+				s_MethodCache[(type, name, paramCount)] = found;
+			}
+			return found;
+		}
+
+		static MethodInfo LookUpMethod(Type type, string name, int paramCount)
 		{
 			for (Type t = type; t != null && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 			{
