@@ -5,13 +5,10 @@ using System.IO;
 using Crosstales.BWF.Model;
 using Galaxy.Api;
 using Google2u;
-using k_Framework;
 using Light2D;
 using Rewired;
-using Rewired.Integration.UnityUI;
 using Rewired.UI.ControlMapper;
 using Steamworks;
-using tk2dRuntime.TileMap;
 using TwitchChatter;
 using UnityEngine;
 using UnityEngine.UI;
@@ -3836,7 +3833,7 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
-	public void OwnCheckPosition(Agent otherAgent, Vector2 myPosition, int strikes) {
+	public void OwnCheckPosition(Agent otherAgent, Vector2 myPosition, int strikes = 0) {
 		// Clients forward ownership checks to the server through objectMult. Only the server
 		// evaluates them.
 		if (!serverPlayer) {
@@ -3860,7 +3857,7 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
-	public void OwnCheck(Agent otherAgent, GameObject affectedGameObject, string ownCheckType, int strikes) {
+	public void OwnCheck(Agent otherAgent, GameObject affectedGameObject, string ownCheckType, int strikes = 0) {
 		OwnCheck(otherAgent, affectedGameObject, ownCheckType, strikes, null);
 	}
 
