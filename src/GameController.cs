@@ -114,6 +114,9 @@ public class GameController : MonoBehaviour {
 
 	public bool streamingWorld;
 
+	// World units per level tile.
+	public float tileSize = 0.64f;
+
 	public int __________________;
 
 	public string levelType;

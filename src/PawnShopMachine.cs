@@ -13,10 +13,10 @@ public class PawnShopMachine : ObjectReal {
     public float moneyEarnedClient;
 	public float moneyEarned{
 		get {
-			return objectFloat1;
+			return ora.objectFloat1;
 		}
 		set {
-            objectFloat1 = value;
+            ora.objectFloat1 = value;
         }
 	}
 
