@@ -18,7 +18,6 @@ namespace UnityEngine.Networking
 		int m_ServerPort;
 		bool m_PendingConnectFailure;
 
-		public static List<NetworkClient> allClients { get { return s_Clients; } }
 
 		public static bool active { get { return s_IsActive; } }
 
@@ -28,12 +27,6 @@ namespace UnityEngine.Networking
 		}
 
 		public NetworkConnection connection { get { return m_Connection; } }
-
-		public string serverIp { get { return m_ServerIp; } }
-
-		public int serverPort { get { return m_ServerPort; } }
-
-		public Dictionary<short, NetworkMessageDelegate> handlers { get { return m_Handlers; } }
 
 		public virtual bool isConnected { get { return m_Connection != null && m_Connection.isConnected; } }
 

@@ -13,7 +13,6 @@ namespace UnityEngine.Networking
 		public bool isReady;
 		public string address;
 		public float lastMessageTime;
-		public bool logNetworkMessages;
 
 		List<PlayerController> m_PlayerControllers = new List<PlayerController>();
 		HashSet<NetworkIdentity> m_VisList = new HashSet<NetworkIdentity>();
@@ -40,11 +39,6 @@ namespace UnityEngine.Networking
 		internal void SetHandlers(Dictionary<short, NetworkMessageDelegate> handlers)
 		{
 			m_MessageHandlers = handlers;
-		}
-
-		public bool CheckHandler(short msgType)
-		{
-			return m_MessageHandlers != null && m_MessageHandlers.ContainsKey(msgType);
 		}
 
 		public bool InvokeHandlerNoData(short msgType)

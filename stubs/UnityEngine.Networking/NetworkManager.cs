@@ -17,15 +17,12 @@ namespace UnityEngine.Networking
 		public GameObject playerPrefab;
 		public string matchHost = "mm.unet.unity3d.com";
 		public int matchPort = 443;
-		public string matchName = "default";
-		public uint matchSize = 4;
 		public NetworkMatch matchMaker;
 		public List<MatchInfoSnapshot> matches;
 		[System.NonSerialized] public NetworkClient client;
 		public bool isNetworkActive;
 
 		ConnectionConfig m_ConnectionConfig;
-		[System.NonSerialized] MatchInfo m_MatchInfo;
 		static AsyncOperation s_LoadingSceneAsync;
 
 		public static NetworkManager singleton;
@@ -42,8 +39,6 @@ namespace UnityEngine.Networking
 				return m_ConnectionConfig;
 			}
 		}
-
-		public MatchInfo matchInfo { get { return m_MatchInfo; } }
 
 		void Awake()
 		{
@@ -141,7 +136,6 @@ namespace UnityEngine.Networking
 
 		public virtual NetworkClient StartHost(MatchInfo info)
 		{
-			m_MatchInfo = info;
 			OnStartHost();
 			if (StartServer(info))
 			{
@@ -170,7 +164,6 @@ namespace UnityEngine.Networking
 		public NetworkClient StartClient(MatchInfo info)
 		{
 			InitializeSingleton();
-			m_MatchInfo = info;
 			isNetworkActive = true;
 			if (NetworkServer.active && !NetworkServer.localClientActive && IsLocalAddress(networkAddress) && NetworkServer.listenPort == networkPort && info == null)
 			{
@@ -294,7 +287,6 @@ namespace UnityEngine.Networking
 				Object.Destroy(matchMaker);
 				matchMaker = null;
 			}
-			m_MatchInfo = null;
 			matches = null;
 		}
 

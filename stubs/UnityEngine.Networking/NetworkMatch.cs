@@ -26,9 +26,7 @@ namespace UnityEngine.Networking.Match
 	public class MatchInfoSnapshot
 	{
 		public NetworkID networkId { get; set; }
-		public NodeID hostNodeId { get; set; }
 		public string name { get; set; }
-		public int averageEloScore { get; set; }
 		public int maxSize { get; set; }
 		public int currentSize { get; set; }
 		public bool isPrivate { get; set; }
@@ -42,7 +40,6 @@ namespace UnityEngine.Networking.Match
 
 		const string k_Unreachable = "The matchmaking service is not reachable";
 
-		public System.Uri baseUri = new System.Uri("https://mm.unet.unity3d.com");
 
 		public Coroutine CreateMatch(string matchName, uint matchSize, bool matchAdvertise, string matchPassword, string publicClientAddress, string privateClientAddress, int eloScoreForMatch, int requestDomain, DataResponseDelegate<MatchInfo> callback)
 		{

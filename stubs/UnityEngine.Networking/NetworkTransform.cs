@@ -7,7 +7,6 @@ namespace UnityEngine.Networking
 	{
 		public float sendInterval = 0.1f;
 		public float interpolateMovement = 1f;
-		public float interpolateRotation = 1f;
 
 		public override float GetNetworkSendInterval()
 		{
