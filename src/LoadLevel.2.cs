@@ -77,10 +77,23 @@ public partial class LoadLevel
 		spawnerChunks.Clear();
 		nextChunkID = 0;
 
+		// A campaign plays its levels in order.
+		if (gc.customCampaign && customCampaign != null && customCampaign.levelList.Count > 0)
+		{
+			customLevel = customCampaign.levelList[Mathf.Clamp(gc.sessionDataBig.curLevel - 1, 0, customCampaign.levelList.Count - 1)];
+			hasSetLevelTheme = false;
+			SetLevelTheme();
+		}
+
 		// PLACE THE CHUNKS
 		if (gc.levelType == "HomeBase" || gc.levelType == "Tutorial")
 		{
-			PlaceStaticLevel();
+			PlaceStaticLevel(gc.levelType);
+		}
+		else if (gc.staticChunk != "" && gc.staticChunk != null)
+		{
+			// A chunk tried out from the level editor stands alone.
+			PlaceStaticLevel(gc.staticChunk);
 		}
 		else if (gc.customLevel && customLevel != null && customLevel.chunkTiles.Count > 0)
 		{
@@ -627,7 +640,8 @@ public partial class LoadLevel
 				continue;
 			}
 			int x = Mathf.Clamp((int)tile.posX, 0, levelSizeAxis - 1);
-			int y = Mathf.Clamp((int)tile.posY, 0, levelSizeAxis - 1);
+			// The editor counts its rows from the top.
+			int y = Mathf.Clamp(levelSizeAxis - 1 - (int)tile.posY, 0, levelSizeAxis - 1);
 			if (mapChunkArray[x, y].filled)
 			{
 				continue;
@@ -638,8 +652,8 @@ public partial class LoadLevel
 			cell.customLevelChunk = true;
 			cell.chunkShape = tile.chunkShape;
 			cell.chunkRotate = tile.rotation;
-			cell.chunkDirX = tile.directionX == 1 ? "Reverse" : "Normal";
-			cell.chunkDirY = tile.directionY == 1 ? "Reverse" : "Normal";
+			cell.chunkDirX = tile.directionX == 0 ? "Normal" : "Reverse";
+			cell.chunkDirY = tile.directionY == 0 ? "Normal" : "Reverse";
 			cell.specificQuest = tile.specificQuest;
 		}
 		levelSize = filled.Count;
@@ -648,21 +662,22 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// HomeBase and the tutorial are one fixed chunk: from the chunk files if they hold one of
-	/// that name, otherwise the level prefab ChunkLoad keeps.
+	/// A level of one fixed chunk: HomeBase, the tutorial, or a chunk tried out from the level
+	/// editor. It comes from the chunk data of that name; HomeBase and the tutorial otherwise use
+	/// the level prefab ChunkLoad keeps.
 	/// </summary>
-	private void PlaceStaticLevel()
+	private void PlaceStaticLevel(string chunkName)
 	{
 		int centre = levelSizeAxis / 2;
 		List<MapChunk> filled = new List<MapChunk>();
 		FillCell(centre, centre, filled);
 		MapChunk cell = mapChunkArray[centre, centre];
 		cell.special = "LevelStartEnd";
-		cell.chunkName = gc.levelType;
+		cell.chunkName = chunkName;
 		levelSize = 1;
 		levelSizeModifier = levelSize / 20f;
 		mapSizeDetermined = true;
-		if (FindChunkData(gc.levelType) != null)
+		if (FindChunkData(chunkName) != null || (chunkName != "HomeBase" && chunkName != "Tutorial"))
 		{
 			return;
 		}
@@ -782,7 +797,7 @@ public partial class LoadLevel
 		chunk.chunkDirX = cell.chunkDirX ?? "Normal";
 		chunk.chunkDirY = cell.chunkDirY ?? "Normal";
 		chunk.specificQuest = cell.specificQuest;
-		chunk.chunkPos = new Vector2(cell.posX, cell.posY);
+		chunk.chunkPos = chunk.transform.position;
 		chunk.chunkEdgeE = chunk.transform.position.x + halfChunkSize;
 		chunk.chunkEdgeW = chunk.transform.position.x - halfChunkSize;
 		chunk.chunkEdgeN = chunk.transform.position.y + halfChunkSize;
