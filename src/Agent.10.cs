@@ -1138,7 +1138,7 @@ public partial class Agent : PlayfieldObject
         this.following = myFollowing;
     }
 
-    public void SetTempRun(bool isOn, float runTime)
+    public void SetTempRun(bool isOn, float runTime = 0f)
     {
         // The timer starts only when switching on from off with a non-zero time. Calling again
         // while already on does not extend it. A timer left over from an earlier switch-on still

@@ -628,11 +628,11 @@ public partial class Agent : PlayfieldObject
 			bulletsCanPass = (meleeCanPass = false);
 			GetComponent<Rigidbody2D>().isKinematic = false;
 			EnableColliderIfPossible();
-			EnableHitboxes(enable: true);
+			EnableHitboxes(isEnabled: true);
 			agentItemColliderTr.GetComponent<BoxCollider2D>().enabled = true;
 			if (!gc.consoleVersion)
 			{
-				EnableMouseboxes(enable: true);
+				EnableMouseboxes(isEnabled: true);
 			}
 			disappeared = false;
 			agentSpriteTransform.gameObject.SetActive(value: true);
@@ -906,11 +906,11 @@ public partial class Agent : PlayfieldObject
 			bulletsCanPass = (meleeCanPass = false);
 			GetComponent<Rigidbody2D>().isKinematic = false;
 			EnableColliderIfPossible();
-			EnableHitboxes(enable: true);
+			EnableHitboxes(isEnabled: true);
 			agentItemColliderTr.GetComponent<BoxCollider2D>().enabled = true;
 			if (!gc.consoleVersion)
 			{
-				EnableMouseboxes(enable: true);
+				EnableMouseboxes(isEnabled: true);
 			}
 			disappeared = false;
 			agentSpriteTransform.gameObject.SetActive(value: true);
@@ -931,11 +931,11 @@ public partial class Agent : PlayfieldObject
 		{
 			GetComponent<Rigidbody2D>().isKinematic = false;
 			EnableColliderIfPossible();
-			EnableHitboxes(enable: true);
+			EnableHitboxes(isEnabled: true);
 			agentItemColliderTr.GetComponent<BoxCollider2D>().enabled = true;
 			if (!gc.consoleVersion)
 			{
-				EnableMouseboxes(enable: true);
+				EnableMouseboxes(isEnabled: true);
 			}
 			disappeared = false;
 			agentSpriteTransform.gameObject.SetActive(value: true);
@@ -1031,7 +1031,7 @@ public partial class Agent : PlayfieldObject
 		if (bodyguardedWantsRevenge)
 		{
 			bodyguardedWantsRevenge = false;
-			SayDialogue("BodyguardedSorryMutiny", important: true);
+			SayDialogue("BodyguardedSorryMutiny", importantText: true);
 			ResetBodyguarded();
 		}
 	}

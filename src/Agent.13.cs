@@ -271,11 +271,11 @@ public partial class Agent : PlayfieldObject
 							relStatus fanEmployerRel = fan.relationships.GetRelCode(employer);
 							// LOS range is divided by hardToSeeFromDistance. Example: LOSRange 10
 							// with a divisor of 2 allows fans within 5 units.
-							if (fanRel != relStatus.Hostile && fanRel != relStatus.Annoyed && fanRel != relStatus.Submissive && fanEmployerRel != relStatus.Hostile && fanEmployerRel != relStatus.Annoyed && fanEmployerRel != relStatus.Submissive && Vector2.Distance(curPosition, fan.curPosition) < fan.LOSRange / hardToSeeFromDistance && fan != this && !fan.relationships.GetRelationship(this).secretHate && !fan.relationships.GetRelationship(employer).secretHate && fan.agentName != "Slavemaster" && fan.movement.HasLOSAgent(this) && fan.CanUnderstandEachOther(this))
+							if (fanRel != relStatus.Hostile && fanRel != relStatus.Annoyed && fanRel != relStatus.Submissive && fanEmployerRel != relStatus.Hostile && fanEmployerRel != relStatus.Annoyed && fanEmployerRel != relStatus.Submissive && Vector2.Distance(curPosition, fan.curPosition) < fan.LOSRange / hardToSeeFromDistance && fan != this && !fan.relationships.GetRelationship(this).secretHate && !fan.relationships.GetRelationship(employer).secretHate && fan.agentName != "Slavemaster" && fan.movement.HasLOSAgent(this) && fan.CanUnderstandEachOther(this, true, false))
 							{
 								fan.relationships.SetRel(this, "Aligned");
 								fan.relationships.SetRel(employer, "Loyal");
-								fan.relationships.StartCoroutine(fan.relationships.joinPartyDelay(this));
+								fan.relationships.StartCoroutine(fan.relationships.joinPartyDelay(this, ""));
 								fan.SayDialogue("FanJoinParty");
 								gc.audioHandler.Play(fan, "AgentJoin");
 								// Zeroing both windows ends the window, so at most one fan joins

@@ -855,7 +855,7 @@ public partial class Agent : PlayfieldObject
 			// or been knocked out. The danger and wall-destroy detectors are left disabled, but
 			// their rigidbody stays simulated.
 			GetComponent<Rigidbody2D>().isKinematic = false;
-			EnableHitboxes(enableBool: true);
+			EnableHitboxes(isEnabled: true);
 			agentItemColliderTr.GetComponent<BoxCollider2D>().enabled = true;
 			agentSpriteTransform.localScale = Vector3.one;
 			agentHeadTransform.localScale = Vector3.one;
@@ -865,7 +865,7 @@ public partial class Agent : PlayfieldObject
 			melee.realArm2HSprite.SetSprite(melee.realArm2HSprite.GetSpriteIdByName("Arm"));
 			myCollider2D.enabled = true;
 			rb.simulated = true;
-			EnableHitboxes(enableBool: true);
+			EnableHitboxes(isEnabled: true);
 			agentColliderNormalRb.simulated = true;
 			agentColliderDeadRb.simulated = true;
 			agentItemCollider.enabled = true;
@@ -874,7 +874,7 @@ public partial class Agent : PlayfieldObject
 			// Mouse boxes are only re-simulated outside the console build.
 			if (!gc.consoleVersion)
 			{
-				SimulateMouseboxesRb(enableBool: true);
+				SimulateMouseboxesRb(isSimulated: true);
 			}
 			dangerDetector.enabled = false;
 			wallDestroyDetectorCollider.enabled = false;

@@ -53,7 +53,7 @@ public partial class Agent : PlayfieldObject
                         // already holds it locally.
                         if (!gc.serverPlayer)
                         {
-                            objectMult.CallCmdSetSuperSpecial(newSuper: true);
+                            objectMult.CallCmdSetSuperSpecial(isSuperSpecial: true);
                         }
                     }
                 }
@@ -229,7 +229,7 @@ public partial class Agent : PlayfieldObject
                                     oma.superSpecialAbility = true;
                                     if (!gc.serverPlayer)
                                     {
-                                        objectMult.CallCmdSetSuperSpecial(newSuper: true);
+                                        objectMult.CallCmdSetSuperSpecial(isSuperSpecial: true);
                                     }
                                 }
                             }
@@ -1385,9 +1385,9 @@ public partial class Agent : PlayfieldObject
                 inventory.mechWeapon.SetupDetails(false);
                 inventory.mechWeapon.invItemCount = inventory.mechWeapon.initCount;
                 // Pickup sounds are muted just around this AddItem and turned back on right after.
-                inventory.DontPlayPickupSounds(newValue: true);
+                inventory.DontPlayPickupSounds(yesNo: true);
                 inventory.AddItem(inventory.mechWeapon);
-                inventory.DontPlayPickupSounds(newValue: false);
+                inventory.DontPlayPickupSounds(yesNo: false);
             }
             else if (agentName == "MechEmpty")
             {
@@ -1614,8 +1614,8 @@ public partial class Agent : PlayfieldObject
                 modGunSkill = 0;
                 modToughness = 0;
                 modVigilant = 0;
-                agentHitboxScript.SetShirtless(newVal: true);
-                agentHitboxScript.SetPantsless(newVal: true);
+                agentHitboxScript.SetShirtless(isShirtless: true);
+                agentHitboxScript.SetPantsless(isPantsless: true);
                 agentHitboxScript.legsColor = legsColorGrey;
                 agentHitboxScript.GetColorFromString("Red", "Eyes");
                 cantChallengeToFight = true;
@@ -2025,7 +2025,7 @@ public partial class Agent : PlayfieldObject
                 }
                 inventory.AddItemPlayerStart("Steroids");
                 agentHitboxScript.legsColor = legsColorGrey;
-                agentHitboxScript.SetShirtless(newVal: true);
+                agentHitboxScript.SetShirtless(isShirtless: true);
                 agentCategories.Clear();
                 agentCategories.Add("Melee");
                 agentCategories.Add("Defense");

@@ -20,7 +20,7 @@ public class AgentColliderBox : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        agentHitbox.HitAgent(other.gameObject, same: false);
+        agentHitbox.HitAgent(other.gameObject, fromClient: false);
     }
 
     void OnTriggerStay2D(Collider2D other)

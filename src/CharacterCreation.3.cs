@@ -670,6 +670,6 @@ public partial class CharacterCreation : MonoBehaviour
     /// </summary>
     public void OpenCharacterCreation()
     {
-        OpenCharacterCreation(damageChoice: false);
+        OpenCharacterCreation(resetting: false);
     }
 }

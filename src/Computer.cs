@@ -556,7 +556,7 @@ public class Computer : ObjectReal
 				}
 			}
 			door.Unlock();
-			door.OpenDoor(gc.playerAgent, forceOpen: true);
+			door.OpenDoor(gc.playerAgent, remote: true);
 			return;
 		}
 		// Every action follows the same pattern. The server applies it. A client sends it by
@@ -603,7 +603,7 @@ public class Computer : ObjectReal
 					// directly.
 					if (water.waterTiles.Count == 0)
 					{
-						water.SpreadPoisonStart(null, spawnEffect: false, causerAgent);
+						water.SpreadPoisonStart(null, doClean: false, causerAgent);
 					}
 					water.effectContents.Add("Poisoned");
 					water.poisonedWholeLevel = true;

@@ -214,7 +214,7 @@ public class ConveyorBelt : PlayfieldObject
 					return;
 				}
 			}
-			myAgent.SetOverHole(value: true);
+			myAgent.SetOverHole(isOver: true);
 			agentsOnBelt.Add(myAgent);
 		}
 	}
@@ -255,9 +255,9 @@ public class ConveyorBelt : PlayfieldObject
 		{
 			Agent myAgent = myObject.GetComponent<Agent>();
 			agentsOnBelt.Remove(myAgent);
-			myAgent.SetOverHole(value: false);
+			myAgent.SetOverHole(isOver: false);
 			// Undoes the temporary run that AgentMove sets while the agent is on the belt.
-			myAgent.SetTempRun(state: false);
+			myAgent.SetTempRun(isOn: false);
 		}
 	}
 
@@ -266,7 +266,7 @@ public class ConveyorBelt : PlayfieldObject
 		// OnTriggerStay calls this for every agent in the trigger, including agents EnterRange
 		// chose not to list.
 		myAgent.rb.AddForce(myForce);
-		myAgent.SetTempRun(state: true);
+		myAgent.SetTempRun(isOn: true);
 	}
 
 	public void ItemMove(Item myItem)
@@ -282,7 +282,7 @@ public class ConveyorBelt : PlayfieldObject
 		functional = false;
 		if (danger != null)
 		{
-			danger.DestroyMe(whoCalled: true);
+			danger.DestroyMe(noRecycle: true);
 		}
 		if (noWalkZone != null)
 		{

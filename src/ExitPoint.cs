@@ -580,7 +580,7 @@ public class ExitPoint : ObjectReal
         if (!gc.playerAgent.gc.sessionDataBig.finishedTutorial)
         {
             gc.playerAgent.gc.sessionDataBig.finishedTutorial = true;
-            gc.unlocks.SaveUnlockData(saveFile: true);
+            gc.unlocks.SaveUnlockData(consoleCheck: true);
         }
         gc.playerAgent.gc.loadLevel.RestartGame(0);
     }

@@ -625,7 +625,7 @@ public class Fire : PlayfieldObject
 					}
 					else if (burningObject.transform.GetComponent<Window>() != null)
 					{
-						burningObject.transform.GetComponent<Window>().SpecialWindowDestroy();
+						burningObject.transform.GetComponent<Window>().SpecialWindowDestroy(this);
 					}
 					else if (component.fireDoesntDestroy)
 					{
@@ -817,7 +817,7 @@ public class Fire : PlayfieldObject
 							DestroyMe();
 							if (!gc.serverPlayer)
 							{
-								component.objectMult.CallCmdDestroyFire(objectNetID, value: true);
+								component.objectMult.CallCmdDestroyFire(objectNetID, puttingOut: true);
 							}
 						}
 						else
@@ -865,7 +865,7 @@ public class Fire : PlayfieldObject
 				}
 				if (component2.invItem.canCatchFire && !component2.destroying && component2.fire == null)
 				{
-					gc.spawnerMain.SpawnFire(this, component2.go, component2.tr.position);
+					gc.spawnerMain.SpawnFire(this, component2.go, component2.tr.position, false);
 					component2.StartCoroutine(component2.DestroyInSecond());
 				}
 				else if (component2.invItem.canCatchFire && !component2.destroying && component2.fire != this)

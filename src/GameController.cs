@@ -1588,9 +1588,9 @@ public class GameController : MonoBehaviour {
 			playerControl.RealStart();
 			playerControl.StartCoroutine(playerControl.analogNEWSUpdate());
 			StartCoroutine(NewStuff3());
-			saveGame.IsValid(this_GameMode: false, this_isBeingCleared: false);
-			saveGame.IsValid(this_GameMode: true, this_isBeingCleared: false);
-			saveGame.IsValid(this_GameMode: true, this_isBeingCleared: true);
+			saveGame.IsValid(isMultiplayer: false, isClient: false);
+			saveGame.IsValid(isMultiplayer: true, isClient: false);
+			saveGame.IsValid(isMultiplayer: true, isClient: true);
 		}
 		loadLevel.StopAllCoroutines();
 		mainGUI.doingInitialCharacterSelect = false;
@@ -1901,9 +1901,9 @@ public class GameController : MonoBehaviour {
 			playerControl.RealStart();
 			playerControl.StartCoroutine(playerControl.analogNEWSUpdate());
 			StartCoroutine(NewStuff2());
-			saveGame.IsValid(this_GameMode: false, this_isBeingCleared: false);
-			saveGame.IsValid(this_GameMode: true, this_isBeingCleared: false);
-			saveGame.IsValid(this_GameMode: true, this_isBeingCleared: true);
+			saveGame.IsValid(isMultiplayer: false, isClient: false);
+			saveGame.IsValid(isMultiplayer: true, isClient: false);
+			saveGame.IsValid(isMultiplayer: true, isClient: true);
 		}
 		Debug.Log("GC Network Manager Setup");
 		if (NetworkManagerUWP.networkManagerUWP == null) {
@@ -2194,7 +2194,7 @@ public class GameController : MonoBehaviour {
 		didWaitForRealStart = true;
 		Debug.Log("WaitForRealStart");
 		if (multiplayerMode && debugMode) {
-			menuGUI.SetResolution(640, 480, isfullscreen: false);
+			menuGUI.SetResolution(640, 480, fullScreen: false);
 		}
 		yield return new WaitForSeconds(0.1f);
 		Debug.Log("WaitForRealStart 2");
@@ -3432,7 +3432,7 @@ public class GameController : MonoBehaviour {
 				agent2.rb.collisionDetectionMode = CollisionDetectionMode2D.None;
 				agent2.wallDestroyDetector.rb.collisionDetectionMode = CollisionDetectionMode2D.None;
 				agent2.agentCollider.enabled = false;
-				agent2.EnableHitboxes(enabled: false);
+				agent2.EnableHitboxes(isEnabled: false);
 				agent2.agentItemCollider.enabled = false;
 				agent2.dangerDetector.enabled = false;
 				agent2.wallDestroyDetectorCollider.enabled = false;
@@ -3442,7 +3442,7 @@ public class GameController : MonoBehaviour {
 				agent2.agentColliderDeadRb.simulated = false;
 				agent2.agentItemColliderRb.simulated = false;
 				agent2.wallDestroyDetector.rb.simulated = false;
-				agent2.SimulateMouseboxesRb(simulated: false);
+				agent2.SimulateMouseboxesRb(isSimulated: false);
 				agent2.agentSpriteAnimator.enabled = false;
 				agent2.gun.gunAnim.enabled = false;
 				agent2.gun.gunContainerAnim.enabled = false;
@@ -3906,7 +3906,7 @@ public class GameController : MonoBehaviour {
 			Agent agent = activeBrainAgentList[i];
 			// Only living enforcers with an active brain, other than the criminal, are alerted.
 			if (agent.enforcer && agent.brain.active && !agent.dead && agent.agentID != criminal.agentID) {
-				agent.relationships.EnforcerAlert(criminal, noiseDist, noisePos, numStrikes);
+				agent.relationships.EnforcerAlert(criminal, noiseDist, noisePos, numStrikes, null);
 			}
 		}
 	}

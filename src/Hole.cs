@@ -290,7 +290,7 @@ public class Hole : PlayfieldObject
 			{
 				agent.pathing = 0;
 				agent.movement.PathStop();
-				agent.SetBrainActive(active: false);
+				agent.SetBrainActive(isActive: false);
 				agent.brainUpdate.slowAIWait = 0;
 				if (agent.brain.Goals.Count > 0)
 				{

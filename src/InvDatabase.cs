@@ -1857,7 +1857,7 @@ public class InvDatabase : MonoBehaviour
 	/// Skips players that are not local to this machine. itemCount 0 means a full initCount (200
 	/// for melee weapons whose rewardCount is 200); -1 means rewardCount.
 	/// </summary>
-	public void AddItemPlayerStart(string itemName, int itemCount)
+	public void AddItemPlayerStart(string itemName, int itemCount = 0)
 	{
 		if ((gc.serverPlayer && agent.isPlayer != 0 && !agent.localPlayer) || (!gc.serverPlayer && !agent.localPlayer && !gc.dummyAgent))
 		{

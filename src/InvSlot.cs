@@ -2133,7 +2133,7 @@ public class InvSlot : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler,
                             }
                             else if (agent.statusEffects.hasTrait("ChanceFreeShopItem2"))
                             {
-                                int luck = agent.DetermineLuck(50, "FreeShopItem2");
+                                int luck = agent.DetermineLuck(50, "FreeShopItem2", true);
                                 if (gc.percentChance(luck))
                                 {
                                     // The gift is a Money item equal to the price just charged.
@@ -2148,7 +2148,7 @@ public class InvSlot : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler,
                             }
                             else if (agent.statusEffects.hasTrait("ChanceFreeShopItem"))
                             {
-                                int luck = agent.DetermineLuck(25, "FreeShopItem");
+                                int luck = agent.DetermineLuck(25, "FreeShopItem", true);
                                 if (gc.percentChance(luck))
                                 {
                                     InvItem cloneInvItem2 = new InvItem();

@@ -592,7 +592,7 @@ public class ItemFunctions
                             } else
                             {
                                 // The delivery agent found by the ATM walks to the user.
-                                Agent finder = atmMachine.FindDeliveryAgent(agent, true);
+                                Agent finder = atmMachine.FindDeliveryAgent(agent, true, false);
                                 if (finder != null)
                                 {
                                     finder.pathfindingAI.FindPathDist(agent.tr.position, agent, "AtATM");
@@ -1141,7 +1141,7 @@ public class ItemFunctions
 
                 if (gc.fourPlayerMode || gc.coopMode)
                 {
-                    agent.mainGUI.ShowScrollingMenuPersonal("FreeItems");
+                    agent.mainGUI.ShowScrollingMenuPersonal("FreeItems", null);
                 } else
                 {
                     agent.mainGUI.ShowScrollingMenu("FreeItems", null, agent);
@@ -1343,10 +1343,10 @@ public class ItemFunctions
                     
                 break;
             case "Newspaper":
-                agent.mainGUI.ShowBigImage("Newspaper Text", "BaconCheeseburger", null);
+                agent.mainGUI.ShowBigImage("Newspaper Text", "BaconCheeseburger", null, null);
                 break;
             case "Note":
-                agent.mainGUI.ShowBigImage("Newspaper Text", "BaconCheeseburger", null);
+                agent.mainGUI.ShowBigImage("Newspaper Text", "BaconCheeseburger", null, null);
                 break;
             // QuickEscapeTeleporter tries in stages. First up to 10 random spots at least 20 away,
             // then up to 10 at least 10 away, then 10 unconditioned tries. A later stage runs only

@@ -22,7 +22,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
         campaignMode = false;
         levelMode = false;
         chunkPacksMode = true;
-        ClearSelections(collapseUpdateData: false);
+        ClearSelections(setDefaults: false);
         HideTopMenus();
         chunkEditingButtons.SetActive(value: false);
         levelEditingButtons.SetActive(value: false);
@@ -73,7 +73,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
     {
         if (CheckCanSave())
         {
-            ChunkData newChunk = SaveChunkData(customDirectory: false, onlyDataUpdate: false);
+            ChunkData newChunk = SaveChunkData(saveToFile: false, saveToPrefab: false);
             string path = Application.persistentDataPath;
             if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
             {
@@ -172,7 +172,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
     {
         if (CheckCanSave())
         {
-            ChunkData newChunk = SaveChunkData(customDirectory: false, onlyDataUpdate: false);
+            ChunkData newChunk = SaveChunkData(saveToFile: false, saveToPrefab: false);
             new List<CampaignData>();
             List<string> foundFilePaths = new List<string>();
             List<string> foundCampaignNames = new List<string>();
@@ -278,7 +278,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
     {
         if (CheckCanSave())
         {
-            ChunkData newChunk = SaveChunkData(customDirectory: false, onlyDataUpdate: false);
+            ChunkData newChunk = SaveChunkData(saveToFile: false, saveToPrefab: false);
             new List<ChunkPackData>();
             List<string> foundFilePaths = new List<string>();
             List<string> foundChunkPackNames = new List<string>();
@@ -376,7 +376,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
     {
         if (CheckCanSave())
         {
-            LevelData newLevel = SaveLevel(customDirectory: false);
+            LevelData newLevel = SaveLevel(saveToFile: false);
             new List<CampaignData>();
             List<string> foundFilePaths = new List<string>();
             List<string> foundCampaignNames = new List<string>();
@@ -474,7 +474,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
     {
         if (CheckCanSave())
         {
-            ChunkPackData newChunkPack = SaveChunkPack(customDirectory: false);
+            ChunkPackData newChunkPack = SaveChunkPack(saveToFile: false);
             new List<CampaignData>();
             List<string> foundFilePaths = new List<string>();
             List<string> foundCampaignNames = new List<string>();
@@ -636,7 +636,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                 {
                     if (chunkLoadBasic.chunkListBasic[j].chunkName == chunkTile.tileName && chunkTile.chunkMainTile)
                     {
-                        LoadChunkData(chunkLoadBasic.chunkListBasic[j], (int)chunkTile.posX, (int)chunkTile.posY, customDirectory: false, chunkTile);
+                        LoadChunkData(chunkLoadBasic.chunkListBasic[j], (int)chunkTile.posX, (int)chunkTile.posY, doBuildAll: false, chunkTile);
                         Debug.Log("REFRESHED: " + chunkTile.tileName);
                         flag = true;
                     }
@@ -647,7 +647,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                     {
                         if (chunkLoadBasic.chunkListBasic2[k].chunkName == chunkTile.tileName && chunkTile.chunkMainTile)
                         {
-                            LoadChunkData(chunkLoadBasic.chunkListBasic2[k], (int)chunkTile.posX, (int)chunkTile.posY, customDirectory: false, chunkTile);
+                            LoadChunkData(chunkLoadBasic.chunkListBasic2[k], (int)chunkTile.posX, (int)chunkTile.posY, doBuildAll: false, chunkTile);
                             flag = true;
                         }
                     }
@@ -661,7 +661,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                     if (chunkDataLevel.chunkName == chunkTile.tileName && chunkTile.chunkMainTile)
                     {
                         Debug.Log("REFRESHED: " + chunkDataLevel.chunkName + " - " + chunkTile.posX + " - " + chunkTile.posY);
-                        LoadChunkData(chunkDataLevel, (int)chunkTile.posX, (int)chunkTile.posY, customDirectory: false, chunkTile);
+                        LoadChunkData(chunkDataLevel, (int)chunkTile.posX, (int)chunkTile.posY, doBuildAll: false, chunkTile);
                     }
                 }
             }

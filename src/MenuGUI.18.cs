@@ -535,7 +535,7 @@ public partial class MenuGUI : MonoBehaviour
             {
                 if (gc.loadComplete)
                 {
-                    gc.sessionData.Store(gc.playerAgent.playerColor);
+                    gc.sessionData.Store(gc.playerAgent.playerColor, null, false);
                     gc.saveGame.Save();
                     yield return null;
                 }

@@ -110,7 +110,7 @@ public partial class MenuGUI : MonoBehaviour
                      curSelected = chunkPackMenuContent.transform.Find("GoBackChunkPackMenu").GetComponent<Selectable>();
               }
               SetChunkPackModeText();
-              StartCoroutine(SetChunkPackListingScrolling(half: true));
+              StartCoroutine(SetChunkPackListingScrolling(doYield: true));
               if (customContentFromMultiplayer && gc.sessionDataBig.multChunkPackData != null)
               {
                      selectedChunkPacksReal = gc.sessionDataBig.multChunkPackData;

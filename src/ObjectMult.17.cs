@@ -548,7 +548,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 	private IEnumerator AddItemsLate(string[] invItemArray)
 	{
 		yield return null;
-		agent.inventory.ClearInventory(removeBroken: true);
+		agent.inventory.ClearInventory(reallyEverything: true);
 		for (int k = 0; k < invItemArray.Length; k++)
 		{
 			if (!(invItemArray[k] == "") && invItemArray[k] != null)

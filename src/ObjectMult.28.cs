@@ -513,7 +513,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 		base.SendCommandInternal(networkWriter, 0, "CmdAddStatusEffect");
 	}
 
-	public void CallCmdAddStatusEffectNPC(NetworkInstanceId agentID, string statusEffectName, NetworkInstanceId causingAgentID, bool showText, bool dontPrevent, int specificTime)
+	public void CallCmdAddStatusEffectNPC(NetworkInstanceId agentID, string statusEffectName, NetworkInstanceId causingAgentID, bool showText = true, bool dontPrevent = false, int specificTime = -1)
 	{
 		if (!NetworkClient.active)
 		{

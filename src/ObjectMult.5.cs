@@ -562,7 +562,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 		}
 	}
 
-	public void SpecialAbility(string myAction, PlayfieldObject affectedObject)
+	public void SpecialAbility(string myAction, PlayfieldObject affectedObject = null)
 	{
 		SpecialAbility(myAction, affectedObject, "");
 	}

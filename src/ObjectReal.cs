@@ -1779,7 +1779,7 @@ public class ObjectReal : PlayfieldObject
                         alreadyGoodAppend = true;
                         if (lastHitByAgent.localPlayer == true)
                         {
-                            gc.stats.AddToStat(lastHitByAgent, "Destruction2");
+                            gc.stats.AddToStat(lastHitByAgent, "Destruction2", 1);
                         }
                         else
                         {
@@ -1801,7 +1801,7 @@ public class ObjectReal : PlayfieldObject
                         {
                             if (fireAgent.localPlayer == true)
                             {
-                                gc.stats.AddToStat(fireAgent, "Destruction2");
+                                gc.stats.AddToStat(fireAgent, "Destruction2", 1);
                             }
                             else
                             {

@@ -293,7 +293,7 @@ public partial class Quests : MonoBehaviour
 				// instead, and only outside multiplayer.
 				if (myQuest.reward1.invItemName != "TwitchMystery")
 				{
-					myAgent.inventory.DontPlayPickupSounds(playSounds: true);
+					myAgent.inventory.DontPlayPickupSounds(yesNo: true);
 					// When the rewards do not fit, both are dropped on the ground instead of being
 					// added.
 					if (!flag)
@@ -318,7 +318,7 @@ public partial class Quests : MonoBehaviour
 							myAgent.inventory.AddItem(myQuest.reward2.invItemName, myQuest.reward2.invItemCount);
 						}
 					}
-					myAgent.inventory.DontPlayPickupSounds(playSounds: false);
+					myAgent.inventory.DontPlayPickupSounds(yesNo: false);
 				}
 				else if ((gc.twitchMode || (gc.sessionDataBig.twitchOn && gc.sessionDataBig.twitchRewards)) && !gc.multiplayerMode)
 				{
@@ -363,7 +363,7 @@ public partial class Quests : MonoBehaviour
 		{
 			if (gc.challenges.Contains("TimeLimitQuestsGiveMoreTime"))
 			{
-				gc.clock.AddMoreTime(60, makeGreen: true, myAgent);
+				gc.clock.AddMoreTime(60, showStatusText: true, myAgent);
 			}
 			// The status must be Done before RemoveQuest, because RemoveQuest branches on this
 			// string to decide whether the quest leaves mainQuestList.

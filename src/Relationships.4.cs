@@ -454,7 +454,7 @@ public partial class Relationships : MonoBehaviour
 				SetRelHate(otherAgent, 0);
 				// applyToPlayer is passed only on this side. Hate is zeroed first so a neutral
 				// stance is not left holding hate.
-				SetRelInitial(otherAgent, "Neutral", applyToPlayer: true);
+				SetRelInitial(otherAgent, "Neutral", mustSendToClient: true);
 				otherAgent.relationships.SetRelHate(agent, 0);
 				otherAgent.relationships.SetRelInitial(agent, "Neutral");
 			}
@@ -676,7 +676,7 @@ public partial class Relationships : MonoBehaviour
 		}
 		if (otherAgent.bountyHunter && (agent.isPlayer > 0 || agent.playerColor != 0))
 		{
-			otherAgent.relationships.SetSecretHate(agent, rioter: true);
+			otherAgent.relationships.SetSecretHate(agent, isHate: true);
 		}
 		if (agent.oma.rioter && otherAgent.isPlayer != 0)
 		{
@@ -751,7 +751,7 @@ public partial class Relationships : MonoBehaviour
 				}
 				if (flag6)
 				{
-					otherAgent.relationships.SetSecretHate(agent, rioter: true);
+					otherAgent.relationships.SetSecretHate(agent, isHate: true);
 					otherAgent.choseSecretHate = true;
 					otherAgent.hasSecretHate = true;
 				}

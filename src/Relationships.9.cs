@@ -182,7 +182,7 @@ public partial class Relationships : MonoBehaviour
 					}
 				}
 
-				gc.EnforcerAlert(myPlayer, 7.4f, agent.tr.position);
+				gc.EnforcerAlert(myPlayer, 7.4f, agent.tr.position, 0);
 
 				// Witnesses turn on myPlayer 0.1 s later, in MindControl2.
 				StartCoroutine(MindControl2(myPlayer, haters));

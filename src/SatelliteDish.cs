@@ -362,7 +362,7 @@ public class SatelliteDish : ObjectReal
                     alienTile = leftPos;
                 }
 
-                gc.spawnerMain.SpawnAgent(alienTile, this, "Alien", "SatelliteDish");
+                gc.spawnerMain.SpawnAgent(alienTile, this, "Alien", "SatelliteDish", null);
                 gc.unlocks.DoUnlockEarly("FoundAlien", "Extra");
 
                 // Clients get the FoundAlien unlock by RPC, because only the server runs this

@@ -24,7 +24,7 @@ public class SlimePuddle : ObjectReal
 		usingObjectColliderChild = true;
 		// Started from SetVars so every recycle reapplies the graph tag. RevertAllVars stops it.
 		StartCoroutine(WaitForLoadCompleteEarly());
-		SetSDangerousToWalk(tf: true);
+		SetSDangerousToWalk(surrounding: true);
 		dontRecycleOrDestroy = true;
 		notRealObject = true;
 		colliderSize = "InPrefab";

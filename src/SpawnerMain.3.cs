@@ -196,7 +196,7 @@ public partial class SpawnerMain : MonoBehaviour
 		if (agentType == "Hologram")
 		{
 			component2.hologramTime = 30f;
-			component2.EnableHitboxes(active: false);
+			component2.EnableHitboxes(isEnabled: false);
 		}
 		if (agentType != "ObjectAgent")
 		{
@@ -234,7 +234,7 @@ public partial class SpawnerMain : MonoBehaviour
 			component2.oma.defaultSwimming = true;
 			component2.SetDefaultGoal("Swim");
 		}
-		component2.SetBrainActive(active: true);
+		component2.SetBrainActive(isActive: true);
 		gc.tileInfo.DirtyWalls(1.5f);
 		if (gc.multiplayerMode && !multPlayer)
 		{
@@ -574,9 +574,9 @@ public partial class SpawnerMain : MonoBehaviour
 			myAgent.oma.effectsOnSpawn = true;
 			myAgent.canGoBetweenLevels = true;
 			myAgent.SetDefaultGoal("WanderFar");
-			myAgent.inventory.DontPlayPickupSounds(status: true);
+			myAgent.inventory.DontPlayPickupSounds(yesNo: true);
 			myAgent.inventory.AddRandWeapon();
-			myAgent.inventory.DontPlayPickupSounds(status: false);
+			myAgent.inventory.DontPlayPickupSounds(yesNo: false);
 		}
 		void PrepareDepossessedAgent()
 		{
@@ -606,9 +606,9 @@ public partial class SpawnerMain : MonoBehaviour
 					myAgent.relationships.SetRelHate(agent, 5);
 				}
 			}
-			myAgent.inventory.DontPlayPickupSounds(status: true);
+			myAgent.inventory.DontPlayPickupSounds(yesNo: true);
 			myAgent.inventory.AddRandWeapon();
-			myAgent.inventory.DontPlayPickupSounds(status: false);
+			myAgent.inventory.DontPlayPickupSounds(yesNo: false);
 		}
 		void PrepareGravestoneAgent(PlayfieldObject playfieldObject, Agent sourceAgent)
 		{
@@ -649,9 +649,9 @@ public partial class SpawnerMain : MonoBehaviour
 			myAgent.SpawnParticleEffect("Spawn", myAgent.tr.position);
 			gc.audioHandler.Play(myAgent, "Spawn");
 			myAgent.guardSequence = true;
-			myAgent.inventory.DontPlayPickupSounds(status: true);
+			myAgent.inventory.DontPlayPickupSounds(yesNo: true);
 			myAgent.inventory.AddRandWeapon();
-			myAgent.inventory.DontPlayPickupSounds(status: false);
+			myAgent.inventory.DontPlayPickupSounds(yesNo: false);
 		}
 		void PrepareHologramAgent()
 		{
@@ -730,9 +730,9 @@ public partial class SpawnerMain : MonoBehaviour
 			// The integer overload excludes the upper bound, so the amount is 80 to 100.
 			invItem.invItemCount = UnityEngine.Random.Range(80, 101);
 			invItem.ItemSetup(false);
-			myAgent.inventory.DontPlayPickupSounds(status: true);
+			myAgent.inventory.DontPlayPickupSounds(yesNo: true);
 			myAgent.inventory.AddItem(invItem);
-			myAgent.inventory.DontPlayPickupSounds(status: false);
+			myAgent.inventory.DontPlayPickupSounds(yesNo: false);
 			for (int i = 0; i < gc.playerAgentList.Count; i++)
 			{
 				myAgent.relationships.SetRelHate(gc.playerAgentList[i], 5);

@@ -623,11 +623,11 @@ public class SteamGog : MonoBehaviour
 					gc.levelEditor.curPublishedFileID = myFileId;
 					if (gc.levelEditor.campaignMode)
 					{
-						gc.levelEditor.SaveCampaign(loadCampaign: true);
+						gc.levelEditor.SaveCampaign(saveToFile: true);
 					}
 					else if (gc.levelEditor.chunkPacksMode)
 					{
-						gc.levelEditor.SaveChunkPack(loadChunkPack: true);
+						gc.levelEditor.SaveChunkPack(saveToFile: true);
 					}
 					gc.levelEditor.SubmitWorkshopContent2();
 				}

@@ -110,15 +110,15 @@ public partial class TileInfo : MonoBehaviour
 		// the end of the frame.
 		buildNow = true;
 		buildNow2 = true;
-		SetupWallTile(num, num2, showObject: true);
-		SetupWallTile(num + 1, num2, showObject: true);
-		SetupWallTile(num - 1, num2, showObject: true);
-		SetupWallTile(num, num2 + 1, showObject: true);
-		SetupWallTile(num, num2 - 1, showObject: true);
-		SetupWallTile(num + 1, num2 + 1, showObject: true);
-		SetupWallTile(num + 1, num2 - 1, showObject: true);
-		SetupWallTile(num - 1, num2 + 1, showObject: true);
-		SetupWallTile(num - 1, num2 - 1, showObject: true);
+		SetupWallTile(num, num2, doChange: true);
+		SetupWallTile(num + 1, num2, doChange: true);
+		SetupWallTile(num - 1, num2, doChange: true);
+		SetupWallTile(num, num2 + 1, doChange: true);
+		SetupWallTile(num, num2 - 1, doChange: true);
+		SetupWallTile(num + 1, num2 + 1, doChange: true);
+		SetupWallTile(num + 1, num2 - 1, doChange: true);
+		SetupWallTile(num - 1, num2 + 1, doChange: true);
+		SetupWallTile(num - 1, num2 - 1, doChange: true);
 		StartCoroutine(BuildAtEndOfFrame());
 		StartCoroutine(BuildAtEndOfFrame2());
 		if (gc.streamingWorld)
@@ -212,7 +212,7 @@ public partial class TileInfo : MonoBehaviour
 				if (objectReal.startingChunk == tileData.chunkID && objectReal.objectName == "EventTriggerFloor")
 				{
 					EventTriggerFloor eventTriggerFloor = (EventTriggerFloor)objectReal;
-					eventTriggerFloor.MakeNonFunctional();
+					eventTriggerFloor.MakeNonFunctional(null);
 					eventTriggerFloor.wallsBroken = true;
 				}
 			}
@@ -624,14 +624,14 @@ public partial class TileInfo : MonoBehaviour
 			}
 		}
 		// The eight neighbours are set up again so their wall shapes adjust to the opening.
-		SetupWallTile(x + 1, y, showObject: true);
-		SetupWallTile(x - 1, y, showObject: true);
-		SetupWallTile(x, y + 1, showObject: true);
-		SetupWallTile(x, y - 1, showObject: true);
-		SetupWallTile(x + 1, y + 1, showObject: true);
-		SetupWallTile(x + 1, y - 1, showObject: true);
-		SetupWallTile(x - 1, y + 1, showObject: true);
-		SetupWallTile(x - 1, y - 1, showObject: true);
+		SetupWallTile(x + 1, y, doChange: true);
+		SetupWallTile(x - 1, y, doChange: true);
+		SetupWallTile(x, y + 1, doChange: true);
+		SetupWallTile(x, y - 1, doChange: true);
+		SetupWallTile(x + 1, y + 1, doChange: true);
+		SetupWallTile(x + 1, y - 1, doChange: true);
+		SetupWallTile(x - 1, y + 1, doChange: true);
+		SetupWallTile(x - 1, y - 1, doChange: true);
 		if (checkPrisonWallDown && gc.serverPlayer)
 		{
 			PrisonWallDownCheck(x, y);

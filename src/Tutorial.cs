@@ -167,7 +167,7 @@ public class Tutorial : MonoBehaviour
 	public IEnumerator TutorialCinematic1()
 	{
 		gc.versionText2.gameObject.SetActive(value: false);
-		gc.SetCursorVisible(visible: false);
+		gc.SetCursorVisible(isVisible: false);
 		gc.hideCursor = true;
 		// Takes the last non-player Bouncer and, below, the last non-player Shopkeeper. Both must
 		// exist, or the item grants that follow throw.
@@ -304,7 +304,7 @@ public class Tutorial : MonoBehaviour
 		gc.audioHandler.PlayMust(gc.playerAgent, "Intro_Hit");
 		if (gc.playerAgent.controllerType == "Keyboard")
 		{
-			gc.SetCursorVisible(visible: true);
+			gc.SetCursorVisible(isVisible: true);
 		}
 		gc.hideCursor = false;
 		gc.mainGUI.ShowDialogueBox();
@@ -369,7 +369,7 @@ public class Tutorial : MonoBehaviour
 			yield return null;
 		}
 		gc.mainGUI.HideDialogueBox();
-		gc.SetCursorVisible(visible: false);
+		gc.SetCursorVisible(isVisible: false);
 		gc.hideCursor = true;
 		gc.audioHandler.PlayMust(gc.playerAgent, "Intro_Whoosh");
 		yield return new WaitForSeconds(1.1f);
@@ -450,7 +450,7 @@ public class Tutorial : MonoBehaviour
 		gc.playerAgent.movement.RotateToObject(tutorialAgent.gameObject);
 		if (gc.playerAgent.controllerType == "Keyboard")
 		{
-			gc.SetCursorVisible(visible: true);
+			gc.SetCursorVisible(isVisible: true);
 		}
 		gc.hideCursor = false;
 		gc.mainGUI.ShowDialogueBox();
@@ -1605,7 +1605,7 @@ public class Tutorial : MonoBehaviour
 							Laser laser2 = (Laser)gc.objectRealList[num];
 							if (!laser2.destroyed)
 							{
-								laser2.laserEmitter.TripLaser(gc.playerAgent, breakLaser: false);
+								laser2.laserEmitter.TripLaser(gc.playerAgent, thrownItem: false);
 							}
 						}
 					}
@@ -1700,7 +1700,7 @@ public class Tutorial : MonoBehaviour
 							Laser laser2 = (Laser)gc.objectRealList[num];
 							if (!laser2.destroyed)
 							{
-								laser2.laserEmitter.TripLaser(gc.playerAgent, breakLaser: false);
+								laser2.laserEmitter.TripLaser(gc.playerAgent, thrownItem: false);
 							}
 						}
 					}
@@ -1721,7 +1721,7 @@ public class Tutorial : MonoBehaviour
 			gc.spawnerMain.SpawnParticleEffect("Spawn", agent.tr.position);
 			// Puts the player back at (47.4, 61.7) without a location check and clears the path.
 			// The short camera lerp makes the jump quick.
-			agent.Teleport(new Vector3(47.4f, 61.7f, agent.tr.position.z), checkLocation: false, resetPath: true);
+			agent.Teleport(new Vector3(47.4f, 61.7f, agent.tr.position.z), bringOthers: false, immediate: true);
 			agent.agentCamera.fastLerpTime = 0.3f;
 			gc.spawnerMain.SpawnParticleEffect("Spawn", agent.tr.position);
 			gc.audioHandler.Play(agent, "Spawn");
@@ -2330,7 +2330,7 @@ public class Tutorial : MonoBehaviour
 		iItem.SetupDetails(false);
 		Item item = gc.spawnerMain.SpawnItem(position, iItem);
 		// Spawned items are always made pick-up-able.
-		item.SetCantPickUp(value: false);
+		item.SetCantPickUp(type: false);
 		gc.spawnerMain.SpawnParticleEffect("Spawn", item.tr.position);
 		gc.audioHandler.Play(item, "Spawn");
 	}
