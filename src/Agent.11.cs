@@ -638,7 +638,7 @@ public partial class Agent : PlayfieldObject
 			agentSpriteTransform.gameObject.SetActive(value: true);
 			agentHitboxScript.wholeBodyAnim.gameObject.SetActive(value: false);
 			agentHitboxScript.shadowGO.SetActive(value: true);
-			if ((gc.coopMode || gc.fourPlayerMode || gc.multiplayerMode) && base.isPlayer > 0 && playerIdentifier != null)
+			if ((gc.coopMode || gc.fourPlayerMode || gc.multiplayerMode) && isPlayer > 0 && playerIdentifier != null)
 			{
 				playerIdentifier.SetActive(value: true);
 			}

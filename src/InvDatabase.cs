@@ -156,6 +156,7 @@ public class InvDatabase : MonoBehaviour
 		}
 		weaponList.Add(fist);
 		moneyEmpty = new InvItem();
+		money = moneyEmpty;
 		money.invItemName = "Money";
 		money.SetupDetails(false);
 		tempSlot = new InvItem();

@@ -2069,8 +2069,8 @@ public class Item : PlayfieldObject
 							}
 							if (failed)
 							{
-								gc.quests.SetQuestProgress(quest, "Failed", "FailLostItem", false);
-								gc.quests.StartFailedCoroutine(quest, null);
+								gc.quests.SetQuestProgress(quest, "Failed", "FailLostItem");
+								gc.quests.StartFailedCoroutine(quest);
 							}
 						}
 					}

@@ -595,7 +595,7 @@ public class ItemFunctions
                                 Agent finder = atmMachine.FindDeliveryAgent(agent, true, false);
                                 if (finder != null)
                                 {
-                                    finder.pathfindingAI.FindPathDist(agent.tr.position, agent, "AtATM");
+                                    finder.pathfindingAI.FindPathDist(agent.tr.position, agent, "AtATM", 0, false);
                                 }
                             }
                         } else
@@ -1011,7 +1011,7 @@ public class ItemFunctions
                             {
                                 if (!gc.serverPlayer && agent.isPlayer > 0)
                                 {
-                                    agent.objectMultPlayfield.SpawnStatusText("OutOfAmmo", item.invItemName, "Item", agent.objectNetID);
+                                    agent.objectMultPlayfield.SpawnStatusText("OutOfAmmo", item.invItemName, "Item", agent.objectNetID, "", "");
                                 }
                                 agent.inventory.EquipWeapon(agent.inventory.fist);
                             }
@@ -1931,7 +1931,7 @@ public class ItemFunctions
                 Vector3 teleportPosition = agent.agentHelperTr.position;
                 TileData myTile = gc.tileInfo.GetTileData(agent.agentHelperTr.position);
 
-                if (!gc.tileInfo.IsOverlapping(teleportPosition, "Anything") && myTile.wallMaterial == TileData.wallMaterialType.None)
+                if (!gc.tileInfo.IsOverlapping(teleportPosition, "Anything") && myTile.wallMaterial == wallMaterialType.None)
                 {
                     agent.SpawnParticleEffect("Spawn", agent.tr.position);
                     agent.Teleport(new Vector3(teleportPosition.x, teleportPosition.y, agent.tr.position.z), false, true);

@@ -8,7 +8,7 @@ public class Lamp : ObjectReal
 		interactable = false;
 		chestMoneyTier = 10;
 		chestReal = true;
-		damageThreshold = 30f;
+		damageThreshold = 30;
 		canSpill = false;
 		colliderSize = "Long";
 		pickUppable = true;

@@ -8,7 +8,7 @@ public partial class MenuGUI : MonoBehaviour
 {
     public void PressedDecrease2PlayerCamera()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // Cycles FullAndSplit → Split → Full → FullAndSplit. An unrecognised value is left
         // unchanged.
         if (this.gc.sessionDataBig.splitScreenMode == "FullAndSplit")
@@ -67,7 +67,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncrease4PlayerCamera()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // With only two modes, increase and decrease both just swap Full and Split.
         if (this.gc.sessionDataBig.splitScreenModeFourPlayer == "Full")
         {
@@ -83,7 +83,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedDecrease4PlayerCamera()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.splitScreenModeFourPlayer == "Split")
         {
             this.gc.sessionDataBig.splitScreenModeFourPlayer = "Full";
@@ -120,7 +120,7 @@ public partial class MenuGUI : MonoBehaviour
     /// </summary>
     public void PressedIncreaseFreezeFrame()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.freezeFramesDisabled)
         {
             this.gc.freezeFramesDisabled = false;
@@ -135,7 +135,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedDecreaseFreezeFrames()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.freezeFramesDisabled)
         {
             this.gc.freezeFramesDisabled = false;
@@ -168,7 +168,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseDamageNumbers()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.damageNumbersDisabled)
         {
             this.gc.damageNumbersDisabled = false;
@@ -183,7 +183,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedDecreaseDamageNumbers()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.damageNumbersDisabled)
         {
             this.gc.damageNumbersDisabled = false;
@@ -283,7 +283,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseObjectGlow()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.objectGlowDisabled)
         {
             this.gc.objectGlowDisabled = false;
@@ -298,7 +298,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedDecreaseObjectGlow()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.objectGlowDisabled)
         {
             this.gc.objectGlowDisabled = false;
@@ -347,7 +347,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseMinimap()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // Any value other than "AlwaysOn" becomes "AlwaysOn".
         if (this.gc.sessionDataBig.minimapSetting == "AlwaysOn")
         {
@@ -362,7 +362,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedDecreaseMinimap()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.minimapSetting == "AlwaysOn")
         {
             this.gc.sessionDataBig.minimapSetting = "Off";
@@ -398,7 +398,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseAutoSortInventory()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // Auto-sort is locked once a game has started, except in the home base. The player gets a
         // notification instead of a change.
         if (this.gc.sessionDataBig.startedGame && this.gc.levelType != "HomeBase")
@@ -432,7 +432,7 @@ public partial class MenuGUI : MonoBehaviour
         }
         else
         {
-            this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+            this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
             if (this.gc.autoSortInventory)
             {
                 this.gc.autoSortInventory = false;
@@ -468,7 +468,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseAutoAim()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // Any value other than "On" becomes "On".
         if (this.gc.sessionDataBig.autoAim == "On")
         {
@@ -501,7 +501,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseAutoEquipWeapons()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.autoEquipWeapons)
         {
             this.gc.sessionDataBig.autoEquipWeapons = false;
@@ -533,7 +533,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreasePvp()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.pvp)
         {
             this.gc.sessionDataBig.pvp = false;
@@ -577,7 +577,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseSlowMotionMenus()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.slowMotionMenus)
         {
             this.gc.sessionDataBig.slowMotionMenus = false;
@@ -609,7 +609,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseSlowMotionCinematic()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.slowMotionCinematic)
         {
             this.gc.sessionDataBig.slowMotionCinematic = false;
@@ -630,7 +630,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseSaveSlot()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // The save slot can only be changed from the title screen. The slot runs from 1 to 5 and
         // wraps: 5 → 1 on increase, 1 → 5 on decrease.
         if (this.titleScreen)
@@ -654,7 +654,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedDecreaseSaveSlot()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.titleScreen)
         {
             if (this.saveSlotSetting > 1)
@@ -694,7 +694,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseShowPlayerIdentifier()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.showPlayerIdentifier)
         {
             this.gc.sessionDataBig.showPlayerIdentifier = false;
@@ -740,7 +740,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseShowNPCIdentifier()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (!this.gc.sessionDataBig.noShowNPCIdentifier)
         {
             this.gc.sessionDataBig.noShowNPCIdentifier = true;
@@ -793,7 +793,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseTimerOn()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.timerOn)
         {
             this.gc.sessionDataBig.timerOn = false;
@@ -831,7 +831,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseProfanityFilter()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.gc.sessionDataBig.profanityFilter)
         {
             this.gc.sessionDataBig.profanityFilter = false;
@@ -868,7 +868,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseLightingType()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // Cycles Full → Med → None → Full. Decrease runs the same cycle backwards. An unrecognised
         // value is left as it is.
         if (this.lightingType == "Full")
@@ -888,7 +888,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedDecreaseLightingType()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (this.lightingType == "Full")
         {
             this.lightingType = "None";
@@ -921,7 +921,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseVSync()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // Only 1 turns into 0. Any other count, including 2, becomes 1.
         if (QualitySettings.vSyncCount == 1)
         {
@@ -955,11 +955,11 @@ public partial class MenuGUI : MonoBehaviour
         // happens.
         if (this.gc.usingUWP)
         {
-            this.gc.audioHandler.PlayMust(this.gc.playerAgent, "CantDo", false, false, 0f);
+            this.gc.audioHandler.PlayMust(this.gc.playerAgent, "CantDo");
         }
         else
         {
-            this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+            this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
             if (this.gc.sessionDataBig.softwareCursor)
             {
                 this.gc.sessionDataBig.softwareCursor = false;
@@ -989,7 +989,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedIncreaseMonitorNum()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         // With a single display nothing is saved or resized; only the label is refreshed.
         if (Display.displays.Length > 1)
         {
@@ -1018,7 +1018,7 @@ public partial class MenuGUI : MonoBehaviour
 
     public void PressedDecreaseMonitorNum()
     {
-        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove", false, false, 0f);
+        this.gc.audioHandler.PlayMust(this.gc.playerAgent, "MenuMove");
         if (Display.displays.Length > 1)
         {
             // Steps back and wraps to the last display. With 3 displays, index 0 becomes -1 and

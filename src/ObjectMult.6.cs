@@ -107,7 +107,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 				return;
 			case "WerewolfTransform":
 				agent.statusEffects.WerewolfTransform();
-				base.SpecialAbility("WerewolfTransform", null);
+				SpecialAbility("WerewolfTransform", null);
 				return;
 			case "WerewolfTransformStart":
 				if (!agent.transforming)
@@ -117,25 +117,25 @@ public partial class ObjectMult : ObjectMultPlayfield
 				return;
 			case "WerewolfTransformBackStart":
 				agent.statusEffects.WerewolfTransformBackStart(false);
-				base.SpecialAbility("WerewolfTransformBack", null);
+				SpecialAbility("WerewolfTransformBack", null);
 				return;
 			case "WerewolfTransformBackStartDead":
 				agent.statusEffects.WerewolfTransformBackStart(true);
-				base.SpecialAbility("WerewolfTransformBackDead", null);
+				SpecialAbility("WerewolfTransformBackDead", null);
 				return;
 			case "WerewolfTransformBack":
 				agent.statusEffects.WerewolfTransformBack(false);
-				base.SpecialAbility("WerewolfTransformBack", null);
+				SpecialAbility("WerewolfTransformBack", null);
 				return;
 			case "WerewolfTransformBackDead":
 				agent.statusEffects.WerewolfTransformBack(true);
-				base.SpecialAbility("WerewolfTransformBackDead", null);
+				SpecialAbility("WerewolfTransformBackDead", null);
 				return;
 			case "MechTransform":
 			{
 				Agent factBuilderAgent = (Agent)playfieldObject;
 				agent.statusEffects.MechTransform(factBuilderAgent);
-				base.SpecialAbility("MechTransform", null);
+				SpecialAbility("MechTransform", null);
 				return;
 			}
 			case "MechTransformStart":
@@ -149,24 +149,24 @@ public partial class ObjectMult : ObjectMultPlayfield
 			}
 			case "MechTransformBackStart":
 				agent.statusEffects.MechTransformBackStart(false);
-				base.SpecialAbility("MechTransformBack", null);
+				SpecialAbility("MechTransformBack", null);
 				return;
 			case "MechTransformBackStartDead":
 				agent.statusEffects.MechTransformBackStart(true);
-				base.SpecialAbility("MechTransformBackDead", null);
+				SpecialAbility("MechTransformBackDead", null);
 				return;
 			case "MechTransformBackStartExit":
 				agent.finishedLevelImmediate = true;
 				agent.statusEffects.MechTransformBackStart(false);
-				base.SpecialAbility("MechTransformBack", null);
+				SpecialAbility("MechTransformBack", null);
 				return;
 			case "MechTransformBack":
 				agent.statusEffects.MechTransformBack(false);
-				base.SpecialAbility("MechTransformBack", null);
+				SpecialAbility("MechTransformBack", null);
 				return;
 			case "MechTransformBackDead":
 				agent.statusEffects.MechTransformBack(true);
-				base.SpecialAbility("MechTransformBackDead", null);
+				SpecialAbility("MechTransformBackDead", null);
 				return;
 			case "PossessStart":
 			{
@@ -179,15 +179,15 @@ public partial class ObjectMult : ObjectMultPlayfield
 			}
 			case "DepossessStart":
 				agent.statusEffects.DepossessStart(null, false);
-				base.SpecialAbility("Depossess", playfieldObject);
+				SpecialAbility("Depossess", playfieldObject);
 				return;
 			case "DepossessStartDead":
 				agent.statusEffects.DepossessStart(null, true);
-				base.SpecialAbility("DepossessDead", playfieldObject);
+				SpecialAbility("DepossessDead", playfieldObject);
 				return;
 			case "DepossessDead":
 				agent.statusEffects.Depossess(null, true);
-				base.SpecialAbility("DepossessDead", playfieldObject);
+				SpecialAbility("DepossessDead", playfieldObject);
 				return;
 			case "ZombieSwitchStart":
 			{
@@ -197,7 +197,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 			}
 			case "SupercopTransform":
 				agent.statusEffects.SupercopTransform();
-				base.SpecialAbility("SupercopTransform", null);
+				SpecialAbility("SupercopTransform", null);
 				return;
 			case "SupercopTransformStart":
 				if (!agent.transforming)

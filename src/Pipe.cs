@@ -366,7 +366,7 @@ public class Pipe : ObjectReal {
                 darwCollision = true;
 			}
 		} else if (collidingObject.CompareTag ("Agent")) {
-			Agent objectAgent = ((Agent)collidingObject).objectAgent;
+			bool objectAgent = ((Agent)collidingObject).objectAgent;
 		}
 
         if (darwCollision) {

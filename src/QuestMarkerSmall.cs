@@ -334,7 +334,7 @@ public partial class QuestMarkerSmall : NetworkBehaviour, IPointerEnterHandler, 
 				if (questMarker.myObject != null) {
 					myAgent.TeleportToObject (questMarker.myObject);
 				} else {
-					myAgent.Teleport (myAgent.FindTeleportLocation (questMarker.objectPos));
+					myAgent.Teleport (myAgent.FindTeleportLocation (questMarker.objectPos, ""));
 				}
 			} else {
 				if (testing == true) {
@@ -351,7 +351,7 @@ public partial class QuestMarkerSmall : NetworkBehaviour, IPointerEnterHandler, 
 				if (questMarker.myObject != null) {
 					myAgent.TeleportToObject (questMarker.myObject);
 				} else {
-					myAgent.Teleport (myAgent.FindTeleportLocation (questMarker.objectPos));
+					myAgent.Teleport (myAgent.FindTeleportLocation (questMarker.objectPos, ""));
 				}
 			} else {
 				if (testing == true) {

@@ -391,7 +391,7 @@ public class QuestSlot : MonoBehaviour
                     questInstructionItem1.item = quest.targetItem;
                     questImage2.sprite = quest.targetObjectSprite;
                     questInstructionItem1.slotObject = null;
-                    questInstructionItem2.slotObject = quest.questTarget1;
+                    questInstructionItem2.slotObject = (ObjectReal)quest.questTarget1;
                     questInstructionItem2.slotObjectType = "Object";
                     questInstructionItem2.item = null;
                     questInstruction1.enabled = true;
@@ -483,7 +483,7 @@ public class QuestSlot : MonoBehaviour
                 case "Destroy":
                     questInstruction1.text = gc.nameDB.GetName("Destroy", "Interface") + ":";
                     questImage1.sprite = quest.targetObjectSprite;
-                    questInstructionItem1.slotObject = quest.questTarget1;
+                    questInstructionItem1.slotObject = (ObjectReal)quest.questTarget1;
                     questInstructionItem1.slotObjectType = "Object";
                     questInstructionItem2.slotObject = null;
                     questInstructionItem1.item = null;
@@ -506,7 +506,7 @@ public class QuestSlot : MonoBehaviour
                 case "DestroyAll":
                     questInstruction1.text = gc.nameDB.GetName("DestroyAll", "Interface") + ":";
                     questImage1.sprite = quest.targetObjectSprite;
-                    questInstructionItem1.slotObject = quest.questTarget1;
+                    questInstructionItem1.slotObject = (ObjectReal)quest.questTarget1;
                     questInstructionItem1.slotObjectType = "Object";
                     questInstructionItem2.slotObject = null;
                     questInstructionItem1.item = null;
@@ -530,7 +530,7 @@ public class QuestSlot : MonoBehaviour
                     questInstruction1.text = gc.nameDB.GetName("Destroy", "Interface") + ":";
                     questInstruction2.text = gc.nameDB.GetName("Retrieve", "Interface") + ":";
                     questImage1.sprite = quest.targetObjectSprite;
-                    questInstructionItem1.slotObject = quest.questTarget1;
+                    questInstructionItem1.slotObject = (ObjectReal)quest.questTarget1;
                     questInstructionItem1.slotObjectType = "Object";
                     questInstructionItem2.slotObject = null;
                     questInstructionItem1.item = null;
@@ -554,7 +554,7 @@ public class QuestSlot : MonoBehaviour
                 case "UseObject":
                     questInstruction1.text = gc.nameDB.GetName("UseObject", "Interface") + ":";
                     questImage1.sprite = quest.targetObjectSprite;
-                    questInstructionItem1.slotObject = quest.questTarget1;
+                    questInstructionItem1.slotObject = (ObjectReal)quest.questTarget1;
                     questInstructionItem1.slotObjectType = "Object";
                     questInstructionItem2.slotObject = null;
                     questInstructionItem1.item = null;
@@ -577,7 +577,7 @@ public class QuestSlot : MonoBehaviour
                 case "UseAll":
                     questInstruction1.text = gc.nameDB.GetName("UseAll", "Interface") + ":";
                     questImage1.sprite = quest.targetObjectSprite;
-                    questInstructionItem1.slotObject = quest.questTarget1;
+                    questInstructionItem1.slotObject = (ObjectReal)quest.questTarget1;
                     questInstructionItem1.slotObjectType = "Object";
                     questInstructionItem2.slotObject = null;
                     questInstructionItem1.item = null;
@@ -722,7 +722,7 @@ public class QuestSlot : MonoBehaviour
                     questInstructionItem1.slotObjectType = "Item";
                     questInstructionItem1.slotObject = null;
                     questImage2.sprite = quest.targetObjectSprite;
-                    questInstructionItem2.slotObject = quest.questTarget1;
+                    questInstructionItem2.slotObject = (ObjectReal)quest.questTarget1;
                     questInstructionItem2.slotObjectType = "Object";
                     questInstructionItem2.item = null;
                     questInstruction1.enabled = true;
@@ -1094,9 +1094,9 @@ public class QuestSlot : MonoBehaviour
             Agent target = null;
             if (n == 0)
             {
-                questInstructionItem1.slotAgent = quest.questTarget1;
+                questInstructionItem1.slotAgent = (Agent)quest.questTarget1;
                 questInstructionItem1.slotObjectType = "Agent";
-                target = quest.questTarget1;
+                target = (Agent)quest.questTarget1;
             }
             else if (n == 1)
             {
@@ -1116,24 +1116,24 @@ public class QuestSlot : MonoBehaviour
                         target = quest.questEnder;
                         break;
                     case "GiveStatusEffect":
-                        questInstructionItem2.slotAgent = quest.questTarget1;
+                        questInstructionItem2.slotAgent = (Agent)quest.questTarget1;
                         questInstructionItem2.slotObjectType = "Agent";
-                        target = quest.questTarget1;
+                        target = (Agent)quest.questTarget1;
                         break;
                     case "KillAndRetrieve":
-                        questInstructionItem2.slotAgent = quest.questTarget1;
+                        questInstructionItem2.slotAgent = (Agent)quest.questTarget1;
                         questInstructionItem2.slotObjectType = "Agent";
-                        target = quest.questTarget1;
+                        target = (Agent)quest.questTarget1;
                         break;
                     case "MayorQuest":
-                        questInstructionItem2.slotAgent = quest.questTarget1;
+                        questInstructionItem2.slotAgent = (Agent)quest.questTarget1;
                         questInstructionItem2.slotObjectType = "Agent";
-                        target = quest.questTarget1;
+                        target = (Agent)quest.questTarget1;
                         break;
                     default:
-                        questInstructionItem2.slotAgent = quest.questTarget2;
+                        questInstructionItem2.slotAgent = (Agent)quest.questTarget2;
                         questInstructionItem2.slotObjectType = "Agent";
-                        target = quest.questTarget2;
+                        target = (Agent)quest.questTarget2;
                         break;
                 }
             }

@@ -530,7 +530,7 @@ public class SpawnerAgent : Spawner {
 		}
 		agent.startingDir = text;
 		agent.transform.GetComponent<Movement>().RotateToAngleTransform(num1);
-		agent.startingAngle = (float)num1;
+		agent.startingAngle = num1;
 		
 		// Each relation for players 2 to 4 is set only when it was not set already, so earlier
 		// settings are kept.

@@ -157,7 +157,7 @@ public partial class SpawnerMain : MonoBehaviour
 	/// <summary>
 	/// Passing a null parent places the effect under particleEffectTransform.
 	/// </summary>
-	public GameObject SpawnParticleEffect(string effectType, Vector3 particleEffectPos, float angle)
+	public GameObject SpawnParticleEffect(string effectType, Vector3 particleEffectPos, float angle = 0f)
 	{
 		return this.SpawnParticleEffect(effectType, particleEffectPos, angle, null);
 	}

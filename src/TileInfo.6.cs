@@ -1028,7 +1028,7 @@ public partial class TileInfo : MonoBehaviour
 		return Vector2.zero;
 	}
 
-	public Vector2 FindLocationNearLocation(Vector2 pos, Agent myAgent, float rangeNear, float rangeFar, bool accountForObstacles, bool notInside)
+	public Vector2 FindLocationNearLocation(Vector2 pos, Agent myAgent, float rangeNear, float rangeFar, bool accountForObstacles = false, bool notInside = false)
 	{
 		return FindLocationNearLocation(pos, myAgent, rangeNear, rangeFar, accountForObstacles, notInside, false, false, false);
 	}

@@ -678,7 +678,7 @@ public class Tutorial : MonoBehaviour
 		yield return new WaitForSeconds(0.2f);
 		// Removes 200 health from the first leader at the end of the scene.
 		tutorialAgent.statusEffects.ChangeHealth(-200f);
-		gc.ScreenShake(0.5f, 40f, tutorialAgent.tr.position);
+		gc.ScreenShake(0.5f, 40f, tutorialAgent.tr.position, null);
 		tutorialAgent.aboutToCombust = false;
 		// From here on the second leader is the guide. Every later line, walk target and facing
 		// uses this agent. ResistanceLeaderFacePlayer reads the field on each tick, so it follows

@@ -103,6 +103,13 @@ public class tk2dSprite : MonoBehaviour
 		_spriteId = newSpriteId;
 	}
 
+	public bool SetSprite(tk2dSpriteCollectionData newCollection, string spriteName)
+	{
+		Collection = newCollection;
+		_spriteId = GetSpriteIdByName(spriteName);
+		return true;
+	}
+
 	// Local bounds of the current sprite, scaled.
 	public Bounds GetBounds()
 	{
