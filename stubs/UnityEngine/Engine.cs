@@ -1,6 +1,8 @@
 // Stand-in for the engine's player loop (the engine is not here): the registry of live objects, the life
 // cycle of behaviours, coroutines, Invoke, Destroy at the end of the frame and scene loading.
-// The host drives it: Engine.Step() runs one frame; Engine.SceneBuilder builds a scene by name.
+// The host drives it: Engine.Step() runs one frame; Engine.SceneBuilder builds a scene by name when
+// SceneManager loads one; Engine.BuildScene wakes what it builds in ExecutionOrder; Engine.CreatePrefab
+// makes objects that only Instantiate brings to life; Engine.Reset clears everything (tests).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -125,6 +127,7 @@ namespace UnityEngine
 			s_Invokes.Clear();
 			s_DelayedDestroys.Clear();
 			s_PendingScene = null;
+			s_ActiveScene = "";
 			s_Deferred.Clear();
 			s_DeferredSet.Clear();
 			s_Deferring = 0;
