@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The end-of-level statistics screen of one player (one per MainGUI, and one inside the
+/// character sheet). MainGUI shows and hides it; once the level is finished the player's submit
+/// calls Continue, which leads on to the next level. In arcade mode ExitPoint skips the screen
+/// and calls NextStep directly.
+/// </summary>
+public class StatsScreen : MonoBehaviour
+{
+	private GameController gc;
+	public Agent agent;
+	public ScrollRect scrollRect;
+	// Set when the screen is shown without end-of-level rewards (a player who left the level
+	// early in multiplayer).
+	public bool dontGiveBonuses;
+	public bool continued;
+	public float scrollStep = 0.05f;
+	private List<int> unlocksDoneFor = new List<int>();
+
+	private void Awake()
+	{
+		gc = GameController.gameController;
+		if (scrollRect == null)
+		{
+			scrollRect = GetComponentInChildren<ScrollRect>(true);
+		}
+	}
+
+	/// <summary>
+	/// Moves the list by one step: 1 scrolls up, -1 down, held at the ends.
+	/// </summary>
+	public void DoScroll(int scrollDir)
+	{
+		if (scrollRect == null)
+		{
+			return;
+		}
+		scrollRect.verticalNormalizedPosition = Mathf.Clamp01(scrollRect.verticalNormalizedPosition + scrollDir * scrollStep);
+	}
+
+	/// <summary>
+	/// Layout for split screens: each of the four players' screens takes a quarter of the view, so
+	/// the panel is drawn at half size.
+	/// </summary>
+	public void SetFourPlayerVals()
+	{
+		transform.localScale = new Vector3(0.5f, 0.5f, 1f);
+	}
+
+	public void SetNormalVals()
+	{
+		transform.localScale = Vector3.one;
+	}
+
+	/// <summary>
+	/// Ready for the next level's screen.
+	/// </summary>
+	public void RevertValues()
+	{
+		continued = false;
+		dontGiveBonuses = false;
+		unlocksDoneFor.Clear();
+		if (scrollRect != null)
+		{
+			scrollRect.verticalNormalizedPosition = 1f;
+		}
+	}
+
+	/// <summary>
+	/// The unlocks earned by finishing a level, for player playerNum; once per player per level,
+	/// and none when the screen gives no bonuses.
+	/// </summary>
+	public void DoStatsScreenUnlocks(int playerNum)
+	{
+		if (unlocksDoneFor.Contains(playerNum))
+		{
+			return;
+		}
+		unlocksDoneFor.Add(playerNum);
+		if (dontGiveBonuses || !gc.unlocks.CanDoUnlocks())
+		{
+			return;
+		}
+		gc.unlocks.DoUnlock("CompleteAnyLevel", "Extra");
+	}
+
+	/// <summary>
+	/// The player confirms the finished screen; the first confirmation moves on.
+	/// </summary>
+	public void Continue()
+	{
+		if (continued || !gc.finishedLevel)
+		{
+			return;
+		}
+		continued = true;
+		NextStep();
+	}
+
+	/// <summary>
+	/// Gives the local players their unlocks and starts the next level. The host (or a single
+	/// player) drives the change; a client follows the host's level transition.
+	/// </summary>
+	public void NextStep()
+	{
+		for (int i = 0; i < gc.playerAgentList.Count; i++)
+		{
+			if (gc.playerAgentList[i].localPlayer)
+			{
+				DoStatsScreenUnlocks(gc.playerAgentList[i].isPlayer);
+			}
+		}
+		if (gc.multiplayerMode && !gc.serverPlayer)
+		{
+			return;
+		}
+		if (!gc.loadLevel.restartingGame && !gc.loadLevel.switchingLevel)
+		{
+			gc.loadLevel.NextLevel();
+		}
+	}
+}
