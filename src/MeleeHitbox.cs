@@ -240,8 +240,8 @@ public class MeleeHitbox : MonoBehaviour
 	}
 
 	/// <summary>
-	/// What follows a landed hit on an agent: the hit sound (larger for weapons than for fists),
-	/// blood, and on the server the same aftermath sent on to the attacker's client.
+	/// What follows a landed hit on an agent: the hit sound (larger for weapons than for fists) and
+	/// blood.
 	/// </summary>
 	public void HitAftermath(GameObject hitObject, bool fromClient, Agent otherAgent, string meleeType)
 	{
@@ -260,10 +260,6 @@ public class MeleeHitbox : MonoBehaviour
 		if (!otherAgent.inhuman && !otherAgent.objectAgent)
 		{
 			gc.spawnerMain.SpawnParticleEffect("BloodHit", otherAgent.tr.position, tr.eulerAngles.z);
-		}
-		if (gc.multiplayerMode && gc.serverPlayer && fromClient && !myMelee.agent.localPlayer)
-		{
-			myMelee.agent.objectMult.CallRpcMeleeHitAftermath(otherAgent.objectNetID, meleeType);
 		}
 	}
 

@@ -13,6 +13,8 @@ public class StatsScreen : MonoBehaviour
 	private GameController gc;
 	public Agent agent;
 	public ScrollRect scrollRect;
+	// The list's scroll bar: 1 is the top, 0 the bottom.
+	public Scrollbar scrollBar;
 	// Set when the screen is shown without end-of-level rewards (a player who left the level
 	// early in multiplayer).
 	public bool dontGiveBonuses;
@@ -27,6 +29,10 @@ public class StatsScreen : MonoBehaviour
 		{
 			scrollRect = GetComponentInChildren<ScrollRect>(true);
 		}
+		if (scrollBar == null)
+		{
+			scrollBar = GetComponentInChildren<Scrollbar>(true);
+		}
 	}
 
 	/// <summary>
@@ -34,11 +40,11 @@ public class StatsScreen : MonoBehaviour
 	/// </summary>
 	public void DoScroll(int scrollDir)
 	{
-		if (scrollRect == null)
+		if (scrollBar == null)
 		{
 			return;
 		}
-		scrollRect.verticalNormalizedPosition = Mathf.Clamp01(scrollRect.verticalNormalizedPosition + scrollDir * scrollStep);
+		scrollBar.value = Mathf.Clamp01(scrollBar.value + scrollDir * scrollStep);
 	}
 
 	/// <summary>
@@ -63,9 +69,9 @@ public class StatsScreen : MonoBehaviour
 		continued = false;
 		dontGiveBonuses = false;
 		unlocksDoneFor.Clear();
-		if (scrollRect != null)
+		if (scrollBar != null)
 		{
-			scrollRect.verticalNormalizedPosition = 1f;
+			scrollBar.value = 1f;
 		}
 	}
 
