@@ -171,7 +171,9 @@ namespace UnityEngine
 		public override bool OverlapPoint(Vector2 point)
 		{
 			if (!Live) return false;
-			Vector2 l = ToLocal(point), h = HalfExtents;
+			Vector2 h = HalfExtents;
+			if ((point - WorldCentre).sqrMagnitude > h.sqrMagnitude) return false;
+			Vector2 l = ToLocal(point);
 			return Math.Abs(l.x) <= h.x && Math.Abs(l.y) <= h.y;
 		}
 
@@ -335,6 +337,7 @@ namespace UnityEngine
 		{
 			if (((1 << c.m_GameObject.layer) & layerMask) == 0) return false;
 			if (c.isTrigger && !queriesHitTriggers) return false;
+			if (float.IsNegativeInfinity(minDepth) && float.IsPositiveInfinity(maxDepth)) return true;
 			float z = c.transform.position.z;
 			return z >= minDepth && z <= maxDepth;
 		}
