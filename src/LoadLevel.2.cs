@@ -74,6 +74,20 @@ public partial class LoadLevel
 		Random.InitState(randomSeedNum + gc.sessionDataBig.curLevelEndless);
 		SetupTileArray();
 		chunkPool = GetChunkPool();
+		if (!gc.basicSpawns && gc.basicSpawn != null)
+		{
+			// GameController readies the basic spawners only in basic-spawn mode; chunk data
+			// needs them whichever mode placed it.
+			gc.readChunks.GetInfo();
+			gc.basicSpawn.GetInfo();
+			gc.basicWall.GetInfo();
+			gc.basicFloor.GetInfo();
+			gc.basicAgent.GetInfo();
+			gc.basicObject.GetInfo();
+			gc.basicItem.GetInfo();
+			gc.basicLight.GetInfo();
+			gc.basicPatrolPoint.GetInfo();
+		}
 		spawnerChunks.Clear();
 		nextChunkID = 0;
 

@@ -88,7 +88,7 @@ public partial class LoadLevel : MonoBehaviour
 	public string randomSeedLetter = "";
 
 	// AI OFFSET GROUPS: agents are shared out over 6 groups so their brains run on different frames
-	public List<List<Agent>> AIOffsetGroups = new List<List<Agent>>();
+	public List<List<Agent>> AIOffsetGroups = new List<List<Agent>> { new List<Agent>(), new List<Agent>(), new List<Agent>(), new List<Agent>(), new List<Agent>(), new List<Agent>() };
 	public IEnumerator AIOffsetGroupsCoroutine;
 	public int curAIOffsetGroup;
 	public float totalAISpeedOffset;
@@ -121,10 +121,6 @@ public partial class LoadLevel : MonoBehaviour
 
 	private void Awake()
 	{
-		for (int i = 0; i < 6; i++)
-		{
-			AIOffsetGroups.Add(new List<Agent>());
-		}
 		levelSizePixels = levelSizeAxis * 16 * 0.64f;
 	}
 
