@@ -51,15 +51,16 @@ public partial class MenuGUI : MonoBehaviour {
 	/// Steers the highlighted entry with a gamepad: a new stick or d-pad direction from any
 	/// player moves the selection one step (SelectUp, SelectDown, SelectLeft, SelectRight), and
 	/// UISubmit presses it (SelectButton). Player 1 submits this way only on a gamepad, since the
-	/// keyboard and mouse press the buttons themselves. Nothing happens while the control mapper
-	/// or the virtual keyboard has the input.
+	/// keyboard and mouse press the buttons themselves. It acts only while a menu or character
+	/// creation is open, and not while the control mapper or the virtual keyboard has the input.
 	/// </summary>
 	public void GamepadNavigation() {
 		if (gamepadNavigationFrame == Time.frameCount) {
 			return;
 		}
 		gamepadNavigationFrame = Time.frameCount;
-		if (curSelected == null || accessingVirtualKeyboard || controlMapper.isOpen || controlMapper2.isOpen) {
+		// Only an open menu or character creation is steered; in play the sticks move the agent.
+		if ((!onMenu && !gc.mainGUI.openedCharacterCreation) || curSelected == null || gc.playerAgent == null || accessingVirtualKeyboard || controlMapper.isOpen || controlMapper2.isOpen) {
 			gamepadNavigationDir = "None";
 			return;
 		}
