@@ -84,6 +84,26 @@ public class CharacterSelect : MonoBehaviour
 			}
 			slotAgent = newSlotAgent;
 		}
+		// The four large previews (slotAgent 48–51) and their animators, one per player.
+		for (int i = 0; i < 4; i++)
+		{
+			if (slotAgent[gridSlots + i] == null)
+			{
+				GameObject preview = new GameObject("SlotAgentPreview" + (i + 1));
+				preview.transform.SetParent(transform);
+				preview.SetActive(false);
+				slotAgent[gridSlots + i] = preview;
+			}
+			Animator animator = slotAgent[gridSlots + i].GetComponent<Animator>();
+			if (animator == null)
+			{
+				animator = slotAgent[gridSlots + i].AddComponent<Animator>();
+			}
+			if (slotAgentAnimator.Count <= i)
+			{
+				slotAgentAnimator.Add(animator);
+			}
+		}
 	}
 
 	/// <summary>
