@@ -38,9 +38,4 @@ namespace Rewired.UI.ControlMapper
 	public class CustomButton : Button
 	{
 	}
-
-	// The remapping screen's texts for one language: the game only holds references to them.
-	public class LanguageData : ScriptableObject
-	{
-	}
 }
