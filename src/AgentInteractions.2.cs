@@ -38,6 +38,12 @@ public partial class AgentInteractions
 				// The item is chosen from the inventory; UseItemOnObject finishes the action.
 				agent.ShowUseOn(buttonText);
 				return;
+			case "Quest":
+				interactingAgent.mainGUI.ShowQuestSheet(agent);
+				return;
+			case "BuyItem":
+				agent.ShowNPCChest();
+				return;
 			case "TransfuseBlood":
 				TransfuseBlood(agent, interactingAgent, 20);
 				agent.StopInteraction();

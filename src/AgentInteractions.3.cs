@@ -259,7 +259,7 @@ public partial class AgentInteractions
 
 	private bool IsCop(Agent other)
 	{
-		return other.agentName == "Cop" || other.agentName == "Cop2" || other.agentName == "SuperCop" || other.agentName == "CopBot";
+		return other.agentName == "Cop" || other.agentName == "Cop2" || other.agentName == "CopBot";
 	}
 
 	public void BribeCops(Agent agent, Agent interactingAgent)
@@ -295,16 +295,24 @@ public partial class AgentInteractions
 		BribeCops(agent, interactingAgent);
 	}
 
+	/// <summary>
+	/// A cop player becomes a supercop, and goes on as one.
+	/// </summary>
 	public void PromoteMeToSupercop(Agent agent, Agent interactingAgent)
 	{
-		if (SendToServer(agent, interactingAgent, "PromoteMeToSupercop"))
+		if (interactingAgent.localPlayer)
+		{
+			interactingAgent.objectMult.CallCmdBecomeSuperSpecial();
+			agent.gc.audioHandler.Play(interactingAgent, "Success");
+		}
+		else if (SendToServer(agent, interactingAgent, "PromoteMeToSupercop"))
 		{
 			return;
 		}
 		for (int i = 0; i < agent.gc.agentList.Count; i++)
 		{
 			Agent other = agent.gc.agentList[i];
-			if (IsCop(other) && !other.dead)
+			if (agent.gc.serverPlayer && IsCop(other) && !other.dead)
 			{
 				other.relationships.SetRelHate(interactingAgent, 0);
 				other.relationships.SetRel(interactingAgent, "Aligned");
@@ -476,6 +484,9 @@ public partial class AgentInteractions
 		interactingAgent.SayDialogue("MugID");
 	}
 
+	/// <summary>
+	/// The agent is put on the player's protection money: it pays a share from now on.
+	/// </summary>
 	public void Shakedown(Agent agent, Agent interactingAgent)
 	{
 		if (SendToServer(agent, interactingAgent, "Shakedown"))
@@ -488,8 +499,17 @@ public partial class AgentInteractions
 			return;
 		}
 		Submit(agent, interactingAgent);
-		GiveMoney(interactingAgent, agent.determineMoneyCost("Mug"));
-		agent.gc.stats.AddToStat(interactingAgent, "ShakenDown", 1);
+		int shookDownNum = 0;
+		for (int i = 0; i < agent.gc.agentList.Count; i++)
+		{
+			if (agent.gc.agentList[i].shookDownAgent == interactingAgent)
+			{
+				shookDownNum++;
+			}
+		}
+		agent.oma.shookDown = true;
+		agent.shookDownAgent = interactingAgent;
+		interactingAgent.objectMult.AddShakedownPerson(agent, interactingAgent.objectMult.FindShakedownAmount(shookDownNum), true);
 		agent.gc.quests.AddBigQuestPoints(interactingAgent, agent, "Shakedown");
 	}
 
@@ -607,12 +627,20 @@ public partial class AgentInteractions
 		{
 			return;
 		}
-		agent.gc.quests.AddBigQuestPoints(interactingAgent, "FundResearch");
+		agent.gc.quests.AddBigQuestPoints(interactingAgent, "Research");
 		interactingAgent.SayDialogue("FundedResearchSelf");
 	}
 
+	/// <summary>
+	/// A hobo player buys its way up and goes on as an upper cruster; the upper crust takes to it.
+	/// </summary>
 	public void BecomeUpperCruster(Agent agent, Agent interactingAgent)
 	{
+		if (interactingAgent.localPlayer)
+		{
+			interactingAgent.objectMult.CallCmdBecomeSuperSpecial();
+			agent.gc.audioHandler.Play(interactingAgent, "Success");
+		}
 		if (SendToServer(agent, interactingAgent, "BecomeUpperCruster"))
 		{
 			return;

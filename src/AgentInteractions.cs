@@ -76,13 +76,13 @@ public partial class AgentInteractions
 		return num;
 	}
 
-	private Quest FindQuestWithTarget(Agent agent, Agent interactingAgent)
+	private Quest FindQuestWithTarget(Agent agent)
 	{
 		List<Quest> questList = agent.gc.quests.mainQuestList;
 		for (int i = 0; i < questList.Count; i++)
 		{
 			Quest quest = questList[i];
-			if (quest.questStatus != "Done" && quest.questStatus != "Completed" && quest.questStatus != "Failed" && (quest.questTarget1 == agent || quest.questTarget2 == agent || quest.questTarget3 == agent))
+			if (quest.questStatus == "Accepted" && (quest.questTarget1 == agent || quest.questTarget2 == agent || quest.questTarget3 == agent))
 			{
 				return quest;
 			}
@@ -90,8 +90,21 @@ public partial class AgentInteractions
 		return null;
 	}
 
+	/// <summary>
+	/// The item a quest wants from this agent: the quest's target item if the agent carries it,
+	/// otherwise any quest item it carries.
+	/// </summary>
 	private InvItem FindQuestItem(Agent agent)
 	{
+		Quest quest = FindQuestWithTarget(agent);
+		if (quest != null && quest.targetItem != null && quest.targetItem.invItemName != null)
+		{
+			InvItem target = agent.inventory.FindItem(quest.targetItem.invItemName);
+			if (target != null)
+			{
+				return target;
+			}
+		}
 		for (int i = 0; i < agent.inventory.InvItemList.Count; i++)
 		{
 			InvItem item = agent.inventory.InvItemList[i];
@@ -196,10 +209,15 @@ public partial class AgentInteractions
 			agent.SayDialogue("CantSpeakEnglish");
 			return;
 		}
-		if (rel == relStatus.Annoyed && !interactingAgent.statusEffects.hasTrait("Mugger") && !interactingAgent.statusEffects.hasTrait("Mugger2"))
+		// Quests given or ended by this agent open the quest sheet.
+		if ((agent.questGiverQuest != null && agent.questGiverQuest.questStatus != "Done") || (agent.questEnderQuest != null && agent.questEnderQuest.questStatus != "Done"))
 		{
-			agent.SayDialogue("AnnoyedWontTalk");
-			return;
+			AddButton("Quest", 0);
+		}
+		// Vendors sell what they stock.
+		if ((agent.agentName == "Shopkeeper" || agent.agentName == "DrugDealer" || agent.agentName == "Bartender") && agent.specialInvDatabase != null && !agent.specialInvDatabase.isEmpty())
+		{
+			AddButton("BuyItem", 0);
 		}
 		// Hiring.
 		if (agent.slaveOwners.Count == 0 && agent.isPlayer == 0 && !agent.isMayor)
@@ -282,7 +300,7 @@ public partial class AgentInteractions
 			}
 		}
 		// Quests: the agent holds what a quest asks for.
-		Quest quest = FindQuestWithTarget(agent, interactingAgent);
+		Quest quest = FindQuestWithTarget(agent);
 		if (quest != null && (quest.questType == "Retrieve" || quest.questType == "RetrieveDontKill"))
 		{
 			if (FindQuestItem(agent) != null)
@@ -299,7 +317,7 @@ public partial class AgentInteractions
 			}
 		}
 		// Law.
-		if (agent.agentName == "Cop" || agent.agentName == "Cop2" || agent.agentName == "SuperCop")
+		if (agent.agentName == "Cop" || agent.agentName == "Cop2")
 		{
 			if (interactingAgent.statusEffects.hasStatusEffect("OweCops1"))
 			{
@@ -313,7 +331,8 @@ public partial class AgentInteractions
 			{
 				AddButton("BribeCops", agent.determineMoneyCost("BribeCops"));
 			}
-			if (interactingAgent.agentName == "Cop" && interactingAgent.isPlayer != 0 && agent.agentName == "SuperCop")
+			// A player cop can be made a supercop by one.
+			if (interactingAgent.agentName == "Cop" && interactingAgent.isPlayer != 0 && !interactingAgent.oma.superSpecialAbility && agent.agentName == "Cop2")
 			{
 				AddButton("PromoteMeToSupercop", 0);
 			}
@@ -377,7 +396,8 @@ public partial class AgentInteractions
 		{
 			AddButton("FundResearch", agent.determineMoneyCost("FundResearch"));
 		}
-		if (agent.agentName == "UpperCruster" && interactingAgent.agentName != "UpperCruster")
+		// A player hobo can buy its way into the upper crust.
+		if (agent.agentName == "UpperCruster" && interactingAgent.agentName == "Hobo" && interactingAgent.isPlayer != 0 && !interactingAgent.oma.superSpecialAbility)
 		{
 			AddButton("BecomeUpperCruster", agent.determineMoneyCost("BecomeUpperCruster"));
 		}
@@ -456,7 +476,13 @@ public partial class AgentInteractions
 			AddButton("MugDrugsAlcohol", 0);
 			AddButton("MugWeapons", 0);
 			AddButton("MugID", 0);
-			AddButton("Shakedown", 0);
+		}
+		if (interactingAgent.bigQuest == "Mafia" || interactingAgent.statusEffects.hasTrait("Shakedowner") || interactingAgent.statusEffects.hasTrait("Shakedowner2"))
+		{
+			if (agent.CanShakeDown())
+			{
+				AddButton("Shakedown", 0);
+			}
 		}
 		if (rel != relStatus.Aligned && rel != relStatus.Loyal && rel != relStatus.Submissive)
 		{
