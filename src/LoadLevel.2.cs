@@ -69,9 +69,13 @@ public partial class LoadLevel
 		usedChunksBeforeLevelLoad.Clear();
 		usedChunksBeforeLevelLoad.AddRange(gc.sessionData.usedChunks);
 		SetSeed();
+		// A campaign plays its levels in order.
+		if (gc.customCampaign && customCampaign != null && customCampaign.levelList.Count > 0)
+		{
+			customLevel = customCampaign.levelList[Mathf.Clamp(gc.sessionDataBig.curLevel - 1, 0, customCampaign.levelList.Count - 1)];
+		}
 		SetLevelTheme();
 		SetLevelFeatures();
-		Random.InitState(randomSeedNum + gc.sessionDataBig.curLevelEndless);
 		SetupTileArray();
 		chunkPool = GetChunkPool();
 		if (!gc.basicSpawns && gc.basicSpawn != null)
@@ -91,15 +95,8 @@ public partial class LoadLevel
 		spawnerChunks.Clear();
 		nextChunkID = 0;
 
-		// A campaign plays its levels in order.
-		if (gc.customCampaign && customCampaign != null && customCampaign.levelList.Count > 0)
-		{
-			customLevel = customCampaign.levelList[Mathf.Clamp(gc.sessionDataBig.curLevel - 1, 0, customCampaign.levelList.Count - 1)];
-			hasSetLevelTheme = false;
-			SetLevelTheme();
-		}
-
-		// PLACE THE CHUNKS
+		// PLACE THE CHUNKS: the seed alone decides the map and the chunks in it.
+		Random.InitState(randomSeedNum + gc.sessionDataBig.curLevelEndless);
 		if (gc.levelType == "HomeBase" || gc.levelType == "Tutorial")
 		{
 			PlaceStaticLevel(gc.levelType);
@@ -119,6 +116,7 @@ public partial class LoadLevel
 			FillMap();
 		}
 		yield return null;
+		Random.InitState(randomSeedNum + gc.sessionDataBig.curLevelEndless + 1);
 		for (int i = 0; i < chunksInLevel.Count; i++)
 		{
 			CreateChunk(chunksInLevel[i]);
