@@ -35,6 +35,7 @@ public partial class AgentInteractions
 			case "OfferDrink":
 			case "BribeQuestItem":
 			case "BribeMayorBadge":
+			case "MugItem":
 				// The item is chosen from the inventory; UseItemOnObject finishes the action.
 				agent.ShowUseOn(buttonText);
 				return;
@@ -101,7 +102,7 @@ public partial class AgentInteractions
 			case "BribeMayorBadgeMoney": BribeMayorBadgeMoney(agent, interactingAgent); break;
 			case "ThreatenMayorBadge": ThreatenMayorBadge(agent, interactingAgent); break;
 			case "ElectionBribe": ElectionBribe(agent, interactingAgent); break;
-			case "RunForOffice": RunForOffice(agent, interactingAgent, 0); break;
+			case "RunForOffice": RunForOffice(agent, interactingAgent, 1); break;
 			case "GetElectionResults": GetElectionResults(agent, interactingAgent); break;
 			case "MugMoney": MugMoney(agent, interactingAgent); break;
 			case "MugItem": MugItem(agent, interactingAgent); break;
@@ -149,11 +150,23 @@ public partial class AgentInteractions
 			agent.StopInteraction();
 			return true;
 		}
-		if (useOnType == "BribeQuestItem" || useOnType == "BribeMayorBadge")
+		if (useOnType == "BribeQuestItem" || useOnType == "BribeMayorBadge" || useOnType == "MugItem")
 		{
 			// The item has to be worth at least what money would cost.
-			int needed = useOnType == "BribeQuestItem" ? agent.determineMoneyCost("BribeQuest") : agent.determineMoneyCost("BribeMayorBadge");
-			int worth = agent.determineMoneyCost(item, item.itemValue, "BribeItem");
+			int needed;
+			if (useOnType == "BribeQuestItem")
+			{
+				needed = agent.determineMoneyCost("BribeQuest");
+			}
+			else if (useOnType == "BribeMayorBadge")
+			{
+				needed = agent.determineMoneyCost("BribeMayorBadge");
+			}
+			else
+			{
+				needed = agent.determineMoneyCost("Mug");
+			}
+			int worth = agent.determineMoneyCost(item, item.itemValue, useOnType == "MugItem" ? "MugItem" : "BribeItem");
 			if (item.questItem || worth < needed || item.invItemName == "Money")
 			{
 				agent.gc.audioHandler.Play(interactingAgent, "CantDo");
@@ -169,9 +182,13 @@ public partial class AgentInteractions
 			{
 				BribeQuestItem(agent, interactingAgent);
 			}
-			else
+			else if (useOnType == "BribeMayorBadge")
 			{
 				BribeMayorBadge(agent, interactingAgent);
+			}
+			else
+			{
+				MugItem(agent, interactingAgent);
 			}
 			agent.StopInteraction();
 			return true;

@@ -380,108 +380,134 @@ public partial class AgentInteractions
 		}
 		Submit(agent, interactingAgent);
 		GiveMoney(interactingAgent, agent.determineMoneyCost("Mug"));
-		agent.hasMugged = true;
 	}
 
+	/// <summary>
+	/// The player has paid off the gang that was mugging it: the whole gang leaves it alone.
+	/// </summary>
+	private void EndGangMugging(Agent agent, Agent interactingAgent)
+	{
+		for (int i = 0; i < agent.gangMembers.Count; i++)
+		{
+			Agent member = agent.gangMembers[i];
+			member.hasMugged = true;
+			member.doingMugging = -1;
+			member.relationships.SetRelHate(interactingAgent, 0);
+			if (member.relationships.GetRelCode(interactingAgent) == relStatus.Annoyed)
+			{
+				member.relationships.SetRel(interactingAgent, "Neutral");
+			}
+		}
+		agent.hasMugged = true;
+		agent.doingMugging = -1;
+		agent.relationships.SetRelHate(interactingAgent, 0);
+		if (agent.relationships.GetRelCode(interactingAgent) == relStatus.Annoyed)
+		{
+			agent.relationships.SetRel(interactingAgent, "Neutral");
+		}
+		for (int i = 0; i < agent.gc.playerAgentList.Count; i++)
+		{
+			agent.gc.playerAgentList[i].gangMugging = 0;
+		}
+		agent.objectMult.SetGangMuggingOff();
+	}
+
+	/// <summary>
+	/// The cop bot that accosted the player is satisfied and lets it go.
+	/// </summary>
+	private void EndAccost(Agent agent, Agent interactingAgent)
+	{
+		agent.relationships.StopMugging();
+		interactingAgent.copBotAccosting = -1;
+		agent.doingMugging = -1;
+		agent.relationships.SetRelHate(interactingAgent, 0);
+	}
+
+	/// <summary>
+	/// The player pays the gang that is mugging it (the price was taken with the button).
+	/// </summary>
 	public void MugMoney(Agent agent, Agent interactingAgent)
 	{
 		if (SendToServer(agent, interactingAgent, "MugMoney"))
 		{
 			return;
 		}
-		if (!ThreatWorks(agent, interactingAgent))
-		{
-			ThreatFailed(agent, interactingAgent);
-			return;
-		}
-		Submit(agent, interactingAgent);
-		GiveMoney(interactingAgent, agent.determineMoneyCost("Mug"));
-		agent.hasMugged = true;
-		interactingAgent.SayDialogue(agent.isMayor ? "MugMayor" : "Mug");
-		agent.gc.stats.AddToStat(interactingAgent, "Robbed", 1);
+		agent.inventory.AddItem("Money", agent.determineMoneyCost("Mug"));
+		EndGangMugging(agent, interactingAgent);
 	}
 
+	/// <summary>
+	/// The player hands the gang an item instead of money (the item was given through
+	/// UseItemOnObject).
+	/// </summary>
 	public void MugItem(Agent agent, Agent interactingAgent)
 	{
 		if (SendToServer(agent, interactingAgent, "MugItem"))
 		{
 			return;
 		}
-		if (!ThreatWorks(agent, interactingAgent))
-		{
-			ThreatFailed(agent, interactingAgent);
-			return;
-		}
-		Submit(agent, interactingAgent);
-		// The most valuable item the agent carries, quest items left alone.
-		InvItem best = null;
-		for (int i = 0; i < agent.inventory.InvItemList.Count; i++)
-		{
-			InvItem item = agent.inventory.InvItemList[i];
-			if (item.invItemName != null && item.invItemName != "" && item.invItemName != "Money" && !item.questItem && (best == null || item.itemValue > best.itemValue))
-			{
-				best = item;
-			}
-		}
-		MoveItem(agent, interactingAgent, best);
-		agent.hasMugged = true;
-		interactingAgent.SayDialogue("Mug");
+		EndGangMugging(agent, interactingAgent);
 	}
 
-	private void MugCategory(Agent agent, Agent interactingAgent, bool weapons)
+	/// <summary>
+	/// The player gives up what the cop bot is looking for: its drugs and alcohol, or its
+	/// weapons. The player's own items go on its own machine.
+	/// </summary>
+	private void HandOver(Agent agent, Agent interactingAgent, bool weapons)
 	{
-		List<InvItem> taken = new List<InvItem>();
-		for (int i = 0; i < agent.inventory.InvItemList.Count; i++)
+		if (!interactingAgent.localPlayer)
 		{
-			InvItem item = agent.inventory.InvItemList[i];
+			return;
+		}
+		List<InvItem> taken = new List<InvItem>();
+		for (int i = 0; i < interactingAgent.inventory.InvItemList.Count; i++)
+		{
+			InvItem item = interactingAgent.inventory.InvItemList[i];
 			if (item.invItemName == null || item.invItemName == "" || item.questItem)
 			{
 				continue;
 			}
-			if (weapons ? item.isWeapon : (item.itemType == "Consumable" && (item.Categories.Contains("Drugs") || item.Categories.Contains("Alcohol"))))
+			if (weapons ? item.Categories.Contains("NonStandardWeapons") : (item.Categories.Contains("Drugs") || item.Categories.Contains("Alcohol")))
 			{
 				taken.Add(item);
 			}
 		}
 		for (int i = 0; i < taken.Count; i++)
 		{
-			MoveItem(agent, interactingAgent, taken[i]);
+			interactingAgent.inventory.DestroyItem(taken[i]);
 		}
 	}
 
 	public void MugDrugsAlcohol(Agent agent, Agent interactingAgent)
 	{
+		HandOver(agent, interactingAgent, false);
 		if (SendToServer(agent, interactingAgent, "MugDrugsAlcohol"))
 		{
 			return;
 		}
-		MugCategory(agent, interactingAgent, false);
-		agent.relationships.SetRel(interactingAgent, "Annoyed");
+		EndAccost(agent, interactingAgent);
 	}
 
 	public void MugWeapons(Agent agent, Agent interactingAgent)
 	{
+		HandOver(agent, interactingAgent, true);
 		if (SendToServer(agent, interactingAgent, "MugWeapons"))
 		{
 			return;
 		}
-		MugCategory(agent, interactingAgent, true);
-		agent.relationships.SetRel(interactingAgent, "Annoyed");
-		interactingAgent.SayDialogue("MugWeapons");
+		EndAccost(agent, interactingAgent);
 	}
 
+	/// <summary>
+	/// The player shows its papers and the cop bot lets it go.
+	/// </summary>
 	public void MugID(Agent agent, Agent interactingAgent)
 	{
 		if (SendToServer(agent, interactingAgent, "MugID"))
 		{
 			return;
 		}
-		if (agent.inventory.HasItem("ID"))
-		{
-			MoveItem(agent, interactingAgent, "ID");
-		}
-		agent.relationships.SetRel(interactingAgent, "Annoyed");
-		interactingAgent.SayDialogue("MugID");
+		EndAccost(agent, interactingAgent);
 	}
 
 	/// <summary>
@@ -513,29 +539,35 @@ public partial class AgentInteractions
 		agent.gc.quests.AddBigQuestPoints(interactingAgent, agent, "Shakedown");
 	}
 
+	/// <summary>
+	/// The player pays the gang with one of its slaves.
+	/// </summary>
 	public void MugSlave(Agent agent, Agent interactingAgent)
 	{
 		if (SendToServer(agent, interactingAgent, "MugSlave"))
 		{
 			return;
 		}
-		if (!ThreatWorks(agent, interactingAgent))
+		for (int i = 0; i < interactingAgent.slavesOwned.Count; i++)
 		{
-			ThreatFailed(agent, interactingAgent);
-			return;
-		}
-		// The agent's slave changes hands.
-		for (int i = 0; i < agent.slavesOwned.Count; i++)
-		{
-			Agent slave = agent.slavesOwned[i];
+			Agent slave = interactingAgent.slavesOwned[i];
 			if (!slave.dead)
 			{
-				agent.slavesOwned.Remove(slave);
-				slave.relationships.StartCoroutine(slave.relationships.joinPartyDelay(interactingAgent, "GetSlave"));
+				interactingAgent.slavesOwned.Remove(slave);
+				if (slave.employer == interactingAgent)
+				{
+					slave.SetEmployer(null);
+				}
+				slave.ClearSlaveOwners();
+				slave.slaveOwners.Add(agent);
+				agent.slavesOwned.Add(slave);
+				slave.SetFollowing(agent);
+				slave.relationships.SetRel(agent, "Submissive");
+				agent.gc.playerAgent.objectMult.ChangeSlaveOwners(slave);
 				break;
 			}
 		}
-		Submit(agent, interactingAgent);
+		EndGangMugging(agent, interactingAgent);
 	}
 
 	public void AskLeaveTown(Agent agent, Agent interactingAgent)
@@ -667,6 +699,7 @@ public partial class AgentInteractions
 			return;
 		}
 		agent.SayDialogue("DrankDrink");
+		agent.gc.quests.AddBigQuestPoints(interactingAgent, agent, "ServeDrink");
 		agent.gc.audioHandler.Play(agent, "UseDrink");
 		if (drinkName == "Whiskey" || drinkName == "Beer")
 		{
@@ -706,7 +739,6 @@ public partial class AgentInteractions
 				}
 			}
 		}
-		agent.gc.stats.AddToStat(interactingAgent, "DrinksServed", 1);
 	}
 
 	public void AdministerTreatment(Agent agent, Agent interactingAgent)

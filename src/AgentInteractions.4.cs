@@ -96,7 +96,6 @@ public partial class AgentInteractions
 		{
 			agent.relationships.SetRel(interactingAgent, "Friendly");
 		}
-		agent.gc.stats.AddToStat(interactingAgent, "Freed", 1);
 	}
 
 	/// <summary>
@@ -339,7 +338,6 @@ public partial class AgentInteractions
 		helmet.SetupDetails(false);
 		agent.inventory.AddItem(helmet);
 		agent.relationships.StartCoroutine(agent.relationships.joinPartyDelay(enslaver, "GetSlave"));
-		agent.gc.stats.AddToStat(enslaver, "Enslaved", 1);
 	}
 
 	public void CancelEnslave(Agent agent)
@@ -739,15 +737,7 @@ public partial class AgentInteractions
 
 	private void GiveMayorBadge(Agent agent, Agent interactingAgent)
 	{
-		InvItem badge = agent.inventory.FindItem("MayorBadge");
-		if (badge != null)
-		{
-			MoveItem(agent, interactingAgent, badge);
-		}
-		else
-		{
-			interactingAgent.inventory.AddItem("MayorBadge", 1);
-		}
+		MoveItem(agent, interactingAgent, agent.inventory.FindItem("MayorBadge"));
 	}
 
 	public void GiveMeMayorBadge(Agent agent, Agent interactingAgent)

@@ -348,10 +348,6 @@ public partial class AgentInteractions
 			{
 				AddButton("BouncerTurnOffLaserEmitter", 0);
 			}
-			if (agent.guardingMayor)
-			{
-				AddButton("BribeMayorElevator", agent.determineMoneyCost("BribeMayorElevator"));
-			}
 		}
 		// Bars and doctors.
 		if (agent.agentName == "Bartender")
@@ -434,48 +430,56 @@ public partial class AgentInteractions
 				AddButton("AskMayorHat", 0);
 			}
 			AddButton("ThreatenMayor", 0);
-			if (interactingAgent.inventory.HasItem("MayorBadge") == false && (interactingAgent.bigQuest == "Cop" || interactingAgent.agentName == "Cop"))
-			{
-				AddButton("GiveMeMayorBadge", 0);
-			}
+			AddButton("RunForOffice", 0);
+			AddButton("GetElectionResults", 0);
 		}
 		else if (agent.guardingMayor)
 		{
-			AddButton("BribeMayorBadgeMoney", agent.determineMoneyCost("BribeMayorBadge"));
-			AddButton("BribeMayorBadge", 0);
-			AddButton("ThreatenMayorBadge", 0);
+			AddButton("BribeMayorElevator", agent.determineMoneyCost("BribeMayorElevator"));
+		}
+		// The mayor's badge, from whoever carries one.
+		if (!agent.isMayor && agent.inventory.HasItem("MayorBadge"))
+		{
+			if (rel == relStatus.Aligned || rel == relStatus.Loyal || rel == relStatus.Submissive)
+			{
+				AddButton("GiveMeMayorBadge", 0);
+			}
+			else
+			{
+				AddButton("BribeMayorBadgeMoney", agent.determineMoneyCost("BribeMayorBadge"));
+				AddButton("BribeMayorBadge", 0);
+				AddButton("ThreatenMayorBadge", 0);
+			}
 		}
 		if (agent.gc.loadLevel.LevelContainsMayor() && !agent.isMayor && agent.isPlayer == 0)
 		{
 			AddButton("ElectionBribe", agent.determineMoneyCost("ElectionBribe"));
-			if (agent.agentName == "Mayor" || agent.agentName == "Politician")
+		}
+		// Being accosted: a gang that mugs the player, or a cop bot checking it over.
+		if (agent.copBot && agent.doingMugging == interactingAgent.agentID)
+		{
+			string securityType = agent.oma.convertIntToSecurityType(agent.oma.securityType);
+			if (securityType == "Normal")
 			{
-				AddButton("RunForOffice", 0);
-				AddButton("GetElectionResults", 0);
+				AddButton("MugDrugsAlcohol", 0);
+			}
+			else if (securityType == "Weapons")
+			{
+				AddButton("MugWeapons", 0);
+			}
+			else if (securityType == "ID")
+			{
+				AddButton("MugID", 0);
 			}
 		}
-		// Crime.
-		if (interactingAgent.statusEffects.hasTrait("Mugger") || interactingAgent.statusEffects.hasTrait("Mugger2") || interactingAgent.agentName == "Gangbanger" || interactingAgent.agentName == "GangbangerB")
+		else if (agent.gangLeader && agent.gang != 0 && interactingAgent.gangMugging == agent.gang && !agent.hasMugged)
 		{
-			if (agent.isMayor)
-			{
-				AddButton("MugMoney", 0);
-			}
-			else
-			{
-				AddButton("MugMoney", 0);
-				AddButton("MugItem", 0);
-			}
-			if (agent.slaveOwners.Count > 0)
+			AddButton("MugMoney", agent.determineMoneyCost("Mug"));
+			AddButton("MugItem", 0);
+			if (interactingAgent.slavesOwned.Count > 0)
 			{
 				AddButton("MugSlave", 0);
 			}
-		}
-		if (interactingAgent.agentName == "Cop" || interactingAgent.agentName == "Cop2")
-		{
-			AddButton("MugDrugsAlcohol", 0);
-			AddButton("MugWeapons", 0);
-			AddButton("MugID", 0);
 		}
 		if (interactingAgent.bigQuest == "Mafia" || interactingAgent.statusEffects.hasTrait("Shakedowner") || interactingAgent.statusEffects.hasTrait("Shakedowner2"))
 		{
@@ -495,7 +499,7 @@ public partial class AgentInteractions
 			}
 		}
 		// Courier.
-		if (agent.oma.hasCourierPackage)
+		if (agent.oma.hasCourierPackage && interactingAgent.statusEffects.hasStatusEffect("DeliverPackage"))
 		{
 			if (interactingAgent.inventory.HasItem("CourierPackageBroken"))
 			{
