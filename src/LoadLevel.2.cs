@@ -946,8 +946,13 @@ public partial class LoadLevel
 		List<SpawnerBasic> list = new List<SpawnerBasic>();
 		for (int i = 0; i < data.spawnerList.Count; i++)
 		{
-			SpawnerBasic copy = new SpawnerBasic();
-			gc.readChunks.CopySpawnerData(data.spawnerList[i], copy);
+			// Copies, so the chunk list's own spawners stay as they were for later levels.
+			SpawnerBasic copy = data.spawnerList[i];
+			if (gc.readChunks != null)
+			{
+				copy = new SpawnerBasic();
+				gc.readChunks.CopySpawnerData(data.spawnerList[i], copy);
+			}
 			list.Add(copy);
 		}
 		// A start or exit cell whose chunk holds none gets one in its middle.
