@@ -1026,6 +1026,7 @@ public class Unlocks : MonoBehaviour
 
 	public void CopyToCorrupted(string myFileName, string myFileNameOnly, string saveSlot)
 	{
+		this.gc = GameController.gameController;
 		try
 		{
 			string path = Application.persistentDataPath;

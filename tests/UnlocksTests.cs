@@ -1,0 +1,63 @@
+using System.IO;
+using Xunit;
+
+public class UnlocksTests
+{
+	[Fact]
+	public void NuggetsAndUnlocksEarnedAreThereAfterARestart()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		int nuggets = gc.sessionDataBig.nuggets;
+		Assert.False(gc.unlocks.IsUnlocked("Floor2", "Floor"));
+		gc.unlocks.AddNuggets(3);
+		gc.unlocks.DoUnlock("Floor2", "Floor");
+		SaveFiles.Settle();
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(nuggets + 3, gc.sessionDataBig.nuggets);
+		Assert.True(gc.unlocks.IsUnlocked("Floor2", "Floor"));
+		Assert.False(gc.unlocks.IsUnlocked("Floor3", "Floor"));
+	}
+
+	[Fact]
+	public void NuggetsStopAt99()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.unlocks.AddNuggets(150);
+		Assert.Equal(99, gc.sessionDataBig.nuggets);
+	}
+
+	[Fact]
+	public void TheFreeVersionEarnsNoUnlocks()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.freeVersion = true;
+		gc.unlocks.DoUnlock("Floor2", "Floor");
+		Assert.False(gc.unlocks.IsUnlocked("Floor2", "Floor"));
+	}
+
+	[Fact]
+	public void WithoutTheCharacterPackItsCharactersAreNotOffered()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		Assert.False(gc.dcContent);
+		Assert.False(gc.unlocks.HasUnlock("Bouncer", "Agent"));
+		Assert.True(gc.unlocks.HasUnlock("Wrestler", "Agent"));
+	}
+
+	[Fact]
+	public void ACorruptedUnlocksFileIsSetAsideAndTheBackupIsLoaded()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.unlocks.AddNuggets(3);
+		SaveFiles.Settle();
+		gc.unlocks.AddNuggets(4);
+		SaveFiles.Settle();
+		int before = gc.sessionDataBig.nuggets - 4;
+		SaveFiles.Corrupt("CloudData/GameUnlocks.dat");
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(before, gc.sessionDataBig.nuggets);
+		Assert.True(File.Exists(SaveFiles.PathOf("Corrupted/GameUnlocks.dat")));
+	}
+}
