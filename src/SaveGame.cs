@@ -717,9 +717,8 @@ public class SaveGame : MonoBehaviour
                         path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
                     }
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
-                    FileStream file = File.Open(path + "/CloudData/" + saveSlot + saveName + ".dat", FileMode.Open);
-                    data = (SaveGameData)binaryFormatter.Deserialize(file);
-                    file.Close();
+                    using (FileStream file = File.Open(path + "/CloudData/" + saveSlot + saveName + ".dat", FileMode.Open))
+                        data = (SaveGameData)binaryFormatter.Deserialize(file);
                 }
                 if (saveName == "SavedGameClient" && data != null)
                 {
