@@ -451,8 +451,24 @@ public partial class AgentInteractions
 		agent.relationships.StartCoroutine(agent.relationships.joinPartyDelay(interactingAgent, "HireUnofficially"));
 	}
 
+	/// <summary>
+	/// An office drone is offered a way out of the office; it can be offered once, and comes
+	/// along if it likes the player enough.
+	/// </summary>
 	public void OfferOfficeDrone(Agent agent, Agent interactingAgent)
 	{
-		Hire(agent, interactingAgent, "HireUnofficially");
+		if (SendToServer(agent, interactingAgent, "OfferOfficeDrone"))
+		{
+			return;
+		}
+		agent.oma.offeredOfficeDrone = true;
+		if (Random.Range(0, 100) < agent.relationships.FindAskPercentage(interactingAgent, false) && interactingAgent.CanHaveMoreFollowers(true))
+		{
+			agent.relationships.StartCoroutine(agent.relationships.joinPartyDelay(interactingAgent, "HireUnofficially"));
+		}
+		else
+		{
+			agent.SayDialogue("CantCome");
+		}
 	}
 }

@@ -846,7 +846,23 @@ public partial class AgentInteractions
 	}
 
 	/// <summary>
-	/// Bad music near the agent: those listening turn against it.
+	/// The turntables of the agent's chunk, the ones a musician plays.
+	/// </summary>
+	private Turntables FindTurntables(Agent agent)
+	{
+		for (int i = 0; i < agent.gc.objectRealList.Count; i++)
+		{
+			ObjectReal objectReal = agent.gc.objectRealList[i];
+			if (objectReal.objectName == "Turntables" && objectReal.startingChunk == agent.startingChunk && !objectReal.destroyed)
+			{
+				return (Turntables)objectReal;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The musician is paid to play bad music on its turntables; the crowd blames the musician.
 	/// </summary>
 	public void PlayBadMusic(Agent agent, Agent interactingAgent)
 	{
@@ -854,22 +870,25 @@ public partial class AgentInteractions
 		{
 			return;
 		}
-		for (int i = 0; i < agent.gc.agentList.Count; i++)
+		Turntables turntables = FindTurntables(agent);
+		if (turntables == null)
 		{
-			Agent other = agent.gc.agentList[i];
-			if (other != agent && other.isPlayer == 0 && !other.dead && Vector2.Distance(other.tr.position, agent.tr.position) < 10f)
-			{
-				relStatus rel = other.relationships.GetRelCode(agent);
-				if (rel != relStatus.Aligned && rel != relStatus.Loyal && rel != relStatus.Hostile)
-				{
-					other.relationships.SetRel(agent, "Annoyed");
-				}
-			}
+			return;
 		}
+		if (!turntables.SpeakersFunctional())
+		{
+			interactingAgent.SayDialogue("SpeakersBusted");
+			return;
+		}
+		// With no one at the turntables, the turntables blame the chunk's musician.
+		Agent previous = turntables.interactingAgent;
+		turntables.interactingAgent = null;
+		turntables.PlayBadMusic();
+		turntables.interactingAgent = previous;
 	}
 
 	/// <summary>
-	/// Evidence against the mayor is played: the town turns against the mayor.
+	/// The musician plays the player's evidence against the mayor on its turntables.
 	/// </summary>
 	public void PlayMayorEvidence(Agent agent, Agent interactingAgent)
 	{
@@ -877,13 +896,10 @@ public partial class AgentInteractions
 		{
 			return;
 		}
-		for (int i = 0; i < agent.gc.agentList.Count; i++)
+		Turntables turntables = FindTurntables(agent);
+		if (turntables != null)
 		{
-			Agent other = agent.gc.agentList[i];
-			if (other.isPlayer == 0 && !other.dead && !other.isMayor)
-			{
-				other.angryAtMayor = true;
-			}
+			turntables.PlayMayorEvidence(interactingAgent);
 		}
 	}
 }

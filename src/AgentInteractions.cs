@@ -235,7 +235,6 @@ public partial class AgentInteractions
 					break;
 				case "Gangbanger":
 				case "GangbangerB":
-				case "Goon":
 					AddButton("HireAsProtection", agent.determineMoneyCost("GangbangerHire"));
 					break;
 				case "Soldier":
@@ -244,7 +243,7 @@ public partial class AgentInteractions
 					AddButton("HireAsProtection", agent.determineMoneyCost("SoldierHire"));
 					break;
 				case "OfficeDrone":
-					if (interactingAgent.bigQuest == "Doctor" || interactingAgent.agentName == "Doctor" || interactingAgent.statusEffects.hasTrait("CanRecruitOfficeDrones"))
+					if (!agent.oma.offeredOfficeDrone)
 					{
 						AddButton("OfferOfficeDrone", 0);
 					}
@@ -338,7 +337,7 @@ public partial class AgentInteractions
 			}
 		}
 		// Doors and entrances guarded by this agent.
-		if (agent.agentName == "Bouncer" || agent.agentName == "Guard" || agent.agentName == "Guard2" || agent.agentName == "Doorman")
+		if (agent.agentName == "Bouncer" || agent.agentName == "Guard" || agent.agentName == "Guard2")
 		{
 			if (rel != relStatus.Aligned && rel != relStatus.Loyal)
 			{
@@ -398,10 +397,10 @@ public partial class AgentInteractions
 			AddButton("BecomeUpperCruster", agent.determineMoneyCost("BecomeUpperCruster"));
 		}
 		// Music, fights and drinks.
-		if (agent.agentName == "Musician" || agent.agentName == "DJ")
+		if (agent.agentName == "Musician")
 		{
 			AddButton("PlayBadMusic", agent.determineMoneyCost("PlayBadMusic"));
-			if (agent.gc.loadLevel.LevelContainsMayor())
+			if (interactingAgent.inventory.HasItem("MayorEvidence"))
 			{
 				AddButton("PlayMayorEvidence", agent.determineMoneyCost("PlayMayorEvidence"));
 			}
