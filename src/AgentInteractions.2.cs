@@ -46,7 +46,8 @@ public partial class AgentInteractions
 				agent.ShowNPCChest();
 				return;
 			case "TransfuseBlood":
-				TransfuseBlood(agent, interactingAgent, 20);
+				// Up to 20 health, no more than the agent is missing.
+				TransfuseBlood(agent, interactingAgent, Mathf.Clamp((int)(agent.healthMax - agent.health), 1, 20));
 				agent.StopInteraction();
 				return;
 		}

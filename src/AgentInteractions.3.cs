@@ -763,7 +763,7 @@ public partial class AgentInteractions
 	}
 
 	/// <summary>
-	/// Gives some of the player's health to the agent (or takes a blood bag).
+	/// Gives healthAmount of the player's own health to the agent, through the transfusion kit.
 	/// </summary>
 	public void TransfuseBlood(Agent agent, Agent interactingAgent, int healthAmount)
 	{
@@ -772,19 +772,12 @@ public partial class AgentInteractions
 			interactingAgent.objectMult.ObjectAction(agent.objectNetID, "TransfuseBlood", (float)healthAmount);
 			return;
 		}
-		if (interactingAgent.inventory.HasItem("BloodBag"))
+		if (healthAmount <= 0 || interactingAgent.health <= healthAmount)
 		{
-			interactingAgent.inventory.SubtractFromItemCount(interactingAgent.inventory.FindItem("BloodBag"), 1);
+			agent.gc.audioHandler.Play(interactingAgent, "CantDo");
+			return;
 		}
-		else
-		{
-			if (interactingAgent.health <= healthAmount)
-			{
-				interactingAgent.SayDialogue("NeedDoctorForBloodBag");
-				return;
-			}
-			interactingAgent.statusEffects.ChangeHealth(-healthAmount);
-		}
+		interactingAgent.statusEffects.ChangeHealth(-healthAmount);
 		agent.statusEffects.ChangeHealth(healthAmount);
 		agent.gc.audioHandler.Play(agent, "Heal");
 	}

@@ -364,7 +364,8 @@ public partial class AgentInteractions
 				AddButton("CureAddiction", agent.determineMoneyCost("Heal"));
 			}
 		}
-		if (interactingAgent.inventory.HasItem("BloodBag") || interactingAgent.agentName == "Doctor")
+		// A bodyguard's transfusion kit gives the player's blood to a hurt agent.
+		if (interactingAgent.inventory.HasItem("BloodTransfusionKit"))
 		{
 			if (agent.health < agent.healthMax)
 			{
