@@ -371,7 +371,7 @@ public class ReadChunks : MonoBehaviour
         foreach (FileInfo file in desktopFiles)
         {
             Debug.Log(file.Name);
-            LoadChunk(false, file.Name);
+            LoadChunk(false, Path.GetFileNameWithoutExtension(file.Name));
         }
     }
 
