@@ -200,7 +200,7 @@ public partial class AgentInteractions
 			}
 			return;
 		}
-		if (agent.dead || rel == relStatus.Hostile)
+		if (agent.dead || rel == relStatus.Hostile || agent.isPlayer != 0)
 		{
 			return;
 		}
@@ -220,7 +220,7 @@ public partial class AgentInteractions
 			AddButton("BuyItem", 0);
 		}
 		// Hiring.
-		if (agent.slaveOwners.Count == 0 && agent.isPlayer == 0 && !agent.isMayor)
+		if (agent.slaveOwners.Count == 0 && agent.employer == null && !agent.isMayor)
 		{
 			switch (agent.agentName)
 			{
