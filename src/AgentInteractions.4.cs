@@ -610,20 +610,41 @@ public partial class AgentInteractions
 		}
 		agent.oma.hasCourierPackage = false;
 		agent.oma.previouslyHadCourierPackage = true;
+		// The package goes to the nearest working ATM, which becomes the courier's target.
 		ATMMachine atm = null;
+		float nearestDist = 1000000f;
 		for (int i = 0; i < agent.gc.objectRealList.Count; i++)
 		{
-			if (agent.gc.objectRealList[i].objectName == "ATMMachine" && !agent.gc.objectRealList[i].destroyed)
+			ObjectReal objectReal = agent.gc.objectRealList[i];
+			if (objectReal.objectName == "ATMMachine" && !objectReal.destroyed && objectReal.functional)
 			{
-				atm = (ATMMachine)agent.gc.objectRealList[i];
-				break;
+				float dist = Vector2.Distance(objectReal.tr.position, agent.tr.position);
+				if (dist < nearestDist)
+				{
+					nearestDist = dist;
+					atm = (ATMMachine)objectReal;
+				}
 			}
 		}
-		if (atm != null)
+		if (atm == null)
 		{
-			atm.readyForDelivery = true;
-			agent.pathfindingAI.FindPathDist(atm.tr.position, interactingAgent, "AtDeliveryAgent", effectTime, brokenPackage);
+			return;
 		}
+		atm.readyForDelivery = true;
+		atm.isBigQuestObject = true;
+		atm.bigQuestType = "Courier";
+		atm.showBigQuestMarker = true;
+		atm.bigQuestMarkerAlwaysSeen = true;
+		if (!agent.gc.quests.bigQuestObjectList.Contains(atm))
+		{
+			agent.gc.quests.bigQuestObjectList.Add(atm);
+		}
+		atm.SpawnNewMapMarker();
+		if (agent.gc.multiplayerMode)
+		{
+			agent.gc.playerAgent.objectMult.CallRpcCreateBigQuestMarker(atm.objectNetID, "Courier", false);
+		}
+		agent.pathfindingAI.FindPathDist(atm.tr.position, interactingAgent, "AtDeliveryAgent", effectTime, brokenPackage);
 	}
 
 	/// <summary>
