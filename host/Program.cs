@@ -1,9 +1,171 @@
-// The start: does the engine's part (builds the scene's objects in code and runs frames).
+// The start: does the engine's part. Builds the scene that scene.txt lists (named objects with the game's
+// components, the prefabs the start instantiates, inspector values) in code, then runs frames: to the main
+// menu, and with the argument "level" on through the menu's buttons to the first level.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
 public static class Program
 {
+	static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+	static readonly Dictionary<string, GameObject> roots = new Dictionary<string, GameObject>();
+	static List<string> table;
+
 	public static int Main(string[] args)
 	{
-		System.Console.WriteLine("Host: no scene yet");
+		foreach (Assembly a in new[] { typeof(GameController).Assembly, typeof(GameObject).Assembly })
+			foreach (Type t in a.GetTypes())
+				if (typeof(Component).IsAssignableFrom(t)) { types[t.FullName] = t; types.TryAdd(t.Name, t); }
+		table = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "scene.txt"))
+			.Select(l => l.Split('#')[0].Trim()).Where(l => l.Length > 0).ToList();
+		Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
+		Application.dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
+		Debug.Log("persistentDataPath: " + Application.persistentDataPath);
+		Engine.ExecutionOrder[typeof(GameController)] = -100;
+		Engine.BuildingPrefab = true;
+		Build("prefabs");
+		Engine.BuildingPrefab = false;
+		Engine.SceneBuilder = Build;
+		Engine.BuildScene(() => Build("MainGame"));
+
+		if (!RunUntil(2000, () => GameController.gameController != null && GameController.gameController.menuGUI != null && GameController.gameController.menuGUI.onMenu)) return Fail("the main menu did not open");
+		Debug.Log("HOST: main menu open at frame " + Time.frameCount);
+		if (args.Length == 0 || args[0] != "level") return 0;
+
+		GameController gc = GameController.gameController;
+		gc.menuGUI.PressedQuickStart();
+		Engine.Run(5);
+		gc.menuGUI.PressedStartGame(1);
+		if (!RunUntil(3000, () => gc.loadLevel != null && gc.loadLevel.levelChunks.Count > 0 && gc.playerAgent != null && gc.startingPoint != null
+			&& Vector2.Distance(gc.playerAgent.transform.position, gc.startingPoint.transform.position) < 1f)) return Fail("no level with the player at the starting point");
+		Debug.Log("HOST: level generated at frame " + Time.frameCount + ": size " + gc.loadLevel.levelSize + ", " + gc.loadLevel.levelChunks.Count
+			+ " chunks, player at " + gc.playerAgent.transform.position + " (starting point " + gc.startingPoint.transform.position + ")");
 		return 0;
+	}
+
+	static bool RunUntil(int frames, Func<bool> done)
+	{
+		for (int i = 0; i < frames; i++)
+		{
+			if (done()) return true;
+			Engine.Step();
+		}
+		return done();
+	}
+
+	static int Fail(string why)
+	{
+		Debug.LogError("HOST: " + why + " (frame " + Time.frameCount + ")");
+		return 1;
+	}
+
+	// Builds one section of the table: "path : Component …" makes an object (and its parents; a leading "!"
+	// leaves it inactive), "path Component.field = value" sets an inspector value.
+	static void Build(string scene)
+	{
+		bool inSection = false;
+		foreach (string row in table)
+		{
+			if (row.StartsWith("[")) { inSection = row == "[" + scene + "]"; continue; }
+			if (!inSection) continue;
+			string[] made = row.Split(" :");
+			string[] set = row.Split(" = ");
+			string[] words = row.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (made.Length == 2) Make(made[0], words.Skip(Array.IndexOf(words, ":") + 1));
+			else if (set.Length == 2)
+			{
+				int cut = set[0].LastIndexOf(' ');
+				Set(Resolve(set[0].Substring(0, cut)), set[0].Substring(cut + 1), set[1].Split(' ', StringSplitOptions.RemoveEmptyEntries));
+			}
+			else throw new FormatException("scene.txt: " + row);
+		}
+	}
+
+	static GameObject Resolve(string path)
+	{
+		string[] parts = path.TrimStart('!').Split('/');
+		GameObject go;
+		if (!roots.TryGetValue(parts[0], out go) || go == null) go = GameObject.Find(parts[0]);
+		if (go == null) return null;
+		Transform t = parts.Length > 1 ? go.transform.Find(string.Join("/", parts.Skip(1))) : go.transform;
+		return t == null ? null : t.gameObject;
+	}
+
+	static void Make(string path, IEnumerable<string> components)
+	{
+		bool inactive = path.StartsWith("!");
+		string[] parts = path.TrimStart('!').Split('/');
+		GameObject go = Resolve(path);
+		if (go == null)
+		{
+			GameObject parent = parts.Length > 1 ? Resolve(string.Join("/", parts.Take(parts.Length - 1))) : null;
+			if (parts.Length > 1 && parent == null) parent = MakeParents(parts);
+			go = new GameObject(parts[parts.Length - 1]);
+			if (parent != null) go.transform.SetParent(parent.transform, false);
+			if (parts.Length == 1) roots[parts[0]] = go;
+		}
+		if (inactive) go.SetActive(false);
+		foreach (string c in components)
+		{
+			Type t;
+			if (!types.TryGetValue(c, out t)) throw new FormatException("scene.txt: no component " + c);
+			if (go.GetComponent(t) == null) go.AddComponent(t);
+		}
+	}
+
+	static GameObject MakeParents(string[] parts)
+	{
+		for (int i = 1; i < parts.Length; i++)
+			if (Resolve(string.Join("/", parts.Take(i))) == null) Make(string.Join("/", parts.Take(i)), new string[0]);
+		return Resolve(string.Join("/", parts.Take(parts.Length - 1)));
+	}
+
+	// "Component.field = value": true/false, numbers, text, @prefab (the object or its component of the field's type), %name (a blank
+	// asset such as a sprite),
+	// several values for a list or array.
+	static void Set(GameObject go, string target, string[] values)
+	{
+		string[] tf = target.Split('.');
+		if (tf[0] == "GameObject") { typeof(GameObject).GetProperty(tf[1]).SetValue(go, Value(values[0], typeof(GameObject).GetProperty(tf[1]).PropertyType)); return; }
+		Component c = go.GetComponent(types[tf[0]]);
+		FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+		if (f == null) throw new FormatException("scene.txt: no field " + target);
+		Type ft = f.FieldType;
+		Type et = ft.IsArray ? ft.GetElementType() : (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null);
+		if (et == null) { f.SetValue(c, Value(values[0], ft)); return; }
+		List<object> items = new List<object>();
+		foreach (string v in values)
+		{
+			string[] vn = v.Split('*');
+			for (int i = 0; i < (vn.Length > 1 ? int.Parse(vn[1]) : 1); i++) items.Add(Value(vn[0], et));
+		}
+		IList list = ft.IsArray ? (IList)Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
+		for (int i = 0; i < items.Count; i++)
+			if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
+		f.SetValue(c, list);
+	}
+
+	static object Value(string v, Type t)
+	{
+		if (v.StartsWith("@"))
+		{
+			GameObject go = Resolve(v.Substring(1));
+			return t == typeof(GameObject) ? go : (object)go.GetComponent(t);
+		}
+		if (v.StartsWith("%"))
+		{
+			ConstructorInfo ci = t.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).OrderBy(k => k.GetParameters().Length).First();
+			UnityEngine.Object asset = (UnityEngine.Object)ci.Invoke(ci.GetParameters().Select(p => p.ParameterType == typeof(int) ? (object)1 : null).ToArray());
+			asset.name = v.Substring(1);
+			return asset;
+		}
+		if (t == typeof(string)) return v.Trim('"');
+		if (t.IsEnum) return Enum.Parse(t, v);
+		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
 	}
 }
