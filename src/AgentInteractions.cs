@@ -177,7 +177,7 @@ public partial class AgentInteractions
 					}
 					AddButton("StandGuard", 0);
 				}
-				if (agent.agentName == "Hobo" || agent.agentName == "Gangbanger" || agent.agentName == "GangbangerB")
+				if (agent.agentName == "Hobo" || agent.agentName == "Musician" || agent.agentName == "UpperCruster")
 				{
 					AddButton("CauseRuckus", 0);
 				}
@@ -238,9 +238,11 @@ public partial class AgentInteractions
 					AddButton("HireAsProtection", agent.determineMoneyCost("GangbangerHire"));
 					break;
 				case "Soldier":
-				case "Guard":
-				case "Guard2":
 					AddButton("HireAsProtection", agent.determineMoneyCost("SoldierHire"));
+					break;
+				case "Gorilla":
+					// 6789 is the price that takes a banana instead of money.
+					AddButton("HireAsProtection", 6789);
 					break;
 				case "OfficeDrone":
 					if (!agent.oma.offeredOfficeDrone)
