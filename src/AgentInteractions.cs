@@ -345,7 +345,8 @@ public partial class AgentInteractions
 			{
 				AddButton("SuccessfulBribe", agent.determineMoneyCost("Bribe"));
 			}
-			if (agent.agentName == "Bouncer")
+			// A bouncer on the player's side turns off the laser at its door.
+			if (agent.agentName == "Bouncer" && (rel == relStatus.Friendly || rel == relStatus.Loyal || rel == relStatus.Aligned))
 			{
 				AddButton("BouncerTurnOffLaserEmitter", 0);
 			}
