@@ -46,7 +46,8 @@ public partial class AgentInteractions
 				agent.ShowNPCChest();
 				return;
 			case "TransfuseBlood":
-				TransfuseBlood(agent, interactingAgent, 20);
+				// Up to 20 health, no more than the agent is missing.
+				TransfuseBlood(agent, interactingAgent, Mathf.Clamp((int)(agent.healthMax - agent.health), 1, 20));
 				agent.StopInteraction();
 				return;
 		}
@@ -451,8 +452,24 @@ public partial class AgentInteractions
 		agent.relationships.StartCoroutine(agent.relationships.joinPartyDelay(interactingAgent, "HireUnofficially"));
 	}
 
+	/// <summary>
+	/// An office drone is offered a way out of the office; it can be offered once, and comes
+	/// along if it likes the player enough.
+	/// </summary>
 	public void OfferOfficeDrone(Agent agent, Agent interactingAgent)
 	{
-		Hire(agent, interactingAgent, "HireUnofficially");
+		if (SendToServer(agent, interactingAgent, "OfferOfficeDrone"))
+		{
+			return;
+		}
+		agent.oma.offeredOfficeDrone = true;
+		if (Random.Range(0, 100) < agent.relationships.FindAskPercentage(interactingAgent, false) && interactingAgent.CanHaveMoreFollowers(true))
+		{
+			agent.relationships.StartCoroutine(agent.relationships.joinPartyDelay(interactingAgent, "HireUnofficially"));
+		}
+		else
+		{
+			agent.SayDialogue("CantCome");
+		}
 	}
 }

@@ -610,20 +610,41 @@ public partial class AgentInteractions
 		}
 		agent.oma.hasCourierPackage = false;
 		agent.oma.previouslyHadCourierPackage = true;
+		// The package goes to the nearest working ATM, which becomes the courier's target.
 		ATMMachine atm = null;
+		float nearestDist = 1000000f;
 		for (int i = 0; i < agent.gc.objectRealList.Count; i++)
 		{
-			if (agent.gc.objectRealList[i].objectName == "ATMMachine" && !agent.gc.objectRealList[i].destroyed)
+			ObjectReal objectReal = agent.gc.objectRealList[i];
+			if (objectReal.objectName == "ATMMachine" && !objectReal.destroyed && objectReal.functional)
 			{
-				atm = (ATMMachine)agent.gc.objectRealList[i];
-				break;
+				float dist = Vector2.Distance(objectReal.tr.position, agent.tr.position);
+				if (dist < nearestDist)
+				{
+					nearestDist = dist;
+					atm = (ATMMachine)objectReal;
+				}
 			}
 		}
-		if (atm != null)
+		if (atm == null)
 		{
-			atm.readyForDelivery = true;
-			agent.pathfindingAI.FindPathDist(atm.tr.position, interactingAgent, "AtDeliveryAgent", effectTime, brokenPackage);
+			return;
 		}
+		atm.readyForDelivery = true;
+		atm.isBigQuestObject = true;
+		atm.bigQuestType = "Courier";
+		atm.showBigQuestMarker = true;
+		atm.bigQuestMarkerAlwaysSeen = true;
+		if (!agent.gc.quests.bigQuestObjectList.Contains(atm))
+		{
+			agent.gc.quests.bigQuestObjectList.Add(atm);
+		}
+		atm.SpawnNewMapMarker();
+		if (agent.gc.multiplayerMode)
+		{
+			agent.gc.playerAgent.objectMult.CallRpcCreateBigQuestMarker(atm.objectNetID, "Courier", false);
+		}
+		agent.pathfindingAI.FindPathDist(atm.tr.position, interactingAgent, "AtDeliveryAgent", effectTime, brokenPackage);
 	}
 
 	/// <summary>
@@ -846,7 +867,23 @@ public partial class AgentInteractions
 	}
 
 	/// <summary>
-	/// Bad music near the agent: those listening turn against it.
+	/// The turntables of the agent's chunk, the ones a musician plays.
+	/// </summary>
+	private Turntables FindTurntables(Agent agent)
+	{
+		for (int i = 0; i < agent.gc.objectRealList.Count; i++)
+		{
+			ObjectReal objectReal = agent.gc.objectRealList[i];
+			if (objectReal.objectName == "Turntables" && objectReal.startingChunk == agent.startingChunk && !objectReal.destroyed)
+			{
+				return (Turntables)objectReal;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The musician is paid to play bad music on its turntables; the crowd blames the musician.
 	/// </summary>
 	public void PlayBadMusic(Agent agent, Agent interactingAgent)
 	{
@@ -854,22 +891,25 @@ public partial class AgentInteractions
 		{
 			return;
 		}
-		for (int i = 0; i < agent.gc.agentList.Count; i++)
+		Turntables turntables = FindTurntables(agent);
+		if (turntables == null)
 		{
-			Agent other = agent.gc.agentList[i];
-			if (other != agent && other.isPlayer == 0 && !other.dead && Vector2.Distance(other.tr.position, agent.tr.position) < 10f)
-			{
-				relStatus rel = other.relationships.GetRelCode(agent);
-				if (rel != relStatus.Aligned && rel != relStatus.Loyal && rel != relStatus.Hostile)
-				{
-					other.relationships.SetRel(agent, "Annoyed");
-				}
-			}
+			return;
 		}
+		if (!turntables.SpeakersFunctional())
+		{
+			interactingAgent.SayDialogue("SpeakersBusted");
+			return;
+		}
+		// With no one at the turntables, the turntables blame the chunk's musician.
+		Agent previous = turntables.interactingAgent;
+		turntables.interactingAgent = null;
+		turntables.PlayBadMusic();
+		turntables.interactingAgent = previous;
 	}
 
 	/// <summary>
-	/// Evidence against the mayor is played: the town turns against the mayor.
+	/// The musician plays the player's evidence against the mayor on its turntables.
 	/// </summary>
 	public void PlayMayorEvidence(Agent agent, Agent interactingAgent)
 	{
@@ -877,13 +917,10 @@ public partial class AgentInteractions
 		{
 			return;
 		}
-		for (int i = 0; i < agent.gc.agentList.Count; i++)
+		Turntables turntables = FindTurntables(agent);
+		if (turntables != null)
 		{
-			Agent other = agent.gc.agentList[i];
-			if (other.isPlayer == 0 && !other.dead && !other.isMayor)
-			{
-				other.angryAtMayor = true;
-			}
+			turntables.PlayMayorEvidence(interactingAgent);
 		}
 	}
 }

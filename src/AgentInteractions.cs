@@ -177,7 +177,7 @@ public partial class AgentInteractions
 					}
 					AddButton("StandGuard", 0);
 				}
-				if (agent.agentName == "Hobo" || agent.agentName == "Gangbanger" || agent.agentName == "GangbangerB")
+				if (agent.agentName == "Hobo" || agent.agentName == "Musician" || agent.agentName == "UpperCruster")
 				{
 					AddButton("CauseRuckus", 0);
 				}
@@ -200,7 +200,7 @@ public partial class AgentInteractions
 			}
 			return;
 		}
-		if (agent.dead || rel == relStatus.Hostile)
+		if (agent.dead || rel == relStatus.Hostile || agent.isPlayer != 0)
 		{
 			return;
 		}
@@ -220,7 +220,7 @@ public partial class AgentInteractions
 			AddButton("BuyItem", 0);
 		}
 		// Hiring.
-		if (agent.slaveOwners.Count == 0 && agent.isPlayer == 0 && !agent.isMayor)
+		if (agent.slaveOwners.Count == 0 && agent.employer == null && !agent.isMayor)
 		{
 			switch (agent.agentName)
 			{
@@ -235,16 +235,17 @@ public partial class AgentInteractions
 					break;
 				case "Gangbanger":
 				case "GangbangerB":
-				case "Goon":
 					AddButton("HireAsProtection", agent.determineMoneyCost("GangbangerHire"));
 					break;
 				case "Soldier":
-				case "Guard":
-				case "Guard2":
 					AddButton("HireAsProtection", agent.determineMoneyCost("SoldierHire"));
 					break;
+				case "Gorilla":
+					// 6789 is the price that takes a banana instead of money.
+					AddButton("HireAsProtection", 6789);
+					break;
 				case "OfficeDrone":
-					if (interactingAgent.bigQuest == "Doctor" || interactingAgent.agentName == "Doctor" || interactingAgent.statusEffects.hasTrait("CanRecruitOfficeDrones"))
+					if (!agent.oma.offeredOfficeDrone)
 					{
 						AddButton("OfferOfficeDrone", 0);
 					}
@@ -338,13 +339,14 @@ public partial class AgentInteractions
 			}
 		}
 		// Doors and entrances guarded by this agent.
-		if (agent.agentName == "Bouncer" || agent.agentName == "Guard" || agent.agentName == "Guard2" || agent.agentName == "Doorman")
+		if (agent.agentName == "Bouncer" || agent.agentName == "Guard" || agent.agentName == "Guard2")
 		{
 			if (rel != relStatus.Aligned && rel != relStatus.Loyal)
 			{
 				AddButton("SuccessfulBribe", agent.determineMoneyCost("Bribe"));
 			}
-			if (agent.agentName == "Bouncer")
+			// A bouncer on the player's side turns off the laser at its door.
+			if (agent.agentName == "Bouncer" && (rel == relStatus.Friendly || rel == relStatus.Loyal || rel == relStatus.Aligned))
 			{
 				AddButton("BouncerTurnOffLaserEmitter", 0);
 			}
@@ -365,7 +367,8 @@ public partial class AgentInteractions
 				AddButton("CureAddiction", agent.determineMoneyCost("Heal"));
 			}
 		}
-		if (interactingAgent.inventory.HasItem("BloodBag") || interactingAgent.agentName == "Doctor")
+		// A bodyguard's transfusion kit gives the player's blood to a hurt agent.
+		if (interactingAgent.inventory.HasItem("BloodTransfusionKit"))
 		{
 			if (agent.health < agent.healthMax)
 			{
@@ -398,10 +401,10 @@ public partial class AgentInteractions
 			AddButton("BecomeUpperCruster", agent.determineMoneyCost("BecomeUpperCruster"));
 		}
 		// Music, fights and drinks.
-		if (agent.agentName == "Musician" || agent.agentName == "DJ")
+		if (agent.agentName == "Musician")
 		{
 			AddButton("PlayBadMusic", agent.determineMoneyCost("PlayBadMusic"));
-			if (agent.gc.loadLevel.LevelContainsMayor())
+			if (interactingAgent.inventory.HasItem("MayorEvidence"))
 			{
 				AddButton("PlayMayorEvidence", agent.determineMoneyCost("PlayMayorEvidence"));
 			}
