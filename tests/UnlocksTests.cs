@@ -1,4 +1,5 @@
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 public class UnlocksTests
@@ -59,5 +60,23 @@ public class UnlocksTests
 		gc = GameStart.ToMainMenu();
 		Assert.Equal(before, gc.sessionDataBig.nuggets);
 		Assert.True(File.Exists(SaveFiles.PathOf("Corrupted/GameUnlocks.dat")));
+	}
+
+	[Fact]
+	public void UnlocksSavedByABuildMarkedForClearingStartOverButNuggetsStay()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.unlocks.AddNuggets(3);
+		gc.unlocks.DoUnlock("Floor2", "Floor");
+		SaveFiles.Settle();
+		string file = SaveFiles.PathOf("CloudData/GameUnlocks.dat");
+		UnlockSaveData data;
+		using (FileStream f = File.OpenRead(file)) data = (UnlockSaveData)new BinaryFormatter().Deserialize(f);
+		data.currentVersion = "Alpha 2";
+		using (FileStream f = File.Create(file)) new BinaryFormatter().Serialize(f, data);
+
+		gc = GameStart.ToMainMenu();
+		Assert.False(gc.unlocks.IsUnlocked("Floor2", "Floor"));
+		Assert.Equal(3, gc.sessionDataBig.nuggets);
 	}
 }
