@@ -38,14 +38,21 @@ public static class Program
 		if (args.Length == 0 || args[0] != "level") return 0;
 
 		GameController gc = GameController.gameController;
-		gc.menuGUI.PressedQuickStart();
+		Click(gc.menuGUI.PressedQuickStart);
 		Engine.Run(5);
-		gc.menuGUI.PressedStartGame(1);
+		Click(() => gc.menuGUI.PressedStartGame(1));
 		if (!RunUntil(3000, () => gc.loadLevel != null && gc.loadLevel.levelChunks.Count > 0 && gc.playerAgent != null && gc.startingPoint != null
 			&& Vector2.Distance(gc.playerAgent.transform.position, gc.startingPoint.transform.position) < 1f)) return Fail("no level with the player at the starting point");
 		Debug.Log("HOST: level generated at frame " + Time.frameCount + ": size " + gc.loadLevel.levelSize + ", " + gc.loadLevel.levelChunks.Count
 			+ " chunks, player at " + gc.playerAgent.transform.position + " (starting point " + gc.startingPoint.transform.position + ")");
 		return 0;
+	}
+
+	// A button's click: what it throws is logged, as the event system does.
+	static void Click(Action pressed)
+	{
+		try { pressed(); }
+		catch (Exception e) { Debug.LogException(e); }
 	}
 
 	static bool RunUntil(int frames, Func<bool> done)
@@ -159,8 +166,12 @@ public static class Program
 		}
 		if (v.StartsWith("%"))
 		{
-			ConstructorInfo ci = t.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).OrderBy(k => k.GetParameters().Length).First();
-			UnityEngine.Object asset = (UnityEngine.Object)ci.Invoke(ci.GetParameters().Select(p => p.ParameterType == typeof(int) ? (object)1 : null).ToArray());
+			UnityEngine.Object asset = null;
+			foreach (ConstructorInfo ci in t.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).OrderBy(k => k.GetParameters().Length))
+			{
+				try { asset = (UnityEngine.Object)ci.Invoke(ci.GetParameters().Select(p => p.ParameterType == typeof(int) ? (object)1 : null).ToArray()); break; }
+				catch (TargetInvocationException) { }
+			}
 			asset.name = v.Substring(1);
 			return asset;
 		}
