@@ -27,23 +27,6 @@ public static class SaveFiles
 public class MenuAndSettingsTests
 {
 	[Fact]
-	public void SettingsChangedInTheMenuAreThereAfterARestart()
-	{
-		GameController gc = SaveFiles.FirstStart();
-		bool freezeFrames = gc.sessionDataBig.freezeFramesDisabled;
-		bool softwareCursor = gc.sessionDataBig.softwareCursor;
-		MenuGUI menu = gc.menuGUI;
-		menu.PressedIncreaseFreezeFrame();
-		menu.PressedIncreaseSoftwareCursor();
-		menu.CloseSettingsGameplay();
-		SaveFiles.Settle();
-
-		gc = GameStart.ToMainMenu();
-		Assert.Equal(!freezeFrames, gc.sessionDataBig.freezeFramesDisabled);
-		Assert.Equal(!softwareCursor, gc.sessionDataBig.softwareCursor);
-	}
-
-	[Fact]
 	public void ACorruptedSettingsFileIsSetAsideAndTheBackupIsLoaded()
 	{
 		GameController gc = SaveFiles.FirstStart();

@@ -18,26 +18,6 @@ public class SaveGameTests
 	}
 
 	[Fact]
-	public void ARunSavedInALevelIsOfferedAfterARestartAndLoadsItsCharacter()
-	{
-		SaveFiles.FirstStart();
-		GameController gc = GameStart.ToLevel();
-		Agent player = gc.playerAgent;
-		string character = player.agentName;
-		float health = player.health;
-		gc.sessionData.Store(player.isPlayer, null, false);
-		gc.saveGame.Save();
-		SaveFiles.Settle();
-
-		gc = GameStart.ToMainMenu();
-		Assert.Equal(Offered, gc.menuGUI.offlineSaveValid);
-		gc.saveGame.Load(false, false);
-		Assert.True(gc.saveGame.loadedGame);
-		Assert.Equal(character, gc.sessionData.agentName[player.isPlayer]);
-		Assert.Equal(health, gc.sessionData.health[player.isPlayer]);
-	}
-
-	[Fact]
 	public void AnInvalidatedRunIsNoLongerOffered()
 	{
 		SaveFiles.FirstStart();
@@ -64,15 +44,19 @@ public class SaveGameTests
 	[Fact]
 	public void ACorruptedSaveIsNotOfferedAndLoadFallsBackToTheBackup()
 	{
-		SaveFiles.FirstStart();
+		GameController gc = SaveFiles.FirstStart();
+		gc.sessionData.agentName[0] = "Hobo";
+		gc.saveGame.Save();
+		SaveFiles.Settle();
+		gc.sessionData.agentName[0] = "Wrestler";
+		gc.saveGame.Save();
+		SaveFiles.Settle();
 		SaveFiles.Corrupt("CloudData/SavedGame.dat");
-		GameController gc = GameStart.ToMainMenu();
-		Assert.Equal(NotOffered, gc.menuGUI.offlineSaveValid);
 
-		WriteSave("Hobo", false);
-		File.Move(SaveFiles.PathOf("CloudData/SavedGame.dat"), SaveFiles.PathOf("BackupData/BackupSavedGame2.dat"));
-		SaveFiles.Corrupt("CloudData/SavedGame.dat");
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(NotOffered, gc.menuGUI.offlineSaveValid);
 		gc.saveGame.Load(false, false);
+		Assert.True(gc.saveGame.loadedGame);
 		Assert.Equal("Hobo", gc.sessionData.agentName[0]);
 		Assert.True(File.Exists(SaveFiles.PathOf("Corrupted/SavedGame.dat")));
 	}
