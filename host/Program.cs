@@ -42,7 +42,9 @@ public static class Program
 		Engine.Run(5);
 		Click(() => gc.menuGUI.PressedStartGame(1));
 		if (!RunUntil(3000, () => gc.loadLevel != null && gc.loadLevel.levelChunks.Count > 0 && gc.playerAgent != null && gc.startingPoint != null
-			&& Vector2.Distance(gc.playerAgent.transform.position, gc.startingPoint.transform.position) < 1f)) return Fail("no level with the player at the starting point");
+			&& Vector2.Distance(gc.playerAgent.transform.position, gc.startingPoint.transform.position) < 1f))
+			return Fail("no level with the player at the starting point: " + gc.loadLevel.levelChunks.Count + " chunks, player " + (gc.playerAgent != null ? gc.playerAgent.name + " at " + gc.playerAgent.transform.position : "none")
+				+ ", starting point " + (gc.startingPoint != null ? gc.startingPoint.transform.position.ToString() : "none") + ", loadComplete " + gc.loadComplete);
 		Debug.Log("HOST: level generated at frame " + Time.frameCount + ": size " + gc.loadLevel.levelSize + ", " + gc.loadLevel.levelChunks.Count
 			+ " chunks, player at " + gc.playerAgent.transform.position + " (starting point " + gc.startingPoint.transform.position + ")");
 		return 0;
@@ -121,8 +123,28 @@ public static class Program
 		{
 			Type t;
 			if (!types.TryGetValue(c, out t)) throw new FormatException("scene.txt: no component " + c);
-			if (go.GetComponent(t) == null) go.AddComponent(t);
+			if (go.GetComponent(t) == null) Deserialized(go.AddComponent(t));
 		}
+	}
+
+	// What loading a scene or prefab gives the engine's serialised fields: text is "" and lists and arrays are empty, never null.
+	static void Deserialized(Component c)
+	{
+		for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+			{
+				if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized || f.GetValue(c) != null) continue;
+				Type ft = f.FieldType;
+				if (ft == typeof(string)) f.SetValue(c, "");
+				else if (ft.IsArray && ft.GetArrayRank() == 1 && Serialised(ft.GetElementType())) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Serialised(ft.GetGenericArguments()[0])) f.SetValue(c, Activator.CreateInstance(ft));
+			}
+	}
+
+	static bool Serialised(Type t)
+	{
+		return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(UnityEngine.Object).IsAssignableFrom(t)
+			|| (t.IsValueType && t.Assembly == typeof(GameObject).Assembly) || (t.IsSerializable && !t.IsGenericType && !t.IsArray);
 	}
 
 	static GameObject MakeParents(string[] parts)
