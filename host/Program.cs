@@ -43,7 +43,7 @@ public static class Program
 		Click(() => gc.menuGUI.PressedStartGame(1));
 		if (!RunUntil(3000, () => gc.loadLevel != null && gc.loadLevel.levelChunks.Count > 0 && gc.playerAgent != null && gc.startingPoint != null
 			&& Vector2.Distance(gc.playerAgent.transform.position, gc.startingPoint.transform.position) < 1f))
-			return Fail("no level with the player at the starting point: " + gc.loadLevel.levelChunks.Count + " chunks, player " + (gc.playerAgent != null ? gc.playerAgent.name + " at " + gc.playerAgent.transform.position : "none")
+			return Fail("no level with the player at the starting point: level size " + gc.loadLevel.levelSize + ", " + gc.loadLevel.levelChunks.Count + " chunks, player " + (gc.playerAgent != null ? gc.playerAgent.name + " at " + gc.playerAgent.transform.position : "none")
 				+ ", starting point " + (gc.startingPoint != null ? gc.startingPoint.transform.position.ToString() : "none") + ", loadComplete " + gc.loadComplete);
 		Debug.Log("HOST: level generated at frame " + Time.frameCount + ": size " + gc.loadLevel.levelSize + ", " + gc.loadLevel.levelChunks.Count
 			+ " chunks, player at " + gc.playerAgent.transform.position + " (starting point " + gc.startingPoint.transform.position + ")");
@@ -123,6 +123,8 @@ public static class Program
 		{
 			Type t;
 			if (!types.TryGetValue(c, out t)) throw new FormatException("scene.txt: no component " + c);
+			// UI parts sit on a RectTransform, as in the editor.
+			if ((t.Namespace == "UnityEngine.UI" || t == typeof(Canvas) || t == typeof(CanvasGroup)) && !(go.transform is RectTransform)) go.AddComponent<RectTransform>();
 			if (go.GetComponent(t) == null) Deserialized(go.AddComponent(t));
 		}
 	}
