@@ -34,7 +34,7 @@ public static class Program
 		Engine.BuildScene(() => Build("MainGame"));
 
 		if (!RunUntil(2000, () => GameController.gameController != null && GameController.gameController.menuGUI != null && GameController.gameController.menuGUI.onMenu)) return Fail("the main menu did not open");
-		Debug.Log("HOST: main menu open at frame " + Time.frameCount);
+		Debug.Log("HOST: main menu open at frame " + Time.frameCount + (GameController.gameController.menuGUI.firstStartup ? " (first start: the graphics choice is shown over it)" : ""));
 		if (args.Length == 0 || args[0] != "level") return 0;
 
 		GameController gc = GameController.gameController;
