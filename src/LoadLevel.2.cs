@@ -225,6 +225,18 @@ public partial class LoadLevel
 		Debug.Log("SetupMore4");
 		startedSetupMore4 = true;
 		recentlyStartedLevel = true;
+		// The players start at the level's starting point, side by side.
+		if (gc.serverPlayer && gc.startingPoint != null)
+		{
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
+			{
+				Agent player = gc.playerAgentList[i];
+				if (player != null && player.isPlayer > 0)
+				{
+					player.tr.position = new Vector3(gc.startingPoint.tr.position.x + 0.8f * (player.isPlayer - 1), gc.startingPoint.tr.position.y, player.tr.position.z);
+				}
+			}
+		}
 		gc.loadComplete = true;
 		if (AIOffsetGroupsCoroutine != null)
 		{
