@@ -31,6 +31,16 @@ public static class Program
 		Build("prefabs");
 		Engine.BuildingPrefab = false;
 		Engine.SceneBuilder = Build;
+		// Rewired's editor data (the default keyboard bindings) is not in the sources: the plainest working set.
+		var keys = new Rewired.ControllerMap(Rewired.ControllerType.Keyboard, 0, Rewired.ControllerMap.CategoryId("Keyboard"), 0);
+		string[] bindings = "MoveDownK S MoveRightK D MoveLeftK A MoveUpK W InteractK E InventoryK Tab QuestsK Q StatsK C UseHealthK H".Split(' ');
+		for (int i = 0; i < bindings.Length; i += 2)
+			keys.AllMaps.Add(new Rewired.ActionElementMap(bindings[i], bindings[i + 1], Rewired.ControllerElementType.Button));
+		var mouse = new Rewired.ControllerMap(Rewired.ControllerType.Mouse, 0, Rewired.ControllerMap.CategoryId("Keyboard"), 0);
+		mouse.AllMaps.Add(new Rewired.ActionElementMap("AttackK", "Left Mouse Button", Rewired.ControllerElementType.Button));
+		mouse.AllMaps.Add(new Rewired.ActionElementMap("SpecialAbilityK", "Right Mouse Button", Rewired.ControllerElementType.Button));
+		Rewired.Player.ControllerHelper.MapHelper.Defaults.Clear();
+		Rewired.Player.ControllerHelper.MapHelper.Defaults.AddRange(new[] { keys, mouse });
 		Engine.BuildScene(() => Build("MainGame"));
 
 		if (!RunUntil(2000, () => GameController.gameController != null && GameController.gameController.menuGUI != null && GameController.gameController.menuGUI.onMenu)) return Fail("the main menu did not open");

@@ -156,8 +156,11 @@ namespace Rewired
 					return GetFirstMapInCategory(controllerType, controllerId, ControllerMap.CategoryId(categoryName));
 				}
 
-				// The map of this controller in this category; an empty one is made the first time it is
-				// asked for, as the defaults would hold, and kept with whatever is set on it.
+				// The default maps (Rewired's editor data), as the host sets them up.
+				public static readonly List<ControllerMap> Defaults = new List<ControllerMap>();
+
+				// The map of this controller in this category; one is made from the defaults the first
+				// time it is asked for, and kept with whatever is set on it.
 				public ControllerMap GetFirstMapInCategory(ControllerType controllerType, int controllerId, int categoryId)
 				{
 					foreach (ControllerMap map in all)
@@ -168,6 +171,14 @@ namespace Rewired
 						}
 					}
 					ControllerMap made = new ControllerMap(controllerType, controllerId, categoryId, ControllerMap.CategoryId("Default"));
+					ControllerMap template = Defaults.Find(m => m.controllerType == controllerType && m.categoryId == categoryId);
+					if (template != null)
+					{
+						foreach (ActionElementMap map in template.AllMaps)
+						{
+							made.AllMaps.Add(new ActionElementMap(map.actionName, map.elementIdentifierName, map.elementType));
+						}
+					}
 					all.Add(made);
 					return made;
 				}

@@ -67,10 +67,15 @@ public class tk2dSprite : MonoBehaviour
 
 	public tk2dSpriteDefinition CurrentSprite
 	{
-		get { return Collection == null ? null : Collection.GetDefinition(_spriteId); }
+		get { return SharedIfNone().GetDefinition(_spriteId); }
 	}
 
 	public int GetSpriteIdByName(string name)
+	{
+		return SharedIfNone().GetSpriteIdByName(name);
+	}
+
+	private tk2dSpriteCollectionData SharedIfNone()
 	{
 		if (Collection == null)
 		{
@@ -83,7 +88,7 @@ public class tk2dSprite : MonoBehaviour
 			}
 			Collection = sharedCollection;
 		}
-		return Collection.GetSpriteIdByName(name);
+		return Collection;
 	}
 
 	public void SetSprite(int newSpriteId)
