@@ -18,17 +18,34 @@ public class SaveGameTests
 	}
 
 	[Fact]
-	public void AnInvalidatedRunIsNoLongerOffered()
+	public void ARunSavedInALevelIsOfferedAfterARestartAndLoadsItsCharacter()
 	{
 		SaveFiles.FirstStart();
-		WriteSave("Hobo", false);
-		GameController gc = GameStart.ToMainMenu();
-		Assert.Equal(Offered, gc.menuGUI.offlineSaveValid);
-		gc.saveGame.Invalidate();
+		GameController gc = GameStart.ToLevel();
+		Agent player = gc.playerAgent;
+		string character = player.agentName;
+		float health = player.health;
+		gc.sessionData.Store(player.isPlayer, null, false);
+		gc.saveGame.Save();
 		SaveFiles.Settle();
 
 		gc = GameStart.ToMainMenu();
-		Assert.Equal(NotOffered, gc.menuGUI.offlineSaveValid);
+		Assert.Equal(Offered, gc.menuGUI.offlineSaveValid);
+		gc.saveGame.Load(false, false);
+		Assert.True(gc.saveGame.loadedGame);
+		Assert.Equal(character, gc.sessionData.agentName[player.isPlayer]);
+		Assert.Equal(health, gc.sessionData.health[player.isPlayer]);
+	}
+
+	[Fact]
+	public void StartingANewRunDropsTheSavedOne()
+	{
+		SaveFiles.FirstStart();
+		WriteSave("Hobo", false);
+		Assert.Equal(Offered, GameStart.ToMainMenu().menuGUI.offlineSaveValid);
+		GameStart.ToLevel();
+
+		Assert.Equal(NotOffered, GameStart.ToMainMenu().menuGUI.offlineSaveValid);
 	}
 
 	[Fact]

@@ -79,4 +79,23 @@ public class UnlocksTests
 		Assert.False(gc.unlocks.IsUnlocked("Floor2", "Floor"));
 		Assert.Equal(3, gc.sessionDataBig.nuggets);
 	}
+
+	[Fact]
+	public void AMutatorConfigLoadsBackOnlyTheMutatorsThatAreUnlocked()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = GameStart.ToLevel();
+		Assert.True(gc.unlocks.IsUnlocked("NoGuns", "Challenge"));
+		Assert.False(gc.unlocks.IsUnlocked("TimeLimit2", "Challenge"));
+		SaveConfigs configs = gc.saveConfigs;
+		configs.configType = "MutatorConfigs";
+		configs.nameChosen = "Mine";
+		gc.sessionDataBig.challenges.Add("NoGuns");
+		gc.sessionDataBig.challenges.Add("TimeLimit2");
+		configs.SaveConfig();
+		gc.sessionDataBig.challenges.Clear();
+
+		configs.LoadConfig("Mine", false);
+		Assert.Equal(new[] { "NoGuns" }, gc.challenges);
+	}
 }
