@@ -4,7 +4,7 @@
 using System.Collections.Generic;
 
 [System.Serializable]
-public class Unlock
+public class Unlock : System.IComparable<Unlock>
 {
 	// How many unlocks of each kind there are; Unlocks.cs resets and counts them.
 	public static int extraCount;
@@ -92,5 +92,11 @@ public class Unlock
 			unlockDescriptionType = "Unlock";
 			break;
 		}
+	}
+
+	// The menus sort their unlock lists (ScrollingMenu.SortUnlocks, CharacterCreation) by name.
+	public int CompareTo(Unlock other)
+	{
+		return unlockName.CompareTo(other.unlockName);
 	}
 }
