@@ -13,7 +13,7 @@ public static class MenuParts
 	public static GameObject Add(string path, params Type[] components)
 	{
 		string[] names = path.Split('/');
-		GameObject go = GameObject.Find(names[0]);
+		GameObject go = GameObject.Find(names[0]) ?? new GameObject(names[0]);
 		for (int i = 1; i < names.Length; i++)
 		{
 			Transform t = go.transform.Find(names[i]);
@@ -35,7 +35,7 @@ public static class MenuParts
 		Add("MainGUI/MainMenu/Fields/" + field, typeof(InputField)).GetComponent<InputField>().text = text;
 	}
 
-	/// <summary>The "Connecting..." box and the notification box with their text and button, closed until the menu opens them.</summary>
+	/// <summary>The "Connecting..." box, the notification box and the yes/no box with their text and buttons, closed until the menu opens them.</summary>
 	public static void Boxes()
 	{
 		GameController.gameController.menuGUI.connecting.SetActive(false);
@@ -44,6 +44,8 @@ public static class MenuParts
 		Add("MainGUI/MainMenu/Connecting/CancelConnectingButton", typeof(Button));
 		Add("MainGUI/MainMenu/Notification/Text", typeof(Text));
 		Add("MainGUI/MainMenu/Notification/OKButton", typeof(Button));
+		Add("MainGUI/MainMenu/YesNoScreen/Text", typeof(Text));
+		Add("MainGUI/MainMenu/YesNoScreen/NoButton", typeof(Button));
 	}
 
 	/// <summary>Exceptions logged (by the engine's frame loop) while running frames, from the given class.</summary>
