@@ -226,6 +226,14 @@ public partial class LoadLevel
 		startedSetupMore4 = true;
 		recentlyStartedLevel = true;
 		gc.loadComplete = true;
+		// Players think too (their brain keeps them active, so agents can fight them): each joins an AI group.
+		for (int i = 0; i < gc.playerAgentList.Count; i++)
+		{
+			if (!gc.playerAgentList[i].brainUpdate.startedBrain)
+			{
+				gc.playerAgentList[i].StartCoroutine(gc.playerAgentList[i].brainUpdate.StartBrain(totalAISpeedOffset));
+			}
+		}
 		if (AIOffsetGroupsCoroutine != null)
 		{
 			StopCoroutine(AIOffsetGroupsCoroutine);
@@ -265,7 +273,8 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// Keeps the AI offset groups to live agents: one group is checked each frame, in turn.
+	/// Runs the AI a group at a time: each frame the next group's live agents take their brain tick
+	/// (BrainUpdate.MyUpdate), so an agent thinks every sixth frame; gone agents leave their group.
 	/// </summary>
 	private IEnumerator AIOffsetGroupsCycle()
 	{
@@ -275,9 +284,17 @@ public partial class LoadLevel
 			List<Agent> agents = AIOffsetGroups[group];
 			for (int i = agents.Count - 1; i >= 0; i--)
 			{
+				if (i >= agents.Count)
+				{
+					continue;
+				}
 				if (agents[i] == null || !agents[i].gameObject.activeSelf)
 				{
 					agents.RemoveAt(i);
+				}
+				else
+				{
+					agents[i].brainUpdate.MyUpdate();
 				}
 			}
 			group = (group + 1) % AIOffsetGroups.Count;
