@@ -1,0 +1,63 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+using Xunit;
+
+public class SaveGameTests
+{
+	// offlineSaveValid: 2 the menu offers to continue the saved run, 1 it does not.
+	const int Offered = 2, NotOffered = 1;
+
+	static void WriteSave(string character, bool invalidate)
+	{
+		SaveGameData data = new SaveGameData();
+		data.agentName = new[] { character, "", "", "", "" };
+		data.invalidate = invalidate;
+		using (FileStream file = File.Create(SaveFiles.PathOf("CloudData/SavedGame.dat")))
+			new BinaryFormatter().Serialize(file, data);
+	}
+
+	[Fact]
+	public void AnInvalidatedRunIsNoLongerOffered()
+	{
+		SaveFiles.FirstStart();
+		WriteSave("Hobo", false);
+		GameController gc = GameStart.ToMainMenu();
+		Assert.Equal(Offered, gc.menuGUI.offlineSaveValid);
+		gc.saveGame.Invalidate();
+		SaveFiles.Settle();
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(NotOffered, gc.menuGUI.offlineSaveValid);
+	}
+
+	[Fact]
+	public void ARunWithACharacterPackCharacterIsNotOfferedWithoutThePack()
+	{
+		SaveFiles.FirstStart();
+		WriteSave("Bouncer", false);
+		GameController gc = GameStart.ToMainMenu();
+		Assert.False(gc.dcContent);
+		Assert.Equal(NotOffered, gc.menuGUI.offlineSaveValid);
+	}
+
+	[Fact]
+	public void ACorruptedSaveIsNotOfferedAndLoadFallsBackToTheBackup()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.sessionData.agentName[0] = "Hobo";
+		gc.saveGame.Save();
+		SaveFiles.Settle();
+		gc.sessionData.agentName[0] = "Wrestler";
+		gc.saveGame.Save();
+		SaveFiles.Settle();
+		SaveFiles.Corrupt("CloudData/SavedGame.dat");
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(NotOffered, gc.menuGUI.offlineSaveValid);
+		gc.saveGame.Load(false, false);
+		Assert.True(gc.saveGame.loadedGame);
+		Assert.Equal("Hobo", gc.sessionData.agentName[0]);
+		Assert.True(File.Exists(SaveFiles.PathOf("Corrupted/SavedGame.dat")));
+	}
+}
