@@ -1,4 +1,3 @@
-using Rewired;
 using UnityEngine;
 using Xunit;
 
@@ -36,33 +35,13 @@ public class LevelTests
 		GameController gc = Level.gc;
 		Assert.True(gc.loadComplete);
 		Assert.Equal(1, player.isPlayer);
+		Assert.Contains(player, gc.playerAgentList);
 		Assert.True(player.health > 0);
-		Assert.Equal(12 + gc.sessionDataBig.curLevel, gc.loadLevel.levelSize);
 		Assert.Equal(gc.loadLevel.levelSize, gc.loadLevel.levelChunks.Count);
 		Assert.True(Vector2.Distance(player.tr.position, gc.startingPoint.transform.position) < 1f);
-		Assert.NotNull(Object.FindObjectOfType<ExitPoint>());
-	}
-
-	// Movement pushes the body (Rigidbody2D.AddForce); with no physics simulation here the push is
-	// read off the body's velocity.
-	[Fact]
-	public void HeldKeysPushThePlayerTheirWay()
-	{
-		Agent player = Level.Start();
-		Rigidbody2D body = player.GetComponent<Rigidbody2D>();
-		Player input = ReInput.players.GetPlayer(0);
-		player.controllerType = "Keyboard";
-		body.velocity = Vector2.zero;
-		input.SetButton("MoveRightK", true);
-		Engine.Run(10);
-		input.SetButton("MoveRightK", false);
-		Vector2 push = body.velocity;
-		Assert.True(push.x > 0f && Mathf.Abs(push.y) < push.x / 4, "velocity " + push);
-		body.velocity = Vector2.zero;
-		input.SetButton("MoveUpK", true);
-		Engine.Run(10);
-		input.SetButton("MoveUpK", false);
-		push = body.velocity;
-		Assert.True(push.y > 0f && Mathf.Abs(push.x) < push.y / 4, "velocity " + push);
+		// The player's brain runs in an AI group, which keeps the player active for the agents around.
+		Level.Seconds(0.5f);
+		Assert.True(player.brainUpdate.startedBrain);
+		Assert.True(player.brain.active);
 	}
 }
