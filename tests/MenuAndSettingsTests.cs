@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -61,5 +62,22 @@ public class MenuAndSettingsTests
 		gc = GameStart.ToMainMenu();
 		Assert.Equal(60, gc.sessionDataBig.musicVolume);
 		Assert.True(File.Exists(SaveFiles.PathOf("Corrupted/BackupTechSettings2.dat")));
+	}
+
+	[Fact]
+	public void SettingsFromABuildMarkedForClearingAreReset()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.sessionDataBig.musicVolume = 11;
+		gc.saveLoad.SaveSettings();
+		SaveFiles.Settle();
+		string file = SaveFiles.PathOf("TechSettings.dat");
+		TechSettingsSaveData data;
+		using (FileStream f = File.OpenRead(file)) data = (TechSettingsSaveData)new BinaryFormatter().Deserialize(f);
+		data.currentVersion = "Alpha 2";
+		using (FileStream f = File.Create(file)) new BinaryFormatter().Serialize(f, data);
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(60, gc.sessionDataBig.musicVolume);
 	}
 }
