@@ -238,6 +238,14 @@ public partial class LoadLevel
 			}
 		}
 		gc.loadComplete = true;
+		// Players think too (their brain keeps them active, so agents can fight them): each joins an AI group.
+		for (int i = 0; i < gc.playerAgentList.Count; i++)
+		{
+			if (!gc.playerAgentList[i].brainUpdate.startedBrain)
+			{
+				gc.playerAgentList[i].StartCoroutine(gc.playerAgentList[i].brainUpdate.StartBrain(totalAISpeedOffset));
+			}
+		}
 		if (AIOffsetGroupsCoroutine != null)
 		{
 			StopCoroutine(AIOffsetGroupsCoroutine);
@@ -277,7 +285,8 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// Keeps the AI offset groups to live agents: one group is checked each frame, in turn.
+	/// Runs the AI a group at a time: each frame the next group's live agents take their brain tick
+	/// (BrainUpdate.MyUpdate), so an agent thinks every sixth frame; gone agents leave their group.
 	/// </summary>
 	private IEnumerator AIOffsetGroupsCycle()
 	{
@@ -287,9 +296,17 @@ public partial class LoadLevel
 			List<Agent> agents = AIOffsetGroups[group];
 			for (int i = agents.Count - 1; i >= 0; i--)
 			{
+				if (i >= agents.Count)
+				{
+					continue;
+				}
 				if (agents[i] == null || !agents[i].gameObject.activeSelf)
 				{
 					agents.RemoveAt(i);
+				}
+				else
+				{
+					agents[i].brainUpdate.MyUpdate();
 				}
 			}
 			group = (group + 1) % AIOffsetGroups.Count;
