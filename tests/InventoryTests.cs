@@ -29,6 +29,20 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void FoodIsRefusedByACharacterThatOnlyRunsOnOil()
+	{
+		Agent player = Level.Start();
+		InvItem fud = Give(player, "Fud", 1, "Food");
+		fud.healthChange = 15;
+		player.statusEffects.AddTrait("OilRestoresHealth", true);
+		player.statusEffects.ChangeHealth(-30f);
+		float hurt = player.health;
+		fud.UseItem();
+		Assert.Equal(hurt, player.health);
+		Assert.Equal(1, fud.invItemCount);
+	}
+
+	[Fact]
 	public void ASilencerFitsAGunOnce()
 	{
 		Agent player = Level.Start();

@@ -21,4 +21,37 @@ public class StatusEffectsTests
 		Assert.Equal(level + 1, gc.sessionData.skillLevel[1]);
 		Assert.Equal(player.healthMax, player.health);
 	}
+
+	[Fact]
+	public void ARegeneratingTraitHealsOnceASecondAndIsHeldOnce()
+	{
+		Agent player = Level.Start();
+		player.statusEffects.AddTrait("RegenerateHealth", true);
+		player.statusEffects.AddTrait("RegenerateHealth", true);
+		Assert.Single(player.statusEffects.TraitList, t => t.traitName == "RegenerateHealth");
+		player.statusEffects.ChangeHealth(-10f);
+		float hurt = player.health;
+		Level.Seconds(2.5f);
+		Assert.Equal(hurt + 2f, player.health);
+	}
+
+	// The law's own lose points for hurting the innocent, but never below the start of their level.
+	[Fact]
+	public void TheLawLosesPointsForInnocentsButNeverALevel()
+	{
+		Agent player = Level.Start();
+		GameController gc = Level.gc;
+		player.statusEffects.AddTrait("TheLaw", true);
+		int start = gc.sessionData.skillPoints[1];
+		player.skillPoints.AddPoints("FreedSlave", 1);
+		Level.Seconds(0.5f);
+		int gained = gc.sessionData.skillPoints[1] - start;
+		player.skillPoints.AddPoints("KillPointsInnocent");
+		Level.Seconds(0.5f);
+		float depth = 1 + (Mathf.Clamp(gc.sessionDataBig.curLevelEndless, 1, 16) - 1) * 0.075f;
+		Assert.Equal(start + gained + (int)(-40 * depth), gc.sessionData.skillPoints[1]);
+		player.skillPoints.AddPoints("KillPointsInnocent");
+		Level.Seconds(0.5f);
+		Assert.Equal(player.skillPoints.findLevelThreshold(gc.sessionData.skillLevel[1] - 1), gc.sessionData.skillPoints[1]);
+	}
 }
