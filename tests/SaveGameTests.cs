@@ -77,4 +77,22 @@ public class SaveGameTests
 		Assert.Equal("Hobo", gc.sessionData.agentName[0]);
 		Assert.True(File.Exists(SaveFiles.PathOf("Corrupted/SavedGame.dat")));
 	}
+
+	[Fact]
+	public void EachContinueUsedIsTakenFromTheSavedRunAndTheLastDropsIt()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.sessionData.agentName[0] = "Hobo";
+		gc.sessionData.continues = 2;
+		gc.saveGame.Save();
+		SaveFiles.Settle();
+		gc.saveGame.DepleteContinue();
+		Assert.Equal(1, gc.saveGame.continuesAfterDepletion);
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(Offered, gc.menuGUI.offlineSaveValid);
+		gc.saveGame.DepleteContinue();
+		SaveFiles.Settle();
+		Assert.Equal(NotOffered, GameStart.ToMainMenu().menuGUI.offlineSaveValid);
+	}
 }
