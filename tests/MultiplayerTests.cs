@@ -72,6 +72,41 @@ public class MultiplayerTests
 	}
 
 	[Fact]
+	public void HostingALanGameStartsTheHostSessionWithItsPlayerInTheFirstLevel()
+	{
+		GameController gc = Menu();
+		// The NetworkManager's player prefab as the editor sets it: the game's agent.
+		gc.networkManagerUWP.playerPrefab = gc.spawnerMain.agentPrefab;
+		MenuParts.Add("MainGUI/MainMenu/MultCustomContentText", typeof(Text));
+		MenuParts.Add("MainGUI/MainMenu/MultiplayerMenu/ScrollView/Content/MultiplayerLANButton", typeof(Button));
+		MenuParts.Type("LANPlayerNameField", "Ann");
+		MenuParts.Type("LANHostPortField", "7777");
+		try
+		{
+			gc.menuGUI.PressedStartLANHostButton();
+			for (int i = 0; i < 600 && !(gc.loadComplete && gc.playerAgent.name == "Playerr"); i++) Engine.Step();
+			Assert.True(NetworkServer.active);
+			Assert.True(gc.networkManagerB.IsClientConnected());
+			Assert.Equal(7777, gc.networkManagerUWP.networkPort);
+			Assert.True(gc.multiplayerMode);
+			Assert.True(gc.serverPlayer);
+			Assert.False(gc.menuGUI.titleScreen);
+			Agent host = gc.playerAgent;
+			Assert.Equal("Playerr", host.name);
+			NetworkIdentity identity = host.GetComponent<NetworkIdentity>();
+			Assert.True(identity.isServer && identity.isLocalPlayer);
+			Assert.Same(host.gameObject, NetworkServer.FindLocalObject(identity.netId));
+			Assert.True(gc.loadLevel.levelChunks.Count > 0);
+			Assert.True(Vector2.Distance(host.transform.position, gc.startingPoint.transform.position) < 1f);
+		}
+		finally
+		{
+			NetworkClient.ShutdownAll();
+			NetworkServer.Reset();
+		}
+	}
+
+	[Fact]
 	public void HostingAMatchWithoutTheMatchmakingServiceIsRefused()
 	{
 		GameController gc = Menu();
