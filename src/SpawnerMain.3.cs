@@ -38,7 +38,7 @@ public partial class SpawnerMain : MonoBehaviour
 		{
 			gameObject2 = gc.poolsScene.SpawnAgent(agentType, vector);
 		}
-		else if (gc.networkManagerB.agentListSolid[playerColor - 1] != null)
+		else if (playerColor != 0 && gc.networkManagerB.agentListSolid[playerColor - 1] != null)
 		{
 			gameObject2 = gc.networkManagerB.agentListSolid[playerColor - 1].gameObject;
 			Agent component = gameObject2.GetComponent<Agent>();

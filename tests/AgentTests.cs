@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+public class AgentTests
+{
+	[Fact]
+	public void AHiredAgentFollowsThePlayer()
+	{
+		Agent player = Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		npc.agentInteractions.HireAsProtection(npc, player);
+		Level.Seconds(0.5f);
+		Assert.Equal(player, npc.employer);
+		Assert.Equal(player, npc.following);
+		Assert.Equal("Follow", npc.job);
+	}
+
+	[Fact]
+	public void HostilityIsSetOnlyByTheServer()
+	{
+		Agent player = Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		string rel = npc.relationships.GetRel(player);
+		Level.gc.serverPlayer = false;
+		npc.relationships.SetRel(player, "Hateful");
+		Assert.Equal(rel, npc.relationships.GetRel(player));
+		Assert.DoesNotContain(player, npc.relationships.hateList);
+		Level.gc.serverPlayer = true;
+		npc.relationships.SetRel(player, "Hateful", true);
+		Assert.Equal("Hateful", npc.relationships.GetRel(player));
+		Assert.Contains(player, npc.relationships.hateList);
+	}
+}
