@@ -30,4 +30,17 @@ public class AgentTests
 		Assert.Equal("Hateful", npc.relationships.GetRel(player));
 		Assert.Contains(player, npc.relationships.hateList);
 	}
+
+	[Fact]
+	public void AFollowerLeftBehindSetsOffAfterItsLeader()
+	{
+		Agent player = Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1f, 0f));
+		npc.agentInteractions.HireAsProtection(npc, player);
+		Level.Seconds(0.5f);
+		player.tr.position += new Vector3(0f, 4f, 0f);
+		Level.Seconds(1f);
+		Goal goal = npc.brain.Goals[0];
+		Assert.True(goal.goalName == "Follow" || npc.brain.HasGoalDeep(goal, "Follow"), "goal " + goal.goalName);
+	}
 }

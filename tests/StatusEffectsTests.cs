@@ -3,6 +3,44 @@ using Xunit;
 
 public class StatusEffectsTests
 {
+	// On an agent beside the player (the player's own effects also go to the status display).
+	[Fact]
+	public void PoisonHurtsEachSecondAndRunsOut()
+	{
+		Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		float before = npc.health;
+		npc.statusEffects.AddStatusEffect("Poisoned", 3);
+		Assert.True(npc.statusEffects.hasStatusEffect("Poisoned"));
+		Level.Seconds(3.5f);
+		Assert.False(npc.statusEffects.hasStatusEffect("Poisoned"));
+		Assert.Equal(before - 3f, npc.health);
+	}
+
+	[Fact]
+	public void BlockDebuffsKeepsBadEffectsOffButNotGoodOnes()
+	{
+		Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		npc.statusEffects.AddStatusEffect("BlockDebuffs");
+		npc.statusEffects.AddStatusEffect("Slow");
+		npc.statusEffects.AddStatusEffect("Fast");
+		Assert.False(npc.statusEffects.hasStatusEffect("Slow"));
+		Assert.True(npc.statusEffects.hasStatusEffect("Fast"));
+	}
+
+	[Fact]
+	public void ATraitShortensOnlyTheBadEffects()
+	{
+		Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		npc.statusEffects.AddTrait("StatusEffectsShorter");
+		npc.statusEffects.AddStatusEffect("Slow");
+		npc.statusEffects.AddStatusEffect("Fast");
+		Assert.Equal(StatusEffects.defaultStatusEffectTime / 2, npc.statusEffects.GetStatusEffectTime("Slow"));
+		Assert.Equal(StatusEffects.defaultStatusEffectTime, npc.statusEffects.GetStatusEffectTime("Fast"));
+	}
+
 	[Fact]
 	public void SkillPointsGrowWithDepthAndLevelTheCharacterUp()
 	{
