@@ -98,4 +98,22 @@ public class UnlocksTests
 		configs.LoadConfig("Mine", false);
 		Assert.Equal(new[] { "NoGuns" }, gc.challenges);
 	}
+
+	[Fact]
+	public void DeletingSaveDataWipesProgressAndTheSavedRun()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.unlocks.AddNuggets(3);
+		gc.unlocks.DoUnlock("Floor2", "Floor");
+		gc.sessionData.agentName[0] = "Hobo";
+		gc.saveGame.Save();
+		SaveFiles.Settle();
+		gc.unlocks.DeleteUnlockData();
+		SaveFiles.Settle();
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(0, gc.sessionDataBig.nuggets);
+		Assert.False(gc.unlocks.IsUnlocked("Floor2", "Floor"));
+		Assert.Equal(1, gc.menuGUI.offlineSaveValid);
+	}
 }
