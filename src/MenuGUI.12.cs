@@ -223,6 +223,7 @@ public partial class MenuGUI : MonoBehaviour
 	{
 		gc.audioHandler.PlayMust(gc.playerAgent, "CantDo");
 		CloseConnecting();
+		gc.multiplayerMode = false;
 		notificationType = "CreateMatchFailed";
 		OpenNotification();
 	}

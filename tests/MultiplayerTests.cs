@@ -122,6 +122,8 @@ public class MultiplayerTests
 		Assert.False(gc.menuGUI.connecting.activeSelf);
 		Assert.False(NetworkServer.active);
 		Assert.True(gc.menuGUI.titleScreen);
+		// Back on the menu as before: a solo game started next is not an online one.
+		Assert.False(gc.multiplayerMode);
 	}
 
 	[Fact]
@@ -141,6 +143,7 @@ public class MultiplayerTests
 		Engine.Run(5);
 		Assert.False(gc.menuGUI.connecting.activeSelf);
 		Assert.False(NetworkServer.active);
+		Assert.False(gc.multiplayerMode);
 	}
 
 	[Fact]
