@@ -173,5 +173,13 @@ public class MultiplayerTests
 		Assert.Empty(gc.menuGUI.matchesGo);
 		// Neither Steam nor GOG is signed in here, so no lobby list can be asked for.
 		Assert.Equal(gc.nameDB.GetName("NotLoggedIntoSteam", "Interface"), gc.menuGUI.gameBrowserMessage.text);
+
+		// Builds on UNet's matchmaking ask its service instead, which does not answer.
+		gc.usingUNetMatchmaking = true;
+		gc.menuGUI.PressedRefreshMatches();
+		Assert.Equal(gc.nameDB.GetName("SearchingForGames", "Interface"), gc.menuGUI.gameBrowserMessage.text);
+		Engine.Run(5);
+		Assert.Empty(gc.menuGUI.matchesGo);
+		Assert.Equal(gc.nameDB.GetName("ListMatchesFailed", "Interface"), gc.menuGUI.gameBrowserMessage.text);
 	}
 }

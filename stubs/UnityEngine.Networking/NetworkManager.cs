@@ -266,8 +266,10 @@ namespace UnityEngine.Networking
 			return client != null && client.isConnected;
 		}
 
+		// As UNet's: the match maker is made here if there is none yet.
 		public void SetMatchHost(string newHost, int port, bool https)
 		{
+			StartMatchMaker();
 			matchHost = newHost;
 			matchPort = port;
 		}
