@@ -244,7 +244,7 @@ public class TwitchFunctions : MonoBehaviour
     /// </summary>
     public void CreateVoteText(string myText)
     {
-        if ((gc.twitchMode || gc.sessionDataBig.twitchOn) && TwitchChatClient.singleton != null)
+        if (gc.twitchMode || gc.sessionDataBig.twitchOn)
         {
             TwitchChatClient.singleton.SendMessage(gc.sessionDataBig.twitchChannel, myText);
         }
@@ -522,7 +522,7 @@ public class TwitchFunctions : MonoBehaviour
     {
         if (!justPostedMessage)
         {
-            if ((gc.twitchMode || gc.sessionDataBig.twitchOn) && TwitchChatClient.singleton != null)
+            if (gc.twitchMode || gc.sessionDataBig.twitchOn)
             {
                 TwitchChatClient.singleton.SendMessage(gc.sessionDataBig.twitchChannel, myMessage);
             }

@@ -6,7 +6,7 @@ using Xunit;
 public class ServicesTests
 {
 	[Fact]
-	public void ATwitchVoteRunsWithNoTwitchClientAndSendsNothing()
+	public void ATwitchVoteRunsWithTwitchUnreached()
 	{
 		GameController gc = GameStart.ToMainMenu();
 		gc.sessionDataBig.twitchOn = true;
