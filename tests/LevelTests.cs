@@ -20,6 +20,19 @@ public static class Level
 		return npc;
 	}
 
+	// On from the home base to the next level, the way the exit does (LoadLevel.NextLevel); the fade's
+	// animation ends in the Fader.FadedOut event, which the stand-in animator does not send.
+	public static Agent Next()
+	{
+		gc.loadLevel.NextLevel();
+		gc.mainGUI.fader.GetComponent<Fader>().FadedOut();
+		int i = 0;
+		for (; i < 600 && gc.loadComplete; i++) Engine.Step();
+		for (; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		Engine.Run(5);
+		return gc.playerAgent;
+	}
+
 	public static void Seconds(float s)
 	{
 		Engine.Run((int)(s / Engine.FrameTime) + 1);
@@ -43,5 +56,19 @@ public class LevelTests
 		Level.Seconds(0.5f);
 		Assert.True(player.brainUpdate.startedBrain);
 		Assert.True(player.brain.active);
+	}
+
+	[Fact]
+	public void LeavingTheHomeBaseGoesOnToANewLevelOfTheRun()
+	{
+		Level.Start();
+		GameController gc = Level.gc;
+		int level = gc.sessionDataBig.curLevel;
+		Agent player = Level.Next();
+		Assert.Equal("Normal", gc.levelType);
+		Assert.Equal(level + 1, gc.sessionDataBig.curLevel);
+		Assert.True(gc.sessionDataBig.startedGame);
+		Assert.Equal(gc.loadLevel.levelSize, gc.loadLevel.levelChunks.Count);
+		Assert.True(Vector2.Distance(player.tr.position, gc.startingPoint.transform.position) < 1f);
 	}
 }

@@ -134,6 +134,13 @@ namespace UnityEngine
 			foreach (Object o in Engine.FindObjects(type, true)) return o;
 			return null;
 		}
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.FindObjects(type, false)).ToArray(); }
+		// The array is of the asked type, as the engine's is: callers cast it ("as Danger[]").
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = new List<Object>(Engine.FindObjects(type, false));
+			Object[] array = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(array);
+			return array;
+		}
 	}
 }
