@@ -186,6 +186,8 @@ public partial class LoadLevel
 			return;
 		}
 		Debug.Log("SetupMore2");
+		// The random lists (items, agents, hair, ...) the spawners draw from; agents wait for them.
+		gc.rnd.LoadRandomness();
 		SpawnSpawners("Object");
 		SpawnSpawners("Item");
 		SpawnSpawners("Light");

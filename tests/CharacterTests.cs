@@ -39,4 +39,27 @@ public class CharacterTests
 		Assert.False(gc.mainGUI.openedCharacterCreation);
 		Assert.False(gc.mainGUI.characterCreationScript.showingCharacterCreation);
 	}
+
+	[Fact]
+	public void ASavedCharacterLoadsBackIntoCharacterCreationAfterARestart()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = GameStart.ToLevel();
+		// Slots on the character select screen are numbered from 32.
+		gc.mainGUI.ShowCharacterCreation(null, gc.playerAgent, 33);
+		CharacterCreation cc = gc.mainGUI.characterCreationScript;
+		cc.nameChosen = "Loader";
+		cc.IncreaseStat("Strength");
+		cc.itemsChosen.Add(gc.unlocks.GetUnlock("Shotgun", "Item"));
+		cc.SaveCharacter();
+		SaveFiles.Settle();
+
+		gc = GameStart.ToLevel();
+		gc.mainGUI.ShowCharacterCreation(null, gc.playerAgent, 33);
+		cc = gc.mainGUI.characterCreationScript;
+		Assert.True(cc.showingCharacterCreation);
+		Assert.Equal("Loader", cc.nameChosen);
+		Assert.Equal(1, cc.strength);
+		Assert.Equal("Shotgun", Assert.Single(cc.itemsChosen).unlockName);
+	}
 }

@@ -9,16 +9,24 @@ using Xunit;
 /// </summary>
 public static class GameStart
 {
-	public static GameController ToMainMenu()
+	// A new start of the program: the engine's world and the game's static counters start empty.
+	static void Fresh()
 	{
 		Engine.Reset();
+		foreach (System.Reflection.FieldInfo f in typeof(Unlock).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+			if (f.FieldType == typeof(int)) f.SetValue(null, 0);
+	}
+
+	public static GameController ToMainMenu()
+	{
+		Fresh();
 		Assert.Equal(0, Program.Main(new string[0]));
 		return GameController.gameController;
 	}
 
 	public static GameController ToLevel()
 	{
-		Engine.Reset();
+		Fresh();
 		Assert.Equal(0, Program.Main(new[] { "level" }));
 		return GameController.gameController;
 	}

@@ -80,4 +80,21 @@ public class MenuAndSettingsTests
 		gc = GameStart.ToMainMenu();
 		Assert.Equal(60, gc.sessionDataBig.musicVolume);
 	}
+
+	[Fact]
+	public void AGameplaySettingChangedInTheSettingsMenuIsThereAfterARestart()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		bool freezeFrames = gc.sessionDataBig.freezeFramesDisabled;
+		MenuGUI menu = gc.menuGUI;
+		menu.PressedSettings();
+		menu.PressedSettingsGameplay();
+		menu.PressedIncreaseFreezeFrame();
+		menu.CloseSettingsGameplay();
+		menu.CloseSettings();
+		SaveFiles.Settle();
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(!freezeFrames, gc.sessionDataBig.freezeFramesDisabled);
+	}
 }

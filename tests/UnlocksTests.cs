@@ -1,5 +1,6 @@
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
 using Xunit;
 
 public class UnlocksTests
@@ -116,4 +117,27 @@ public class UnlocksTests
 		Assert.False(gc.unlocks.IsUnlocked("Floor2", "Floor"));
 		Assert.Equal(1, gc.menuGUI.offlineSaveValid);
 	}
+
+	[Fact]
+	public void AnItemUnlockIsBoughtWithNuggetsOnlyWhenThereAreEnough()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = GameStart.ToLevel();
+		gc.mainGUI.ShowScrollingMenu("Items", null, gc.playerAgent);
+		Engine.Run(60);
+		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
+		int row = menu.buttonsData.FindIndex(b => b.scrollingButtonUnlock != null && !b.scrollingButtonUnlock.unlocked && b.scrollingButtonUnlock.nowAvailable && b.scrollingButtonUnlock.cost > 0);
+		Unlock item = menu.buttonsData[row].scrollingButtonUnlock;
+		ButtonHelper button = (ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(row);
+		gc.sessionDataBig.nuggets = item.cost - 1;
+		button.PressedScrollingMenuButton();
+		Assert.False(item.unlocked);
+		Assert.Equal(item.cost - 1, gc.sessionDataBig.nuggets);
+
+		gc.sessionDataBig.nuggets = item.cost;
+		button.PressedScrollingMenuButton();
+		Assert.True(item.unlocked);
+		Assert.Equal(0, gc.sessionDataBig.nuggets);
+	}
 }
+
