@@ -11,7 +11,7 @@ public class CoopAndTutorialTests
 		gc.menuGUI.PressedQuickStart();
 		Engine.Run(5);
 		gc.menuGUI.PressedStartGame(2);
-		Engine.Run(20);
+		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent2 != null); i++) Engine.Step();
 		Assert.True(gc.coopMode);
 		Assert.True(gc.sessionDataBig.coopMode);
 		Assert.NotNull(gc.playerAgent2);
@@ -20,13 +20,16 @@ public class CoopAndTutorialTests
 		Assert.Equal(2, gc.playerAgent2.isPlayer);
 		Assert.True(gc.playerAgent2.localPlayer);
 		Assert.Contains(gc.playerAgent2, gc.agentList);
+		// Both players are in the generated level, at its starting point.
+		Assert.True(gc.loadLevel.levelChunks.Count > 0);
+		Assert.True(Vector2.Distance(gc.playerAgent.transform.position, gc.startingPoint.transform.position) < 1f);
+		Assert.True(Vector2.Distance(gc.playerAgent2.transform.position, gc.startingPoint.transform.position) < 2f);
 	}
 
 	[Fact]
 	public void SplitScreenOnAScreenFarFrom16To9AsksFirstAndStartsNothing()
 	{
 		GameController gc = GameStart.ToMainMenu();
-		MenuParts.Boxes();
 		gc.sessionDataBig.splitScreenMode = "Split";
 		gc.cameraScript.GetComponent<Camera>().aspect = 1.6f;
 		gc.menuGUI.PressedQuickStart();
@@ -60,7 +63,6 @@ public class CoopAndTutorialTests
 	public void SkippingTheTutorialCountsAsFinishedAfterARestart()
 	{
 		GameController gc = SaveFiles.FirstStart();
-		MenuParts.Boxes();
 		gc.menuGUI.FirstStartStuff();
 		for (int i = 0; i < 300 && !(gc.loadComplete && gc.levelType == "Tutorial"); i++) Engine.Step();
 		gc.menuGUI.PressedRestartGame();

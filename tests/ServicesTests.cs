@@ -1,10 +1,23 @@
 // Online services the game talks to, none of which is reachable here: Twitch chat voting and the feedback form.
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class ServicesTests
 {
+	/// <summary>Exceptions logged (by the engine's frame loop) while running frames, from the given class.</summary>
+	static List<string> ExceptionsWhile(string fromClass, Action run)
+	{
+		List<string> thrown = new List<string>();
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception && text.Contains(fromClass)) thrown.Add(text); };
+		Application.logMessageReceived += log;
+		try { run(); }
+		finally { Application.logMessageReceived -= log; }
+		return thrown;
+	}
+
 	[Fact]
 	public void ATwitchVoteRunsWithNoTwitchClientAndSendsNothing()
 	{
@@ -13,7 +26,7 @@ public class ServicesTests
 		gc.sessionDataBig.twitchChannel = "somechannel";
 		gc.sessionDataBig.twitchVoteDuration = 2;
 		TwitchFunctions twitch = gc.twitchFunctions;
-		var thrown = MenuParts.ExceptionsWhile("TwitchFunctions", () =>
+		var thrown = ExceptionsWhile("TwitchFunctions", () =>
 		{
 			twitch.NewVote(3);
 			twitch.CreateVoteText("1 - Hobo | 2 - Soldier | 3 - Thief");
@@ -28,18 +41,9 @@ public class ServicesTests
 		Assert.Contains(gc.nameDB.GetName("Soldier", "Agent"), twitch.twitchVoteText.text);
 	}
 
-	/// <summary>Opens the feedback form from the main menu, its parts added as the editor has them, and types the message.</summary>
+	/// <summary>Opens the feedback form from the main menu and types the message.</summary>
 	static FeedbackForm OpenFeedback(GameController gc, string message)
 	{
-		string form = "MainGUI/MainMenu/Feedback/";
-		MenuParts.Add(form + "FeedbackStatus", typeof(Text));
-		MenuParts.Add(form + "FeedbackName", typeof(InputField));
-		MenuParts.Add(form + "FeedbackEmail", typeof(InputField));
-		MenuParts.Add(form + "Scroll View/Viewport/FeedbackInput/Placeholder", typeof(Text));
-		MenuParts.Add(form + "Scroll View/Viewport/FeedbackInput/Text", typeof(Text));
-		MenuParts.Add(form + "Scroll View/Viewport/FeedbackInput", typeof(InputField));
-		MenuParts.Add(form + "FeedbackSendButton", typeof(Button));
-		MenuParts.Add(form + "FeedbackCloseButton", typeof(Button));
 		gc.menuGUI.OpenFeedbackForm();
 		gc.menuGUI.feedbackForm.feedbackText.text = message;
 		return gc.menuGUI.feedbackForm;
