@@ -19,7 +19,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void ATwitchVoteRunsWithNoTwitchClientAndSendsNothing()
+	public void ATwitchVoteRunsWithTwitchUnreached()
 	{
 		GameController gc = GameStart.ToMainMenu();
 		gc.sessionDataBig.twitchOn = true;
