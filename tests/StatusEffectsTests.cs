@@ -92,4 +92,16 @@ public class StatusEffectsTests
 		Level.Seconds(0.5f);
 		Assert.Equal(player.skillPoints.findLevelThreshold(gc.sessionData.skillLevel[1] - 1), gc.sessionData.skillPoints[1]);
 	}
+
+	// The player's own effects and traits show on the screen's status and trait displays.
+	[Fact]
+	public void ThePlayersEffectsAndTraitsShowOnTheDisplays()
+	{
+		Agent player = Level.Start();
+		player.statusEffects.AddStatusEffect("Fast");
+		player.statusEffects.AddTrait("RegenerateHealth");
+		Level.Seconds(0.5f);
+		Assert.Contains(player.statusEffects.myStatusEffectDisplay.textPieces, p => p.statusEffect != null && p.statusEffect.statusEffectName == "Fast");
+		Assert.Contains(player.statusEffects.myTraitDisplay.textPieces, p => p.trait != null && p.trait.traitName == "RegenerateHealth");
+	}
 }
