@@ -65,4 +65,29 @@ public class InventoryTests
 		Assert.False(player.inventory.HasItem("Nugget"));
 		Assert.Equal(Mathf.Min(nuggets + 2, 99), Level.gc.sessionDataBig.nuggets);
 	}
+
+	// A shopkeeper offers its stock through the "BuyItem" button and sells from the shop slot an item shows
+	// in. The stand-in sends no trigger messages: the player's interaction helper is pointed at the
+	// shopkeeper as its trigger and UpdateInteractionHelper would. Prices are the catalog's: the test sets one.
+	[Fact]
+	public void BuyingFromAShopkeeperTakesThePriceAndGivesTheItem()
+	{
+		Agent player = Level.Start();
+		Agent shopkeeper = Level.Spawn("Shopkeeper", new Vector2(0.64f, 0f));
+		InvItem money = player.inventory.AddItem("Money", 500);
+		player.interactionHelper.interactionObject = shopkeeper.agentHitboxScript.gameObject;
+		shopkeeper.Interact(player);
+		player.interactionHelper.AfterInteract(shopkeeper);
+		Engine.Run(2);
+		Assert.Equal("BuyItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
+		shopkeeper.PressedButton("BuyItem");
+		Engine.Run(2);
+		InvSlot slot = player.mainGUI.invInterface.Slots.Find(s => s.slotTypeNPCChest && s.item != null && s.item.invItemName != null);
+		string ware = slot.item.invItemName;
+		slot.item.itemValue = 30;
+		Assert.False(player.inventory.HasItem(ware));
+		Assert.True(slot.BuyItem());
+		Assert.True(player.inventory.HasItem(ware));
+		Assert.True(money.invItemCount < 500);
+	}
 }
