@@ -31,16 +31,21 @@ public static class Program
 		Build("prefabs");
 		Engine.BuildingPrefab = false;
 		Engine.SceneBuilder = Build;
-		// Rewired's editor data (the default keyboard bindings) is not in the sources: the plainest working set.
-		var keys = new Rewired.ControllerMap(Rewired.ControllerType.Keyboard, 0, Rewired.ControllerMap.CategoryId("Keyboard"), 0);
-		string[] bindings = "MoveDownK S MoveRightK D MoveLeftK A MoveUpK W InteractK E InventoryK Tab QuestsK Q StatsK C UseHealthK H".Split(' ');
-		for (int i = 0; i < bindings.Length; i += 2)
-			keys.AllMaps.Add(new Rewired.ActionElementMap(bindings[i], bindings[i + 1], Rewired.ControllerElementType.Button));
-		var mouse = new Rewired.ControllerMap(Rewired.ControllerType.Mouse, 0, Rewired.ControllerMap.CategoryId("Keyboard"), 0);
-		mouse.AllMaps.Add(new Rewired.ActionElementMap("AttackK", "Left Mouse Button", Rewired.ControllerElementType.Button));
-		mouse.AllMaps.Add(new Rewired.ActionElementMap("SpecialAbilityK", "Right Mouse Button", Rewired.ControllerElementType.Button));
-		Rewired.Player.ControllerHelper.MapHelper.Defaults.Clear();
-		Rewired.Player.ControllerHelper.MapHelper.Defaults.AddRange(new[] { keys, mouse });
+		// Rewired's editor data (the default maps) is not in the sources: scene.txt's [bindings] rows, a map per controller and category.
+		var defaults = Rewired.Player.ControllerHelper.MapHelper.Defaults;
+		defaults.Clear();
+		bool inBindings = false;
+		foreach (string row in table)
+		{
+			if (row.StartsWith("[")) { inBindings = row == "[bindings]"; continue; }
+			if (!inBindings) continue;
+			string[] w = row.Split(' ', 5);
+			var type = Enum.Parse<Rewired.ControllerType>(w[0]);
+			int category = Rewired.ControllerMap.CategoryId(w[1]);
+			var map = defaults.Find(m => m.controllerType == type && m.categoryId == category);
+			if (map == null) defaults.Add(map = new Rewired.ControllerMap(type, 0, category, 0));
+			map.AllMaps.Add(new Rewired.ActionElementMap(w[3], w[4], Enum.Parse<Rewired.ControllerElementType>(w[2])));
+		}
 		Engine.BuildScene(() => Build("MainGame"));
 
 		if (!RunUntil(2000, () => GameController.gameController != null && GameController.gameController.menuGUI != null && GameController.gameController.menuGUI.onMenu)) return Fail("the main menu did not open");

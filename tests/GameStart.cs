@@ -9,10 +9,13 @@ using Xunit;
 /// </summary>
 public static class GameStart
 {
-	// A new start of the program: the engine's world and the game's static counters start empty.
+	// A new start of the program: the engine's world, the input plug-in's maps and the game's static counters start empty.
 	static void Fresh()
 	{
 		Engine.Reset();
+		foreach (Rewired.Player player in Rewired.ReInput.players.Players)
+			player.controllers.maps.AllMaps.Clear();
+		Rewired.ReInput.userDataStore = new Rewired.Data.UserDataStore();
 		foreach (System.Reflection.FieldInfo f in typeof(Unlock).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
 			if (f.FieldType == typeof(int)) f.SetValue(null, 0);
 	}
