@@ -51,10 +51,6 @@ public class PathStreaming : MonoBehaviour
 	/// </summary>
 	public void UpdateGraph(int graphNum, Vector3 graphPos)
 	{
-		if (graphNum < 0 || graphNum >= gridGraphList.Count)
-		{
-			return;
-		}
 		GridGraph gridGraph = gridGraphList[graphNum];
 		gridGraph.center = graphPos;
 		gridGraph.Scan();

@@ -3,16 +3,24 @@ using Xunit;
 
 public class StatusEffectsTests
 {
-	// On an agent beside the player (the player's own effects also go to the status display).
+	// Each second an effect or a trait acts once: poison (on an agent beside the player) hurts until it runs out,
+	// a regenerating trait, held once however often it is given, heals.
 	[Fact]
-	public void PoisonHurtsEachSecondAndRunsOut()
+	public void PoisonAndARegeneratingTraitActOnceASecond()
 	{
-		Level.Start();
+		Agent player = Level.Start();
 		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
 		float before = npc.health;
 		npc.statusEffects.AddStatusEffect("Poisoned", 3);
+		player.statusEffects.AddTrait("RegenerateHealth", true);
+		player.statusEffects.AddTrait("RegenerateHealth", true);
+		Assert.Single(player.statusEffects.TraitList, t => t.traitName == "RegenerateHealth");
+		player.statusEffects.ChangeHealth(-10f);
+		float hurt = player.health;
+		Level.Seconds(2.5f);
+		Assert.Equal(hurt + 2f, player.health);
 		Assert.True(npc.statusEffects.hasStatusEffect("Poisoned"));
-		Level.Seconds(3.5f);
+		Level.Seconds(1f);
 		Assert.False(npc.statusEffects.hasStatusEffect("Poisoned"));
 		Assert.Equal(before - 3f, npc.health);
 	}
@@ -58,19 +66,6 @@ public class StatusEffectsTests
 		Level.Seconds(0.5f);
 		Assert.Equal(level + 1, gc.sessionData.skillLevel[1]);
 		Assert.Equal(player.healthMax, player.health);
-	}
-
-	[Fact]
-	public void ARegeneratingTraitHealsOnceASecondAndIsHeldOnce()
-	{
-		Agent player = Level.Start();
-		player.statusEffects.AddTrait("RegenerateHealth", true);
-		player.statusEffects.AddTrait("RegenerateHealth", true);
-		Assert.Single(player.statusEffects.TraitList, t => t.traitName == "RegenerateHealth");
-		player.statusEffects.ChangeHealth(-10f);
-		float hurt = player.health;
-		Level.Seconds(2.5f);
-		Assert.Equal(hurt + 2f, player.health);
 	}
 
 	// The law's own lose points for hurting the innocent, but never below the start of their level.
