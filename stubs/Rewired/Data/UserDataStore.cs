@@ -29,7 +29,6 @@ namespace Rewired.Data
 				}
 				PlayerPrefs.SetString(Key(player), text.ToString());
 			}
-			PlayerPrefs.Save();
 		}
 
 		public void Load()
