@@ -21,11 +21,10 @@ public static class Level
 	}
 
 	// On from the home base to the next level, the way the exit does (LoadLevel.NextLevel); the fade's
-	// animation ends in the Fader.FadedOut event, which the stand-in animator does not send.
+	// animation ends in the Fader.FadedOut event.
 	public static Agent Next()
 	{
 		gc.loadLevel.NextLevel();
-		gc.mainGUI.fader.GetComponent<Fader>().FadedOut();
 		int i = 0;
 		for (; i < 600 && gc.loadComplete; i++) Engine.Step();
 		for (; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();

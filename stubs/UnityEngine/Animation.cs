@@ -1,8 +1,11 @@
 // Stand-in for the engine's animation (the engine is not here; nothing is animated): Animator, Animation,
 // AnimatorStateInfo, ParticleSystem. They keep what is set on them: the state last played, the
-// parameters, the emission and shape settings.
+// parameters, the emission and shape settings. The clips' key frames (assets, not in the sources) are
+// the Animator's clipEvents, which the host sets: the engine's animation update (after Update) sends
+// them to the animator's object once the state played has run that long.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -35,6 +38,12 @@ namespace UnityEngine
 	{
 		readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
 		readonly Dictionary<int, AnimatorStateInfo> m_States = new Dictionary<int, AnimatorStateInfo>();
+		static readonly List<Animator> s_Playing = new List<Animator>();
+		List<KeyValuePair<float, string>> m_Events;
+		float m_ClipTime;
+
+		/// <summary>The key frames of the controller's clips: "State:seconds:Method", Method sent when State has played that many seconds of its clip.</summary>
+		public List<string> clipEvents = new List<string>();
 
 		public float speed { get; set; } = 1f;
 		public bool applyRootMotion { get; set; }
@@ -66,8 +75,41 @@ namespace UnityEngine
 		public void Play(int stateNameHash, int layer, float normalizedTime)
 		{
 			int l = layer < 0 ? 0 : layer;
+			bool same = m_States.ContainsKey(l) && m_States[l].m_NameHash == stateNameHash;
 			m_States[l] = new AnimatorStateInfo { m_NameHash = stateNameHash, m_NormalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime };
+			// The state playing goes on unless a time is given; another state starts its clip from the beginning.
+			if (same && float.IsNegativeInfinity(normalizedTime)) return;
+			m_ClipTime = 0f;
+			m_Events = new List<KeyValuePair<float, string>>();
+			foreach (string e in clipEvents)
+			{
+				string[] f = e.Split(':');
+				if (StringToHash(f[0]) == stateNameHash) m_Events.Add(new KeyValuePair<float, string>(float.Parse(f[1], CultureInfo.InvariantCulture), f[2]));
+			}
+			m_Events.Sort((a, b) => a.Key.CompareTo(b.Key));
+			if (m_Events.Count > 0 && !s_Playing.Contains(this)) s_Playing.Add(this);
 		}
+
+		// The engine's animation update: the states playing move on by the frame's time at their speed and send their key
+		// frames' methods to the object. A disabled or inactive animator drops its state, as the engine resets it.
+		internal static void UpdateAll()
+		{
+			foreach (Animator a in s_Playing.ToArray())
+			{
+				List<KeyValuePair<float, string>> events = a.m_Events;
+				if (!a.isActiveAndEnabled) events.Clear();
+				a.m_ClipTime += Time.deltaTime * a.speed;
+				while (events == a.m_Events && events.Count > 0 && events[0].Key <= a.m_ClipTime && a.isActiveAndEnabled)
+				{
+					string method = events[0].Value;
+					events.RemoveAt(0);
+					a.gameObject.SendMessage(method);
+				}
+				if (a.m_Events.Count == 0) s_Playing.Remove(a);
+			}
+		}
+
+		internal static void Reset() { s_Playing.Clear(); }
 
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName, layer); }
@@ -93,7 +135,7 @@ namespace UnityEngine
 		public void SetTrigger(string name) { m_Params[StringToHash(name)] = true; }
 		public void ResetTrigger(string name) { m_Params.Remove(StringToHash(name)); }
 
-		public void Rebind() { m_States.Clear(); m_Params.Clear(); }
+		public void Rebind() { m_States.Clear(); m_Params.Clear(); m_Events?.Clear(); }
 	}
 
 	public sealed class AnimationClip : Object

@@ -81,7 +81,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate, end of frame, destroys, scene load.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines and Invoke, animation, LateUpdate, end of frame, destroys, scene load.</summary>
 		public static void Step()
 		{
 			Time.BeginFrame(FrameTime);
@@ -103,6 +103,7 @@ namespace UnityEngine
 			RunPhase(1);
 			RunInvokes();
 			RunCoroutines(Phase.Update);
+			Animator.UpdateAll();
 			RunPhase(2);
 			RunCoroutines(Phase.EndOfFrame);
 			RunDestroys();
@@ -126,6 +127,7 @@ namespace UnityEngine
 			s_Coroutines.Clear();
 			s_Invokes.Clear();
 			s_DelayedDestroys.Clear();
+			Animator.Reset();
 			s_PendingScene = null;
 			s_ActiveScene = "";
 			s_Deferred.Clear();
