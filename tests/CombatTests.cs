@@ -9,16 +9,18 @@ public class CombatTests
 	[Fact]
 	public void AFistSwingLandsOnTheAgentItTouchesButHurtsNobodyAtHome()
 	{
-		Agent player = Level.Start();
+		Level.Start();
+		// The player has no character in the home base yet (hidden, its swing's animator inactive): an agent swings.
+		Agent attacker = Level.Spawn("Slumdweller", new Vector2(-0.64f, 0f));
 		Agent npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
 		float before = npc.health;
-		player.melee.Attack(false);
-		// Nothing lands before the swing animation's event opens the hit window.
-		player.melee.meleeHitbox.HitObject(npc.agentHitboxScript.gameObject, false);
+		attacker.melee.Attack(false);
+		// Nothing lands before the swing clip's key frame (MeleeContainer.SetCanDamage) opens the hit window.
+		attacker.melee.meleeHitbox.HitObject(npc.agentHitboxScript.gameObject, false);
 		Assert.Null(npc.lastHitByAgent);
-		player.melee.meleeContainerTr.GetComponent<MeleeContainer>().SetCanDamage();
-		player.melee.meleeHitbox.HitObject(npc.agentHitboxScript.gameObject, false);
-		Assert.Equal(player, npc.lastHitByAgent);
+		Engine.Run(4);
+		attacker.melee.meleeHitbox.HitObject(npc.agentHitboxScript.gameObject, false);
+		Assert.Equal(attacker, npc.lastHitByAgent);
 		Assert.True(npc.lastDamageVal > 0);
 		Assert.Equal(before, npc.health);
 	}
