@@ -78,4 +78,21 @@ public class AnimationEventTests
 		Level.Seconds(2f);
 		Assert.False(npc.Tripped());
 	}
+
+	// Quitting a level to the menu (the in-game menu's quit button, then Yes) tears the level down and opens the main
+	// menu; the HUD goes back in place on the way (CameraScript.ChangeInterfaceSizes).
+	[Fact]
+	public void QuittingALevelOpensTheMainMenu()
+	{
+		Level.Start();
+		GameController gc = Level.gc;
+		gc.mainGUI.ShowMainMenu();
+		gc.menuGUI.PressedSettings();
+		Assert.Equal("QuitToMainMenu", gc.menuGUI.yesNoType);
+		gc.menuGUI.PressedYesButton();
+		Level.Seconds(2f);
+		Assert.False(gc.levelTransitioning);
+		Assert.True(gc.menuGUI.titleScreen);
+		Assert.True(gc.menuGUI.onMenu);
+	}
 }
