@@ -273,6 +273,8 @@ public partial class LoadLevel
 		}
 		Debug.Log("SetupMore5");
 		gc.loadCompleteReally = true;
+		// Play goes on under the level's title (QuestNotification.LevelStart): the lock of the level change is lifted.
+		gc.playerControl.SetCantPressGameplayButtons("All", 0, 0);
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
 			gc.levelFeelingsScript.StartLevelFeelings();

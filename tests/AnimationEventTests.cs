@@ -29,13 +29,15 @@ public class AnimationEventTests
 	}
 
 	// A level's title (QuestNotification.LevelStart) ends in AnimationCompleted once its clip has played: the notice
-	// slot is free for the next one and the title is hidden.
+	// slot is free for the next one and the title is hidden. Play goes on under it: the level change's lock
+	// (LevelTransition.ChangeLevel) is lifted when the new level starts.
 	[Fact]
 	public void ALevelsTitleEndsWhenItsClipHasPlayed()
 	{
 		Level.Start();
 		Level.Next();
 		GameController gc = Level.gc;
+		Assert.False(gc.playerControl.cantPressButtons);
 		QuestNotification title = gc.mainGUI.questNotification;
 		// Nothing shows the title yet when a level starts (issue 25): shown here as the level start will.
 		if (!title.messageOnScreen) gc.StartCoroutine(title.LevelStart());
