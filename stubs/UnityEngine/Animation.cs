@@ -42,7 +42,7 @@ namespace UnityEngine
 		List<KeyValuePair<float, string>> m_Events;
 		float m_ClipTime;
 
-		/// <summary>The key frames of the controller's clips: "State:seconds:Method", Method sent when State has played that many seconds of its clip.</summary>
+		/// <summary>The key frames of the controller's clips, in clip order: "State:seconds:Method", Method sent when State has played that many seconds of its clip.</summary>
 		public List<string> clipEvents = new List<string>();
 
 		public float speed { get; set; } = 1f;
@@ -78,7 +78,7 @@ namespace UnityEngine
 			bool same = m_States.ContainsKey(l) && m_States[l].m_NameHash == stateNameHash;
 			m_States[l] = new AnimatorStateInfo { m_NameHash = stateNameHash, m_NormalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime };
 			// The state playing goes on unless a time is given; another state starts its clip from the beginning.
-			if (same && float.IsNegativeInfinity(normalizedTime)) return;
+			if (clipEvents.Count == 0 || (same && float.IsNegativeInfinity(normalizedTime))) return;
 			m_ClipTime = 0f;
 			m_Events = new List<KeyValuePair<float, string>>();
 			foreach (string e in clipEvents)
@@ -86,7 +86,6 @@ namespace UnityEngine
 				string[] f = e.Split(':');
 				if (StringToHash(f[0]) == stateNameHash) m_Events.Add(new KeyValuePair<float, string>(float.Parse(f[1], CultureInfo.InvariantCulture), f[2]));
 			}
-			m_Events.Sort((a, b) => a.Key.CompareTo(b.Key));
 			if (m_Events.Count > 0 && !s_Playing.Contains(this)) s_Playing.Add(this);
 		}
 
