@@ -103,6 +103,17 @@ public static class Program
 			}
 			else throw new FormatException("scene.txt: " + row);
 		}
+		foreach (GameObject go in roots.Values) if (go != null) Rects(go.transform);
+	}
+
+	// A UI object under a RectTransform has one too, as in the editor.
+	static void Rects(Transform t)
+	{
+		for (int i = 0; i < t.childCount; i++)
+		{
+			if (t is RectTransform && !(t.GetChild(i) is RectTransform)) t.GetChild(i).gameObject.AddComponent<RectTransform>();
+			Rects(t.GetChild(i));
+		}
 	}
 
 	static GameObject Resolve(string path)

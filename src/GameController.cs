@@ -3038,6 +3038,10 @@ public class GameController : MonoBehaviour {
 				// Applied again once all four GUIs are active.
 				menuGUI.SetResolutionAspect();
 			}
+			else {
+				mainGUI3.gameObject.SetActive(value: false);
+				mainGUI4.gameObject.SetActive(value: false);
+			}
 		}
 		else if (fourPlayerMode) {
 			try {
@@ -3055,6 +3059,8 @@ public class GameController : MonoBehaviour {
 			try {
 				mainGUI2.startedMainGUICoroutines = false;
 				mainGUI2.gameObject.SetActive(value: false);
+				mainGUI3.gameObject.SetActive(value: false);
+				mainGUI4.gameObject.SetActive(value: false);
 			}
 			catch {
 			}
