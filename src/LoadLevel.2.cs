@@ -273,6 +273,8 @@ public partial class LoadLevel
 		}
 		Debug.Log("SetupMore5");
 		gc.loadCompleteReally = true;
+		// The loading screen (floor text and pro tip) goes once the level is set up; until then it blocks the menu.
+		gc.proTip.ClearProTip();
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
 			gc.levelFeelingsScript.StartLevelFeelings();

@@ -122,11 +122,16 @@ public class ScreensTests
 	[Fact]
 	public void QuittingARunOpensTheMainMenu()
 	{
-		GameController gc = GameStart.ToLevel();
+		GameController gc = GameStart.ToMainMenu();
 		MenuGUI menu = gc.menuGUI;
 		using (MissingParts missing = new MissingParts())
 		{
-			Engine.Run(60);
+			// A run on a floor: the daily run starts on one.
+			Click(menu.PressedGameStartMenu);
+			Click(menu.PressedDailyRunScreen);
+			Click(menu.PressedStartDailyRun);
+			Assert.True(RunUntil(3000, () => gc.loadCompleteReally && gc.playerAgent != null));
+			Assert.False(menu.titleScreen);
 			Press("Menu");
 			Assert.True(menu.gameObject.activeSelf);
 			// In a run the second button of the menu quits to the main menu.
