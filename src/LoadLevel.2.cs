@@ -275,6 +275,8 @@ public partial class LoadLevel
 		gc.loadCompleteReally = true;
 		// Play goes on under the level's title (QuestNotification.LevelStart): the lock of the level change is lifted.
 		gc.playerControl.SetCantPressGameplayButtons("All", 0, 0);
+		// The loading screen (floor text and pro tip) goes once the level is set up; until then it blocks the menu.
+		gc.proTip.ClearProTip();
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
 			gc.levelFeelingsScript.StartLevelFeelings();
