@@ -5,7 +5,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class InvItem
+public class InvItem : System.IComparable<InvItem>
 {
 	// Hands out itemNetIDs on the server (InvDatabase.AddItem).
 	public static int totalInvItems;
@@ -609,6 +609,13 @@ public class InvItem
 		{
 			itemIcon = sprite;
 		}
+	}
+
+	// The weapon list (InvDatabase.UpdateWeaponList2) sorts by rank: the fist (0) first, the
+	// better weapons after.
+	public int CompareTo(InvItem other)
+	{
+		return hierarchy2.CompareTo(other.hierarchy2);
 	}
 
 	// Half a stack can be dropped when there are at least two in it.

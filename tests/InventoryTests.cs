@@ -3,28 +3,19 @@ using Xunit;
 
 public class InventoryTests
 {
-	// The item catalog is not in src/ (InvItem.SetupDetails fills names and sprites only): the tests
-	// give an item the details the catalog would.
-	static InvItem Give(Agent agent, string name, int count, string itemType)
-	{
-		InvItem item = agent.inventory.AddItem(name, count);
-		item.itemType = itemType;
-		return item;
-	}
-
 	[Fact]
 	public void FoodHealsAndIsEatenButNotAtFullHealth()
 	{
 		Agent player = Level.Start();
-		InvItem fud = Give(player, "Fud", 2, "Food");
-		fud.healthChange = 15;
+		InvItem fud = player.inventory.AddItem("Fud", 2);
 		Assert.True(player.inventory.HasItem("Fud"));
 		fud.UseItem();
 		Assert.Equal(2, fud.invItemCount);
 		player.statusEffects.ChangeHealth(-30f);
 		float hurt = player.health;
 		fud.UseItem();
-		Assert.Equal(hurt + 15f, player.health);
+		Assert.Equal(hurt + fud.healthChange, player.health);
+		Assert.True(fud.healthChange > 0);
 		Assert.Equal(1, fud.invItemCount);
 	}
 
@@ -32,8 +23,7 @@ public class InventoryTests
 	public void FoodIsRefusedByACharacterThatOnlyRunsOnOil()
 	{
 		Agent player = Level.Start();
-		InvItem fud = Give(player, "Fud", 1, "Food");
-		fud.healthChange = 15;
+		InvItem fud = player.inventory.AddItem("Fud", 1);
 		player.statusEffects.AddTrait("OilRestoresHealth", true);
 		player.statusEffects.ChangeHealth(-30f);
 		float hurt = player.health;
@@ -46,8 +36,8 @@ public class InventoryTests
 	public void ASilencerFitsAGunOnce()
 	{
 		Agent player = Level.Start();
-		InvItem silencer = Give(player, "Silencer", 2, "Combine");
-		InvItem pistol = Give(player, "Pistol", 12, "WeaponProjectile");
+		InvItem silencer = player.inventory.AddItem("Silencer", 2);
+		InvItem pistol = player.inventory.AddItem("Pistol", 12);
 		Assert.True(silencer.CombineItems(pistol, 0, "", player));
 		Assert.DoesNotContain("Silencer", pistol.contents);
 		Assert.True(silencer.CombineItems(pistol, 0, "Combine", player));
@@ -67,14 +57,15 @@ public class InventoryTests
 	}
 
 	// A shopkeeper offers its stock through the "BuyItem" button and sells from the shop slot an item shows
-	// in. The stand-in sends no trigger messages: the player's interaction helper is pointed at the
-	// shopkeeper as its trigger and UpdateInteractionHelper would. Prices are the catalog's: the test sets one.
+	// in, at the price the item's value makes; with too little money it is refused. The stand-in sends no
+	// trigger messages: the player's interaction helper is pointed at the shopkeeper as its trigger and
+	// UpdateInteractionHelper would.
 	[Fact]
 	public void BuyingFromAShopkeeperTakesThePriceAndGivesTheItem()
 	{
 		Agent player = Level.Start();
 		Agent shopkeeper = Level.Spawn("Shopkeeper", new Vector2(0.64f, 0f));
-		InvItem money = player.inventory.AddItem("Money", 500);
+		InvItem money = player.inventory.AddItem("Money", 1);
 		player.interactionHelper.interactionObject = shopkeeper.agentHitboxScript.gameObject;
 		shopkeeper.Interact(player);
 		player.interactionHelper.AfterInteract(shopkeeper);
@@ -83,11 +74,15 @@ public class InventoryTests
 		shopkeeper.PressedButton("BuyItem");
 		Engine.Run(2);
 		InvSlot slot = player.mainGUI.invInterface.Slots.Find(s => s.slotTypeNPCChest && s.item != null && s.item.invItemName != null);
-		string ware = slot.item.invItemName;
-		slot.item.itemValue = 30;
-		Assert.False(player.inventory.HasItem(ware));
+		InvItem ware = slot.item;
+		int price = shopkeeper.determineMoneyCost(ware, ware.itemValue, "AgentItemSale");
+		Assert.True(ware.itemValue > 0 && price > 1);
+		Assert.False(slot.BuyItem());
+		Assert.False(player.inventory.HasItem(ware.invItemName));
+		Assert.Equal(1, money.invItemCount);
+		player.inventory.AddItem("Money", 499);
 		Assert.True(slot.BuyItem());
-		Assert.True(player.inventory.HasItem(ware));
-		Assert.True(money.invItemCount < 500);
+		Assert.True(player.inventory.HasItem(ware.invItemName));
+		Assert.Equal(500 - price, player.inventory.money.invItemCount);
 	}
 }
