@@ -269,8 +269,8 @@ public class InvItem : System.IComparable<InvItem>
 	}
 
 	// Fills in what follows from invItemName: the shown name and description from the name
-	// databases, the sprite, the item's stats, the weapon code that goes with the item type, and the inventory it
-	// sits in. notNew: the item is a copy of one that existed (split off a stack, thrown, cloned,
+	// databases, the sprite, the item's stats, the weapon code that goes with the item type, and
+	// the inventory it sits in. notNew: the item is a copy of one that existed (split off a stack, thrown, cloned,
 	// sent over the network) and keeps the sprite it was given; a new item shows its own.
 	public void SetupDetails(bool notNew)
 	{
@@ -530,7 +530,8 @@ public class InvItem : System.IComparable<InvItem>
 		}
 	}
 
-	// A row of the table; a type the item already has is kept.
+	// A row of the table; a type the item already has is kept. Every item in the table spills
+	// from a container that breaks (ObjectReal) and counts among what an agent carries (Quests).
 	private void Row(string type, int value, int count, bool stacks, params string[] categories)
 	{
 		if (string.IsNullOrEmpty(itemType))
@@ -541,6 +542,7 @@ public class InvItem : System.IComparable<InvItem>
 		initCount = count;
 		stackable = stacks;
 		Categories = new List<string>(categories);
+		doSpill = true;
 	}
 
 	// A gun's count is its ammo: it comes full, NPCs get a share of initCountAI, and the better
