@@ -168,8 +168,8 @@ public static class Program
 		return Resolve(string.Join("/", parts.Take(parts.Length - 1)));
 	}
 
-	// "Component.field = value": true/false, numbers, text, @prefab (the object or its component of the field's type), %name (a blank
-	// asset such as a sprite),
+	// "Component.field = value" (a field or property): true/false, numbers, text, @prefab (the object or its component of the field's
+	// type), %name (a blank asset such as a sprite), (x,y) or (x,y,z) a vector,
 	// several values for a list or array.
 	static void Set(GameObject go, string target, string[] values)
 	{
@@ -177,6 +177,8 @@ public static class Program
 		if (tf[0] == "GameObject") { typeof(GameObject).GetProperty(tf[1]).SetValue(go, Value(values[0], typeof(GameObject).GetProperty(tf[1]).PropertyType)); return; }
 		Component c = go.GetComponent(types[tf[0]]);
 		FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+		PropertyInfo p = f == null ? c.GetType().GetProperty(tf[1]) : null;
+		if (p != null) { p.SetValue(c, Value(values[0], p.PropertyType)); return; }
 		if (f == null) throw new FormatException("scene.txt: no field " + target);
 		Type ft = f.FieldType;
 		Type et = ft.IsArray ? ft.GetElementType() : (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null);
@@ -210,6 +212,11 @@ public static class Program
 			}
 			asset.name = v.Substring(1);
 			return asset;
+		}
+		if (v.StartsWith("("))
+		{
+			float[] n = v.Trim('(', ')').Split(',').Select(k => float.Parse(k, CultureInfo.InvariantCulture)).ToArray();
+			return t == typeof(Vector2) ? new Vector2(n[0], n[1]) : (object)new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
 		}
 		if (t == typeof(string)) return v.Trim('"');
 		if (t.IsEnum) return Enum.Parse(t, v);

@@ -92,6 +92,11 @@ public partial class LoadLevel
 			gc.basicLight.GetInfo();
 			gc.basicPatrolPoint.GetInfo();
 		}
+		// The floor, wall and scenario lists the chunks and the tile setup draw from.
+		if (!gc.rnd.loadedRandomnessEarly)
+		{
+			gc.rnd.LoadRandomnessEarly();
+		}
 		spawnerChunks.Clear();
 		nextChunkID = 0;
 
@@ -152,6 +157,15 @@ public partial class LoadLevel
 		// WALLS AND FLOORS
 		SpawnSpawners("Wall");
 		SpawnSpawners("Floor");
+		gc.tileInfo.SetupWallTiles(false, null);
+		gc.tileInfo.SetupFloorTiles(false, null);
+		for (int x = 0; x < gc.tileInfo.tileArray.GetLength(0); x++)
+		{
+			for (int y = 0; y < gc.tileInfo.tileArray.GetLength(1); y++)
+			{
+				gc.tileInfo.BuildWallObject(gc.tileInfo.tileArray[x, y], null, false);
+			}
+		}
 		setupInitialWalls = true;
 		if (hasLakes)
 		{

@@ -83,16 +83,27 @@ public class PathfindingAI : MonoBehaviour
 		this.tr = base.transform;
 	}
 
+	/// <summary>
+	/// Checks the target ten times a second; UpdateTargetPosition asks the Seeker for a path only
+	/// when the target changed or rePath is set.
+	/// </summary>
 	public void Start ()
 	{
+		base.InvokeRepeating("UpdateTargetPosition", 0.01f, 0.1f);
 	}
 
+	/// <summary>
+	/// RevertAllVars stops the coroutines but not the repeating update, which starts over here.
+	/// </summary>
 	public void RecycleStart ()
 	{
+		base.CancelInvoke();
+		this.Start();
 	}
 
 	public void DoMustChangeDirection ()
 	{
+		base.StartCoroutine(this.DoMustChangeDirection2());
 	}
 
 	private IEnumerator DoMustChangeDirection2 ()

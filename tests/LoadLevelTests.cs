@@ -27,6 +27,9 @@ public class LoadLevelTests
 		gc.sessionDataBig.userSetSeed = seed;
 		LoadLevel loadLevel = new GameObject("ScriptObject").AddComponent<LoadLevel>();
 		gc.loadLevel = loadLevel;
+		// The random lists sit on the script object, as in the scene (its Awake finds no live controller here).
+		gc.rnd = loadLevel.gameObject.AddComponent<RandomSelection>();
+		gc.rnd.gc = gc;
 		loadLevel.StartCoroutine(loadLevel.loadStuff2());
 		Engine.Run(10);
 		return loadLevel;

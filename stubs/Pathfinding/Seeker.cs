@@ -123,10 +123,16 @@ namespace Pathfinding
 			{
 				p.vectorPath.Add(node.position);
 			}
+			// As the plug-in's start and end modifier: from the start point to the end node, at least
+			// these two points even when both lie on one node.
 			p.vectorPath[0] = p.startPoint;
 			if (nodes.Count > 1)
 			{
 				p.vectorPath[p.vectorPath.Count - 1] = endNode.position;
+			}
+			else
+			{
+				p.vectorPath.Add(endNode.position);
 			}
 		}
 	}

@@ -1,0 +1,83 @@
+using Pathfinding;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The level's walls (TileInfo, PoolsScene), the agents' paths (PathfindingAI) and the level's quests.</summary>
+public class WallsPathsQuestsTests
+{
+	static GraphNode Node(Vector2 pos)
+	{
+		GridGraph grid = (GridGraph)AstarPath.active.graphs[0];
+		int x, z;
+		grid.NodeCoordinates(pos, out x, out z);
+		return grid.GetNode(x, z);
+	}
+
+	static Vector2 TileCentre(Vector3 pos)
+	{
+		return new Vector2((int)((pos.x + 0.32f) / 0.64f) * 0.64f, (int)((pos.y + 0.32f) / 0.64f) * 0.64f);
+	}
+
+	[Fact]
+	public void TheLevelsWallsAreSolidAndTheGraphGoesAroundThem()
+	{
+		Level.Start();
+		Agent player = Level.Next();
+		GameController gc = Level.gc;
+		int walls = 0;
+		TileData[,] tiles = gc.tileInfo.tileArray;
+		for (int x = 0; x < tiles.GetLength(0); x++)
+			for (int y = 0; y < tiles.GetLength(1); y++)
+				if (tiles[x, y].wallMaterial != wallMaterialType.None)
+				{
+					walls++;
+					Vector2 centre = new Vector2(x * 0.64f, y * 0.64f);
+					Assert.True(tiles[x, y].wallCollider != null && tiles[x, y].wallCollider.OverlapPoint(centre), "wall " + x + "," + y);
+					Assert.False(Node(centre).Walkable);
+				}
+		Assert.True(walls > 0);
+		Assert.Equal(walls, gc.wallsList.Count);
+		Assert.True(Node(TileCentre(player.tr.position) + new Vector2(0f, 1.28f)).Walkable);
+	}
+
+	[Fact]
+	public void AHiredAgentToldToGoSomewhereGetsAPathAroundAWall()
+	{
+		Level.Start();
+		Agent player = Level.Next();
+		GameController gc = Level.gc;
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.28f, 0f));
+		npc.agentInteractions.HireAsProtection(npc, player);
+		Level.Seconds(0.5f);
+		// A wall five tiles high between the agent and where it is sent, built as build mode builds one.
+		Vector2 c = TileCentre(npc.tr.position);
+		for (int dy = -2; dy <= 2; dy++)
+			gc.tileInfo.BuildWallTileAtPosition(c.x + 1.28f, c.y + dy * 0.64f, wallMaterialType.Normal);
+		Engine.Run(3);
+		Assert.False(Node(new Vector2(c.x + 1.28f, c.y)).Walkable);
+		Vector2 goal = new Vector2(c.x + 2.56f, c.y);
+		npc.agentInteractions.PressedButton(npc, player, "GoHere", 0);
+		player.mainGUI.invInterface.TargetAnywhere(goal, true);
+		Level.Seconds(0.5f);
+		Assert.Equal("GoHere", npc.job);
+		Path path = npc.pathfindingAI.path;
+		Assert.NotNull(path);
+		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], goal) < 0.1f);
+		Assert.All(path.vectorPath.GetRange(1, path.vectorPath.Count - 1), p => Assert.True(Node(p).Walkable));
+		Assert.Contains(path.vectorPath, p => Mathf.Abs(p.y - c.y) > 1.28f);
+	}
+
+	[Fact]
+	public void AFollowerGetsAPathToItsLeader()
+	{
+		Agent player = Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1f, 0f));
+		npc.agentInteractions.HireAsProtection(npc, player);
+		Level.Seconds(0.5f);
+		player.tr.position += new Vector3(0f, 4f, 0f);
+		Level.Seconds(1.5f);
+		Path path = npc.pathfindingAI.path;
+		Assert.NotNull(path);
+		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], player.tr.position) < 1f);
+	}
+}
