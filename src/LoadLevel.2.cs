@@ -154,7 +154,12 @@ public partial class LoadLevel
 		LevelContainsMayor();
 		yield return null;
 
-		// WALLS AND FLOORS
+		// WALLS AND FLOORS: the wall objects come from the pool, which the controller finds at its
+		// real start (after this in a hosted game).
+		while (gc.poolsScene == null)
+		{
+			yield return null;
+		}
 		SpawnSpawners("Wall");
 		SpawnSpawners("Floor");
 		gc.tileInfo.SetupWallTiles(false, null);

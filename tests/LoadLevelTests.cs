@@ -18,6 +18,7 @@ public class LoadLevelTests
 		gc.sessionDataBig = gcObject.AddComponent<SessionDataBig>();
 		gc.tileInfo = gcObject.AddComponent<TileInfo>();
 		gc.spawnerMain = gcObject.AddComponent<SpawnerMain>();
+		gc.poolsScene = gcObject.AddComponent<PoolsScene>();
 		Engine.BuildingPrefab = false;
 		GameController.gameController = gc;
 		gc.levelType = "Normal";
