@@ -150,6 +150,7 @@ public partial class LoadLevel
 				placedDeportationCenter = true;
 			}
 		}
+		SetQuestChunks();
 		allChunksFilled = true;
 		LevelContainsMayor();
 		yield return null;
@@ -228,6 +229,7 @@ public partial class LoadLevel
 		{
 			RunPrefabSpawners();
 		}
+		SetupImportantObjects();
 		yield return null;
 		if (AstarPath.active != null)
 		{
@@ -1045,7 +1047,6 @@ public partial class LoadLevel
 		spawner.myPosY = 0f;
 		spawner.myScaleX = 1;
 		spawner.myScaleY = 1;
-		spawner.important = true;
 		return spawner;
 	}
 
@@ -1099,6 +1100,79 @@ public partial class LoadLevel
 				}
 			}
 			spawnersBasic.Remove(spawner);
+		}
+	}
+
+	/// <summary>
+	/// Up to the level's number of quests, chunks that hold an important agent or object give a
+	/// quest: giveQuest numbers them from 1 in a seeded order (their spawners then draw the quest
+	/// scenarios, and Quests takes its targets from them).
+	/// </summary>
+	private void SetQuestChunks()
+	{
+		List<Chunk> questChunks = new List<Chunk>();
+		for (int i = 0; i < levelChunks.Count; i++)
+		{
+			levelChunks[i].giveQuest = 0;
+			for (int j = 0; j < levelChunks[i].spawnerList.Count; j++)
+			{
+				SpawnerBasic spawner = levelChunks[i].spawnerList[j];
+				if (spawner.important && (spawner.spawnerType == "Agent" || spawner.spawnerType == "Object"))
+				{
+					questChunks.Add(levelChunks[i]);
+					break;
+				}
+			}
+		}
+		for (int i = 0; questChunks.Count > 0 && i < gc.quests.totalQuests; i++)
+		{
+			Chunk chunk = questChunks[Random.Range(0, questChunks.Count)];
+			chunk.giveQuest = i + 1;
+			questChunks.Remove(chunk);
+		}
+	}
+
+	/// <summary>
+	/// Each chunk's important objects and agents, which its quests are drawn from. An important
+	/// object stays important only if an agent from its chunk owns it.
+	/// </summary>
+	private void SetupImportantObjects()
+	{
+		gc.importantObjectList.Clear();
+		for (int c = 0; c < levelChunks.Count; c++)
+		{
+			Chunk chunk = levelChunks[c];
+			chunk.importantObjects.Clear();
+			for (int i = 0; i < gc.objectRealList.Count; i++)
+			{
+				ObjectReal objReal = gc.objectRealList[i];
+				if (objReal.startingChunk == chunk.chunkID && objReal.important)
+				{
+					bool foundSomeoneCounts = false;
+					for (int j = 0; j < gc.agentList.Count; j++)
+					{
+						if (gc.agentList[j].ownerID == objReal.owner && gc.agentList[j].startingChunk == objReal.startingChunk && gc.agentList[j].isPlayer == 0)
+						{
+							foundSomeoneCounts = true;
+						}
+					}
+					objReal.important = foundSomeoneCounts;
+					if (objReal.important)
+					{
+						gc.importantObjectList.Add(objReal);
+						chunk.importantObjects.Add(objReal);
+					}
+				}
+			}
+			for (int i = 0; i < gc.agentList.Count; i++)
+			{
+				Agent agent = gc.agentList[i];
+				if (agent.startingChunk == chunk.chunkID && agent.isPlayer == 0 && !agent.objectAgent && agent.important)
+				{
+					gc.importantObjectList.Add(agent);
+					chunk.importantObjects.Add(agent);
+				}
+			}
 		}
 	}
 

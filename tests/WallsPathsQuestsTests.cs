@@ -80,4 +80,38 @@ public class WallsPathsQuestsTests
 		Assert.NotNull(path);
 		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], player.tr.position) < 1f);
 	}
+
+	static SpawnerBasic Spawner(string name, string type, float x, float y, int scale, bool important)
+	{
+		SpawnerBasic spawner = new SpawnerBasic();
+		spawner.spawnerName = name;
+		spawner.spawnerType = type;
+		spawner.myPosX = x;
+		spawner.myPosY = y;
+		spawner.myScaleX = scale;
+		spawner.myScaleY = scale;
+		spawner.important = important;
+		return spawner;
+	}
+
+	[Fact]
+	public void ALevelWhoseChunksHoldImportantAgentsGetsItsQuests()
+	{
+		Level.Start();
+		GameController gc = Level.gc;
+		// The level's chunks, as a chunk file gives them: a floor and an important agent.
+		ChunkData data = new ChunkData();
+		data.chunkName = "QuestChunk";
+		data.description = "Generic";
+		data.functionType = "";
+		data.spawnerList.Add(Spawner("DirtyTiles", "Floor", 0f, 0f, 16, false));
+		data.spawnerList.Add(Spawner("Slumdweller", "Agent", 192f, 192f, 1, true));
+		gc.chunkLoadBasic.chunkListBasic.Add(data);
+		Level.Next();
+		Assert.Equal(Mathf.Min(gc.quests.totalQuests, gc.loadLevel.levelChunks.Count), gc.loadLevel.levelChunks.FindAll(c => c.giveQuest > 0).Count);
+		// Each quest but the last, which needs a giver (a shopkeeper, bartender ...) that no chunk holds.
+		Assert.Equal(gc.quests.totalQuests - 1, gc.quests.numQuests);
+		// The quests' targets are the quest chunks' important agents.
+		Assert.Equal(gc.quests.numQuests, gc.loadLevel.levelChunks.FindAll(c => c.quested && c.giveQuest > 0 && c.importantObjects.Exists(o => o is Agent && ((Agent)o).agentName == "Slumdweller")).Count);
+	}
 }
