@@ -65,6 +65,10 @@ public class WallsPathsQuestsTests
 		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], goal) < 0.1f);
 		Assert.All(path.vectorPath.GetRange(1, path.vectorPath.Count - 1), p => Assert.True(Node(p).Walkable));
 		Assert.Contains(path.vectorPath, p => Mathf.Abs(p.y - c.y) > 1.28f);
+		// A wall taken down opens its node again.
+		gc.tileInfo.DestroyWallTileAtPosition(c.x + 1.28f, c.y, false, null);
+		Engine.Run(5);
+		Assert.True(Node(new Vector2(c.x + 1.28f, c.y)).Walkable);
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the A* Pathfinding Project's AstarPath (the plug-in is not here): holds the graphs,
-// scans them from the colliders in the scene and updates them where walls change.
+// scans them from the colliders in the scene and updates them where walls change (queued to the next
+// Update, as the plug-in's graph updates are).
 using Pathfinding;
 using UnityEngine;
 
@@ -39,12 +40,24 @@ public class AstarPath : MonoBehaviour
 		}
 	}
 
-	// Rechecks walkability of the nodes inside the bounds against the colliders there now.
+	private readonly System.Collections.Generic.List<Bounds> queuedUpdates = new System.Collections.Generic.List<Bounds>();
+
+	// Queues a recheck of the nodes inside the bounds, as the plug-in does: it runs on the next Update,
+	// against the colliders there then (a wall reset just before it is switched off no longer blocks).
 	public void UpdateGraphs(Bounds bounds)
 	{
-		foreach (NavGraph graph in graphs)
+		queuedUpdates.Add(bounds);
+	}
+
+	private void Update()
+	{
+		for (int i = 0; i < queuedUpdates.Count; i++)
 		{
-			graph.UpdateArea(bounds);
+			foreach (NavGraph graph in graphs)
+			{
+				graph.UpdateArea(queuedUpdates[i]);
+			}
 		}
+		queuedUpdates.Clear();
 	}
 }
