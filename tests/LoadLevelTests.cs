@@ -18,6 +18,7 @@ public class LoadLevelTests
 		gc.sessionDataBig = gcObject.AddComponent<SessionDataBig>();
 		gc.tileInfo = gcObject.AddComponent<TileInfo>();
 		gc.spawnerMain = gcObject.AddComponent<SpawnerMain>();
+		gc.poolsScene = gcObject.AddComponent<PoolsScene>();
 		Engine.BuildingPrefab = false;
 		GameController.gameController = gc;
 		gc.levelType = "Normal";
@@ -27,6 +28,9 @@ public class LoadLevelTests
 		gc.sessionDataBig.userSetSeed = seed;
 		LoadLevel loadLevel = new GameObject("ScriptObject").AddComponent<LoadLevel>();
 		gc.loadLevel = loadLevel;
+		// The random lists sit on the script object, as in the scene (its Awake finds no live controller here).
+		gc.rnd = loadLevel.gameObject.AddComponent<RandomSelection>();
+		gc.rnd.gc = gc;
 		loadLevel.StartCoroutine(loadLevel.loadStuff2());
 		Engine.Run(10);
 		return loadLevel;
