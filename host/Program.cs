@@ -168,7 +168,7 @@ public static class Program
 		return Resolve(string.Join("/", parts.Take(parts.Length - 1)));
 	}
 
-	// "Component.field = value": true/false, numbers, text, @prefab (the object or its component of the field's type), %name (a blank
+	// "Component.field = value" (or an engine property): true/false, numbers, text, @prefab (the object or its component of the field's type), %name (a blank
 	// asset such as a sprite),
 	// several values for a list or array.
 	static void Set(GameObject go, string target, string[] values)
@@ -177,6 +177,8 @@ public static class Program
 		if (tf[0] == "GameObject") { typeof(GameObject).GetProperty(tf[1]).SetValue(go, Value(values[0], typeof(GameObject).GetProperty(tf[1]).PropertyType)); return; }
 		Component c = go.GetComponent(types[tf[0]]);
 		FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+		PropertyInfo pi = f == null ? c.GetType().GetProperty(tf[1]) : null;	// an engine property such as a renderer's sharedMaterial
+		if (pi != null) { pi.SetValue(c, Value(values[0], pi.PropertyType)); return; }
 		if (f == null) throw new FormatException("scene.txt: no field " + target);
 		Type ft = f.FieldType;
 		Type et = ft.IsArray ? ft.GetElementType() : (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null);
