@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The prefabs the running game spawns hold what its code fetches from them. The stand-in sends no
+/// trigger messages: where a player's trigger would pick the object to use, the test points the
+/// interaction helper at it (as UpdateInteractionHelper does with the closest one) and calls the
+/// Interact that pressing the key makes.
+/// </summary>
+public class PrefabTests
+{
+	static readonly List<string> faults = new List<string>();
+
+	static PrefabTests()
+	{
+		Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error) faults.Add(text); };
+	}
+
+	static Agent Start()
+	{
+		Agent player = Level.Start();
+		Level.Seconds(0.5f);
+		faults.Clear();
+		return player;
+	}
+
+	static void Use(Agent player, ObjectReal o)
+	{
+		player.interactionHelper.interactionObject = o.objectSprite.gameObject;
+		o.Interact(player);
+		player.interactionHelper.AfterInteract(o);
+		Engine.Run(2);
+	}
+
+	// Placed only while a level loads: these read the chunk they stand in when they start
+	// (startingChunkReal) or wait in Awake for the early load before they have their helpers;
+	// a train takes the light that only an indoor floor gives (SpawnerMain.SetLightingLater).
+	static readonly string[] levelObjects = { "Elevator", "Sign", "BridgeObject", "LaserEmitter", "Laser", "FlameGrate", "SwitchFloor", "Train" };
+
+	[Fact]
+	public void EveryObjectItemAndAgentTheGameNamesSpawnsWithoutAFault()
+	{
+		Agent player = Start();
+		GameController gc = Level.gc;
+		Vector2 at = player.tr.position;
+		foreach (string name in gc.gameResources.objectPrefabDic.Keys.Except(levelObjects))
+		{
+			Assert.Equal(name, gc.spawnerMain.spawnObjectReal(at + new Vector2(1.28f, 0f), null, name).objectName);
+			Engine.Run(3);
+		}
+		foreach (string name in gc.gameResources.itemDic.Keys)
+		{
+			Item item = gc.spawnerMain.SpawnItem(at + new Vector2(0f, 1.28f), name);
+			Engine.Run(2);
+			Assert.Equal(name, item.itemName);
+		}
+		foreach (string name in "Cop Guard Hobo Alien Assassin Athlete Bartender Bouncer Businessman ButlerBot Cannibal Clerk Comedian Cop2 CopBot Courier Demolitionist Doctor DrugDealer Firefighter Gangbanger GangbangerB Ghost Gorilla Guard2 Hacker Mafia Mayor MechPilot Musician OfficeDrone ResistanceLeader Robot Scientist ShapeShifter Shopkeeper Slave Slavemaster Soldier Thief UpperCruster Vampire Werewolf WerewolfB Worker Wrestler Zombie".Split(' '))
+			Level.Spawn(name, new Vector2(-1.28f, 0f));
+		Assert.Empty(faults);
+	}
+
+	[Fact]
+	public void ADroppedItemLiesOnTheFloorAndIsPickedUpAgain()
+	{
+		Agent player = Start();
+		InvItem fud = player.inventory.AddItem("Fud", 3);
+		player.mainGUI.ShowInventory();
+		player.mainGUI.invInterface.ShowItemButtons(fud);
+		int drop = player.mainGUI.invInterface.ItemButtonList.FindIndex(b => b.buttonName == "Drop");
+		player.mainGUI.invInterface.PressedItemButton(drop + 1);
+		player.mainGUI.HideInventory();
+		Level.Seconds(1f);
+		Assert.False(player.inventory.HasItem("Fud"));
+		Item onFloor = Level.gc.itemList.Single(i => i.itemName == "Fud");
+		Assert.True(onFloor.gameObject.activeInHierarchy);
+		Assert.True(Vector2.Distance(onFloor.tr.position, player.tr.position) < 1.5f);
+		Assert.Equal(3, onFloor.invItem.invItemCount);
+
+		player.interactionHelper.interactionObject = onFloor.objectSprite.gameObject;
+		onFloor.Interact(player);
+		Engine.Run(5);
+		Assert.Equal(3, player.inventory.FindItem("Fud").invItemCount);
+		Assert.DoesNotContain(Level.gc.itemList, i => i.itemName == "Fud" && i.gameObject.activeInHierarchy);
+		Assert.Empty(faults);
+	}
+
+	[Fact]
+	public void AChestAnATMAndAPawnShopOpenTheirMenus()
+	{
+		Agent player = Start();
+		Vector2 at = (Vector2)player.tr.position + new Vector2(0.64f, 0f);
+		ObjectReal chest = Level.gc.spawnerMain.spawnObjectReal(at, null, "ChestBasic");
+		Engine.Run(3);
+		// An empty chest does not open. The level fills its chests while it loads; filled later, the
+		// chest's database (no agent) faults in the slot animation (InvDatabase.EquipItemAnim).
+		chest.objectInvDatabase.AddItem("Fud", 1);
+		Engine.Run(2);
+		faults.Clear();
+		Use(player, chest);
+		Assert.True(player.worldSpaceGUI.openedChest);
+		Assert.True(player.mainGUI.openedInventory);
+		chest.StopInteraction();
+		Engine.Run(3);
+
+		ObjectReal atm = Level.gc.spawnerMain.spawnObjectReal(at, null, "ATMMachine");
+		Engine.Run(3);
+		Use(player, atm);
+		Assert.Contains("StoreItem", player.worldSpaceGUI.ObjectButtonList.Select(b => b.buttonName));
+		atm.PressedButton("StoreItem");
+		Engine.Run(2);
+		Assert.True(player.worldSpaceGUI.openedUseOn);
+		Assert.Equal("StoreItem", player.mainGUI.invInterface.useOnType);
+		atm.StopInteraction();
+		Engine.Run(3);
+
+		ObjectReal pawnShop = Level.gc.spawnerMain.spawnObjectReal(at, null, "PawnShopMachine");
+		Engine.Run(3);
+		Use(player, pawnShop);
+		Assert.True(player.worldSpaceGUI.openedUseOn);
+		Assert.Equal("SellItem", player.mainGUI.invInterface.useOnType);
+		Assert.Empty(faults);
+	}
+
+	// What it hits comes by trigger messages, which the stand-in does not send yet.
+	[Fact]
+	public void AnExplosionGoesOffAndIsGoneAfterItsTwoSeconds()
+	{
+		Agent player = Start();
+		Explosion explosion = Level.gc.spawnerMain.SpawnExplosion(player, (Vector2)player.tr.position + new Vector2(1.92f, 0f), "Normal");
+		Engine.Run(2);
+		Assert.True(explosion.gameObject.activeInHierarchy);
+		Level.Seconds(2.5f);
+		Assert.True(explosion == null || !explosion.gameObject.activeInHierarchy);
+		Assert.Empty(faults);
+	}
+}
