@@ -56,7 +56,8 @@ public class PrefabTests
 			Engine.Run(2);
 			Assert.Equal(name, item.itemName);
 		}
-		foreach (string name in "Cop Guard Hobo Alien Assassin Athlete Bartender Bouncer Businessman ButlerBot Cannibal Clerk Comedian Cop2 CopBot Courier Demolitionist Doctor DrugDealer Firefighter Gangbanger GangbangerB Ghost Gorilla Guard2 Hacker Mafia Mayor MechPilot Musician OfficeDrone ResistanceLeader Robot Scientist ShapeShifter Shopkeeper Slave Slavemaster Soldier Thief UpperCruster Vampire Werewolf WerewolfB Worker Wrestler Zombie".Split(' '))
+		// The agent types Agent.SetupAgentStats sets up.
+		foreach (string name in "Cop Guard Hobo Hologram Custom Alien Assassin Athlete Bartender Bouncer Businessman ButlerBot Cannibal Clerk Comedian Cop2 CopBot Courier Demolitionist Doctor DrugDealer Firefighter Gangbanger GangbangerB Ghost Gorilla Guard2 Hacker Mafia Mayor MechPilot MechFilled MechEmpty Musician ObjectAgent OfficeDrone ResistanceLeader Robot RobotPlayer Scientist ShapeShifter Shopkeeper Slave Slavemaster Soldier Thief UpperCruster Vampire Werewolf WerewolfB Worker Wrestler Zombie".Split(' '))
 			Level.Spawn(name, new Vector2(-1.28f, 0f));
 		Assert.Empty(faults);
 	}
