@@ -188,6 +188,8 @@ public partial class LoadLevel
 		Debug.Log("SetupMore2");
 		// The random lists (items, agents, hair, ...) the spawners draw from; agents wait for them.
 		gc.rnd.LoadRandomness();
+		// The music tracks, and the level's own track a moment later (AudioHandler.MusicLoad).
+		gc.audioHandler.MusicLoad();
 		SpawnSpawners("Object");
 		SpawnSpawners("Item");
 		SpawnSpawners("Light");

@@ -136,4 +136,13 @@ public class PrefabTests
 		Assert.True(explosion == null || !explosion.gameObject.activeInHierarchy);
 		Assert.Empty(faults);
 	}
+
+	// The level's music track (the ending's speech track comes from the same list).
+	[Fact]
+	public void TheHomeBasePlaysItsTrack()
+	{
+		Start();
+		Assert.Same(Level.gc.sessionDataBig.musicTrackDic["Home_Base_v2"], Level.gc.musicPlayer.clip);
+		Assert.True(Level.gc.sessionDataBig.musicTrackDic.ContainsKey("SpeechMain"));
+	}
 }
