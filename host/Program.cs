@@ -168,7 +168,7 @@ public static class Program
 		return Resolve(string.Join("/", parts.Take(parts.Length - 1)));
 	}
 
-	// "Component.field = value": true/false, numbers, text, @prefab (the object or its component of the field's type), %name (a blank
+	// "Component.field = value" (a field, or a property of the engine's components): true/false, numbers, x,y, text, @prefab (the object or its component of the field's type), %name (a blank
 	// asset such as a sprite),
 	// several values for a list or array.
 	static void Set(GameObject go, string target, string[] values)
@@ -177,6 +177,8 @@ public static class Program
 		if (tf[0] == "GameObject") { typeof(GameObject).GetProperty(tf[1]).SetValue(go, Value(values[0], typeof(GameObject).GetProperty(tf[1]).PropertyType)); return; }
 		Component c = go.GetComponent(types[tf[0]]);
 		FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+		PropertyInfo p = f == null ? c.GetType().GetProperty(tf[1]) : null;	// the engine's components keep their values in properties
+		if (p != null) { p.SetValue(c, Value(values[0], p.PropertyType)); return; }
 		if (f == null) throw new FormatException("scene.txt: no field " + target);
 		Type ft = f.FieldType;
 		Type et = ft.IsArray ? ft.GetElementType() : (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null);
@@ -212,6 +214,7 @@ public static class Program
 			return asset;
 		}
 		if (t == typeof(string)) return v.Trim('"');
+		if (t == typeof(Vector2)) { float[] xy = v.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray(); return new Vector2(xy[0], xy[1]); }
 		if (t.IsEnum) return Enum.Parse(t, v);
 		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
 	}

@@ -33,6 +33,28 @@ public static class Level
 		return gc.playerAgent;
 	}
 
+	// Level 1 with the controls free, from the start. The level's title that frees them has no caller yet and the end
+	// of its animation sends no event yet (issues 25, 21): the test sends QuestNotification.AnimationCompleted for the
+	// title and for the notice after it, as Next does Fader.FadedOut.
+	public static Agent Playable()
+	{
+		Start();
+		Agent player = Next();
+		gc.mainGUI.questNotification.AnimationCompleted();
+		gc.mainGUI.questNotification.AnimationCompleted();
+		Engine.Run(2);
+		return player;
+	}
+
+	// A key held for the given time (Rewired's keyboard player), then let go.
+	public static void Hold(string action, float s)
+	{
+		Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
+		Seconds(s);
+		Rewired.ReInput.players.GetPlayer(0).SetButton(action, false);
+		Engine.Run(1);
+	}
+
 	public static void Seconds(float s)
 	{
 		Engine.Run((int)(s / Engine.FrameTime) + 1);

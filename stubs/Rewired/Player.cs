@@ -24,18 +24,18 @@ namespace Rewired
 			controllers = new ControllerHelper(this);
 		}
 
-		// Set by the host or a test: presses or releases the named action this frame.
+		// Set by the host or a test between frames: presses or releases the named action from the next frame on.
 		public void SetButton(string actionName, bool pressed)
 		{
 			bool was = GetButton(actionName);
 			buttons[actionName] = pressed;
 			if (pressed && !was)
 			{
-				pressedFrame[actionName] = Time.frameCount;
+				pressedFrame[actionName] = Time.frameCount + 1;
 			}
 			else if (!pressed && was)
 			{
-				releasedFrame[actionName] = Time.frameCount;
+				releasedFrame[actionName] = Time.frameCount + 1;
 			}
 		}
 

@@ -1,5 +1,6 @@
 // Stand-in for the engine's player loop (the engine is not here): the registry of live objects, the life
-// cycle of behaviours, coroutines, Invoke, Destroy at the end of the frame and scene loading.
+// cycle of behaviours, coroutines, Invoke, the physics step after FixedUpdate, Destroy at the end of the frame
+// and scene loading.
 // The host drives it: Engine.Step() runs one frame; Engine.SceneBuilder builds a scene by name when
 // SceneManager loads one; Engine.BuildScene wakes what it builds in ExecutionOrder; Engine.CreatePrefab
 // makes objects that only Instantiate brings to life; Engine.Reset clears everything (tests).
@@ -81,7 +82,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate, end of frame, destroys, scene load.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate and the physics step, Update, coroutines and Invoke, LateUpdate, end of frame, destroys, scene load.</summary>
 		public static void Step()
 		{
 			Time.BeginFrame(FrameTime);
@@ -96,6 +97,7 @@ namespace UnityEngine
 				Time.s_InFixed = true;
 				Time.s_FixedTime += Time.fixedDeltaTime;
 				RunPhase(0);
+				Physics2D.Simulate(Time.fixedDeltaTime);
 				Time.s_InFixed = false;
 				RunCoroutines(Phase.Fixed);
 			}

@@ -1,6 +1,9 @@
 // Stand-in for the engine's 2D physics (the engine is not here): colliders and rigidbodies keep what is set
-// on them; nothing is simulated. Physics2D's queries answer from the enabled colliders of active objects
-// (boxes and circles, by their transforms), or find nothing.
+// on them. Physics2D's queries answer from the enabled colliders of active objects (boxes and circles, by
+// their transforms), or find nothing. Engine.Step runs the plainest step after FixedUpdate (Physics2D.Simulate):
+// dynamic bodies move by their velocity, slowed by drag (no gravity: the code uses none); kinematic ones
+// move only by MovePosition; a moving body's solid colliders stop or slide at other solid colliders; trigger
+// and collision messages go to both sides.
 using System;
 using System.Collections.Generic;
 
@@ -37,8 +40,13 @@ namespace UnityEngine
 
 	public sealed class Rigidbody2D : Component
 	{
-		Vector2 m_Velocity;
-		bool m_Awake = true;
+		internal static readonly List<Rigidbody2D> s_All = new List<Rigidbody2D>();
+
+		public Rigidbody2D() { s_All.Add(this); }
+
+		internal Vector2 m_Velocity;
+		internal bool m_Awake = true;
+		[NonSerialized] internal float m_StillTime;
 
 		public float mass { get; set; } = 1f;
 		public float drag { get; set; }
@@ -65,7 +73,7 @@ namespace UnityEngine
 			set { transform.rotation = Quaternion.Euler(0f, 0f, value); }
 		}
 
-		// no simulation step: a move is applied at once
+		// applied at once (the step moves no kinematic body by itself)
 		public void MovePosition(Vector2 position) { this.position = position; }
 		public void MoveRotation(float angle) { rotation = angle; }
 
@@ -93,6 +101,11 @@ namespace UnityEngine
 		internal static readonly List<Collider2D> s_All = new List<Collider2D>();
 
 		public Collider2D() { s_All.Add(this); }
+
+		// the simulation's record of the last step: live, bounds, body
+		[NonSerialized] internal bool m_InStep, m_Moved;
+		[NonSerialized] internal Vector2 m_Min, m_Max;
+		[NonSerialized] internal Rigidbody2D m_Body, m_Rigidbody;
 
 		public bool isTrigger { get; set; }
 		public Vector2 offset { get; set; }
@@ -360,6 +373,214 @@ namespace UnityEngine
 		{
 			if (c.OverlapPoint(point)) return true;
 			return (c.ClosestPoint(point) - point).sqrMagnitude <= radius * radius;
+		}
+
+		// ---- the simulation step ----
+
+		sealed class Contact
+		{
+			public Collider2D a, b;
+			public bool trigger, found, fresh;
+		}
+
+		static readonly Dictionary<long, Contact> s_Contacts = new Dictionary<long, Contact>();
+		static readonly List<Contact> s_Entered = new List<Contact>();
+		static readonly List<Collider2D> s_Step = new List<Collider2D>();
+
+		// Engine.Step's fixed step, after FixedUpdate: bodies move, then the contacts are found and told.
+		internal static void Simulate(float dt)
+		{
+			foreach (Contact k in s_Contacts.Values) k.found = false;
+			Rigidbody2D.s_All.RemoveAll(b => b.m_Destroyed);
+			foreach (Rigidbody2D rb in Rigidbody2D.s_All.ToArray())
+			{
+				if (rb.m_Destroyed || !rb.simulated || !rb.m_GameObject.activeInHierarchy) continue;
+				if (rb.bodyType == RigidbodyType2D.Dynamic && rb.m_Velocity != Vector2.zero)
+				{
+					rb.m_Velocity *= 1f / (1f + dt * rb.drag);
+					Move(rb, rb.m_Velocity * dt);
+				}
+				// a body that keeps (nearly) still for half a second sleeps, as the engine's do
+				if (rb.m_Velocity.sqrMagnitude >= 1E-4f) rb.m_StillTime = 0f;
+				else if (rb.m_Awake && (rb.m_StillTime += dt) > 0.5f) rb.Sleep();
+			}
+			Gather();
+			Detect();
+		}
+
+		// The live colliders and their bounds; those that moved or came in since the last step wake their body.
+		static void Gather()
+		{
+			s_Step.Clear();
+			List<Collider2D> all = Collider2D.s_All;
+			all.RemoveAll(c => c.m_Destroyed);
+			foreach (Collider2D c in all)
+			{
+				bool was = c.m_InStep;
+				c.m_InStep = false;
+				if (!c.Live) continue;
+				Bounds b = c.bounds;
+				Vector2 min = b.min, max = b.max;
+				c.m_Moved = !was || min != c.m_Min || max != c.m_Max;
+				if (c.m_Moved) c.m_Rigidbody = c.attachedRigidbody;
+				Rigidbody2D rb = c.m_Rigidbody;
+				if (rb != null && (rb.m_Destroyed || !rb.simulated)) continue;
+				c.m_Body = rb != null && rb.bodyType != RigidbodyType2D.Static ? rb : null;
+				c.m_Min = min;
+				c.m_Max = max;
+				c.m_InStep = true;
+				if (c.m_Moved && c.m_Body != null) c.m_Body.m_Awake = true;
+				s_Step.Add(c);
+			}
+		}
+
+		static bool BoxesMeet(Collider2D a, Collider2D b, float skin)
+		{
+			return a.m_Min.x <= b.m_Max.x + skin && a.m_Max.x + skin >= b.m_Min.x && a.m_Min.y <= b.m_Max.y + skin && a.m_Max.y + skin >= b.m_Min.y;
+		}
+
+		// Colliders meet when one side has a body, they are not of the same body and no rule sets them apart.
+		static bool CanMeet(Collider2D a, Collider2D b)
+		{
+			return (a.m_Body != null || b.m_Body != null) && a.m_Body != b.m_Body && !s_Ignored.Contains(Pair(a, b));
+		}
+
+		static void Detect()
+		{
+			for (int i = 0; i < s_Step.Count; i++)
+			{
+				Collider2D c = s_Step[i];
+				if (!c.m_Moved) continue;
+				for (int j = 0; j < s_Step.Count; j++)
+				{
+					Collider2D o = s_Step[j];
+					if (o == c || (o.m_Moved && j < i) || !(c.isTrigger || o.isTrigger) || !BoxesMeet(c, o, 0f) || !CanMeet(c, o) || (!(c is BoxCollider2D && o is BoxCollider2D) && !Overlaps(c, o))) continue;
+					long key = Pair(c, o);
+					Contact k;
+					if (!s_Contacts.TryGetValue(key, out k))
+					{
+						k = new Contact { a = c, b = o, trigger = true, fresh = true };
+						s_Contacts[key] = k;
+						s_Entered.Add(k);
+					}
+					k.found = true;
+				}
+			}
+			List<Contact> stay = new List<Contact>(), left = new List<Contact>();
+			foreach (KeyValuePair<long, Contact> kv in s_Contacts)
+			{
+				Contact k = kv.Value;
+				bool live = k.a.m_InStep && k.b.m_InStep;
+				bool still = k.trigger ? live && (k.found || !(k.a.m_Moved || k.b.m_Moved)) : live && (k.found || BoxesMeet(k.a, k.b, 0.02f));
+				if (!still) left.Add(k);
+				else if (k.trigger && !k.fresh && ((k.a.m_Body != null && k.a.m_Body.m_Awake) || (k.b.m_Body != null && k.b.m_Body.m_Awake))) stay.Add(k);
+			}
+			foreach (Contact k in left) s_Contacts.Remove(Pair(k.a, k.b));
+			List<Contact> entered = new List<Contact>(s_Entered);
+			s_Entered.Clear();
+			foreach (Contact k in entered) { k.fresh = false; Tell(k, k.trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D"); }
+			foreach (Contact k in stay) Tell(k, "OnTriggerStay2D");
+			foreach (Contact k in left) Tell(k, k.trigger ? "OnTriggerExit2D" : "OnCollisionExit2D");
+		}
+
+		// The message goes to the scripts of each collider's object, and of its body's object where that differs.
+		static void Tell(Contact k, string message)
+		{
+			Tell(k.a, k.b, message, k.trigger);
+			Tell(k.b, k.a, message, k.trigger);
+		}
+
+		static void Tell(Collider2D self, Collider2D other, string message, bool trigger)
+		{
+			if (self.m_Destroyed || (object)self.m_GameObject == null || self.m_GameObject.m_Destroyed) return;
+			object arg = trigger ? (object)other : new Collision2D { collider = other, otherCollider = self, relativeVelocity = Velocity(other) - Velocity(self) };
+			Rigidbody2D rb = self.m_Body;
+			GameObject[] targets = rb != null && rb.m_GameObject != self.m_GameObject ? new[] { self.m_GameObject, rb.m_GameObject } : new[] { self.m_GameObject };
+			foreach (GameObject go in targets)
+				foreach (Component c in go.m_Components.ToArray())
+					if (c is MonoBehaviour && !c.m_Destroyed && Handles(c.GetType(), message)) Engine.CallMessage(c, message, arg);
+		}
+
+		static readonly Dictionary<Type, HashSet<string>> s_Handlers = new Dictionary<Type, HashSet<string>>();
+		static readonly string[] s_Messages = { "OnTriggerEnter2D", "OnTriggerStay2D", "OnTriggerExit2D", "OnCollisionEnter2D", "OnCollisionExit2D" };
+
+		// whether scripts of the type have the message (looked up once per type)
+		static bool Handles(Type t, string message)
+		{
+			HashSet<string> h;
+			if (!s_Handlers.TryGetValue(t, out h))
+			{
+				h = new HashSet<string>();
+				foreach (string m in s_Messages)
+					if (Engine.FindMethod(t, m, 1) != null || Engine.FindMethod(t, m, 0) != null) h.Add(m);
+				s_Handlers[t] = h;
+			}
+			return h.Count > 0 && h.Contains(message);
+		}
+
+		static Vector2 Velocity(Collider2D c) { return c.m_Body != null ? c.m_Body.m_Velocity : Vector2.zero; }
+
+		// A dynamic body's move: along x, then along y, each stopped at the first solid collider it would pass
+		// into (those it already overlaps don't hold it: a body set down inside another gets out).
+		static void Move(Rigidbody2D rb, Vector2 delta)
+		{
+			Transform t = rb.transform;
+			List<Collider2D> own = new List<Collider2D>();
+			foreach (Collider2D c in rb.GetComponentsInChildren<Collider2D>())
+				if (!c.isTrigger && c.Live && c.attachedRigidbody == rb) own.Add(c);
+			List<Collider2D> near = new List<Collider2D>();
+			if (own.Count > 0)
+			{
+				Vector2 min = own[0].bounds.min, max = own[0].bounds.max;
+				foreach (Collider2D c in own) { min = Vector2.Min(min, c.bounds.min); max = Vector2.Max(max, c.bounds.max); }
+				float reach = Math.Abs(delta.x) + Math.Abs(delta.y);
+				foreach (Collider2D c in s_Step)
+				{
+					if (c.isTrigger || c.m_Body == rb || c.m_Min.x > max.x + reach || c.m_Max.x < min.x - reach || c.m_Min.y > max.y + reach || c.m_Max.y < min.y - reach) continue;
+					if (!c.Live || c.transform.IsChildOf(t) || Blocker(own, c) != null) continue;
+					near.Add(c);
+				}
+			}
+			if (near.Count == 0) { t.position += (Vector3)delta; return; }
+			Slide(rb, own, near, new Vector2(delta.x, 0f));
+			Slide(rb, own, near, new Vector2(0f, delta.y));
+		}
+
+		static void Slide(Rigidbody2D rb, List<Collider2D> own, List<Collider2D> near, Vector2 d)
+		{
+			if (d == Vector2.zero) return;
+			Transform t = rb.transform;
+			Vector3 start = t.position;
+			t.position = start + (Vector3)d;
+			Collider2D hit = null, mine = null;
+			foreach (Collider2D o in near)
+				if ((mine = Blocker(own, o)) != null) { hit = o; break; }
+			if (hit == null) return;
+			float lo = 0f, hi = 1f;
+			for (int i = 0; i < 8; i++)
+			{
+				float mid = (lo + hi) / 2f;
+				t.position = start + (Vector3)(d * mid);
+				if (Blocker(own, hit) == null) lo = mid; else hi = mid;
+			}
+			t.position = start + (Vector3)(d * lo);
+			if (d.x != 0f) rb.m_Velocity.x = 0f; else rb.m_Velocity.y = 0f;
+			Contact k;
+			if (!s_Contacts.TryGetValue(Pair(mine, hit), out k))
+			{
+				k = new Contact { a = mine, b = hit, fresh = true };
+				s_Contacts[Pair(mine, hit)] = k;
+				s_Entered.Add(k);
+			}
+			k.found = true;
+		}
+
+		// the body's own collider that overlaps o, or null
+		static Collider2D Blocker(List<Collider2D> own, Collider2D o)
+		{
+			foreach (Collider2D c in own)
+				if (!s_Ignored.Contains(Pair(c, o)) && Overlaps(c, o)) return c;
+			return null;
 		}
 
 		// ---- raycasts ----
