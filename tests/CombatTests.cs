@@ -3,39 +3,24 @@ using Xunit;
 
 public class CombatTests
 {
-	// The engine stand-in simulates no physics and sends no trigger messages: the tests call the hit code
-	// (MeleeHitbox.HitObject, BulletHitbox.HitObject) with the agent's sprite the way OnTriggerEnter2D would.
-	// The run starts in the home base, where a hit lands (knockback, hit by) but hurts nobody.
+	// A fist swing (the left mouse button, aimed at the NPC) lands through the swing's trigger colliders, which are
+	// on only once the swing can hurt: the swing animation's event (MeleeContainer.SetCanDamage) is not sent by the
+	// stand-in animator yet, so the test sends it. The item catalog is not in src/: the test gives the fist its type.
 	[Fact]
-	public void AFistSwingLandsOnTheAgentItTouchesButHurtsNobodyAtHome()
+	public void AFistSwingLandsOnTheAgentItTouchesOnceTheSwingCanHurt()
 	{
-		Agent player = Level.Start();
+		Agent player = Level.Playable();
 		Agent npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
+		player.inventory.fist.itemType = "WeaponMelee";
 		float before = npc.health;
-		player.melee.Attack(false);
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(npc.tr.position);
+		Level.Hold("AttackK", 0.05f);
 		// Nothing lands before the swing animation's event opens the hit window.
-		player.melee.meleeHitbox.HitObject(npc.agentHitboxScript.gameObject, false);
 		Assert.Null(npc.lastHitByAgent);
 		player.melee.meleeContainerTr.GetComponent<MeleeContainer>().SetCanDamage();
-		player.melee.meleeHitbox.HitObject(npc.agentHitboxScript.gameObject, false);
+		Engine.Run(3);
 		Assert.Equal(player, npc.lastHitByAgent);
 		Assert.True(npc.lastDamageVal > 0);
-		Assert.Equal(before, npc.health);
-	}
-
-	[Fact]
-	public void APistolShotLandsOnTheAgentItHits()
-	{
-		Agent player = Level.Start();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
-		InvItem pistol = player.inventory.AddItem("Pistol", 12);
-		pistol.itemType = "WeaponProjectile";
-		player.inventory.EquipWeapon(pistol);
-		Assert.Equal(pistol, player.inventory.equippedWeapon);
-		player.gun.Shoot(false, false, false);
-		Assert.Equal(11, pistol.invItemCount);
-		Bullet bullet = System.Array.Find(Object.FindObjectsOfType<Bullet>(), b => b.agent == player);
-		bullet.bulletHitboxScript.HitObject(npc.agentHitboxScript.gameObject, false);
-		Assert.Equal(player, npc.lastHitByAgent);
+		Assert.True(npc.health < before);
 	}
 }

@@ -67,18 +67,14 @@ public class InventoryTests
 	}
 
 	// A shopkeeper offers its stock through the "BuyItem" button and sells from the shop slot an item shows
-	// in. The stand-in sends no trigger messages: the player's interaction helper is pointed at the
-	// shopkeeper as its trigger and UpdateInteractionHelper would. Prices are the catalog's: the test sets one.
+	// in. E beside the shopkeeper opens its interaction. Prices are the catalog's: the test sets one.
 	[Fact]
 	public void BuyingFromAShopkeeperTakesThePriceAndGivesTheItem()
 	{
-		Agent player = Level.Start();
+		Agent player = Level.Playable();
 		Agent shopkeeper = Level.Spawn("Shopkeeper", new Vector2(0.64f, 0f));
 		InvItem money = player.inventory.AddItem("Money", 500);
-		player.interactionHelper.interactionObject = shopkeeper.agentHitboxScript.gameObject;
-		shopkeeper.Interact(player);
-		player.interactionHelper.AfterInteract(shopkeeper);
-		Engine.Run(2);
+		Level.Hold("InteractK", 0.1f);
 		Assert.Equal("BuyItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
 		shopkeeper.PressedButton("BuyItem");
 		Engine.Run(2);
