@@ -553,15 +553,13 @@ namespace UnityEngine
 			Vector3 start = t.position;
 			t.position = start + (Vector3)d;
 			Collider2D hit = null, mine = null;
-			foreach (Collider2D o in near)
-				if ((mine = Blocker(own, o)) != null) { hit = o; break; }
-			if (hit == null) return;
+			if (!Blocked(own, near, ref mine, ref hit)) return;
 			float lo = 0f, hi = 1f;
 			for (int i = 0; i < 8; i++)
 			{
 				float mid = (lo + hi) / 2f;
 				t.position = start + (Vector3)(d * mid);
-				if (Blocker(own, hit) == null) lo = mid; else hi = mid;
+				if (Blocked(own, near, ref mine, ref hit)) hi = mid; else lo = mid;
 			}
 			t.position = start + (Vector3)(d * lo);
 			if (d.x != 0f) rb.m_Velocity.x = 0f; else rb.m_Velocity.y = 0f;
@@ -573,6 +571,17 @@ namespace UnityEngine
 				s_Entered.Add(k);
 			}
 			k.found = true;
+		}
+
+		// whether one of the body's colliders overlaps one near it (which: mine, hit)
+		static bool Blocked(List<Collider2D> own, List<Collider2D> near, ref Collider2D mine, ref Collider2D hit)
+		{
+			foreach (Collider2D o in near)
+			{
+				Collider2D c = Blocker(own, o);
+				if (c != null) { mine = c; hit = o; return true; }
+			}
+			return false;
 		}
 
 		// the body's own collider that overlaps o, or null
