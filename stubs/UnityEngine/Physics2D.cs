@@ -413,7 +413,7 @@ namespace UnityEngine
 		{
 			s_Step.Clear();
 			List<Collider2D> all = Collider2D.s_All;
-			all.RemoveAll(c => c.m_Destroyed);
+			all.RemoveAll(c => { if (c.m_Destroyed) c.m_InStep = false; return c.m_Destroyed; });
 			foreach (Collider2D c in all)
 			{
 				bool was = c.m_InStep;
