@@ -301,6 +301,9 @@ namespace UnityEngine
 			else Deactivate(b);
 		}
 
+		// counts the changes of an object's activity (the physics step draws its lists again)
+		internal static int s_Activations;
+
 		// Brings the life cycle of go and its children in line with activeInHierarchy.
 		internal static void UpdateActivation(GameObject go)
 		{
@@ -309,6 +312,7 @@ namespace UnityEngine
 			if (now != go.m_WasActiveInHierarchy)
 			{
 				go.m_WasActiveInHierarchy = now;
+				s_Activations++;
 				foreach (Component c in go.m_Components.ToArray())
 				{
 					Behaviour b = c as Behaviour;

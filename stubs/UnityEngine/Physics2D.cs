@@ -42,7 +42,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<Rigidbody2D> s_All = new List<Rigidbody2D>();
 
-		public Rigidbody2D() { s_All.Add(this); }
+		public Rigidbody2D() { s_All.Add(this); Physics2D.s_Made = true; }
 
 		internal Vector2 m_Velocity;
 		internal bool m_Awake = true;
@@ -100,7 +100,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<Collider2D> s_All = new List<Collider2D>();
 
-		public Collider2D() { s_All.Add(this); }
+		public Collider2D() { s_All.Add(this); Physics2D.s_Made = true; }
 
 		// the simulation's record of the last step: live, bounds, body
 		[NonSerialized] internal bool m_InStep, m_Moved;
@@ -387,12 +387,35 @@ namespace UnityEngine
 		static readonly List<Contact> s_Entered = new List<Contact>();
 		static readonly List<Collider2D> s_Step = new List<Collider2D>();
 
+		static readonly List<Rigidbody2D> s_Bodies = new List<Rigidbody2D>();
+		static readonly List<Collider2D> s_Active = new List<Collider2D>();
+		internal static bool s_Made;	// a body or collider was made since the lists were drawn
+		static int s_Activations = -1;
+
+		// The bodies and colliders on active objects (the pools' inactive copies are many), drawn again when one
+		// is made or an object's activity changes.
+		static void DrawLists()
+		{
+			if (!s_Made && s_Activations == Engine.s_Activations) return;
+			s_Made = false;
+			s_Activations = Engine.s_Activations;
+			Rigidbody2D.s_All.RemoveAll(b => b.m_Destroyed);
+			s_Bodies.Clear();
+			foreach (Rigidbody2D rb in Rigidbody2D.s_All)
+				if ((object)rb.m_GameObject != null && rb.m_GameObject.m_WasActiveInHierarchy) s_Bodies.Add(rb);
+			Collider2D.s_All.RemoveAll(c => { if (c.m_Destroyed) c.m_InStep = false; return c.m_Destroyed; });
+			s_Active.Clear();
+			foreach (Collider2D c in Collider2D.s_All)
+				if ((object)c.m_GameObject != null && c.m_GameObject.m_WasActiveInHierarchy) s_Active.Add(c);
+				else c.m_InStep = false;
+		}
+
 		// Engine.Step's fixed step, after FixedUpdate: bodies move, then the contacts are found and told.
 		internal static void Simulate(float dt)
 		{
 			foreach (Contact k in s_Contacts.Values) k.found = false;
-			Rigidbody2D.s_All.RemoveAll(b => b.m_Destroyed);
-			foreach (Rigidbody2D rb in Rigidbody2D.s_All.ToArray())
+			DrawLists();
+			foreach (Rigidbody2D rb in s_Bodies)
 			{
 				if (rb.m_Destroyed || !rb.simulated || !rb.m_GameObject.activeInHierarchy) continue;
 				if (rb.bodyType == RigidbodyType2D.Dynamic && rb.m_Velocity != Vector2.zero)
@@ -412,9 +435,7 @@ namespace UnityEngine
 		static void Gather()
 		{
 			s_Step.Clear();
-			List<Collider2D> all = Collider2D.s_All;
-			all.RemoveAll(c => { if (c.m_Destroyed) c.m_InStep = false; return c.m_Destroyed; });
-			foreach (Collider2D c in all)
+			foreach (Collider2D c in s_Active)
 			{
 				bool was = c.m_InStep;
 				c.m_InStep = false;
