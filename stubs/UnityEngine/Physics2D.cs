@@ -491,7 +491,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<long, Contact> kv in s_Contacts)
 			{
 				Contact k = kv.Value;
-				bool live = k.a.m_InStep && k.b.m_InStep;
+				bool live = k.a.m_InStep && k.b.m_InStep && !k.a.m_Destroyed && !k.b.m_Destroyed;
 				bool still = k.trigger ? live && (k.found || !(k.a.m_Moved || k.b.m_Moved)) : live && (k.found || BoxesMeet(k.a, k.b, 0.02f));
 				if (!still) left.Add(k);
 				else if (k.trigger && !k.fresh && ((k.a.m_Body != null && k.a.m_Body.m_Awake) || (k.b.m_Body != null && k.b.m_Body.m_Awake))) stay.Add(k);
