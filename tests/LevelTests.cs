@@ -32,6 +32,24 @@ public static class Level
 		return gc.playerAgent;
 	}
 
+	// Level 1 with the controls free, from the start.
+	public static Agent Playable()
+	{
+		Start();
+		Agent player = Next();
+		Engine.Run(2);
+		return player;
+	}
+
+	// A key held for the given time (Rewired's keyboard player), then let go.
+	public static void Hold(string action, float s)
+	{
+		Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
+		Seconds(s);
+		Rewired.ReInput.players.GetPlayer(0).SetButton(action, false);
+		Engine.Run(1);
+	}
+
 	public static void Seconds(float s)
 	{
 		Engine.Run((int)(s / Engine.FrameTime) + 1);
