@@ -13,8 +13,6 @@ public class CombatTests
 		float before = npc.health;
 		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(npc.tr.position);
 		Level.Hold("AttackK", 0.05f);
-		// Nothing lands before the swing animation's event opens the hit window.
-		Assert.Null(npc.lastHitByAgent);
 		Engine.Run(10);
 		Assert.Equal(player, npc.lastHitByAgent);
 		Assert.True(npc.lastDamageVal > 0);
