@@ -30,6 +30,9 @@ public static class Program
 		Engine.BuildingPrefab = true;
 		Build("prefabs");
 		Engine.BuildingPrefab = false;
+		// The chunk data the editor bakes into ChunkLoadBasic from ChunkLoad's chunk prefabs (ReadChunks.ReadChunk).
+		foreach (GameObject chunk in Resolve("ChunkLoad").GetComponent<ChunkLoad>().chunkList)
+			Resolve("ChunkLoadBasic").GetComponent<ReadChunks>().ReadChunk(chunk.GetComponent<Chunk>());
 		Engine.SceneBuilder = Build;
 		// Rewired's editor data (the default maps) is not in the sources: scene.txt's [bindings] rows, a map per controller and category.
 		var defaults = Rewired.Player.ControllerHelper.MapHelper.Defaults;

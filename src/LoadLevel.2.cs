@@ -908,7 +908,7 @@ public partial class LoadLevel
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
 				bool unused = !gc.sessionData.usedChunks.Contains(i) && !usedChunksThisLevel.Contains(i);
-				bool fits = wanted == "" ? !HoldsSpawner(chunkPool[i], "StartingPoint") && !HoldsSpawner(chunkPool[i], "ExitPoint") : HoldsSpawner(chunkPool[i], wanted);
+				bool fits = wanted == "" ? !HoldsPoint(chunkPool[i], "StartingPoint") && !HoldsPoint(chunkPool[i], "ExitPoint") && !SpecialChunk(chunkPool[i]) : HoldsPoint(chunkPool[i], wanted);
 				if ((pass == 0 && unused && fits) || (pass == 1 && fits) || (pass == 2 && (wanted == "" || unused)))
 				{
 					candidates.Add(i);
@@ -932,6 +932,23 @@ public partial class LoadLevel
 		return chunkPool[chosen];
 	}
 
+	/// <summary>
+	/// The level's start or exit: a chunk that holds the point itself, or the elevator chunk of
+	/// shape 10 (the elevator down, with the starting point) or 11 (up, with the exit).
+	/// </summary>
+	private bool HoldsPoint(ChunkData data, string pointName)
+	{
+		return HoldsSpawner(data, pointName) || (HoldsSpawner(data, "Elevator") && data.shape == (pointName == "StartingPoint" ? 10 : 11));
+	}
+
+	/// <summary>
+	/// The special chunks stand only where they are placed by name (the final level).
+	/// </summary>
+	private bool SpecialChunk(ChunkData data)
+	{
+		return data.description == "MayorHouse" || data.description == "MayorOffice" || data.description == "PodiumPark" || data.description == "ConfiscationCenter" || data.description == "DeportationCenter";
+	}
+
 	private bool HoldsSpawner(ChunkData data, string spawnerName)
 	{
 		for (int i = 0; i < data.spawnerList.Count; i++)
@@ -945,8 +962,7 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// Used when no chunk data exists at all: a bare floor, walled in on the sides that face no
-	/// other chunk.
+	/// Used when no chunk data exists at all: a bare floor (AddSpawners walls in the level's edge).
 	/// </summary>
 	private ChunkData PlainChunk(MapChunk cell)
 	{
@@ -955,22 +971,6 @@ public partial class LoadLevel
 		data.description = "Generic";
 		data.functionType = "";
 		data.spawnerList.Add(PlainSpawner("DirtyTiles", "Floor", 0f, 0f, 16, 16));
-		if (cell.blockedN)
-		{
-			data.spawnerList.Add(PlainSpawner("Border", "Wall", 0f, 480f, 16, 1));
-		}
-		if (cell.blockedS)
-		{
-			data.spawnerList.Add(PlainSpawner("Border", "Wall", 0f, -480f, 16, 1));
-		}
-		if (cell.blockedE)
-		{
-			data.spawnerList.Add(PlainSpawner("Border", "Wall", 480f, 0f, 1, 16));
-		}
-		if (cell.blockedW)
-		{
-			data.spawnerList.Add(PlainSpawner("Border", "Wall", -480f, 0f, 1, 16));
-		}
 		return data;
 	}
 
@@ -1001,13 +1001,30 @@ public partial class LoadLevel
 			list.Add(copy);
 		}
 		// A start or exit cell whose chunk holds none gets one in its middle.
-		if ((cell.special == "LevelStart" || cell.special == "LevelStartEnd") && !HoldsSpawner(data, "StartingPoint"))
+		if ((cell.special == "LevelStart" || cell.special == "LevelStartEnd") && !HoldsPoint(data, "StartingPoint"))
 		{
 			list.Add(PointSpawner("StartingPoint", -1.5f));
 		}
-		if ((cell.special == "LevelEnd" || cell.special == "LevelStartEnd") && !HoldsSpawner(data, "ExitPoint"))
+		if ((cell.special == "LevelEnd" || cell.special == "LevelStartEnd") && !HoldsPoint(data, "ExitPoint"))
 		{
 			list.Add(PointSpawner("ExitPoint", 1.5f));
+		}
+		// The level's outer edge: a border wall on each side that faces no other chunk.
+		if (cell.blockedN)
+		{
+			list.Add(PlainSpawner("Border", "Wall", 0f, 480f, 16, 1));
+		}
+		if (cell.blockedS)
+		{
+			list.Add(PlainSpawner("Border", "Wall", 0f, -480f, 16, 1));
+		}
+		if (cell.blockedE)
+		{
+			list.Add(PlainSpawner("Border", "Wall", 480f, 0f, 1, 16));
+		}
+		if (cell.blockedW)
+		{
+			list.Add(PlainSpawner("Border", "Wall", -480f, 0f, 1, 16));
 		}
 		for (int i = 0; i < list.Count; i++)
 		{

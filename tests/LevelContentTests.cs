@@ -1,0 +1,51 @@
+// The level content (scene.txt's chunk prefabs, baked into ChunkLoadBasic's chunk list): the home base, the
+// tutorial, the ordinary chunks with the level's start and exit, and the special chunks of the final level.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelContentTests
+{
+	static ObjectReal Object(GameController gc, string name)
+	{
+		return gc.objectRealList.Find(o => o.objectName == name);
+	}
+
+	[Fact]
+	public void TheHomeBaseHoldsItsMachinesAndTheUnlockerSellsAnUnlockForNuggets()
+	{
+		SaveFiles.FirstStart();
+		Agent player = Level.Start();
+		GameController gc = Level.gc;
+		Assert.Equal("HomeBase", gc.levelType);
+		foreach (string machine in new[] { "Unlocker", "ChallengeSetter", "LoadoutMachine", "FreeItemMachine", "Elevator" })
+			Assert.NotNull(Object(gc, machine));
+
+		ObjectReal unlocker = Object(gc, "Unlocker");
+		player.interactionHelper.interactionObject = unlocker.gameObject;
+		unlocker.Interact(player);
+		Engine.Run(60);
+		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
+		Assert.Equal("Items", menu.menuType);
+		int row = menu.buttonsData.FindIndex(b => b.scrollingButtonUnlock != null && !b.scrollingButtonUnlock.unlocked && b.scrollingButtonUnlock.nowAvailable && b.scrollingButtonUnlock.cost > 0);
+		Unlock item = menu.buttonsData[row].scrollingButtonUnlock;
+		ButtonHelper button = (ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(row);
+		gc.sessionDataBig.nuggets = item.cost;
+		button.PressedScrollingMenuButton();
+		Assert.True(item.unlocked);
+		Assert.Equal(0, gc.sessionDataBig.nuggets);
+	}
+
+	[Fact]
+	public void LevelOneHasAgentsObjectsAndItemsAndItsQuestsWithMarkers()
+	{
+		Level.Start();
+		Agent player = Level.Next();
+		GameController gc = Level.gc;
+		System.Console.WriteLine("agents " + string.Join(",", gc.agentList.Select(a => a.agentName)) + " objects " + string.Join(",", gc.objectRealList.Select(a => a.objectName)) + " items " + gc.itemList.Count + " quests " + gc.quests.numQuests + "/" + gc.quests.totalQuests);
+		Assert.Contains(gc.agentList, a => a.isPlayer == 0);
+		Assert.Contains(gc.objectRealList, o => o.objectName == "Elevator");
+		Assert.NotEmpty(gc.itemList);
+		Assert.Equal(gc.quests.totalQuests, gc.quests.numQuests);
+	}
+}
