@@ -120,6 +120,8 @@ public class CharacterSelect : MonoBehaviour
 		ReadCharacters();
 		awoken = true;
 		StartCoroutine(LoadCustomCharacters());
+		// MainGUI fills the grid once the randomness and these slots have loaded.
+		StartCoroutine(gc.mainGUI.SetupCharacters());
 	}
 
 	private IEnumerator LoadCustomCharacters()
@@ -397,7 +399,9 @@ public class CharacterSelect : MonoBehaviour
 				gc.sessionDataBig.newCharacter4 = type;
 				break;
 		}
-		if (myAgent != null && !custom)
+		// At HomeBase (which shows no HUD for a special ability) the character is taken on at the
+		// run's first level (LoadLevel.SetupMore5).
+		if (myAgent != null && !custom && gc.levelType != "HomeBase")
 		{
 			gc.spawnerMain.TransformAgent(myAgent, type);
 			myAgent.agentHitboxScript.hasSetup = false;
@@ -405,7 +409,8 @@ public class CharacterSelect : MonoBehaviour
 			myAgent.agentHitboxScript.prevDir = "";
 		}
 		gc.audioHandler.PlayMust(myAgent, "SelectItem");
-		// The screen closes when every player in the game has accepted.
+		// The screen closes when every player in the game has accepted; at HomeBase the run then
+		// leaves for its first floor.
 		int numPlayers = gc.fourPlayerMode ? (gc.sessionDataBig.threePlayer ? 3 : 4) : (gc.coopMode ? 2 : 1);
 		for (int i = 0; i < numPlayers; i++)
 		{
@@ -413,6 +418,11 @@ public class CharacterSelect : MonoBehaviour
 			{
 				return;
 			}
+		}
+		if (gc.levelType == "HomeBase")
+		{
+			gc.loadLevel.NextLevel();
+			return;
 		}
 		gc.mainGUI.HideCharacterSelect();
 	}

@@ -275,7 +275,35 @@ public partial class LoadLevel
 		gc.loadCompleteReally = true;
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
+			// A run is saved as each level starts, with its players as they enter, so Continue
+			// plays this level again.
+			if (gc.serverPlayer)
+			{
+				// On the run's first level the players (spawned as "Playerr") become the characters
+				// chosen at HomeBase; later levels rebuild them from the session data.
+				string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
+				for (int i = 0; i < gc.playerAgentList.Count; i++)
+				{
+					Agent player = gc.playerAgentList[i];
+					if (!gc.multiplayerMode && !gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
+					{
+						gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
+						player.agentHitboxScript.hasSetup = false;
+						player.agentHitboxScript.StartSetup2();
+						player.agentHitboxScript.prevDir = "";
+					}
+				}
+				StorePlayers(false);
+				gc.saveGame.Save();
+			}
 			gc.levelFeelingsScript.StartLevelFeelings();
+			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).
+			gc.StartCoroutine(gc.mainGUI.questNotification.LevelStart());
+		}
+		else if (gc.levelType == "Tutorial")
+		{
+			gc.tutorial.enabled = true;
+			gc.tutorial.StartCinematics();
 		}
 		StartCoroutine(RecentlyStartedLevel());
 	}
@@ -638,6 +666,24 @@ public partial class LoadLevel
 		else
 		{
 			filled[0].special = "LevelStartEnd";
+		}
+		// THE FINAL LEVEL, after the last ordinary one (15, or 10 in a quick game): the podium park
+		// and the mayor's house and office stand in it, where the chunk list holds them.
+		if (gc.sessionDataBig.curLevel == (quickGame || gc.challenges.Contains("QuickGame") ? 11 : 16) && !gc.challenges.Contains("Endless"))
+		{
+			List<string> finalChunks = new List<string> { "PodiumPark", "MayorHouse", "MayorOffice" };
+			int cell = 1;
+			for (int i = 0; i < chunkPool.Count; i++)
+			{
+				while (cell < filled.Count && filled[cell].special != "")
+				{
+					cell++;
+				}
+				if (cell < filled.Count && finalChunks.Remove(chunkPool[i].description))
+				{
+					filled[cell++].chunkName = chunkPool[i].chunkName;
+				}
+			}
 		}
 		// OUTER EDGES: sides that face no neighbour are blocked
 		for (int i = 0; i < filled.Count; i++)

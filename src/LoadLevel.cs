@@ -148,10 +148,24 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			gc.sessionDataBig.nextLevelType = "Normal";
 		}
+		// The players (and the run's seed) are kept for the next level, which builds them again;
+		// the run itself starts after HomeBase, with the characters chosen there.
+		if (gc.levelType != "HomeBase")
+		{
+			StorePlayers(true);
+		}
 		IncreaseLevel();
 		switchingLevel = true;
 		gc.sessionDataBig.startedGame = true;
 		gc.mainGUI.fader.GetComponent<Fader>().FadeOut();
+	}
+
+	private void StorePlayers(bool isLevelEnd)
+	{
+		for (int i = 0; i < gc.playerAgentList.Count; i++)
+		{
+			gc.sessionData.Store(gc.multiplayerMode ? gc.playerAgentList[i].playerColor : gc.playerAgentList[i].isPlayer, null, isLevelEnd);
+		}
 	}
 
 	public IEnumerator NextLevelDelayed()
