@@ -1160,7 +1160,7 @@ public partial class LoadLevel
 				}
 				catch (System.Exception e)
 				{
-					Debug.LogError("Spawner failed: " + spawner.spawnerName + " - " + spawner.spawnerType + " - " + e.Message);
+					Debug.LogError("Spawner failed: " + spawner.spawnerName + " - " + spawner.spawnerType + " - " + e);
 				}
 			}
 			spawnersBasic.Remove(spawner);

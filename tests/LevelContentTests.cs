@@ -48,4 +48,37 @@ public class LevelContentTests
 		Assert.NotEmpty(gc.itemList);
 		Assert.Equal(gc.quests.totalQuests, gc.quests.numQuests);
 	}
+
+	// Presses a button for one frame, as a key press would.
+	static void Press(GameController gc, string action)
+	{
+		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
+		Engine.Step();
+		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
+		Engine.Step();
+	}
+
+	[Fact]
+	public void TheTutorialsFirstStepsAdvanceAsThePlayerDoesThem()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.menuGUI.FirstStartStuff();
+		for (int i = 0; i < 300 && !(gc.loadComplete && gc.levelType == "Tutorial"); i++) Engine.Step();
+		Tutorial tutorial = gc.tutorial;
+		Assert.Equal(2, gc.agentList.Count(a => a.agentName == "ResistanceLeader"));
+		// The intro and the guide's lines go on as the player presses Interact.
+		for (int i = 0; i < 400 && !(tutorial.tutorialPart == "FirstMove" && !gc.cinematic && gc.dialogueBox.finished); i++)
+		{
+			Press(gc, "InteractK");
+			Engine.Run(10);
+		}
+		System.Console.WriteLine("TUT " + tutorial.tutorialPart + " cinematic " + gc.cinematic + " " + gc.playerAgent.tr.position);
+		Assert.Equal("FirstMove", tutorial.tutorialPart);
+		Vector3 from = gc.playerAgent.tr.position;
+		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
+		for (int i = 0; i < 300 && tutorial.tutorialPart == "FirstMove"; i++) Engine.Step();
+		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", false);
+		System.Console.WriteLine("TUT " + tutorial.tutorialPart + " moved " + from + " -> " + gc.playerAgent.tr.position);
+		Assert.Equal("InteractDoor", tutorial.tutorialPart);
+	}
 }
