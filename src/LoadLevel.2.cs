@@ -76,6 +76,8 @@ public partial class LoadLevel
 		}
 		SetLevelTheme();
 		SetLevelFeatures();
+		// The level's music: AudioHandler picks the track for the level's type and number.
+		gc.audioHandler.MusicLoad();
 		SetupTileArray();
 		chunkPool = GetChunkPool();
 		if (!gc.basicSpawns && gc.basicSpawn != null)

@@ -72,7 +72,7 @@ public class LevelContentTests
 			Press(gc, "InteractK");
 			Engine.Run(10);
 		}
-		System.Console.WriteLine("TUT " + tutorial.tutorialPart + " cinematic " + gc.cinematic + " " + gc.playerAgent.tr.position);
+		System.Console.WriteLine("TUT " + tutorial.tutorialPart + " cinematic " + gc.cinematic + " " + gc.playerAgent.tr.position + " cur " + gc.cinematics.currentCinematic + " fin " + gc.dialogueBox.finished + " box " + gc.dialogueBox.name + " logo " + gc.mainGUI.transform.Find("AnimatedLogo").gameObject.activeSelf + " intro " + gc.mainGUI.transform.Find("IntroText").gameObject.activeSelf + " canvas " + gc.dialogueBox.canvas.enabled + " writing " + gc.dialogueBox.writingText + " onMenu " + gc.menuGUI.onMenu + " cinPlayer " + gc.cinematics.cinematicPlayer + " mainGUIbox " + gc.mainGUI.dialogueBox.GetInstanceID() + " " + gc.dialogueBox.gameObject.GetInstanceID());
 		Assert.Equal("FirstMove", tutorial.tutorialPart);
 		Vector3 from = gc.playerAgent.tr.position;
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
