@@ -177,7 +177,7 @@ public static class Program
 	}
 
 	// "Component.field = value" (a field or property): true/false, numbers, text, @prefab (the object or its component of the field's
-	// type), %name (a blank asset such as a sprite), (x,y) or (x,y,z) a vector,
+	// type), %name (a blank asset such as a sprite), (x,y) or (x,y,z) a vector (x,y for a Vector2),
 	// several values for a list or array.
 	static void Set(GameObject go, string target, string[] values)
 	{
@@ -227,6 +227,7 @@ public static class Program
 			return t == typeof(Vector2) ? new Vector2(n[0], n[1]) : (object)new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
 		}
 		if (t == typeof(string)) return v.Trim('"');
+		if (t == typeof(Vector2)) { float[] xy = v.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray(); return new Vector2(xy[0], xy[1]); }
 		if (t.IsEnum) return Enum.Parse(t, v);
 		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
 	}
