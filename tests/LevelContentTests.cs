@@ -65,20 +65,37 @@ public class LevelContentTests
 		gc.menuGUI.FirstStartStuff();
 		for (int i = 0; i < 300 && !(gc.loadComplete && gc.levelType == "Tutorial"); i++) Engine.Step();
 		Tutorial tutorial = gc.tutorial;
+		Agent player = gc.playerAgent;
 		Assert.Equal(2, gc.agentList.Count(a => a.agentName == "ResistanceLeader"));
-		// The intro and the guide's lines go on as the player presses Interact.
-		for (int i = 0; i < 400 && !(tutorial.tutorialPart == "FirstMove" && !gc.cinematic && gc.dialogueBox.finished); i++)
+		// The intro and the guide's lines go on as the player presses Interact, until the guide asks for a
+		// move in the small dialogue box; the player walks up.
+		for (int i = 0; i < 400 && gc.dialogueBox.name != "DialogueBox2"; i++)
 		{
 			Press(gc, "InteractK");
 			Engine.Run(10);
 		}
-		System.Console.WriteLine("TUT " + tutorial.tutorialPart + " cinematic " + gc.cinematic + " " + gc.playerAgent.tr.position + " cur " + gc.cinematics.currentCinematic + " fin " + gc.dialogueBox.finished + " box " + gc.dialogueBox.name + " logo " + gc.mainGUI.transform.Find("AnimatedLogo").gameObject.activeSelf + " intro " + gc.mainGUI.transform.Find("IntroText").gameObject.activeSelf + " canvas " + gc.dialogueBox.canvas.enabled + " writing " + gc.dialogueBox.writingText + " onMenu " + gc.menuGUI.onMenu + " cinPlayer " + gc.cinematics.cinematicPlayer + " mainGUIbox " + gc.mainGUI.dialogueBox.GetInstanceID() + " " + gc.dialogueBox.gameObject.GetInstanceID());
-		Assert.Equal("FirstMove", tutorial.tutorialPart);
-		Vector3 from = gc.playerAgent.tr.position;
+		Vector3 from = player.tr.position;
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
-		for (int i = 0; i < 300 && tutorial.tutorialPart == "FirstMove"; i++) Engine.Step();
+		Level.Seconds(1f);
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", false);
-		System.Console.WriteLine("TUT " + tutorial.tutorialPart + " moved " + from + " -> " + gc.playerAgent.tr.position);
+		Assert.True(Vector2.Distance(from, player.tr.position) > 2.56f);
 		Assert.Equal("InteractDoor", tutorial.tutorialPart);
+
+		// The door, then the chest with its lockpick.
+		ObjectReal door = Object(gc, "Door");
+		player.interactionHelper.interactionObject = door.gameObject;
+		door.Interact(player);
+		Engine.Run(5);
+		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
+		ObjectReal chest = Object(gc, "ChestBasic");
+		player.interactionHelper.interactionObject = chest.gameObject;
+		chest.Interact(player);
+		Engine.Run(5);
+		System.Console.WriteLine("TUT chest " + string.Join(",", chest.objectInvDatabase.InvItemList.Select(x => x.invItemName)) + " slots " + player.mainGUI.invInterface.Slots.Count(x => x.slotTypeChest) + " opened " + player.worldSpaceGUI.openedChest + " items " + string.Join(",", player.mainGUI.invInterface.Slots.Where(x => x.slotTypeChest && x.item != null).Select(x => x.item.invItemName)));
+		InvSlot slot = player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick");
+		Assert.True(slot.MoveFromChestToInventory());
+		Engine.Run(60);
+		System.Console.WriteLine("TUT " + tutorial.tutorialPart + " lockpick " + player.inventory.HasItem("Lockpick"));
+		Assert.Equal("OpenDoor", tutorial.tutorialPart);
 	}
 }
