@@ -65,6 +65,10 @@ public class WallsPathsQuestsTests
 		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], goal) < 0.1f);
 		Assert.All(path.vectorPath.GetRange(1, path.vectorPath.Count - 1), p => Assert.True(Node(p).Walkable));
 		Assert.Contains(path.vectorPath, p => Mathf.Abs(p.y - c.y) > 1.28f);
+		// A wall taken down opens its node again.
+		gc.tileInfo.DestroyWallTileAtPosition(c.x + 1.28f, c.y, false, null);
+		Engine.Run(5);
+		Assert.True(Node(new Vector2(c.x + 1.28f, c.y)).Walkable);
 	}
 
 	[Fact]
@@ -79,5 +83,39 @@ public class WallsPathsQuestsTests
 		Path path = npc.pathfindingAI.path;
 		Assert.NotNull(path);
 		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], player.tr.position) < 1f);
+	}
+
+	static SpawnerBasic Spawner(string name, string type, float x, float y, int scale, bool important)
+	{
+		SpawnerBasic spawner = new SpawnerBasic();
+		spawner.spawnerName = name;
+		spawner.spawnerType = type;
+		spawner.myPosX = x;
+		spawner.myPosY = y;
+		spawner.myScaleX = scale;
+		spawner.myScaleY = scale;
+		spawner.important = important;
+		return spawner;
+	}
+
+	[Fact]
+	public void ALevelWhoseChunksHoldImportantAgentsGetsItsQuests()
+	{
+		Level.Start();
+		GameController gc = Level.gc;
+		// The level's chunks, as a chunk file gives them: a floor and an important agent.
+		ChunkData data = new ChunkData();
+		data.chunkName = "QuestChunk";
+		data.description = "Generic";
+		data.functionType = "";
+		data.spawnerList.Add(Spawner("DirtyTiles", "Floor", 0f, 0f, 16, false));
+		data.spawnerList.Add(Spawner("Slumdweller", "Agent", 192f, 192f, 1, true));
+		gc.chunkLoadBasic.chunkListBasic.Add(data);
+		Level.Next();
+		Assert.Equal(Mathf.Min(gc.quests.totalQuests, gc.loadLevel.levelChunks.Count), gc.loadLevel.levelChunks.FindAll(c => c.giveQuest > 0).Count);
+		// Each quest but the last, which needs a giver (a shopkeeper, bartender ...) that no chunk holds.
+		Assert.Equal(gc.quests.totalQuests - 1, gc.quests.numQuests);
+		// The quests' targets are the quest chunks' important agents.
+		Assert.Equal(gc.quests.numQuests, gc.loadLevel.levelChunks.FindAll(c => c.quested && c.giveQuest > 0 && c.importantObjects.Exists(o => o is Agent && ((Agent)o).agentName == "Slumdweller")).Count);
 	}
 }
