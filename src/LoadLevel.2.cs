@@ -230,6 +230,14 @@ public partial class LoadLevel
 		if (gc.serverPlayer)
 		{
 			RunPrefabSpawners();
+			// The containers' contents (chests, safes, crates …), as the streaming world fills them.
+			for (int i = 0; i < gc.objectRealList.Count; i++)
+			{
+				if (gc.objectRealList[i].objectInvDatabase != null)
+				{
+					gc.objectRealList[i].objectInvDatabase.FillChest();
+				}
+			}
 		}
 		SetupImportantObjects();
 		yield return null;
@@ -240,6 +248,14 @@ public partial class LoadLevel
 		if (gc.serverPlayer && gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
 			gc.quests.setupQuests();
+			// Treasure chests are filled again once the quests are set (for the chunks they concern).
+			for (int i = 0; i < gc.objectRealList.Count; i++)
+			{
+				if (gc.objectRealList[i].chestType == "Treasure")
+				{
+					gc.objectRealList[i].FillChestAfterQuestAssigned();
+				}
+			}
 		}
 		yield return null;
 		SetupMore4();

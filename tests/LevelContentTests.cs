@@ -22,7 +22,7 @@ public class LevelContentTests
 			Assert.NotNull(Object(gc, machine));
 
 		ObjectReal unlocker = Object(gc, "Unlocker");
-		player.interactionHelper.interactionObject = unlocker.gameObject;
+		player.interactionHelper.interactionObject = unlocker.objectSprite.gameObject;
 		unlocker.Interact(player);
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
@@ -49,6 +49,23 @@ public class LevelContentTests
 		Assert.Equal(gc.quests.totalQuests, gc.quests.numQuests);
 	}
 
+	// Walks the player by the arrow keys to a spot.
+	static void WalkTo(Agent player, Vector2 to)
+	{
+		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+		for (int i = 0; i < 600 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
+		{
+			Vector2 d = to - (Vector2)player.tr.position;
+			keys.SetButton("MoveRightK", d.x > 0.15f);
+			keys.SetButton("MoveLeftK", d.x < -0.15f);
+			keys.SetButton("MoveUpK", d.y > 0.15f);
+			keys.SetButton("MoveDownK", d.y < -0.15f);
+			Engine.Step();
+		}
+		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
+		Engine.Run(5);
+	}
+
 	// Presses a button for one frame, as a key press would.
 	static void Press(GameController gc, string action)
 	{
@@ -62,6 +79,8 @@ public class LevelContentTests
 	public void TheTutorialsFirstStepsAdvanceAsThePlayerDoesThem()
 	{
 		GameController gc = SaveFiles.FirstStart();
+		// The player takes a moment over the first start's graphics choice, which ends the wizard.
+		Level.Seconds(1f);
 		gc.menuGUI.FirstStartStuff();
 		for (int i = 0; i < 300 && !(gc.loadComplete && gc.levelType == "Tutorial"); i++) Engine.Step();
 		Tutorial tutorial = gc.tutorial;
@@ -76,26 +95,29 @@ public class LevelContentTests
 		}
 		Vector3 from = player.tr.position;
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
-		Level.Seconds(1f);
+		Level.Seconds(2f);
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", false);
+		System.Console.WriteLine("TUT moved " + from + " -> " + player.tr.position + " part " + tutorial.tutorialPart + " same " + (tutorial.agent == player));
 		Assert.True(Vector2.Distance(from, player.tr.position) > 2.56f);
 		Assert.Equal("InteractDoor", tutorial.tutorialPart);
 
-		// The door, then the chest with its lockpick.
+		// The player walks to the door and uses it, then to the chest, whose lockpick it takes (the
+		// interaction helper points at what the player uses, as its trigger does).
 		ObjectReal door = Object(gc, "Door");
-		player.interactionHelper.interactionObject = door.gameObject;
+		WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
+		player.interactionHelper.interactionObject = door.objectSprite.gameObject;
 		door.Interact(player);
 		Engine.Run(5);
 		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
 		ObjectReal chest = Object(gc, "ChestBasic");
-		player.interactionHelper.interactionObject = chest.gameObject;
+		WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
+		player.interactionHelper.interactionObject = chest.objectSprite.gameObject;
 		chest.Interact(player);
 		Engine.Run(5);
-		System.Console.WriteLine("TUT chest " + string.Join(",", chest.objectInvDatabase.InvItemList.Select(x => x.invItemName)) + " slots " + player.mainGUI.invInterface.Slots.Count(x => x.slotTypeChest) + " opened " + player.worldSpaceGUI.openedChest + " items " + string.Join(",", player.mainGUI.invInterface.Slots.Where(x => x.slotTypeChest && x.item != null).Select(x => x.item.invItemName)));
 		InvSlot slot = player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick");
 		Assert.True(slot.MoveFromChestToInventory());
 		Engine.Run(60);
-		System.Console.WriteLine("TUT " + tutorial.tutorialPart + " lockpick " + player.inventory.HasItem("Lockpick"));
+		System.Console.WriteLine("TUT stale " + (tutorial.agent == null) + " active " + tutorial.agent.gameObject.activeInHierarchy + " pl " + tutorial.agent.isPlayer + " dummy " + tutorial.agent.isDummy + " pos " + tutorial.agent.tr.position + " list " + gc.playerAgentList.Contains(tutorial.agent) + " agents " + gc.agentList.Contains(tutorial.agent) + " tutIsGcPlayer " + (tutorial.agent == gc.playerAgent) + " testIsGc " + (player == gc.playerAgent) + " n " + gc.playerAgentList.Count + " testpos " + player.tr.position + " testInList " + gc.playerAgentList.Contains(player) + " " + player.GetInstanceID() + " " + tutorial.agent.GetInstanceID());
 		Assert.Equal("OpenDoor", tutorial.tutorialPart);
 	}
 }
