@@ -1179,7 +1179,7 @@ public partial class LoadLevel
 				}
 				catch (System.Exception e)
 				{
-					Debug.LogError("Spawner failed: " + spawner.spawnerName + " - " + spawner.spawnerType + " - " + e);
+					Debug.LogError("Spawner failed: " + spawner.spawnerName + " - " + spawner.spawnerType + " - " + e.Message);
 				}
 			}
 			spawnersBasic.Remove(spawner);

@@ -6,7 +6,7 @@ using Xunit;
 
 public class LevelContentTests
 {
-	static ObjectReal Object(GameController gc, string name)
+	static ObjectReal Find(GameController gc, string name)
 	{
 		return gc.objectRealList.Find(o => o.objectName == name);
 	}
@@ -19,9 +19,9 @@ public class LevelContentTests
 		GameController gc = Level.gc;
 		Assert.Equal("HomeBase", gc.levelType);
 		foreach (string machine in new[] { "Unlocker", "ChallengeSetter", "LoadoutMachine", "FreeItemMachine", "Elevator" })
-			Assert.NotNull(Object(gc, machine));
+			Assert.NotNull(Find(gc, machine));
 
-		ObjectReal unlocker = Object(gc, "Unlocker");
+		ObjectReal unlocker = Find(gc, "Unlocker");
 		player.interactionHelper.interactionObject = unlocker.objectSprite.gameObject;
 		unlocker.Interact(player);
 		Engine.Run(60);
@@ -36,17 +36,42 @@ public class LevelContentTests
 		Assert.Equal(0, gc.sessionDataBig.nuggets);
 	}
 
+	// The ordinary chunks give level 1 its agents, objects and items, and its quests their targets and markers.
 	[Fact]
 	public void LevelOneHasAgentsObjectsAndItemsAndItsQuestsWithMarkers()
 	{
 		Level.Start();
-		Agent player = Level.Next();
+		Level.Next();
 		GameController gc = Level.gc;
-		System.Console.WriteLine("agents " + string.Join(",", gc.agentList.Select(a => a.agentName)) + " objects " + string.Join(",", gc.objectRealList.Select(a => a.objectName)) + " items " + gc.itemList.Count + " quests " + gc.quests.numQuests + "/" + gc.quests.totalQuests);
-		Assert.Contains(gc.agentList, a => a.isPlayer == 0);
-		Assert.Contains(gc.objectRealList, o => o.objectName == "Elevator");
-		Assert.NotEmpty(gc.itemList);
-		Assert.Equal(gc.quests.totalQuests, gc.quests.numQuests);
+		Assert.Equal("Normal", gc.levelType);
+		Assert.Contains(gc.agentList, a => a.isPlayer == 0 && a.agentName == "Shopkeeper");
+		Assert.Contains(gc.objectRealList, o => o.objectName == "Generator");
+		Assert.Contains(gc.objectRealList, o => o.objectName == "ChestBasic" && !o.objectInvDatabase.isEmpty());
+		Assert.NotNull(gc.elevatorDown);
+		Assert.NotNull(gc.elevatorUp);
+		Assert.Equal(4, gc.quests.numQuests);
+		Assert.Equal(4, gc.quests.mainQuestList.Count);
+		Assert.All(gc.quests.mainQuestList, q => Assert.True(q.setupQuestMarkers));
+		Assert.True(gc.questMarkerList.Count >= 4);
+	}
+
+	// The level editor's new level gets its start and exit chunks (shapes 10 and 11, each with its elevator) and saves.
+	[Fact]
+	public void ALevelMadeInTheEditorSaves()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.menuGUI.PressedOpenLevelEditor();
+		Engine.Run(100);
+		LevelEditor editor = GameController.gameController.levelEditor;
+		editor.PressedLevelsButton();
+		editor.PressedYesButton();
+		Assert.Contains(editor.chunkTiles, t => t.tileFilled && t.tileName == "ElevatorDown");
+		Assert.Contains(editor.chunkTiles, t => t.tileFilled && t.tileName == "ElevatorUp");
+		editor.transform.Find("OtherText/ChunkName").GetComponent<UnityEngine.UI.InputField>().text = "MyLevel";
+		editor.SetChunkName();
+		editor.PressedSave();
+		editor.PressedYesButton();
+		Assert.True(System.IO.File.Exists(SaveFiles.PathOf("Levels/MyLevel.dat")));
 	}
 
 	// Walks the player by the arrow keys to a spot.
@@ -97,19 +122,18 @@ public class LevelContentTests
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
 		Level.Seconds(2f);
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", false);
-		System.Console.WriteLine("TUT moved " + from + " -> " + player.tr.position + " part " + tutorial.tutorialPart + " same " + (tutorial.agent == player));
 		Assert.True(Vector2.Distance(from, player.tr.position) > 2.56f);
 		Assert.Equal("InteractDoor", tutorial.tutorialPart);
 
 		// The player walks to the door and uses it, then to the chest, whose lockpick it takes (the
 		// interaction helper points at what the player uses, as its trigger does).
-		ObjectReal door = Object(gc, "Door");
+		ObjectReal door = Find(gc, "Door");
 		WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
 		player.interactionHelper.interactionObject = door.objectSprite.gameObject;
 		door.Interact(player);
 		Engine.Run(5);
 		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
-		ObjectReal chest = Object(gc, "ChestBasic");
+		ObjectReal chest = Find(gc, "ChestBasic");
 		WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
 		player.interactionHelper.interactionObject = chest.objectSprite.gameObject;
 		chest.Interact(player);
@@ -117,7 +141,6 @@ public class LevelContentTests
 		InvSlot slot = player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick");
 		Assert.True(slot.MoveFromChestToInventory());
 		Engine.Run(60);
-		System.Console.WriteLine("TUT stale " + (tutorial.agent == null) + " active " + tutorial.agent.gameObject.activeInHierarchy + " pl " + tutorial.agent.isPlayer + " dummy " + tutorial.agent.isDummy + " pos " + tutorial.agent.tr.position + " list " + gc.playerAgentList.Contains(tutorial.agent) + " agents " + gc.agentList.Contains(tutorial.agent) + " tutIsGcPlayer " + (tutorial.agent == gc.playerAgent) + " testIsGc " + (player == gc.playerAgent) + " n " + gc.playerAgentList.Count + " testpos " + player.tr.position + " testInList " + gc.playerAgentList.Contains(player) + " " + player.GetInstanceID() + " " + tutorial.agent.GetInstanceID());
 		Assert.Equal("OpenDoor", tutorial.tutorialPart);
 	}
 }
