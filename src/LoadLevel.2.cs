@@ -275,17 +275,16 @@ public partial class LoadLevel
 		gc.loadCompleteReally = true;
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
-			// A run is saved as each level starts, with its players as they enter, so Continue
-			// plays this level again.
-			if (gc.serverPlayer)
+			// On the run's first level the local players (spawned as "Playerr") become the
+			// characters chosen at HomeBase; later levels rebuild them from the session data. Online,
+			// the network manager spawns them as their characters.
+			if (!gc.multiplayerMode)
 			{
-				// On the run's first level the players (spawned as "Playerr") become the characters
-				// chosen at HomeBase; later levels rebuild them from the session data.
 				string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
 				for (int i = 0; i < gc.playerAgentList.Count; i++)
 				{
 					Agent player = gc.playerAgentList[i];
-					if (!gc.multiplayerMode && !gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
+					if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
 					{
 						gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
 						player.agentHitboxScript.hasSetup = false;
@@ -293,8 +292,6 @@ public partial class LoadLevel
 						player.agentHitboxScript.prevDir = "";
 					}
 				}
-				StorePlayers(false);
-				gc.saveGame.Save();
 			}
 			gc.levelFeelingsScript.StartLevelFeelings();
 			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).

@@ -148,11 +148,16 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			gc.sessionDataBig.nextLevelType = "Normal";
 		}
-		// The players (and the run's seed) are kept for the next level, which builds them again;
-		// the run itself starts after HomeBase, with the characters chosen there.
-		if (gc.levelType != "HomeBase")
+		// The players (and the run's seed) are kept for the next level, which builds them again,
+		// and the run is saved: Continue loads it and goes on to the next level. The run itself
+		// starts after HomeBase, with the characters chosen there.
+		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
-			StorePlayers(true);
+			StorePlayers();
+			if (gc.serverPlayer)
+			{
+				gc.saveGame.Save();
+			}
 		}
 		IncreaseLevel();
 		switchingLevel = true;
@@ -160,11 +165,11 @@ public partial class LoadLevel : MonoBehaviour
 		gc.mainGUI.fader.GetComponent<Fader>().FadeOut();
 	}
 
-	private void StorePlayers(bool isLevelEnd)
+	private void StorePlayers()
 	{
 		for (int i = 0; i < gc.playerAgentList.Count; i++)
 		{
-			gc.sessionData.Store(gc.multiplayerMode ? gc.playerAgentList[i].playerColor : gc.playerAgentList[i].isPlayer, null, isLevelEnd);
+			gc.sessionData.Store(gc.multiplayerMode ? gc.playerAgentList[i].playerColor : gc.playerAgentList[i].isPlayer, null, true);
 		}
 	}
 

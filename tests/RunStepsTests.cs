@@ -24,13 +24,34 @@ public class RunStepsTests
 		for (int i = 0; i < frames && !done(); i++) Engine.Step();
 	}
 
-	// The fade's end is the Fader.FadedOut animation event, which the stand-in animator does not send yet.
+	// The fade's end is the Fader.FadedOut animation event, which the stand-in animator does not send yet;
+	// it comes once the fade has run (at least the 2 s the fader keeps from the last one).
 	static void FadeOutEnds(GameController gc)
 	{
-		gc.mainGUI.fader.GetComponent<Fader>().FadedOut();
+		Fader fader = gc.mainGUI.fader.GetComponent<Fader>();
+		RunUntil(300, () => !fader.recentlyFadedOut);
+		fader.FadedOut();
 		RunUntil(600, () => gc.loadComplete == false);
 		RunUntil(3000, () => gc.loadComplete && gc.loadCompleteReally && gc.playerAgent != null && gc.startingPoint != null);
 		Engine.Run(5);
+	}
+
+	// The character select at HomeBase: the first click on a character shows it, the second accepts it.
+	static void Choose(GameController gc, string character)
+	{
+		RunUntil(300, () => gc.mainGUI.openedCharacterSelect);
+		InvSlot slot = CharacterSlot(gc, character);
+		ClickSlot(slot);
+		ClickSlot(slot);
+		FadeOutEnds(gc);
+	}
+
+	// On from a cleared level, as the stats screen does once the player has left by the exit (the exit
+	// opens when the level's quests are done; levels have no quest content yet).
+	static void ClearLevel(GameController gc)
+	{
+		gc.loadLevel.NextLevel();
+		FadeOutEnds(gc);
 	}
 
 	static InvSlot CharacterSlot(GameController gc, string character)
@@ -56,5 +77,41 @@ public class RunStepsTests
 		Assert.Equal(1, gc.sessionDataBig.curLevel);
 		Assert.Equal("Thief", gc.playerAgent.agentName);
 		Assert.Equal("StealingGlove", gc.playerAgent.inventory.equippedSpecialAbility.invItemName);
+	}
+
+	[Fact]
+	public void ARunIsSavedAsALevelIsClearedAndContinueGoesOnToTheLevelItReached()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = GameStart.ToLevel();
+		Choose(gc, "Thief");
+		ClearLevel(gc);
+		Assert.Equal(2, gc.sessionDataBig.curLevel);
+		string seed = gc.loadLevel.randomSeedLetter;
+		string[] chunks = gc.loadLevel.usedChunksThisLevelBasic.ToArray();
+		SaveFiles.Settle();
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(2, gc.menuGUI.offlineSaveValid);
+		Level.Seconds(0.5f);
+		gc.menuGUI.PressedReturnToGame();
+		RunUntil(3000, () => gc.loadComplete && gc.loadCompleteReally && gc.playerAgent != null);
+		Assert.Equal(2, gc.sessionDataBig.curLevel);
+		Assert.Equal(seed, gc.loadLevel.randomSeedLetter);
+		Assert.Equal(chunks, gc.loadLevel.usedChunksThisLevelBasic.ToArray());
+		Assert.Equal("Thief", gc.playerAgent.agentName);
+		Assert.Equal("StealingGlove", gc.playerAgent.inventory.equippedSpecialAbility.invItemName);
+	}
+
+	[Fact]
+	public void ANewLevelShowsItsTitle()
+	{
+		GameController gc = GameStart.ToLevel();
+		Choose(gc, "Hobo");
+		Level.Seconds(0.5f);
+		QuestNotification title = gc.mainGUI.questNotification;
+		Assert.Equal("LevelStart", title.curAnim);
+		Assert.Equal(gc.floorName, title.myText.text);
+		Assert.True(title.gameObject.activeSelf);
 	}
 }
