@@ -15,6 +15,8 @@ public partial class LoadLevel
 	private int nextChunkID;
 	// Set when the same level is played again, so it keeps its seed.
 	private bool keepSeed;
+	// The chunks of the run's final level, which no other level draws.
+	private static readonly string[] finalLevelChunks = { "PodiumPark", "MayorHouse", "MayorOffice" };
 
 	// START
 	/// <summary>
@@ -668,7 +670,7 @@ public partial class LoadLevel
 		// and the mayor's house and office stand in it, where the chunk list holds them.
 		if (gc.sessionDataBig.curLevel == (quickGame || gc.challenges.Contains("QuickGame") ? 11 : 16) && !gc.challenges.Contains("Endless"))
 		{
-			List<string> finalChunks = new List<string> { "PodiumPark", "MayorHouse", "MayorOffice" };
+			List<string> finalChunks = new List<string>(finalLevelChunks);
 			int cell = 1;
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
@@ -906,7 +908,8 @@ public partial class LoadLevel
 
 	/// <summary>
 	/// Picks a chunk not yet used this run where one is left; the start and exit cells prefer
-	/// chunks that hold a starting point or an exit.
+	/// chunks that hold a starting point or an exit. The final level's own chunks are placed by
+	/// name (FillMap) and drawn nowhere else.
 	/// </summary>
 	private ChunkData ChooseChunk(MapChunk cell)
 	{
@@ -937,6 +940,10 @@ public partial class LoadLevel
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
 				bool unused = !gc.sessionData.usedChunks.Contains(i) && !usedChunksThisLevel.Contains(i);
+				if (System.Array.IndexOf(finalLevelChunks, chunkPool[i].description) >= 0)
+				{
+					continue;
+				}
 				bool fits = wanted == "" ? !HoldsSpawner(chunkPool[i], "StartingPoint") && !HoldsSpawner(chunkPool[i], "ExitPoint") : HoldsSpawner(chunkPool[i], wanted);
 				if ((pass == 0 && unused && fits) || (pass == 1 && fits) || (pass == 2 && (wanted == "" || unused)))
 				{

@@ -1,6 +1,8 @@
 // The steps a run takes on its own: the home base's character select, the save that Continue offers,
 // the level title, the tutorial's start and the final level after the last ordinary one.
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -113,5 +115,48 @@ public class RunStepsTests
 		Assert.Equal("LevelStart", title.curAnim);
 		Assert.Equal(gc.floorName, title.myText.text);
 		Assert.True(title.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheTutorialBeginsWithItsOpeningCinematic()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		// The end of the first-start wizard (after the graphics choice) goes to the tutorial.
+		gc.menuGUI.FirstStartStuff();
+		RunUntil(300, () => gc.loadCompleteReally && gc.levelType == "Tutorial");
+		Assert.True(gc.tutorial.enabled);
+		// Its guides, the bouncer and the shopkeeper are the tutorial level's content, which is not
+		// here yet: the opening goes no further than its start.
+		Assert.Equal("Tutorial", gc.cinematics.currentCinematic);
+	}
+
+	// Chunks a player made in the level editor, in its file format.
+	static void WriteChunk(string name, string description)
+	{
+		Directory.CreateDirectory(SaveFiles.PathOf("Chunks"));
+		using (FileStream file = File.Create(SaveFiles.PathOf("Chunks/" + name + ".dat")))
+			new BinaryFormatter().Serialize(file, new ChunkData { chunkName = name, description = description, functionType = "", userCreated = true });
+	}
+
+	[Fact]
+	public void ClearingTheLastOrdinaryLevelLeadsToTheFinalLevelWithThePodiumParkAndTheMayor()
+	{
+		SaveFiles.FirstStart();
+		WriteChunk("Street", "Generic");
+		WriteChunk("Podium", "PodiumPark");
+		WriteChunk("MayorsHouse", "MayorHouse");
+		WriteChunk("CityHall", "MayorOffice");
+		GameController gc = GameStart.ToLevel();
+		Choose(gc, "Hobo");
+		while (gc.sessionDataBig.curLevel < 16)
+		{
+			ClearLevel(gc);
+		}
+		Assert.Equal("6", gc.floorNameNum);
+		string[] chunks = gc.loadLevel.levelChunks.Select(c => c.description).ToArray();
+		Assert.Contains("PodiumPark", chunks);
+		Assert.Contains("MayorHouse", chunks);
+		Assert.Contains("MayorOffice", chunks);
+		Assert.True(gc.loadLevel.LevelContainsMayor());
 	}
 }
