@@ -955,8 +955,15 @@ public partial class LoadLevel
 		{
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
-				candidates.Add(i);
+				if (System.Array.IndexOf(finalLevelChunks, chunkPool[i].description) < 0)
+				{
+					candidates.Add(i);
+				}
 			}
+		}
+		if (candidates.Count == 0)
+		{
+			return PlainChunk(cell);
 		}
 		int chosen = candidates[Random.Range(0, candidates.Count)];
 		usedChunksThisLevel.Add(chosen);

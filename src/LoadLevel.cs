@@ -153,7 +153,10 @@ public partial class LoadLevel : MonoBehaviour
 		// starts after HomeBase, with the characters chosen there.
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
-			StorePlayers();
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
+			{
+				gc.sessionData.Store(gc.multiplayerMode ? gc.playerAgentList[i].playerColor : gc.playerAgentList[i].isPlayer, null, true);
+			}
 			if (gc.serverPlayer)
 			{
 				gc.saveGame.Save();
@@ -163,14 +166,6 @@ public partial class LoadLevel : MonoBehaviour
 		switchingLevel = true;
 		gc.sessionDataBig.startedGame = true;
 		gc.mainGUI.fader.GetComponent<Fader>().FadeOut();
-	}
-
-	private void StorePlayers()
-	{
-		for (int i = 0; i < gc.playerAgentList.Count; i++)
-		{
-			gc.sessionData.Store(gc.multiplayerMode ? gc.playerAgentList[i].playerColor : gc.playerAgentList[i].isPlayer, null, true);
-		}
 	}
 
 	public IEnumerator NextLevelDelayed()

@@ -150,6 +150,8 @@ public class RunStepsTests
 		Choose(gc, "Hobo");
 		while (gc.sessionDataBig.curLevel < 16)
 		{
+			// No ordinary level draws the final level's chunks.
+			Assert.DoesNotContain(gc.loadLevel.levelChunks, c => c.description == "PodiumPark" || c.description == "MayorHouse" || c.description == "MayorOffice");
 			ClearLevel(gc);
 		}
 		Assert.Equal("6", gc.floorNameNum);
