@@ -15,6 +15,8 @@ public partial class LoadLevel
 	private int nextChunkID;
 	// Set when the same level is played again, so it keeps its seed.
 	private bool keepSeed;
+	// The chunks of the run's final level, which no other level draws.
+	private static readonly string[] finalLevelChunks = { "PodiumPark", "MayorHouse", "MayorOffice" };
 
 	// START
 	/// <summary>
@@ -316,17 +318,16 @@ public partial class LoadLevel
 		gc.playerControl.SetCantPressGameplayButtons("All", 0, 0);
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
-			// A run is saved as each level starts, with its players as they enter, so Continue
-			// plays this level again.
-			if (gc.serverPlayer)
+			// On the run's first level the local players (spawned as "Playerr") become the
+			// characters chosen at HomeBase; later levels rebuild them from the session data. Online,
+			// the network manager spawns them as their characters.
+			if (!gc.multiplayerMode)
 			{
-				// On the run's first level the players (spawned as "Playerr") become the characters
-				// chosen at HomeBase; later levels rebuild them from the session data.
 				string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
 				for (int i = 0; i < gc.playerAgentList.Count; i++)
 				{
 					Agent player = gc.playerAgentList[i];
-					if (!gc.multiplayerMode && !gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
+					if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
 					{
 						gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
 						player.agentHitboxScript.hasSetup = false;
@@ -334,8 +335,6 @@ public partial class LoadLevel
 						player.agentHitboxScript.prevDir = "";
 					}
 				}
-				StorePlayers(false);
-				gc.saveGame.Save();
 			}
 			gc.levelFeelingsScript.StartLevelFeelings();
 			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).
@@ -712,7 +711,7 @@ public partial class LoadLevel
 		// and the mayor's house and office stand in it, where the chunk list holds them.
 		if (gc.sessionDataBig.curLevel == (quickGame || gc.challenges.Contains("QuickGame") ? 11 : 16) && !gc.challenges.Contains("Endless"))
 		{
-			List<string> finalChunks = new List<string> { "PodiumPark", "MayorHouse", "MayorOffice" };
+			List<string> finalChunks = new List<string>(finalLevelChunks);
 			int cell = 1;
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
@@ -950,7 +949,8 @@ public partial class LoadLevel
 
 	/// <summary>
 	/// Picks a chunk not yet used this run where one is left; the start and exit cells prefer
-	/// chunks that hold a starting point or an exit.
+	/// chunks that hold a starting point or an exit. The final level's own chunks are placed by
+	/// name (FillMap) and drawn nowhere else.
 	/// </summary>
 	private ChunkData ChooseChunk(MapChunk cell)
 	{
@@ -981,7 +981,11 @@ public partial class LoadLevel
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
 				bool unused = !gc.sessionData.usedChunks.Contains(i) && !usedChunksThisLevel.Contains(i);
-				bool fits = wanted == "" ? !HoldsPoint(chunkPool[i], "StartingPoint") && !HoldsPoint(chunkPool[i], "ExitPoint") && !SpecialChunk(chunkPool[i]) : HoldsPoint(chunkPool[i], wanted);
+				if (System.Array.IndexOf(finalLevelChunks, chunkPool[i].description) >= 0)
+				{
+					continue;
+				}
+				bool fits = wanted == "" ? !HoldsPoint(chunkPool[i], "StartingPoint") && !HoldsPoint(chunkPool[i], "ExitPoint") : HoldsPoint(chunkPool[i], wanted);
 				if ((pass == 0 && unused && fits) || (pass == 1 && fits) || (pass == 2 && (wanted == "" || unused)))
 				{
 					candidates.Add(i);
@@ -992,8 +996,15 @@ public partial class LoadLevel
 		{
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
-				candidates.Add(i);
+				if (System.Array.IndexOf(finalLevelChunks, chunkPool[i].description) < 0)
+				{
+					candidates.Add(i);
+				}
 			}
+		}
+		if (candidates.Count == 0)
+		{
+			return PlainChunk(cell);
 		}
 		int chosen = candidates[Random.Range(0, candidates.Count)];
 		usedChunksThisLevel.Add(chosen);
@@ -1012,14 +1023,6 @@ public partial class LoadLevel
 	private bool HoldsPoint(ChunkData data, string pointName)
 	{
 		return HoldsSpawner(data, pointName) || (HoldsSpawner(data, "Elevator") && data.shape == (pointName == "StartingPoint" ? 10 : 11));
-	}
-
-	/// <summary>
-	/// The special chunks stand only where they are placed by name (the final level).
-	/// </summary>
-	private bool SpecialChunk(ChunkData data)
-	{
-		return data.description == "MayorHouse" || data.description == "MayorOffice" || data.description == "PodiumPark" || data.description == "ConfiscationCenter" || data.description == "DeportationCenter";
 	}
 
 	private bool HoldsSpawner(ChunkData data, string spawnerName)

@@ -1,6 +1,8 @@
 // The steps a run takes on its own: the home base's character select, the save that Continue offers,
 // the level title, the tutorial's start and the final level after the last ordinary one.
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -24,13 +26,34 @@ public class RunStepsTests
 		for (int i = 0; i < frames && !done(); i++) Engine.Step();
 	}
 
-	// The fade's end is the Fader.FadedOut animation event, which the stand-in animator does not send yet.
+	// The fade's end is the Fader.FadedOut animation event, which the stand-in animator does not send yet;
+	// it comes once the fade has run (at least the 2 s the fader keeps from the last one).
 	static void FadeOutEnds(GameController gc)
 	{
-		gc.mainGUI.fader.GetComponent<Fader>().FadedOut();
+		Fader fader = gc.mainGUI.fader.GetComponent<Fader>();
+		RunUntil(300, () => !fader.recentlyFadedOut);
+		fader.FadedOut();
 		RunUntil(600, () => gc.loadComplete == false);
 		RunUntil(3000, () => gc.loadComplete && gc.loadCompleteReally && gc.playerAgent != null && gc.startingPoint != null);
 		Engine.Run(5);
+	}
+
+	// The character select at HomeBase: the first click on a character shows it, the second accepts it.
+	static void Choose(GameController gc, string character)
+	{
+		RunUntil(300, () => gc.mainGUI.openedCharacterSelect);
+		InvSlot slot = CharacterSlot(gc, character);
+		ClickSlot(slot);
+		ClickSlot(slot);
+		FadeOutEnds(gc);
+	}
+
+	// On from a cleared level, as the stats screen does once the player has left by the exit (the exit
+	// opens when the level's quests are done; levels have no quest content yet).
+	static void ClearLevel(GameController gc)
+	{
+		gc.loadLevel.NextLevel();
+		FadeOutEnds(gc);
 	}
 
 	static InvSlot CharacterSlot(GameController gc, string character)
@@ -56,5 +79,86 @@ public class RunStepsTests
 		Assert.Equal(1, gc.sessionDataBig.curLevel);
 		Assert.Equal("Thief", gc.playerAgent.agentName);
 		Assert.Equal("StealingGlove", gc.playerAgent.inventory.equippedSpecialAbility.invItemName);
+	}
+
+	[Fact]
+	public void ARunIsSavedAsALevelIsClearedAndContinueGoesOnToTheLevelItReached()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = GameStart.ToLevel();
+		Choose(gc, "Thief");
+		ClearLevel(gc);
+		Assert.Equal(2, gc.sessionDataBig.curLevel);
+		string seed = gc.loadLevel.randomSeedLetter;
+		string[] chunks = gc.loadLevel.usedChunksThisLevelBasic.ToArray();
+		SaveFiles.Settle();
+
+		gc = GameStart.ToMainMenu();
+		Assert.Equal(2, gc.menuGUI.offlineSaveValid);
+		Level.Seconds(0.5f);
+		gc.menuGUI.PressedReturnToGame();
+		RunUntil(3000, () => gc.loadComplete && gc.loadCompleteReally && gc.playerAgent != null);
+		Assert.Equal(2, gc.sessionDataBig.curLevel);
+		Assert.Equal(seed, gc.loadLevel.randomSeedLetter);
+		Assert.Equal(chunks, gc.loadLevel.usedChunksThisLevelBasic.ToArray());
+		Assert.Equal("Thief", gc.playerAgent.agentName);
+		Assert.Equal("StealingGlove", gc.playerAgent.inventory.equippedSpecialAbility.invItemName);
+	}
+
+	[Fact]
+	public void ANewLevelShowsItsTitle()
+	{
+		GameController gc = GameStart.ToLevel();
+		Choose(gc, "Hobo");
+		Level.Seconds(0.5f);
+		QuestNotification title = gc.mainGUI.questNotification;
+		Assert.Equal("LevelStart", title.curAnim);
+		Assert.Equal(gc.floorName, title.myText.text);
+		Assert.True(title.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheTutorialBeginsWithItsOpeningCinematic()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		// The end of the first-start wizard (after the graphics choice) goes to the tutorial.
+		gc.menuGUI.FirstStartStuff();
+		RunUntil(300, () => gc.loadCompleteReally && gc.levelType == "Tutorial");
+		Assert.True(gc.tutorial.enabled);
+		// Its guides, the bouncer and the shopkeeper are the tutorial level's content, which is not
+		// here yet: the opening goes no further than its start.
+		Assert.Equal("Tutorial", gc.cinematics.currentCinematic);
+	}
+
+	// Chunks a player made in the level editor, in its file format.
+	static void WriteChunk(string name, string description)
+	{
+		Directory.CreateDirectory(SaveFiles.PathOf("Chunks"));
+		using (FileStream file = File.Create(SaveFiles.PathOf("Chunks/" + name + ".dat")))
+			new BinaryFormatter().Serialize(file, new ChunkData { chunkName = name, description = description, functionType = "", userCreated = true });
+	}
+
+	[Fact]
+	public void ClearingTheLastOrdinaryLevelLeadsToTheFinalLevelWithThePodiumParkAndTheMayor()
+	{
+		SaveFiles.FirstStart();
+		WriteChunk("Street", "Generic");
+		WriteChunk("Podium", "PodiumPark");
+		WriteChunk("MayorsHouse", "MayorHouse");
+		WriteChunk("CityHall", "MayorOffice");
+		GameController gc = GameStart.ToLevel();
+		Choose(gc, "Hobo");
+		while (gc.sessionDataBig.curLevel < 16)
+		{
+			// No ordinary level draws the final level's chunks.
+			Assert.DoesNotContain(gc.loadLevel.levelChunks, c => c.description == "PodiumPark" || c.description == "MayorHouse" || c.description == "MayorOffice");
+			ClearLevel(gc);
+		}
+		Assert.Equal("6", gc.floorNameNum);
+		string[] chunks = gc.loadLevel.levelChunks.Select(c => c.description).ToArray();
+		Assert.Contains("PodiumPark", chunks);
+		Assert.Contains("MayorHouse", chunks);
+		Assert.Contains("MayorOffice", chunks);
+		Assert.True(gc.loadLevel.LevelContainsMayor());
 	}
 }
