@@ -78,8 +78,6 @@ public partial class LoadLevel
 		}
 		SetLevelTheme();
 		SetLevelFeatures();
-		// The level's music: AudioHandler picks the track for the level's type and number.
-		gc.audioHandler.MusicLoad();
 		SetupTileArray();
 		chunkPool = GetChunkPool();
 		if (!gc.basicSpawns && gc.basicSpawn != null)
@@ -250,14 +248,6 @@ public partial class LoadLevel
 		if (gc.serverPlayer && gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
 			gc.quests.setupQuests();
-			// Treasure chests are filled again once the quests are set (for the chunks they concern).
-			for (int i = 0; i < gc.objectRealList.Count; i++)
-			{
-				if (gc.objectRealList[i].chestType == "Treasure")
-				{
-					gc.objectRealList[i].FillChestAfterQuestAssigned();
-				}
-			}
 		}
 		yield return null;
 		SetupMore4();

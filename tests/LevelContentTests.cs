@@ -74,6 +74,28 @@ public class LevelContentTests
 		Assert.True(System.IO.File.Exists(SaveFiles.PathOf("Levels/MyLevel.dat")));
 	}
 
+	// The level after the last ordinary one places the podium park and the mayor's house and office by their
+	// descriptions; they bring the podium that ends the run and the mayor, the level's one quest.
+	[Fact]
+	public void TheLevelThatEndsTheRunHoldsThePodiumAndTheMayor()
+	{
+		Level.Start();
+		GameController gc = Level.gc;
+		Fader fader = gc.mainGUI.fader.GetComponent<Fader>();
+		while (gc.sessionDataBig.curLevel < 16)
+		{
+			Assert.DoesNotContain(gc.objectRealList, o => o.objectName == "Podium");
+			// The fader takes a fade out only 2 s after its last one.
+			for (int i = 0; i < 300 && fader.recentlyFadedOut; i++) Engine.Step();
+			Level.Next();
+		}
+		Assert.Contains(gc.objectRealList, o => o.objectName == "Podium" && o.startingChunkRealDescription == "PodiumPark");
+		Agent mayor = gc.agentList.Find(a => a.agentName == "Mayor");
+		Assert.Equal("MayorOffice", mayor.startingChunkRealDescription);
+		Assert.Equal("MayorQuest", gc.quests.oneQuest);
+		Assert.Same(mayor, gc.quests.mainQuestList[0].questTarget1);
+	}
+
 	// Walks the player by the arrow keys to a spot.
 	static void WalkTo(Agent player, Vector2 to)
 	{
