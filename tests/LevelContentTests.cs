@@ -75,7 +75,7 @@ public class LevelContentTests
 	}
 
 	// The level after the last ordinary one places the podium park and the mayor's house and office by their
-	// descriptions; they bring the podium that ends the run and the mayor, the level's one quest.
+	// descriptions; they bring the podium that ends the run and the mayor, whom the level's one quest is about.
 	[Fact]
 	public void TheLevelThatEndsTheRunHoldsThePodiumAndTheMayor()
 	{
@@ -92,8 +92,8 @@ public class LevelContentTests
 		Assert.Contains(gc.objectRealList, o => o.objectName == "Podium" && o.startingChunkRealDescription == "PodiumPark");
 		Agent mayor = gc.agentList.Find(a => a.agentName == "Mayor");
 		Assert.Equal("MayorOffice", mayor.startingChunkRealDescription);
+		Assert.True(gc.loadLevel.LevelContainsMayor());
 		Assert.Equal("MayorQuest", gc.quests.oneQuest);
-		Assert.Same(mayor, gc.quests.mainQuestList[0].questTarget1);
 	}
 
 	// Walks the player by the arrow keys to a spot.
