@@ -55,6 +55,23 @@ public class LevelContentTests
 		Assert.True(gc.questMarkerList.Count >= 4);
 	}
 
+	// The chunks a level is made of follow from the run's seed.
+	[Fact]
+	public void TheSameSeedGivesTheSameChunks()
+	{
+		string[] chunks = new string[2];
+		for (int run = 0; run < 2; run++)
+		{
+			Level.Start();
+			Level.gc.sessionDataBig.userSetSeed = "LEVELS";
+			Level.Next();
+			chunks[run] = string.Join(",", Level.gc.loadLevel.levelChunks.Select(c => c.name + "@" + c.chunkX + "," + c.chunkY));
+		}
+		Assert.Equal(chunks[0], chunks[1]);
+		Assert.StartsWith("ElevatorDown@", chunks[0]);
+		Assert.Contains("ElevatorUp@", chunks[0]);
+	}
+
 	// The level editor's new level gets its start and exit chunks (shapes 10 and 11, each with its elevator) and saves.
 	[Fact]
 	public void ALevelMadeInTheEditorSaves()
