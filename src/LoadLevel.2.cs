@@ -15,6 +15,8 @@ public partial class LoadLevel
 	private int nextChunkID;
 	// Set when the same level is played again, so it keeps its seed.
 	private bool keepSeed;
+	// The chunks of the run's final level, which no other level draws.
+	private static readonly string[] finalLevelChunks = { "PodiumPark", "MayorHouse", "MayorOffice" };
 
 	// START
 	/// <summary>
@@ -230,6 +232,14 @@ public partial class LoadLevel
 		if (gc.serverPlayer)
 		{
 			RunPrefabSpawners();
+			// The containers' contents (chests, safes, crates …), as the streaming world fills them.
+			for (int i = 0; i < gc.objectRealList.Count; i++)
+			{
+				if (gc.objectRealList[i].objectInvDatabase != null)
+				{
+					gc.objectRealList[i].objectInvDatabase.FillChest();
+				}
+			}
 		}
 		SetupImportantObjects();
 		yield return null;
@@ -302,7 +312,32 @@ public partial class LoadLevel
 		gc.proTip.ClearProTip();
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
+			// On the run's first level the local players (spawned as "Playerr") become the
+			// characters chosen at HomeBase; later levels rebuild them from the session data. Online,
+			// the network manager spawns them as their characters.
+			if (!gc.multiplayerMode)
+			{
+				string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
+				for (int i = 0; i < gc.playerAgentList.Count; i++)
+				{
+					Agent player = gc.playerAgentList[i];
+					if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
+					{
+						gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
+						player.agentHitboxScript.hasSetup = false;
+						player.agentHitboxScript.StartSetup2();
+						player.agentHitboxScript.prevDir = "";
+					}
+				}
+			}
 			gc.levelFeelingsScript.StartLevelFeelings();
+			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).
+			gc.StartCoroutine(gc.mainGUI.questNotification.LevelStart());
+		}
+		else if (gc.levelType == "Tutorial")
+		{
+			gc.tutorial.enabled = true;
+			gc.tutorial.StartCinematics();
 		}
 		StartCoroutine(RecentlyStartedLevel());
 	}
@@ -666,6 +701,24 @@ public partial class LoadLevel
 		{
 			filled[0].special = "LevelStartEnd";
 		}
+		// THE FINAL LEVEL, after the last ordinary one (15, or 10 in a quick game): the podium park
+		// and the mayor's house and office stand in it, where the chunk list holds them.
+		if (gc.sessionDataBig.curLevel == (quickGame || gc.challenges.Contains("QuickGame") ? 11 : 16) && !gc.challenges.Contains("Endless"))
+		{
+			List<string> finalChunks = new List<string>(finalLevelChunks);
+			int cell = 1;
+			for (int i = 0; i < chunkPool.Count; i++)
+			{
+				while (cell < filled.Count && filled[cell].special != "")
+				{
+					cell++;
+				}
+				if (cell < filled.Count && finalChunks.Remove(chunkPool[i].description))
+				{
+					filled[cell++].chunkName = chunkPool[i].chunkName;
+				}
+			}
+		}
 		// OUTER EDGES: sides that face no neighbour are blocked
 		for (int i = 0; i < filled.Count; i++)
 		{
@@ -890,7 +943,8 @@ public partial class LoadLevel
 
 	/// <summary>
 	/// Picks a chunk not yet used this run where one is left; the start and exit cells prefer
-	/// chunks that hold a starting point or an exit.
+	/// chunks that hold a starting point or an exit. The final level's own chunks are placed by
+	/// name (FillMap) and drawn nowhere else.
 	/// </summary>
 	private ChunkData ChooseChunk(MapChunk cell)
 	{
@@ -921,7 +975,11 @@ public partial class LoadLevel
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
 				bool unused = !gc.sessionData.usedChunks.Contains(i) && !usedChunksThisLevel.Contains(i);
-				bool fits = wanted == "" ? !HoldsSpawner(chunkPool[i], "StartingPoint") && !HoldsSpawner(chunkPool[i], "ExitPoint") : HoldsSpawner(chunkPool[i], wanted);
+				if (System.Array.IndexOf(finalLevelChunks, chunkPool[i].description) >= 0)
+				{
+					continue;
+				}
+				bool fits = wanted == "" ? !HoldsPoint(chunkPool[i], "StartingPoint") && !HoldsPoint(chunkPool[i], "ExitPoint") : HoldsPoint(chunkPool[i], wanted);
 				if ((pass == 0 && unused && fits) || (pass == 1 && fits) || (pass == 2 && (wanted == "" || unused)))
 				{
 					candidates.Add(i);
@@ -932,8 +990,15 @@ public partial class LoadLevel
 		{
 			for (int i = 0; i < chunkPool.Count; i++)
 			{
-				candidates.Add(i);
+				if (System.Array.IndexOf(finalLevelChunks, chunkPool[i].description) < 0)
+				{
+					candidates.Add(i);
+				}
 			}
+		}
+		if (candidates.Count == 0)
+		{
+			return PlainChunk(cell);
 		}
 		int chosen = candidates[Random.Range(0, candidates.Count)];
 		usedChunksThisLevel.Add(chosen);
@@ -943,6 +1008,15 @@ public partial class LoadLevel
 			gc.sessionData.usedChunks.Add(chosen);
 		}
 		return chunkPool[chosen];
+	}
+
+	/// <summary>
+	/// The level's start or exit: a chunk that holds the point itself, or the elevator chunk of
+	/// shape 10 (the elevator down, with the starting point) or 11 (up, with the exit).
+	/// </summary>
+	private bool HoldsPoint(ChunkData data, string pointName)
+	{
+		return HoldsSpawner(data, pointName) || (HoldsSpawner(data, "Elevator") && data.shape == (pointName == "StartingPoint" ? 10 : 11));
 	}
 
 	private bool HoldsSpawner(ChunkData data, string spawnerName)
@@ -958,8 +1032,7 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// Used when no chunk data exists at all: a bare floor, walled in on the sides that face no
-	/// other chunk.
+	/// Used when no chunk data exists at all: a bare floor (AddSpawners walls in the level's edge).
 	/// </summary>
 	private ChunkData PlainChunk(MapChunk cell)
 	{
@@ -968,22 +1041,6 @@ public partial class LoadLevel
 		data.description = "Generic";
 		data.functionType = "";
 		data.spawnerList.Add(PlainSpawner("DirtyTiles", "Floor", 0f, 0f, 16, 16));
-		if (cell.blockedN)
-		{
-			data.spawnerList.Add(PlainSpawner("Border", "Wall", 0f, 480f, 16, 1));
-		}
-		if (cell.blockedS)
-		{
-			data.spawnerList.Add(PlainSpawner("Border", "Wall", 0f, -480f, 16, 1));
-		}
-		if (cell.blockedE)
-		{
-			data.spawnerList.Add(PlainSpawner("Border", "Wall", 480f, 0f, 1, 16));
-		}
-		if (cell.blockedW)
-		{
-			data.spawnerList.Add(PlainSpawner("Border", "Wall", -480f, 0f, 1, 16));
-		}
 		return data;
 	}
 
@@ -1014,13 +1071,30 @@ public partial class LoadLevel
 			list.Add(copy);
 		}
 		// A start or exit cell whose chunk holds none gets one in its middle.
-		if ((cell.special == "LevelStart" || cell.special == "LevelStartEnd") && !HoldsSpawner(data, "StartingPoint"))
+		if ((cell.special == "LevelStart" || cell.special == "LevelStartEnd") && !HoldsPoint(data, "StartingPoint"))
 		{
 			list.Add(PointSpawner("StartingPoint", -1.5f));
 		}
-		if ((cell.special == "LevelEnd" || cell.special == "LevelStartEnd") && !HoldsSpawner(data, "ExitPoint"))
+		if ((cell.special == "LevelEnd" || cell.special == "LevelStartEnd") && !HoldsPoint(data, "ExitPoint"))
 		{
 			list.Add(PointSpawner("ExitPoint", 1.5f));
+		}
+		// The level's outer edge: a border wall on each side that faces no other chunk.
+		if (cell.blockedN)
+		{
+			list.Add(PlainSpawner("Border", "Wall", 0f, 480f, 16, 1));
+		}
+		if (cell.blockedS)
+		{
+			list.Add(PlainSpawner("Border", "Wall", 0f, -480f, 16, 1));
+		}
+		if (cell.blockedE)
+		{
+			list.Add(PlainSpawner("Border", "Wall", 480f, 0f, 1, 16));
+		}
+		if (cell.blockedW)
+		{
+			list.Add(PlainSpawner("Border", "Wall", -480f, 0f, 1, 16));
 		}
 		for (int i = 0; i < list.Count; i++)
 		{

@@ -148,6 +148,20 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			gc.sessionDataBig.nextLevelType = "Normal";
 		}
+		// The players (and the run's seed) are kept for the next level, which builds them again,
+		// and the run is saved: Continue loads it and goes on to the next level. The run itself
+		// starts after HomeBase, with the characters chosen there.
+		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		{
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
+			{
+				gc.sessionData.Store(gc.multiplayerMode ? gc.playerAgentList[i].playerColor : gc.playerAgentList[i].isPlayer, null, true);
+			}
+			if (gc.serverPlayer)
+			{
+				gc.saveGame.Save();
+			}
+		}
 		IncreaseLevel();
 		switchingLevel = true;
 		gc.sessionDataBig.startedGame = true;

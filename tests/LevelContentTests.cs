@@ -1,0 +1,185 @@
+// The level content (scene.txt's chunk prefabs, baked into ChunkLoadBasic's chunk list): the home base, the
+// tutorial, the ordinary chunks with the level's start and exit, and the special chunks of the final level.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelContentTests
+{
+	static ObjectReal Find(GameController gc, string name)
+	{
+		return gc.objectRealList.Find(o => o.objectName == name);
+	}
+
+	[Fact]
+	public void TheHomeBaseHoldsItsMachinesAndTheUnlockerSellsAnUnlockForNuggets()
+	{
+		SaveFiles.FirstStart();
+		Agent player = Level.Start();
+		GameController gc = Level.gc;
+		Assert.Equal("HomeBase", gc.levelType);
+		foreach (string machine in new[] { "Unlocker", "ChallengeSetter", "LoadoutMachine", "FreeItemMachine", "Elevator" })
+			Assert.NotNull(Find(gc, machine));
+
+		ObjectReal unlocker = Find(gc, "Unlocker");
+		player.interactionHelper.interactionObject = unlocker.objectSprite.gameObject;
+		unlocker.Interact(player);
+		Engine.Run(60);
+		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
+		Assert.Equal("Items", menu.menuType);
+		int row = menu.buttonsData.FindIndex(b => b.scrollingButtonUnlock != null && !b.scrollingButtonUnlock.unlocked && b.scrollingButtonUnlock.nowAvailable && b.scrollingButtonUnlock.cost > 0);
+		Unlock item = menu.buttonsData[row].scrollingButtonUnlock;
+		ButtonHelper button = (ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(row);
+		gc.sessionDataBig.nuggets = item.cost;
+		button.PressedScrollingMenuButton();
+		Assert.True(item.unlocked);
+		Assert.Equal(0, gc.sessionDataBig.nuggets);
+	}
+
+	// The ordinary chunks give level 1 its agents, objects and items, and its quests their targets and markers.
+	[Fact]
+	public void LevelOneHasAgentsObjectsAndItemsAndItsQuestsWithMarkers()
+	{
+		Level.Start();
+		Level.Next();
+		GameController gc = Level.gc;
+		Assert.Equal("Normal", gc.levelType);
+		Assert.Contains(gc.agentList, a => a.isPlayer == 0 && a.agentName == "Shopkeeper");
+		Assert.Contains(gc.objectRealList, o => o.objectName == "Generator");
+		Assert.Contains(gc.objectRealList, o => o.objectName == "ChestBasic" && !o.objectInvDatabase.isEmpty());
+		Assert.NotNull(gc.elevatorDown);
+		Assert.NotNull(gc.elevatorUp);
+		Assert.Equal(4, gc.quests.numQuests);
+		Assert.Equal(4, gc.quests.mainQuestList.Count);
+		Assert.All(gc.quests.mainQuestList, q => Assert.True(q.setupQuestMarkers));
+		Assert.True(gc.questMarkerList.Count >= 4);
+	}
+
+	// The chunks a level is made of follow from the run's seed.
+	[Fact]
+	public void TheSameSeedGivesTheSameChunks()
+	{
+		string[] chunks = new string[2];
+		for (int run = 0; run < 2; run++)
+		{
+			Level.Start();
+			Level.gc.sessionDataBig.userSetSeed = "LEVELS";
+			Level.Next();
+			chunks[run] = string.Join(",", Level.gc.loadLevel.levelChunks.Select(c => c.name + "@" + c.chunkX + "," + c.chunkY));
+		}
+		Assert.Equal(chunks[0], chunks[1]);
+		Assert.StartsWith("ElevatorDown@", chunks[0]);
+		Assert.Contains("ElevatorUp@", chunks[0]);
+	}
+
+	// The level editor's new level gets its start and exit chunks (shapes 10 and 11, each with its elevator) and saves.
+	[Fact]
+	public void ALevelMadeInTheEditorSaves()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.menuGUI.PressedOpenLevelEditor();
+		Engine.Run(100);
+		LevelEditor editor = GameController.gameController.levelEditor;
+		editor.PressedLevelsButton();
+		editor.PressedYesButton();
+		Assert.Contains(editor.chunkTiles, t => t.tileFilled && t.tileName == "ElevatorDown");
+		Assert.Contains(editor.chunkTiles, t => t.tileFilled && t.tileName == "ElevatorUp");
+		editor.transform.Find("OtherText/ChunkName").GetComponent<UnityEngine.UI.InputField>().text = "MyLevel";
+		editor.SetChunkName();
+		editor.PressedSave();
+		editor.PressedYesButton();
+		Assert.True(System.IO.File.Exists(SaveFiles.PathOf("Levels/MyLevel.dat")));
+	}
+
+	// The level after the last ordinary one places the podium park and the mayor's house and office by their
+	// descriptions; they bring the podium that ends the run and the mayor, whom the level's one quest is about.
+	[Fact]
+	public void TheLevelThatEndsTheRunHoldsThePodiumAndTheMayor()
+	{
+		Level.Start();
+		GameController gc = Level.gc;
+		Fader fader = gc.mainGUI.fader.GetComponent<Fader>();
+		while (gc.sessionDataBig.curLevel < 16)
+		{
+			Assert.DoesNotContain(gc.objectRealList, o => o.objectName == "Podium");
+			// The fader takes a fade out only 2 s after its last one.
+			for (int i = 0; i < 300 && fader.recentlyFadedOut; i++) Engine.Step();
+			Level.Next();
+		}
+		Assert.Contains(gc.objectRealList, o => o.objectName == "Podium" && o.startingChunkRealDescription == "PodiumPark");
+		Agent mayor = gc.agentList.Find(a => a.agentName == "Mayor");
+		Assert.Equal("MayorOffice", mayor.startingChunkRealDescription);
+		Assert.True(gc.loadLevel.LevelContainsMayor());
+		Assert.Equal("MayorQuest", gc.quests.oneQuest);
+	}
+
+	// Walks the player by the arrow keys to a spot.
+	static void WalkTo(Agent player, Vector2 to)
+	{
+		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+		for (int i = 0; i < 600 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
+		{
+			Vector2 d = to - (Vector2)player.tr.position;
+			keys.SetButton("MoveRightK", d.x > 0.15f);
+			keys.SetButton("MoveLeftK", d.x < -0.15f);
+			keys.SetButton("MoveUpK", d.y > 0.15f);
+			keys.SetButton("MoveDownK", d.y < -0.15f);
+			Engine.Step();
+		}
+		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
+		Engine.Run(5);
+	}
+
+	// Presses a button for one frame, as a key press would.
+	static void Press(GameController gc, string action)
+	{
+		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
+		Engine.Step();
+		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
+		Engine.Step();
+	}
+
+	[Fact]
+	public void TheTutorialsFirstStepsAdvanceAsThePlayerDoesThem()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		// The player takes a moment over the first start's graphics choice, which ends the wizard.
+		Level.Seconds(1f);
+		gc.menuGUI.FirstStartStuff();
+		for (int i = 0; i < 300 && !(gc.loadComplete && gc.levelType == "Tutorial"); i++) Engine.Step();
+		Tutorial tutorial = gc.tutorial;
+		Agent player = gc.playerAgent;
+		Assert.Equal(2, gc.agentList.Count(a => a.agentName == "ResistanceLeader"));
+		// The intro and the guide's lines go on as the player presses Interact, until the guide asks for a
+		// move in the small dialogue box; the player walks up.
+		for (int i = 0; i < 400 && gc.dialogueBox.name != "DialogueBox2"; i++)
+		{
+			Press(gc, "InteractK");
+			Engine.Run(10);
+		}
+		Vector3 from = player.tr.position;
+		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
+		Level.Seconds(2f);
+		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", false);
+		Assert.True(Vector2.Distance(from, player.tr.position) > 2.56f);
+		Assert.Equal("InteractDoor", tutorial.tutorialPart);
+
+		// The player walks to the door and uses it, then to the chest, whose lockpick it takes (the
+		// interaction helper points at what the player uses, as its trigger does).
+		ObjectReal door = Find(gc, "Door");
+		WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
+		player.interactionHelper.interactionObject = door.objectSprite.gameObject;
+		door.Interact(player);
+		Engine.Run(5);
+		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
+		ObjectReal chest = Find(gc, "ChestBasic");
+		WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
+		player.interactionHelper.interactionObject = chest.objectSprite.gameObject;
+		chest.Interact(player);
+		Engine.Run(5);
+		InvSlot slot = player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick");
+		Assert.True(slot.MoveFromChestToInventory());
+		Engine.Run(60);
+		Assert.Equal("OpenDoor", tutorial.tutorialPart);
+	}
+}
