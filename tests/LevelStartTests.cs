@@ -1,0 +1,40 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>What a level start and a level change show: the loading screen, the quest markers.</summary>
+public class LevelStartTests
+{
+	[Fact]
+	public void LeavingTheHomeBaseShowsTheNextFloorOnTheLoadingScreen()
+	{
+		Level.Start();
+		GameController gc = Level.gc;
+		ProTip proTip = gc.proTip;
+		gc.loadLevel.NextLevel();
+		bool shown = false;
+		for (int i = 0; i < 600 && gc.loadComplete && !shown; i++)
+		{
+			Engine.Step();
+			shown = proTip && proTip.myText.text.Contains("0%") && proTip.GetComponent<Canvas>().sortingOrder == 9;
+		}
+		Assert.True(shown);
+	}
+
+	[Fact]
+	public void AQuestTargetsMarkerIsLabelledWithItsQuest()
+	{
+		Level.Start();
+		ChunkData data = new ChunkData();
+		data.chunkName = "QuestChunk";
+		data.description = "Generic";
+		data.functionType = "";
+		data.spawnerList.Add(new SpawnerBasic { spawnerName = "Slumdweller", spawnerType = "Agent", myPosX = 192f, myPosY = 192f, myScaleX = 1, myScaleY = 1, important = true });
+		Level.gc.chunkLoadBasic.chunkListBasic.Add(data);
+		Level.Next();
+		Level.Seconds(1f);
+		QuestMarkerText[] labels = Object.FindObjectsOfType<QuestMarkerText>();
+		Assert.NotEmpty(labels);
+		// Each names its quest's kind (a Kill quest's "KillMarker").
+		Assert.All(labels, l => Assert.EndsWith("Marker", l.NetworkcurrentText));
+	}
+}
