@@ -37,4 +37,15 @@ public class LevelStartTests
 		// Each names its quest's kind (a Kill quest's "KillMarker").
 		Assert.All(labels, l => Assert.EndsWith("Marker", l.NetworkcurrentText));
 	}
+
+	// The agents flee and avoid what is in the level's danger list; a pooled danger joins it when spawned.
+	[Fact]
+	public void ADangerousAgentsDangerIsInTheLevelsDangers()
+	{
+		Level.Start();
+		Agent robot = Level.Spawn("Robot", new Vector2(3f, 0f));
+		Danger danger = robot.GetComponentInChildren<Danger>();
+		Assert.NotNull(danger);
+		Assert.Contains(danger, Level.gc.dangerList);
+	}
 }

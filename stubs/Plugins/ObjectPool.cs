@@ -38,12 +38,14 @@ public static class ObjectPool
 		}
 		List<GameObject> list = new List<GameObject>();
 		pooledObjects[prefabGo] = list;
+		// The copies are made inactive: they wake when first spawned.
+		bool active = prefabGo.activeSelf;
+		prefabGo.SetActive(false);
 		for (int i = 0; i < initialPoolSize; i++)
 		{
-			GameObject copy = Object.Instantiate(prefabGo);
-			copy.SetActive(false);
-			list.Add(copy);
+			list.Add(Object.Instantiate(prefabGo));
 		}
+		prefabGo.SetActive(active);
 	}
 
 	public static T Spawn<T>(T prefab, Transform parent, Vector3 position, Quaternion rotation) where T : Object
