@@ -15,12 +15,14 @@ public static class Program
 	static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 	static readonly Dictionary<string, GameObject> roots = new Dictionary<string, GameObject>();
 	static List<string> table;
+	static bool streaming;
 
 	public static int Main(string[] args)
 	{
 		foreach (Assembly a in new[] { typeof(GameController).Assembly, typeof(GameObject).Assembly })
 			foreach (Type t in a.GetTypes())
 				if (typeof(Component).IsAssignableFrom(t)) { types[t.FullName] = t; types.TryAdd(t.Name, t); }
+		streaming = args.Contains("streaming");
 		table = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "scene.txt"))
 			.Select(l => l.Split('#')[0].Trim()).Where(l => l.Length > 0).ToList();
 		Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
@@ -56,6 +58,13 @@ public static class Program
 		Click(gc.menuGUI.PressedQuickStart);
 		Engine.Run(5);
 		Click(() => gc.menuGUI.PressedStartGame(1));
+		if (streaming)
+		{
+			if (!RunUntil(3000, () => gc.loadCompleteReally && gc.playerAgent != null && gc.streamingWorldController.chunksLoaded.Count > 0 && gc.streamingWorldController.loadChunkQueue.Count == 0))
+				return Fail("no streaming world around the player: " + gc.streamingWorldController.chunksLoaded.Count + " chunks loaded, loadCompleteReally " + gc.loadCompleteReally);
+			Debug.Log("HOST: streaming world at frame " + Time.frameCount + ": " + gc.streamingWorldController.chunksLoaded.Count + " chunks loaded around the player at " + gc.playerAgent.transform.position);
+			return 0;
+		}
 		if (!RunUntil(3000, () => gc.loadLevel != null && gc.loadLevel.levelChunks.Count > 0 && gc.playerAgent != null && gc.startingPoint != null
 			&& Vector2.Distance(gc.playerAgent.transform.position, gc.startingPoint.transform.position) < 1f))
 			return Fail("no level with the player at the starting point: level size " + gc.loadLevel.levelSize + ", " + gc.loadLevel.levelChunks.Count + " chunks, player " + (gc.playerAgent != null ? gc.playerAgent.name + " at " + gc.playerAgent.transform.position : "none")
@@ -95,7 +104,7 @@ public static class Program
 		bool inSection = false;
 		foreach (string row in table)
 		{
-			if (row.StartsWith("[")) { inSection = row == "[" + scene + "]"; continue; }
+			if (row.StartsWith("[")) { inSection = row == "[" + scene + "]" || (streaming && scene == "MainGame" && row == "[streaming]"); continue; }
 			if (!inSection) continue;
 			string[] made = row.Split(" :");
 			string[] set = row.Split(" = ");
@@ -173,8 +182,8 @@ public static class Program
 		return Resolve(string.Join("/", parts.Take(parts.Length - 1)));
 	}
 
-	// "Component.field = value": true/false, numbers, text, @prefab (the object or its component of the field's type), %name (a blank
-	// asset such as a sprite),
+	// "Component.field = value" (a field or property): true/false, numbers, text, @prefab (the object or its component of the field's
+	// type), %name (a blank asset such as a sprite), (x,y) or (x,y,z) a vector,
 	// several values for a list or array.
 	static void Set(GameObject go, string target, string[] values)
 	{
@@ -182,6 +191,8 @@ public static class Program
 		if (tf[0] == "GameObject") { typeof(GameObject).GetProperty(tf[1]).SetValue(go, Value(values[0], typeof(GameObject).GetProperty(tf[1]).PropertyType)); return; }
 		Component c = go.GetComponent(types[tf[0]]);
 		FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+		PropertyInfo p = f == null ? c.GetType().GetProperty(tf[1]) : null;
+		if (p != null) { p.SetValue(c, Value(values[0], p.PropertyType)); return; }
 		if (f == null) throw new FormatException("scene.txt: no field " + target);
 		Type ft = f.FieldType;
 		Type et = ft.IsArray ? ft.GetElementType() : (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null);
@@ -215,6 +226,11 @@ public static class Program
 			}
 			asset.name = v.Substring(1);
 			return asset;
+		}
+		if (v.StartsWith("("))
+		{
+			float[] n = v.Trim('(', ')').Split(',').Select(k => float.Parse(k, CultureInfo.InvariantCulture)).ToArray();
+			return t == typeof(Vector2) ? new Vector2(n[0], n[1]) : (object)new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
 		}
 		if (t == typeof(string)) return v.Trim('"');
 		if (t.IsEnum) return Enum.Parse(t, v);

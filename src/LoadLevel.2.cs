@@ -110,7 +110,7 @@ public partial class LoadLevel
 		{
 			PlaceCustomLevel();
 		}
-		else
+		else if (!gc.streamingWorld)
 		{
 			DetermineMapSize();
 			FillMap();

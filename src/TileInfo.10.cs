@@ -188,8 +188,11 @@ public partial class TileInfo : MonoBehaviour
 
 	private void Start()
 	{
-		// Collects the level's conveyor belts once loading completes, for SetConveyorBelt.
-		StartCoroutine(StartConveyorBelts());
+		// Collects the level's conveyor belts once loading completes, for SetConveyorBelt. The streaming world has no level tile array.
+		if (!gc.streamingWorld)
+		{
+			StartCoroutine(StartConveyorBelts());
+		}
 	}
 
 	/// <summary>

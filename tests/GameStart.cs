@@ -33,4 +33,12 @@ public static class GameStart
 		Assert.Equal(0, Program.Main(new[] { "level" }));
 		return GameController.gameController;
 	}
+
+	// The same start with the streaming world switched on (the host's argument "streaming" builds scene.txt's [streaming] rows).
+	public static GameController ToStreamingWorld()
+	{
+		Fresh();
+		Assert.Equal(0, Program.Main(new[] { "level", "streaming" }));
+		return GameController.gameController;
+	}
 }
