@@ -34,11 +34,11 @@ public static class GameStart
 		return GameController.gameController;
 	}
 
-	// The same start with the streaming world switched on (the host's argument "streaming" builds scene.txt's [streaming] rows).
-	public static GameController ToStreamingWorld()
+	// A start with the host's arguments, e.g. "streaming" (builds scene.txt's [streaming] rows: the streaming world switched on).
+	public static GameController Start(params string[] args)
 	{
 		Fresh();
-		Assert.Equal(0, Program.Main(new[] { "level", "streaming" }));
+		Assert.Equal(0, Program.Main(args));
 		return GameController.gameController;
 	}
 }

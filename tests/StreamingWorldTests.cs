@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -20,7 +21,7 @@ public class StreamingWorldTests
 	[Fact]
 	public void TheStartReachesTheStreamingWorldWithThePlayerInIt()
 	{
-		GameController gc = GameStart.ToStreamingWorld();
+		GameController gc = GameStart.Start("level", "streaming");
 		RunUntilStreamed(gc);
 		Assert.True(gc.streamingWorld);
 		Assert.Empty(gc.loadLevel.levelChunks);
@@ -37,7 +38,7 @@ public class StreamingWorldTests
 	[Fact]
 	public void ChunksStreamInAsThePlayerCrossesIntoThem()
 	{
-		GameController gc = GameStart.ToStreamingWorld();
+		GameController gc = GameStart.Start("level", "streaming");
 		RunUntilStreamed(gc);
 		Assert.False(Loaded(gc, 3, 0));
 		// Two chunks east: the column ahead streams in at each crossing, and the one left four chunks behind goes.
@@ -51,5 +52,37 @@ public class StreamingWorldTests
 		}
 		for (int y = -2; y <= 2; y++)
 			Assert.False(Loaded(gc, -2, y), "chunk -2," + y + " still loaded");
+	}
+
+	static StreamingTileArray Chunk00(GameController gc)
+	{
+		return gc.streamingWorldController.tileArrays.First(t => t.pos == Vector2.zero && t.chunk != null && t.chunk.gameObject.activeSelf);
+	}
+
+	// A wall knocked down (as an explosion does, through TileInfo.DestroyWallTileAtPosition) is world data: quitting to the main
+	// menu saves it, and the next start's resume loads it, so the chunk is rebuilt without that wall.
+	[Fact]
+	public void ASavedWorldLoadsBackAfterARestart()
+	{
+		string file = Path.Combine(System.AppContext.BaseDirectory, "PersistentData", "WorldData.dat");
+		File.Delete(file);
+		GameController gc = GameStart.Start("level", "streaming");
+		RunUntilStreamed(gc);
+		Assert.NotEqual(-1, Chunk00(gc).streamingTileMaps.tilemapWalls.GetTile(8, 8, 0));
+		gc.tileInfo.DestroyWallTileAtPosition(8 * 0.64f, 8 * 0.64f, true, gc.playerAgent);
+		Assert.Equal(-1, Chunk00(gc).streamingTileMaps.tilemapWalls.GetTile(8, 8, 0));
+		gc.menuGUI.PressedSettings();
+		gc.menuGUI.PressedYesButton();
+		Engine.Run(5);
+		Assert.True(File.Exists(file));
+
+		gc = GameStart.Start("streaming");
+		Engine.Run(10);
+		gc.menuGUI.PressedReturnToGame();
+		for (int i = 0; i < 3000 && !(gc.loadCompleteReally && gc.streamingWorldController.chunksLoaded.Count > 0); i++) Engine.Step();
+		RunUntilStreamed(gc);
+		Assert.True(Loaded(gc, 0, 0));
+		Assert.Equal(-1, Chunk00(gc).streamingTileMaps.tilemapWalls.GetTile(8, 8, 0));
+		Assert.NotEqual(-1, Chunk00(gc).streamingTileMaps.tilemapWalls.GetTile(7, 8, 0));
 	}
 }
