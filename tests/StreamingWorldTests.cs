@@ -18,6 +18,16 @@ public class StreamingWorldTests
 		for (int i = 0; i < 3000 && (sw.loadChunkQueue.Count > 0 || sw.destroyChunkQueue.Count > 0 || sw.loadingChunk.x != -99999f); i++) Engine.Step();
 	}
 
+	// Without the argument the released build's value holds: the streaming parts stay switched off.
+	[Fact]
+	public void TheStreamingWorldIsOffWithoutItsArgument()
+	{
+		GameController gc = GameStart.ToMainMenu();
+		Assert.False(gc.streamingWorld);
+		Assert.False(gc.streamingWorldController.enabled);
+		Assert.False(gc.streamingGen.enabled);
+	}
+
 	[Fact]
 	public void TheStartReachesTheStreamingWorldWithThePlayerInIt()
 	{
