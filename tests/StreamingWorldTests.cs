@@ -59,6 +59,8 @@ public class StreamingWorldTests
 			RunUntilStreamed(gc);
 			for (int y = -2; y <= 2; y++)
 				Assert.True(Loaded(gc, 2 + step, y), "chunk " + (2 + step) + "," + y);
+			// The player's path graph moves with it, centred on its chunk.
+			Assert.Equal(gc.loadLevel.chunkSize * step + gc.loadLevel.halfChunkSize, gc.pathStreaming.gridGraphList[0].center.x, 2);
 		}
 		for (int y = -2; y <= 2; y++)
 			Assert.False(Loaded(gc, -2, y), "chunk -2," + y + " still loaded");
