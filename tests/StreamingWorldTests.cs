@@ -35,6 +35,8 @@ public class StreamingWorldTests
 		RunUntilStreamed(gc);
 		Assert.True(gc.streamingWorld);
 		Assert.Empty(gc.loadLevel.levelChunks);
+		// The streaming world's player carries its phone (Agent.SetupAgentStats).
+		Assert.Contains(gc.playerAgent.inventory.InvItemList, i => i.invItemName == "FriendPhone");
 		// The player stands in chunk (0, 0); the 5 x 5 chunks around it are streamed in, their walls on the chunks' own tile maps.
 		Assert.Equal(Vector2.zero, new Vector2((int)(gc.playerAgent.tr.position.x / 10.24f), (int)(gc.playerAgent.tr.position.y / 10.24f)));
 		for (int x = -2; x <= 2; x++)
