@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>A generated first level: the helpers the other job tests share.</summary>
@@ -20,11 +22,21 @@ public static class Level
 		return npc;
 	}
 
-	// On from the home base to the next level, the way the exit does (LoadLevel.NextLevel); the fade's
-	// animation ends in the Fader.FadedOut event.
-	public static Agent Next()
+	// On to the next level: from the home base as a user leaves it, through the character select that
+	// opens there (a click on the character shows it, a second accepts it, and the run leaves); later
+	// levels the way the exit does (LoadLevel.NextLevel). The fade's animation ends in the Fader.FadedOut event.
+	public static Agent Next(string character = "Hobo")
 	{
-		gc.loadLevel.NextLevel();
+		if (gc.levelType == "HomeBase")
+		{
+			for (int j = 0; j < 300 && !gc.mainGUI.openedCharacterSelect; j++) Engine.Step();
+			InvSlot slot = gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots)
+				.Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == character);
+			ClickSlot(slot);
+			ClickSlot(slot);
+		}
+		else
+			gc.loadLevel.NextLevel();
 		int i = 0;
 		for (; i < 600 && gc.loadComplete; i++) Engine.Step();
 		for (; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
@@ -32,12 +44,27 @@ public static class Level
 		return gc.playerAgent;
 	}
 
-	// Level 1 with the controls free, from the start.
+	// A mouse click on an inventory-style slot, as the event system sends it.
+	public static void ClickSlot(InvSlot slot)
+	{
+		PointerEventData data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+		slot.OnPointerEnter(data);
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		slot.OnPointerDown(data);
+		Input.SetMouseButton(0, false);
+		Engine.Step();
+	}
+
+	// Level 1 with the controls free, from the start: the player, who arrives in the elevator (the
+	// nearest thing to use there), walks out of it and comes to a stop.
 	public static Agent Playable()
 	{
 		Start();
 		Agent player = Next();
 		Engine.Run(2);
+		Hold("MoveDownK", 0.5f);
+		Seconds(1f);
 		return player;
 	}
 
