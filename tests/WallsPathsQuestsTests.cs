@@ -103,7 +103,9 @@ public class WallsPathsQuestsTests
 	{
 		Level.Start();
 		GameController gc = Level.gc;
-		// The level's chunks, as a chunk file gives them: a floor and an important agent.
+		// The level's chunks, as a chunk file gives them: a floor and an important agent (besides the
+		// start's and exit's elevator chunks).
+		gc.chunkLoadBasic.chunkListBasic.RemoveAll(c => c.shape != 10 && c.shape != 11);
 		ChunkData data = new ChunkData();
 		data.chunkName = "QuestChunk";
 		data.description = "Generic";
