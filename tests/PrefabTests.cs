@@ -18,9 +18,10 @@ public class PrefabTests
 		Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error) faults.Add(text); };
 	}
 
-	static Agent Start()
+	// The home base, or level 1 where the objects are used (at the home base the character select is open over the game).
+	static Agent Start(bool playable = false)
 	{
-		Agent player = Level.Start();
+		Agent player = playable ? Level.Playable() : Level.Start();
 		Level.Seconds(0.5f);
 		faults.Clear();
 		return player;
@@ -90,7 +91,7 @@ public class PrefabTests
 	[Fact]
 	public void AChestAnATMAndAPawnShopOpenTheirMenus()
 	{
-		Agent player = Start();
+		Agent player = Start(true);
 		Vector2 at = (Vector2)player.tr.position + new Vector2(0.64f, 0f);
 		ObjectReal chest = Level.gc.spawnerMain.spawnObjectReal(at, null, "ChestBasic");
 		Engine.Run(3);
