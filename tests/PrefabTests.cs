@@ -4,10 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The prefabs the running game spawns hold what its code fetches from them. The stand-in sends no
-/// trigger messages: where a player's trigger would pick the object to use, the test points the
-/// interaction helper at it (as UpdateInteractionHelper does with the closest one) and calls the
-/// Interact that pressing the key makes.
+/// The prefabs the running game spawns hold what its code fetches from them; an object beside the
+/// player is used with E, as its interaction helper's trigger finds it.
 /// </summary>
 public class PrefabTests
 {
@@ -18,19 +16,17 @@ public class PrefabTests
 		Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error) faults.Add(text); };
 	}
 
-	static Agent Start()
+	static Agent Start(bool playable = false)
 	{
-		Agent player = Level.Start();
+		Agent player = playable ? Level.Playable() : Level.Start();
 		Level.Seconds(0.5f);
 		faults.Clear();
 		return player;
 	}
 
-	static void Use(Agent player, ObjectReal o)
+	static void Use()
 	{
-		player.interactionHelper.interactionObject = o.objectSprite.gameObject;
-		o.Interact(player);
-		player.interactionHelper.AfterInteract(o);
+		Level.Hold("InteractK", 0.1f);
 		Engine.Run(2);
 	}
 
@@ -65,7 +61,7 @@ public class PrefabTests
 	[Fact]
 	public void ADroppedItemLiesOnTheFloorAndIsPickedUpAgain()
 	{
-		Agent player = Start();
+		Agent player = Start(true);
 		InvItem fud = player.inventory.AddItem("Fud", 3);
 		player.mainGUI.ShowInventory();
 		player.mainGUI.invInterface.ShowItemButtons(fud);
@@ -79,9 +75,8 @@ public class PrefabTests
 		Assert.True(Vector2.Distance(onFloor.tr.position, player.tr.position) < 1.5f);
 		Assert.Equal(3, onFloor.invItem.invItemCount);
 
-		player.interactionHelper.interactionObject = onFloor.objectSprite.gameObject;
-		onFloor.Interact(player);
-		Engine.Run(5);
+		Use();
+		Engine.Run(3);
 		Assert.Equal(3, player.inventory.FindItem("Fud").invItemCount);
 		Assert.DoesNotContain(Level.gc.itemList, i => i.itemName == "Fud" && i.gameObject.activeInHierarchy);
 		Assert.Empty(faults);
@@ -90,7 +85,7 @@ public class PrefabTests
 	[Fact]
 	public void AChestAnATMAndAPawnShopOpenTheirMenus()
 	{
-		Agent player = Start();
+		Agent player = Start(true);
 		Vector2 at = (Vector2)player.tr.position + new Vector2(0.64f, 0f);
 		ObjectReal chest = Level.gc.spawnerMain.spawnObjectReal(at, null, "ChestBasic");
 		Engine.Run(3);
@@ -99,26 +94,30 @@ public class PrefabTests
 		chest.objectInvDatabase.AddItem("Fud", 1);
 		Engine.Run(2);
 		faults.Clear();
-		Use(player, chest);
+		Use();
 		Assert.True(player.worldSpaceGUI.openedChest);
 		Assert.True(player.mainGUI.openedInventory);
-		chest.StopInteraction();
-		Engine.Run(3);
+		Level.Hold("InventoryK", 0.1f);
+		Assert.False(player.worldSpaceGUI.openedChest);
+		chest.RemoveMe();
+		Engine.Run(2);
 
 		ObjectReal atm = Level.gc.spawnerMain.spawnObjectReal(at, null, "ATMMachine");
 		Engine.Run(3);
-		Use(player, atm);
+		Use();
 		Assert.Contains("StoreItem", player.worldSpaceGUI.ObjectButtonList.Select(b => b.buttonName));
-		atm.PressedButton("StoreItem");
+		player.worldSpaceGUI.PressedButtonMouse(player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "StoreItem") + 1);
 		Engine.Run(2);
 		Assert.True(player.worldSpaceGUI.openedUseOn);
 		Assert.Equal("StoreItem", player.mainGUI.invInterface.useOnType);
-		atm.StopInteraction();
-		Engine.Run(3);
+		Level.Hold("InventoryK", 0.1f);
+		Assert.False(player.worldSpaceGUI.openedUseOn);
+		atm.RemoveMe();
+		Engine.Run(2);
 
 		ObjectReal pawnShop = Level.gc.spawnerMain.spawnObjectReal(at, null, "PawnShopMachine");
 		Engine.Run(3);
-		Use(player, pawnShop);
+		Use();
 		Assert.True(player.worldSpaceGUI.openedUseOn);
 		Assert.Equal("SellItem", player.mainGUI.invInterface.useOnType);
 		Assert.Empty(faults);
