@@ -17,28 +17,33 @@ public class ItemDataTests
 		Assert.False(player.inventory.HasItem("Syringe"));
 	}
 
-	// The pistol is taken in hand as its inventory slot does (InvSlot.UseSlot: EquipWeapon) and fired as
-	// the attack button's check does (Gun.CheckAttack: Shoot). The button itself is not pressed here:
-	// the player's first melee swing never ends without the swing's animation event (issue 21), and
-	// a pressed key reads the weapon carousel, which the scene lacks.
+	// A weapon is taken in hand with its toolbar key (the number over its slot); the pistol fires with the attack button.
 	[Fact]
 	public void APistolInHandShootsWithAmmoThatRunsDown()
 	{
-		Agent player = Level.Start();
+		Agent player = Level.Playable();
 		InvItem pistol = player.inventory.AddItem("Pistol", 20);
 		Engine.Run(2);
 		Assert.Equal(pistol.maxAmmo, pistol.invItemCount);
-		player.inventory.EquipWeapon(pistol);
-		Assert.Equal(pistol, player.inventory.equippedWeapon);
 		// The weapons to cycle through: the fist first, the better weapon last.
 		InvItem knife = player.inventory.AddItem("Knife", 100);
 		Engine.Run(2);
 		Assert.Equal(new[] { player.inventory.fist, knife, pistol }, player.inventory.weaponList);
+		Level.Hold(ToolbarKey(player, knife), 0.05f);
+		Assert.Equal(knife, player.inventory.equippedWeapon);
+		Level.Hold(ToolbarKey(player, pistol), 0.05f);
+		Assert.Equal(pistol, player.inventory.equippedWeapon);
 		Assert.Equal(weaponType.WeaponProjectile, pistol.weaponCode);
-		player.gun.Shoot(false, false, false);
-		Engine.Run(30);
-		player.gun.Shoot(false, false, false);
+		Level.Hold("AttackK", 0.05f);
+		Level.Seconds(0.5f);
+		Level.Hold("AttackK", 0.05f);
 		Assert.Equal(18, pistol.invItemCount);
+	}
+
+	// The key of the toolbar slot an item shows in (Item1K for the first).
+	static string ToolbarKey(Agent player, InvItem item)
+	{
+		return "Item" + (player.inventory.sortedItemList.IndexOf(item, player.inventory.playerInvSlots) - player.inventory.playerInvSlots + 1) + "K";
 	}
 
 	// The machine's "SellItems" opens the use-on list, which needs the machine's sprite child (a prefab
