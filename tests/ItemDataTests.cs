@@ -46,24 +46,33 @@ public class ItemDataTests
 		return "Item" + (player.inventory.sortedItemList.IndexOf(item, player.inventory.playerInvSlots) - player.inventory.playerInvSlots + 1) + "K";
 	}
 
-	// The machine's "SellItems" opens the use-on list, which needs the machine's sprite child (a prefab
-	// part, issue 23): the test sells as a use-on slot does (InvSlot.UseOnSlot), through UseItemOnObject.
+	// E at the machine opens the list of what it buys; a click on the knife's slot sells it.
 	[Fact]
 	public void PawningAnItemPaysForIt()
 	{
-		Agent player = Level.Start();
+		Agent player = Level.Playable();
 		ObjectReal machine = Level.gc.spawnerMain.spawnObjectReal((Vector2)player.tr.position + new Vector2(0.64f, 0f), null, "PawnShopMachine");
 		Engine.Run(5);
 		InvItem knife = player.inventory.AddItem("Knife", 100);
 		int pay = machine.determineMoneyCostSelling(knife, knife.itemValue, "PawnShopMachine");
 		Assert.True(pay > 0);
-		machine.interactingAgent = player;
-		// The sale's last step plays the machine's animation, which the prefab lacks (issue 23): what it
-		// throws is logged, as a click's would be.
-		try { machine.UseItemOnObject(knife, knife.slotNum, "Combine", "SellItem"); }
-		catch (System.NullReferenceException e) { Debug.LogException(e); }
+		Level.Hold("InteractK", 0.1f);
+		Assert.Equal("SellItem", player.mainGUI.invInterface.useOnType);
+		Click(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "UseOn" && s.item != null && s.item.invItemName == "Knife"));
 		Assert.False(player.inventory.HasItem("Knife"));
 		Assert.Equal(pay, player.inventory.money.invItemCount);
+	}
+
+	// A left click on a slot as the event system sends it: the pointer enters it, the button goes down over it.
+	static void Click(InvSlot slot)
+	{
+		UnityEngine.EventSystems.PointerEventData data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		slot.OnPointerEnter(data);
+		slot.OnPointerDown(data);
+		Input.SetMouseButton(0, false);
+		Engine.Run(2);
 	}
 
 	// Auto-sort is on in a new profile: every item held has its place in the sorted inventory.
