@@ -8,11 +8,12 @@ public class ItemDataTests
 	[Fact]
 	public void ASyringeGivesTheEffectItHolds()
 	{
-		Agent player = Level.Start();
+		Agent player = Level.Playable();
 		InvItem syringe = player.inventory.AddItem("Syringe", 1);
+		Engine.Run(2);
 		Assert.Single(syringe.contents);
 		string effect = syringe.contents[0];
-		syringe.UseItem();
+		Level.Hold(ToolbarKey(player, syringe), 0.05f);
 		Assert.True(player.statusEffects.hasStatusEffect(effect));
 		Assert.False(player.inventory.HasItem("Syringe"));
 	}
@@ -41,7 +42,7 @@ public class ItemDataTests
 	}
 
 	// The key of the toolbar slot an item shows in (Item1K for the first).
-	static string ToolbarKey(Agent player, InvItem item)
+	internal static string ToolbarKey(Agent player, InvItem item)
 	{
 		return "Item" + (player.inventory.sortedItemList.IndexOf(item, player.inventory.playerInvSlots) - player.inventory.playerInvSlots + 1) + "K";
 	}
@@ -63,14 +64,15 @@ public class ItemDataTests
 		Assert.Equal(pay, player.inventory.money.invItemCount);
 	}
 
-	// A left click on a slot as the event system sends it: the pointer enters it, the button goes down over it.
-	static void Click(InvSlot slot)
+	// A left click on a slot of a screen canvas: the pointer rests on it, then the button goes down and up.
+	internal static void Click(InvSlot slot)
 	{
-		UnityEngine.EventSystems.PointerEventData data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+		Vector3[] corners = new Vector3[4];
+		((RectTransform)slot.transform).GetWorldCorners(corners);
+		Input.mousePosition = (corners[0] + corners[2]) / 2f;
+		Engine.Run(2);
 		Input.SetMouseButton(0, true);
 		Engine.Step();
-		slot.OnPointerEnter(data);
-		slot.OnPointerDown(data);
 		Input.SetMouseButton(0, false);
 		Engine.Run(2);
 	}
