@@ -62,23 +62,27 @@ public class PrefabTests
 	public void ADroppedItemLiesOnTheFloorAndIsPickedUpAgain()
 	{
 		Agent player = Start(true);
-		InvItem fud = player.inventory.AddItem("Fud", 3);
-		player.mainGUI.ShowInventory();
-		player.mainGUI.invInterface.ShowItemButtons(fud);
-		int drop = player.mainGUI.invInterface.ItemButtonList.FindIndex(b => b.buttonName == "Drop");
-		player.mainGUI.invInterface.PressedItemButton(drop + 1);
-		player.mainGUI.HideInventory();
+		player.inventory.AddItem("Lockpick", 3);
+		Engine.Run(2);
+		Level.Hold("InventoryK", 0.1f);
+		Assert.True(player.mainGUI.openedInventory);
+		// Shift and a click on its slot drop the whole stack.
+		Input.SetKey(KeyCode.LeftShift, true);
+		ItemDataTests.Click(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "Player" && s.item != null && s.item.invItemName == "Lockpick"));
+		Input.SetKey(KeyCode.LeftShift, false);
+		Level.Hold("InventoryK", 0.1f);
+		Assert.False(player.mainGUI.openedInventory);
 		Level.Seconds(1f);
-		Assert.False(player.inventory.HasItem("Fud"));
-		Item onFloor = Level.gc.itemList.Single(i => i.itemName == "Fud");
+		Assert.False(player.inventory.HasItem("Lockpick"));
+		Item onFloor = Level.gc.itemList.Single(i => i.itemName == "Lockpick");
 		Assert.True(onFloor.gameObject.activeInHierarchy);
 		Assert.True(Vector2.Distance(onFloor.tr.position, player.tr.position) < 1.5f);
 		Assert.Equal(3, onFloor.invItem.invItemCount);
 
 		Use();
 		Engine.Run(3);
-		Assert.Equal(3, player.inventory.FindItem("Fud").invItemCount);
-		Assert.DoesNotContain(Level.gc.itemList, i => i.itemName == "Fud" && i.gameObject.activeInHierarchy);
+		Assert.Equal(3, player.inventory.FindItem("Lockpick").invItemCount);
+		Assert.DoesNotContain(Level.gc.itemList, i => i.itemName == "Lockpick" && i.gameObject.activeInHierarchy);
 		Assert.Empty(faults);
 	}
 
