@@ -6,13 +6,12 @@ public class AgentTests
 	[Fact]
 	public void AHiredAgentFollowsThePlayer()
 	{
-		Agent player = Level.Start();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
-		npc.agentInteractions.HireAsProtection(npc, player);
-		Level.Seconds(0.5f);
+		Agent player = Level.Playable();
+		Agent npc = WallsPathsQuestsTests.Hire("Gangbanger");
 		Assert.Equal(player, npc.employer);
 		Assert.Equal(player, npc.following);
-		Assert.Equal("Follow", npc.job);
+		Goal goal = npc.brain.Goals[0];
+		Assert.True(goal.goalName == "Follow" || npc.brain.HasGoalDeep(goal, "Follow"), "goal " + goal.goalName);
 	}
 
 	[Fact]
@@ -34,12 +33,9 @@ public class AgentTests
 	[Fact]
 	public void AFollowerLeftBehindSetsOffAfterItsLeader()
 	{
-		Agent player = Level.Start();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1f, 0f));
-		npc.agentInteractions.HireAsProtection(npc, player);
-		Level.Seconds(0.5f);
-		player.tr.position += new Vector3(0f, 4f, 0f);
-		Level.Seconds(1f);
+		Level.Playable();
+		Agent npc = WallsPathsQuestsTests.Hire("Gangbanger");
+		Level.Hold("MoveUpK", 1f);
 		Goal goal = npc.brain.Goals[0];
 		Assert.True(goal.goalName == "Follow" || npc.brain.HasGoalDeep(goal, "Follow"), "goal " + goal.goalName);
 	}

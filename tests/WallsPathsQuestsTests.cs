@@ -88,7 +88,7 @@ public class WallsPathsQuestsTests
 	}
 
 	// An agent beside the player hired with E and its "HireAsProtection" button, paid for from the player's money.
-	static Agent Hire(string agentType)
+	internal static Agent Hire(string agentType)
 	{
 		Agent player = Level.gc.playerAgent;
 		Agent npc = Level.Spawn(agentType, new Vector2(0.64f, 0f));
