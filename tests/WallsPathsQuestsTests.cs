@@ -103,7 +103,9 @@ public class WallsPathsQuestsTests
 	{
 		Level.Start();
 		GameController gc = Level.gc;
-		// The level's chunks, as a chunk file gives them: a floor and an important agent.
+		// The level's chunks, as a chunk file gives them: a floor and an important agent (alone in the chunk
+		// list, whose own chunks hold givers too).
+		gc.chunkLoadBasic.chunkListBasic.Clear();
 		ChunkData data = new ChunkData();
 		data.chunkName = "QuestChunk";
 		data.description = "Generic";
