@@ -29,9 +29,15 @@ public static class Level
 	{
 		if (gc.levelType == "HomeBase")
 		{
-			for (int j = 0; j < 300 && !gc.mainGUI.openedCharacterSelect; j++) Engine.Step();
-			InvSlot slot = gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots)
-				.Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == character);
+			InvSlot slot = null;
+			for (int j = 0; j < 300 && slot == null; j++)
+			{
+				Engine.Step();
+				if (gc.mainGUI.openedCharacterSelect)
+					slot = gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots)
+						.Select(a => a.transform.parent.GetComponent<InvSlot>()).FirstOrDefault(s => s.characterSelectType == character);
+			}
+			Assert.True(slot != null, "no " + character + " in the character select " + gc.mainGUI.openedCharacterSelect + gc.levelType + string.Join(",", gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>().characterSelectType)));
 			ClickSlot(slot);
 			ClickSlot(slot);
 		}
