@@ -64,18 +64,7 @@ public class ItemDataTests
 		Assert.Equal(pay, player.inventory.money.invItemCount);
 	}
 
-	// A left click on a slot of a screen canvas: the pointer rests on it, then the button goes down and up.
-	internal static void Click(InvSlot slot)
-	{
-		Vector3[] corners = new Vector3[4];
-		((RectTransform)slot.transform).GetWorldCorners(corners);
-		Input.mousePosition = (corners[0] + corners[2]) / 2f;
-		Engine.Run(2);
-		Input.SetMouseButton(0, true);
-		Engine.Step();
-		Input.SetMouseButton(0, false);
-		Engine.Run(2);
-	}
+	internal static void Click(InvSlot slot) => Level.ClickSlot(slot);
 
 	// Auto-sort is on in a new profile: every item held has its place in the sorted inventory.
 	[Fact]

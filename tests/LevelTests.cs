@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>A generated first level: the helpers the other job tests share.</summary>
@@ -50,16 +49,17 @@ public static class Level
 		return gc.playerAgent;
 	}
 
-	// A mouse click on an inventory-style slot, as the event system sends it.
+	// A left click on a slot of a screen canvas: the pointer rests on it, then the button goes down and up.
 	public static void ClickSlot(InvSlot slot)
 	{
-		PointerEventData data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
-		slot.OnPointerEnter(data);
+		Vector3[] corners = new Vector3[4];
+		((RectTransform)slot.transform).GetWorldCorners(corners);
+		Input.mousePosition = (corners[0] + corners[2]) / 2f;
+		Engine.Run(2);
 		Input.SetMouseButton(0, true);
 		Engine.Step();
-		slot.OnPointerDown(data);
 		Input.SetMouseButton(0, false);
-		Engine.Step();
+		Engine.Run(2);
 	}
 
 	// Level 1 with the controls free, from the start: the player, who arrives in the elevator (the

@@ -4,22 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class RunStepsTests
 {
-	// A mouse click on an inventory-style slot, as the event system sends it.
-	static void ClickSlot(InvSlot slot)
-	{
-		PointerEventData data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
-		slot.OnPointerEnter(data);
-		Input.SetMouseButton(0, true);
-		Engine.Step();
-		slot.OnPointerDown(data);
-		Input.SetMouseButton(0, false);
-		Engine.Step();
-	}
+	static void ClickSlot(InvSlot slot) => Level.ClickSlot(slot);
 
 	static void RunUntil(int frames, System.Func<bool> done)
 	{
