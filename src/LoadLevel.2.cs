@@ -117,7 +117,7 @@ public partial class LoadLevel
 		{
 			PlaceCustomLevel();
 		}
-		else if (!gc.streamingWorld)
+		else
 		{
 			DetermineMapSize();
 			FillMap();
