@@ -160,9 +160,9 @@ public static class Program
 
 	// What loading a scene or prefab gives the engine's serialised fields: text is "", lists and arrays are empty and
 	// the game's serialisable classes are blank instances, never null.
-	static void Deserialized(Component c)
+	static void Deserialized(object c, int depth = 0)
 	{
-		for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+		for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly && depth < 10; t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			{
 				if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized || f.GetValue(c) != null) continue;
@@ -170,7 +170,7 @@ public static class Program
 				if (ft == typeof(string)) f.SetValue(c, "");
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && Serialised(ft.GetElementType())) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Serialised(ft.GetGenericArguments()[0])) f.SetValue(c, Activator.CreateInstance(ft));
-				else if (ft.IsClass && ft.IsSerializable && ft.Assembly == typeof(GameController).Assembly && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
+				else if (ft.IsClass && ft.IsSerializable && ft.Assembly == typeof(GameController).Assembly && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null) { f.SetValue(c, Activator.CreateInstance(ft)); Deserialized(f.GetValue(c), depth + 1); }
 			}
 	}
 

@@ -5,6 +5,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[System.Serializable]
 public class InvItem : System.IComparable<InvItem>
 {
 	// Hands out itemNetIDs on the server (InvDatabase.AddItem).

@@ -37,6 +37,7 @@ public static class Level
 						.Select(a => a.transform.parent.GetComponent<InvSlot>()).FirstOrDefault(s => s.characterSelectType == character);
 			}
 			Assert.True(slot != null, "no " + character + " in the character select " + gc.mainGUI.openedCharacterSelect + gc.levelType + string.Join(",", gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>().characterSelectType)));
+			Engine.Run(10);
 			ClickSlot(slot);
 			ClickSlot(slot);
 		}

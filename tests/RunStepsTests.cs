@@ -15,13 +15,9 @@ public class RunStepsTests
 		for (int i = 0; i < frames && !done(); i++) Engine.Step();
 	}
 
-	// The fade's end is the Fader.FadedOut animation event, which the stand-in animator does not send yet;
-	// it comes once the fade has run (at least the 2 s the fader keeps from the last one).
+	// The fade ends in the Fader.FadedOut animation event, then the next level loads.
 	static void FadeOutEnds(GameController gc)
 	{
-		Fader fader = gc.mainGUI.fader.GetComponent<Fader>();
-		RunUntil(300, () => !fader.recentlyFadedOut);
-		fader.FadedOut();
 		RunUntil(600, () => gc.loadComplete == false);
 		RunUntil(3000, () => gc.loadComplete && gc.loadCompleteReally && gc.playerAgent != null && gc.startingPoint != null);
 		Engine.Run(5);
@@ -31,6 +27,7 @@ public class RunStepsTests
 	static void Choose(GameController gc, string character)
 	{
 		RunUntil(300, () => gc.mainGUI.openedCharacterSelect);
+		Engine.Run(10);
 		InvSlot slot = CharacterSlot(gc, character);
 		ClickSlot(slot);
 		ClickSlot(slot);
@@ -41,6 +38,8 @@ public class RunStepsTests
 	// opens when the level's quests are done; levels have no quest content yet).
 	static void ClearLevel(GameController gc)
 	{
+		// No level is cleared within the 2 s the fader keeps from the last fade.
+		RunUntil(300, () => !gc.mainGUI.fader.GetComponent<Fader>().recentlyFadedOut);
 		gc.loadLevel.NextLevel();
 		FadeOutEnds(gc);
 	}
@@ -56,6 +55,7 @@ public class RunStepsTests
 	{
 		GameController gc = GameStart.ToLevel();
 		RunUntil(300, () => gc.mainGUI.openedCharacterSelect);
+		Engine.Run(10);
 		Assert.True(gc.mainGUI.characterSelectScript.canvas.enabled);
 
 		// The first click shows the character, the second accepts it, and the run leaves the home base.
