@@ -80,8 +80,8 @@ public class WallsPathsQuestsTests
 		Agent player = Level.Playable();
 		Agent npc = Hire("Gangbanger");
 		Vector2 start = player.tr.position;
-		Level.Hold("MoveUpK", 1f);
-		Assert.True(player.tr.position.y > start.y + 1f, "player at " + player.tr.position);
+		Level.Hold("MoveDownK", 1f);
+		Assert.True(player.tr.position.y < start.y - 1f, "player at " + player.tr.position);
 		Path path = npc.pathfindingAI.path;
 		Assert.NotNull(path);
 		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], player.tr.position) < 1f);
