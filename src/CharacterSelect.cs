@@ -120,8 +120,6 @@ public class CharacterSelect : MonoBehaviour
 		ReadCharacters();
 		awoken = true;
 		StartCoroutine(LoadCustomCharacters());
-		// MainGUI fills the grid once the randomness and these slots have loaded.
-		StartCoroutine(gc.mainGUI.SetupCharacters());
 	}
 
 	private IEnumerator LoadCustomCharacters()
@@ -238,6 +236,9 @@ public class CharacterSelect : MonoBehaviour
 			selectedInvSlot[i] = null;
 			previewType[i] = "";
 		}
+		// Once the players (and their GUIs) are awake, MainGUI fills the grid when the randomness and the
+		// custom slots have loaded.
+		StartCoroutine(gc.mainGUI.SetupCharacters());
 	}
 
 	/// <summary>

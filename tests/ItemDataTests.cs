@@ -84,19 +84,16 @@ public class ItemDataTests
 		}
 	}
 
-	// The level places no agents of its own (LoadLevel), so the cop is spawned on the level and filled as a
-	// level's loading fills the agents it places (StreamingWorld's chunk load: FillAgent, ChooseWeapon).
+	// The agents a level places get their items and weapons as it loads (LoadLevel.SetupMore3).
 	[Fact]
-	public void ACopOnALevelCarriesAWeaponAndHoldsIt()
+	public void TheAgentsALevelPlacesCarryWeaponsAndHoldThem()
 	{
 		Level.Start();
 		Level.Next();
-		Agent cop = Level.Spawn("Cop", new Vector2(3f, 0f));
-		cop.inventory.FillAgent();
-		cop.inventory.ChooseWeapon();
-		InvItem weapon = cop.inventory.InvItemList.Find(i => i.IsRealWeapon(cop));
-		Assert.NotNull(weapon);
-		Assert.Equal(weapon, cop.inventory.equippedWeapon);
+		Agent npc = Level.gc.agentList.Find(a => a.isPlayer == 0 && a.inventory.InvItemList.Exists(i => i.IsRealWeapon(a)));
+		Assert.NotNull(npc);
+		InvItem weapon = npc.inventory.InvItemList.Find(i => i.IsRealWeapon(npc));
+		Assert.Equal(weapon, npc.inventory.equippedWeapon);
 		Assert.True(weapon.invItemCount > 0);
 	}
 }
