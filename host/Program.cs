@@ -15,12 +15,14 @@ public static class Program
 	static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 	static readonly Dictionary<string, GameObject> roots = new Dictionary<string, GameObject>();
 	static List<string> table;
+	static bool streaming;
 
 	public static int Main(string[] args)
 	{
 		foreach (Assembly a in new[] { typeof(GameController).Assembly, typeof(GameObject).Assembly })
 			foreach (Type t in a.GetTypes())
 				if (typeof(Component).IsAssignableFrom(t)) { types[t.FullName] = t; types.TryAdd(t.Name, t); }
+		streaming = args.Contains("streaming");
 		table = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "scene.txt"))
 			.Select(l => l.Split('#')[0].Trim()).Where(l => l.Length > 0).ToList();
 		Application.persistentDataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
@@ -59,6 +61,13 @@ public static class Program
 		Click(gc.menuGUI.PressedQuickStart);
 		Engine.Run(5);
 		Click(() => gc.menuGUI.PressedStartGame(1));
+		if (streaming)
+		{
+			if (!RunUntil(3000, () => gc.loadCompleteReally && gc.playerAgent != null && gc.streamingWorldController.chunksLoaded.Count > 0 && gc.streamingWorldController.loadChunkQueue.Count == 0))
+				return Fail("no streaming world around the player: " + gc.streamingWorldController.chunksLoaded.Count + " chunks loaded, loadCompleteReally " + gc.loadCompleteReally);
+			Debug.Log("HOST: streaming world at frame " + Time.frameCount + ": " + gc.streamingWorldController.chunksLoaded.Count + " chunks loaded around the player at " + gc.playerAgent.transform.position);
+			return 0;
+		}
 		if (!RunUntil(3000, () => gc.loadLevel != null && gc.loadLevel.levelChunks.Count > 0 && gc.playerAgent != null && gc.startingPoint != null
 			&& Vector2.Distance(gc.playerAgent.transform.position, gc.startingPoint.transform.position) < 1f))
 			return Fail("no level with the player at the starting point: level size " + gc.loadLevel.levelSize + ", " + gc.loadLevel.levelChunks.Count + " chunks, player " + (gc.playerAgent != null ? gc.playerAgent.name + " at " + gc.playerAgent.transform.position : "none")
@@ -98,7 +107,7 @@ public static class Program
 		bool inSection = false;
 		foreach (string row in table)
 		{
-			if (row.StartsWith("[")) { inSection = row == "[" + scene + "]"; continue; }
+			if (row.StartsWith("[")) { inSection = row == "[" + scene + "]" || (streaming && scene == "MainGame" && row == "[streaming]"); continue; }
 			if (!inSection) continue;
 			string[] made = row.Split(" :");
 			string[] set = row.Split(" = ");

@@ -98,6 +98,9 @@ public class BasicFloor : MonoBehaviour
                     // (3.20 - 0.64 + 0.32) / 0.64 = 4.5, which truncates to 4.
                     int checkTileMapX = (int)((checkStartX + 0.32f) / 0.64f);
                     int checkTileMapY = (int)((checkStartY + 0.32f) / 0.64f);
+                    // The int cast truncates toward zero, so a negative position is moved down one tile.
+                    if (checkStartX < 0) checkTileMapX--;
+                    if (checkStartY < 0) checkTileMapY--;
 
                     gc.tileInfo.GetTileArray(checkTileMapX, checkTileMapY);
                     StreamingTileArray stream = gc.tileInfo.curStreamingTileArray;

@@ -157,6 +157,9 @@ public class BasicWall : MonoBehaviour
                         //find out if anything needs to be destroyed
                         int chunkPosX = (int)((tempFindX + 0.32f) / 0.64f);
                         int chunkPosY = (int)((tempFindY + 0.32f) / 0.64f);
+                        // The int cast truncates toward zero, so a negative position is moved down one tile.
+                        if (tempFindX < 0) chunkPosX--;
+                        if (tempFindY < 0) chunkPosY--;
 
                         gc.tileInfo.GetTileArray(chunkPosX, chunkPosY);
                         StreamingTileArray tempStreamArray = gc.tileInfo.curStreamingTileArray;

@@ -474,7 +474,8 @@ public class InvDatabase : MonoBehaviour
 					createdInventoryInitial = 2;
 				}
 			}
-			if (createdInventoryInitial == 1 || createdInventoryInitial == 2)
+			// The streaming world marks the inventory created just above, so the sorted lists are made on its first setup too.
+			if ((createdInventoryInitial == 1 || createdInventoryInitial == 2) && sortedItemList.Count != 0)
 			{
 				for (int j = 0; j < sortedItemList.Count; j++)
 				{

@@ -117,7 +117,7 @@ public partial class LoadLevel
 		{
 			PlaceCustomLevel();
 		}
-		else
+		else if (!gc.streamingWorld)
 		{
 			DetermineMapSize();
 			FillMap();

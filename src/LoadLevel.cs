@@ -362,6 +362,12 @@ public partial class LoadLevel : MonoBehaviour
 			return;
 		}
 		quittingToMainMenu = true;
+		// The streaming world keeps what changed in its chunks (WorldData.dat) for the next resume.
+		if (gc.streamingWorld)
+		{
+			gc.saveLoadStreaming.UpdateCurrentAgentsObjects();
+			gc.saveLoadStreaming.SaveTiles();
+		}
 		gc.sessionDataBig.quitToMainMenuReason = quitReason;
 		gc.sessionDataBig.startedGame = false;
 		gc.sessionDataBig.nextLevelType = "Normal";

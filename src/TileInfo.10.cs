@@ -188,8 +188,11 @@ public partial class TileInfo : MonoBehaviour
 
 	private void Start()
 	{
-		// Collects the level's conveyor belts once loading completes, for SetConveyorBelt.
-		StartCoroutine(StartConveyorBelts());
+		// Collects the level's conveyor belts once loading completes, for SetConveyorBelt. The streaming world has no level tile array.
+		if (!gc.streamingWorld)
+		{
+			StartCoroutine(StartConveyorBelts());
+		}
 	}
 
 	/// <summary>
@@ -225,7 +228,7 @@ public partial class TileInfo : MonoBehaviour
 
 	/// <summary>
 	/// Finds the loaded streaming chunk that holds world tile (x, y), leaves it in
-	/// curStreamingTileArray and returns its tile array. With no chunk there,
+	/// curStreamingTileArray and lastStreamingTileArray and returns its tile array. With no chunk there,
 	/// curStreamingTileArray is null and the level's tileArray is returned.
 	/// </summary>
 	public TileData[,] GetTileArray(int x, int y)
@@ -239,6 +242,7 @@ public partial class TileInfo : MonoBehaviour
 			if (tileArrays[i].pos.x == chunkX && tileArrays[i].pos.y == chunkY)
 			{
 				curStreamingTileArray = tileArrays[i];
+				lastStreamingTileArray = tileArrays[i];
 				return tileArrays[i].tileArray;
 			}
 		}

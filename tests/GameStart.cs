@@ -33,4 +33,12 @@ public static class GameStart
 		Assert.Equal(0, Program.Main(new[] { "level" }));
 		return GameController.gameController;
 	}
+
+	// A start with the host's arguments, e.g. "streaming" (builds scene.txt's [streaming] rows: the streaming world switched on).
+	public static GameController Start(params string[] args)
+	{
+		Fresh();
+		Assert.Equal(0, Program.Main(args));
+		return GameController.gameController;
+	}
 }
