@@ -943,8 +943,9 @@ public partial class LoadLevel
 
 	/// <summary>
 	/// Picks a chunk not yet used this run where one is left; the start and exit cells prefer
-	/// chunks that hold a starting point or an exit. The final level's own chunks are placed by
-	/// name (FillMap) and drawn nowhere else.
+	/// chunks that hold a starting point or an exit, the others a chunk of their shape (the
+	/// streaming world's long and huge chunks fit no single cell). The final level's own chunks
+	/// are placed by name (FillMap) and drawn nowhere else.
 	/// </summary>
 	private ChunkData ChooseChunk(MapChunk cell)
 	{
@@ -979,7 +980,7 @@ public partial class LoadLevel
 				{
 					continue;
 				}
-				bool fits = wanted == "" ? !HoldsPoint(chunkPool[i], "StartingPoint") && !HoldsPoint(chunkPool[i], "ExitPoint") : HoldsPoint(chunkPool[i], wanted);
+				bool fits = wanted == "" ? !HoldsPoint(chunkPool[i], "StartingPoint") && !HoldsPoint(chunkPool[i], "ExitPoint") && chunkPool[i].shape == cell.chunkShape : HoldsPoint(chunkPool[i], wanted);
 				if ((pass == 0 && unused && fits) || (pass == 1 && fits) || (pass == 2 && (wanted == "" || unused)))
 				{
 					candidates.Add(i);

@@ -70,6 +70,8 @@ public class LevelContentTests
 		Assert.Equal(chunks[0], chunks[1]);
 		Assert.StartsWith("ElevatorDown@", chunks[0]);
 		Assert.Contains("ElevatorUp@", chunks[0]);
+		// An ordinary cell takes a chunk of its shape: none of the streaming world's streets of other shapes.
+		Assert.All(Level.gc.loadLevel.levelChunks, c => Assert.Contains(c.shape, new[] { 0, 10, 11 }));
 	}
 
 	// The level editor's new level gets its start and exit chunks (shapes 10 and 11, each with its elevator) and saves.

@@ -7,9 +7,12 @@ using Xunit;
 // player, and what changed in them is kept as world data (SaveLoadStreaming, WorldData.dat).
 public class StreamingWorldTests
 {
+	// A chunk stands at its lowest cell; a long one (shape 5) covers the cell above it (or, turned, beside it), a huge one (6) both and the corner.
 	static bool Loaded(GameController gc, int x, int y)
 	{
-		return gc.streamingWorldController.chunksLoaded.Any(c => c != null && c.gameObject.activeSelf && c.chunkX == x && c.chunkY == y && c.streamingLoaded);
+		return gc.streamingWorldController.chunksLoaded.Any(c => c != null && c.gameObject.activeSelf && c.streamingLoaded
+			&& x >= c.chunkX && x <= c.chunkX + (c.shape == 6 || (c.shape == 5 && c.chunkRotate == 1) ? 1 : 0)
+			&& y >= c.chunkY && y <= c.chunkY + (c.shape == 6 || (c.shape == 5 && c.chunkRotate == 0) ? 1 : 0));
 	}
 
 	static void RunUntilStreamed(GameController gc)
@@ -35,6 +38,12 @@ public class StreamingWorldTests
 		RunUntilStreamed(gc);
 		Assert.True(gc.streamingWorld);
 		Assert.Empty(gc.loadLevel.levelChunks);
+		// The world's map is laid out from the chunk list: the level's start and exit and the streets between.
+		Assert.False(gc.streamingGen.fillingMapChunks);
+		string[] names = gc.streamingWorldController.worldChunks.Cast<WorldChunk>().Select(w => w.chunkName).ToArray();
+		Assert.Contains("ElevatorDown", names);
+		Assert.Contains("ElevatorUp", names);
+		Assert.Contains("StreetHuge", names);
 		// The streaming world's player carries its phone (Agent.SetupAgentStats).
 		Assert.Contains(gc.playerAgent.inventory.InvItemList, i => i.invItemName == "FriendPhone");
 		// The player stands in chunk (0, 0); the 5 x 5 chunks around it are streamed in, their walls on the chunks' own tile maps.
