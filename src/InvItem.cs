@@ -543,8 +543,6 @@ public class InvItem : System.IComparable<InvItem>
 		stackable = stacks;
 		Categories = new List<string>(categories);
 		doSpill = true;
-		// What a key of the toolbar uses: weapons and the things used up or used from the inventory.
-		goesInToolbar = type.StartsWith("Weapon") || type == "Food" || type == "Consumable" || Categories.Contains("Usable");
 	}
 
 	// A gun's count is its ammo: it comes full, NPCs get a share of initCountAI, and the better

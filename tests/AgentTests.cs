@@ -6,12 +6,13 @@ public class AgentTests
 	[Fact]
 	public void AHiredAgentFollowsThePlayer()
 	{
-		Agent player = Level.Playable();
-		Agent npc = WallsPathsQuestsTests.Hire("Gangbanger");
+		Agent player = Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		npc.agentInteractions.HireAsProtection(npc, player);
+		Level.Seconds(0.5f);
 		Assert.Equal(player, npc.employer);
 		Assert.Equal(player, npc.following);
-		Goal goal = npc.brain.Goals[0];
-		Assert.True(goal.goalName == "Follow" || npc.brain.HasGoalDeep(goal, "Follow"), "goal " + goal.goalName);
+		Assert.Equal("Follow", npc.job);
 	}
 
 	[Fact]
@@ -33,9 +34,12 @@ public class AgentTests
 	[Fact]
 	public void AFollowerLeftBehindSetsOffAfterItsLeader()
 	{
-		Level.Playable();
-		Agent npc = WallsPathsQuestsTests.Hire("Gangbanger");
-		Level.Hold("MoveUpK", 1f);
+		Agent player = Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1f, 0f));
+		npc.agentInteractions.HireAsProtection(npc, player);
+		Level.Seconds(0.5f);
+		player.tr.position += new Vector3(0f, 4f, 0f);
+		Level.Seconds(1f);
 		Goal goal = npc.brain.Goals[0];
 		Assert.True(goal.goalName == "Follow" || npc.brain.HasGoalDeep(goal, "Follow"), "goal " + goal.goalName);
 	}

@@ -3,19 +3,17 @@ using Xunit;
 
 public class InventoryTests
 {
-	// Food is eaten with its toolbar key.
 	[Fact]
 	public void FoodHealsAndIsEatenButNotAtFullHealth()
 	{
-		Agent player = Level.Playable();
+		Agent player = Level.Start();
 		InvItem fud = player.inventory.AddItem("Fud", 2);
-		Engine.Run(2);
-		string key = ItemDataTests.ToolbarKey(player, fud);
-		Level.Hold(key, 0.05f);
+		Assert.True(player.inventory.HasItem("Fud"));
+		fud.UseItem();
 		Assert.Equal(2, fud.invItemCount);
 		player.statusEffects.ChangeHealth(-30f);
 		float hurt = player.health;
-		Level.Hold(key, 0.05f);
+		fud.UseItem();
 		Assert.Equal(hurt + fud.healthChange, player.health);
 		Assert.True(fud.healthChange > 0);
 		Assert.Equal(1, fud.invItemCount);
@@ -24,13 +22,12 @@ public class InventoryTests
 	[Fact]
 	public void FoodIsRefusedByACharacterThatOnlyRunsOnOil()
 	{
-		Agent player = Level.Playable();
+		Agent player = Level.Start();
 		InvItem fud = player.inventory.AddItem("Fud", 1);
 		player.statusEffects.AddTrait("OilRestoresHealth", true);
 		player.statusEffects.ChangeHealth(-30f);
-		Engine.Run(2);
 		float hurt = player.health;
-		Level.Hold(ItemDataTests.ToolbarKey(player, fud), 0.05f);
+		fud.UseItem();
 		Assert.Equal(hurt, player.health);
 		Assert.Equal(1, fud.invItemCount);
 	}
@@ -59,8 +56,9 @@ public class InventoryTests
 		Assert.Equal(Mathf.Min(nuggets + 2, 99), Level.gc.sessionDataBig.nuggets);
 	}
 
-	// E beside a shopkeeper opens its interaction; its "BuyItem" button shows its stock, and a click on an item's
-	// shop slot buys it at the price the item's value makes; with too little money it is refused.
+	// A shopkeeper offers its stock through the "BuyItem" button and sells from the shop slot an item shows
+	// in, at the price the item's value makes; with too little money it is refused. E beside the shopkeeper opens
+	// its interaction.
 	[Fact]
 	public void BuyingFromAShopkeeperTakesThePriceAndGivesTheItem()
 	{
@@ -69,17 +67,17 @@ public class InventoryTests
 		InvItem money = player.inventory.AddItem("Money", 1);
 		Level.Hold("InteractK", 0.1f);
 		Assert.Equal("BuyItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
-		player.worldSpaceGUI.PressedButtonMouse(1);
+		shopkeeper.PressedButton("BuyItem");
 		Engine.Run(2);
 		InvSlot slot = player.mainGUI.invInterface.Slots.Find(s => s.slotTypeNPCChest && s.item != null && s.item.invItemName != null);
 		InvItem ware = slot.item;
 		int price = shopkeeper.determineMoneyCost(ware, ware.itemValue, "AgentItemSale");
 		Assert.True(ware.itemValue > 0 && price > 1);
-		ItemDataTests.Click(slot);
+		Assert.False(slot.BuyItem());
 		Assert.False(player.inventory.HasItem(ware.invItemName));
 		Assert.Equal(1, money.invItemCount);
 		player.inventory.AddItem("Money", 499);
-		ItemDataTests.Click(slot);
+		Assert.True(slot.BuyItem());
 		Assert.True(player.inventory.HasItem(ware.invItemName));
 		Assert.Equal(500 - price, player.inventory.money.invItemCount);
 	}

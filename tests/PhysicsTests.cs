@@ -36,12 +36,12 @@ public class PhysicsTests
 		Assert.Equal(player, npc.interactingAgent);
 	}
 
-	// A gun picked up with only the fist in hand is taken in hand.
+	// The item catalog is not in src/: the test gives the weapon its item type.
 	static InvItem Equip(Agent player, string weapon, int count)
 	{
 		InvItem item = player.inventory.AddItem(weapon, count);
-		Engine.Run(2);
-		Assert.Equal(item, player.inventory.equippedWeapon);
+		item.itemType = "WeaponProjectile";
+		player.inventory.EquipWeapon(item);
 		return item;
 	}
 

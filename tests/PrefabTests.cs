@@ -4,8 +4,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The prefabs the running game spawns hold what its code fetches from them; an object beside the
-/// player is used with E, as its interaction helper's trigger finds it.
+/// The prefabs the running game spawns hold what its code fetches from them. The stand-in sends no
+/// trigger messages: where a player's trigger would pick the object to use, the test points the
+/// interaction helper at it (as UpdateInteractionHelper does with the closest one) and calls the
+/// Interact that pressing the key makes.
 /// </summary>
 public class PrefabTests
 {
@@ -16,17 +18,19 @@ public class PrefabTests
 		Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error) faults.Add(text); };
 	}
 
-	static Agent Start(bool playable = false)
+	static Agent Start()
 	{
-		Agent player = playable ? Level.Playable() : Level.Start();
+		Agent player = Level.Start();
 		Level.Seconds(0.5f);
 		faults.Clear();
 		return player;
 	}
 
-	static void Use()
+	static void Use(Agent player, ObjectReal o)
 	{
-		Level.Hold("InteractK", 0.1f);
+		player.interactionHelper.interactionObject = o.objectSprite.gameObject;
+		o.Interact(player);
+		player.interactionHelper.AfterInteract(o);
 		Engine.Run(2);
 	}
 
@@ -61,35 +65,32 @@ public class PrefabTests
 	[Fact]
 	public void ADroppedItemLiesOnTheFloorAndIsPickedUpAgain()
 	{
-		Agent player = Start(true);
-		player.inventory.AddItem("Lockpick", 3);
-		Engine.Run(2);
-		Level.Hold("InventoryK", 0.1f);
-		Assert.True(player.mainGUI.openedInventory);
-		// Shift and a click on its slot drop the whole stack.
-		Input.SetKey(KeyCode.LeftShift, true);
-		ItemDataTests.Click(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "Player" && s.item != null && s.item.invItemName == "Lockpick"));
-		Input.SetKey(KeyCode.LeftShift, false);
-		Level.Hold("InventoryK", 0.1f);
-		Assert.False(player.mainGUI.openedInventory);
+		Agent player = Start();
+		InvItem fud = player.inventory.AddItem("Fud", 3);
+		player.mainGUI.ShowInventory();
+		player.mainGUI.invInterface.ShowItemButtons(fud);
+		int drop = player.mainGUI.invInterface.ItemButtonList.FindIndex(b => b.buttonName == "Drop");
+		player.mainGUI.invInterface.PressedItemButton(drop + 1);
+		player.mainGUI.HideInventory();
 		Level.Seconds(1f);
-		Assert.False(player.inventory.HasItem("Lockpick"));
-		Item onFloor = Level.gc.itemList.Single(i => i.itemName == "Lockpick");
+		Assert.False(player.inventory.HasItem("Fud"));
+		Item onFloor = Level.gc.itemList.Single(i => i.itemName == "Fud");
 		Assert.True(onFloor.gameObject.activeInHierarchy);
 		Assert.True(Vector2.Distance(onFloor.tr.position, player.tr.position) < 1.5f);
 		Assert.Equal(3, onFloor.invItem.invItemCount);
 
-		Use();
-		Engine.Run(3);
-		Assert.Equal(3, player.inventory.FindItem("Lockpick").invItemCount);
-		Assert.DoesNotContain(Level.gc.itemList, i => i.itemName == "Lockpick" && i.gameObject.activeInHierarchy);
+		player.interactionHelper.interactionObject = onFloor.objectSprite.gameObject;
+		onFloor.Interact(player);
+		Engine.Run(5);
+		Assert.Equal(3, player.inventory.FindItem("Fud").invItemCount);
+		Assert.DoesNotContain(Level.gc.itemList, i => i.itemName == "Fud" && i.gameObject.activeInHierarchy);
 		Assert.Empty(faults);
 	}
 
 	[Fact]
 	public void AChestAnATMAndAPawnShopOpenTheirMenus()
 	{
-		Agent player = Start(true);
+		Agent player = Start();
 		Vector2 at = (Vector2)player.tr.position + new Vector2(0.64f, 0f);
 		ObjectReal chest = Level.gc.spawnerMain.spawnObjectReal(at, null, "ChestBasic");
 		Engine.Run(3);
@@ -98,30 +99,26 @@ public class PrefabTests
 		chest.objectInvDatabase.AddItem("Fud", 1);
 		Engine.Run(2);
 		faults.Clear();
-		Use();
+		Use(player, chest);
 		Assert.True(player.worldSpaceGUI.openedChest);
 		Assert.True(player.mainGUI.openedInventory);
-		Level.Hold("InventoryK", 0.1f);
-		Assert.False(player.worldSpaceGUI.openedChest);
-		chest.RemoveMe();
-		Engine.Run(2);
+		chest.StopInteraction();
+		Engine.Run(3);
 
 		ObjectReal atm = Level.gc.spawnerMain.spawnObjectReal(at, null, "ATMMachine");
 		Engine.Run(3);
-		Use();
+		Use(player, atm);
 		Assert.Contains("StoreItem", player.worldSpaceGUI.ObjectButtonList.Select(b => b.buttonName));
-		player.worldSpaceGUI.PressedButtonMouse(player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "StoreItem") + 1);
+		atm.PressedButton("StoreItem");
 		Engine.Run(2);
 		Assert.True(player.worldSpaceGUI.openedUseOn);
 		Assert.Equal("StoreItem", player.mainGUI.invInterface.useOnType);
-		Level.Hold("InventoryK", 0.1f);
-		Assert.False(player.worldSpaceGUI.openedUseOn);
-		atm.RemoveMe();
-		Engine.Run(2);
+		atm.StopInteraction();
+		Engine.Run(3);
 
 		ObjectReal pawnShop = Level.gc.spawnerMain.spawnObjectReal(at, null, "PawnShopMachine");
 		Engine.Run(3);
-		Use();
+		Use(player, pawnShop);
 		Assert.True(player.worldSpaceGUI.openedUseOn);
 		Assert.Equal("SellItem", player.mainGUI.invInterface.useOnType);
 		Assert.Empty(faults);

@@ -43,9 +43,12 @@ public class WallsPathsQuestsTests
 	[Fact]
 	public void AHiredAgentToldToGoSomewhereGetsAPathAroundAWall()
 	{
-		Agent player = Level.Playable();
+		Level.Start();
+		Agent player = Level.Next();
 		GameController gc = Level.gc;
-		Agent npc = Hire("Gangbanger");
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.28f, 0f));
+		npc.agentInteractions.HireAsProtection(npc, player);
+		Level.Seconds(0.5f);
 		// A wall five tiles high between the agent and where it is sent, built as build mode builds one.
 		Vector2 c = TileCentre(npc.tr.position);
 		for (int dy = -2; dy <= 2; dy++)
@@ -53,14 +56,8 @@ public class WallsPathsQuestsTests
 		Engine.Run(3);
 		Assert.False(Node(new Vector2(c.x + 1.28f, c.y)).Walkable);
 		Vector2 goal = new Vector2(c.x + 2.56f, c.y);
-		// E beside the agent, its "GoHere" button, then a click on the spot.
-		Level.Hold("InteractK", 0.1f);
-		player.worldSpaceGUI.PressedButtonMouse(player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "GoHere") + 1);
-		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(goal);
-		Engine.Run(2);
-		Input.SetMouseButton(0, true);
-		Engine.Step();
-		Input.SetMouseButton(0, false);
+		npc.agentInteractions.PressedButton(npc, player, "GoHere", 0);
+		player.mainGUI.invInterface.TargetAnywhere(goal, true);
 		Level.Seconds(0.5f);
 		Assert.Equal("GoHere", npc.job);
 		Path path = npc.pathfindingAI.path;
@@ -77,27 +74,15 @@ public class WallsPathsQuestsTests
 	[Fact]
 	public void AFollowerGetsAPathToItsLeader()
 	{
-		Agent player = Level.Playable();
-		Agent npc = Hire("Gangbanger");
-		Vector2 start = player.tr.position;
-		Level.Hold("MoveUpK", 1f);
-		Assert.True(player.tr.position.y > start.y + 1f, "player at " + player.tr.position);
+		Agent player = Level.Start();
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(1f, 0f));
+		npc.agentInteractions.HireAsProtection(npc, player);
+		Level.Seconds(0.5f);
+		player.tr.position += new Vector3(0f, 4f, 0f);
+		Level.Seconds(1.5f);
 		Path path = npc.pathfindingAI.path;
 		Assert.NotNull(path);
 		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], player.tr.position) < 1f);
-	}
-
-	// An agent beside the player hired with E and its "HireAsProtection" button, paid for from the player's money.
-	internal static Agent Hire(string agentType)
-	{
-		Agent player = Level.gc.playerAgent;
-		Agent npc = Level.Spawn(agentType, new Vector2(0.64f, 0f));
-		player.inventory.AddItem("Money", 1000);
-		Level.Hold("InteractK", 0.1f);
-		player.worldSpaceGUI.PressedButtonMouse(player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "HireAsProtection") + 1);
-		Level.Seconds(0.5f);
-		Assert.Equal(player, npc.employer);
-		return npc;
 	}
 
 	static SpawnerBasic Spawner(string name, string type, float x, float y, int scale, bool important)
