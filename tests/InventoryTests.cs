@@ -35,18 +35,28 @@ public class InventoryTests
 		Assert.Equal(1, fud.invItemCount);
 	}
 
+	// In the open inventory a right click on the silencer takes it up to fit, and a click on the pistol fits it;
+	// a second silencer does not fit the same pistol.
 	[Fact]
 	public void ASilencerFitsAGunOnce()
 	{
-		Agent player = Level.Start();
+		Agent player = Level.Playable();
 		InvItem silencer = player.inventory.AddItem("Silencer", 2);
 		InvItem pistol = player.inventory.AddItem("Pistol", 12);
-		Assert.True(silencer.CombineItems(pistol, 0, "", player));
-		Assert.DoesNotContain("Silencer", pistol.contents);
-		Assert.True(silencer.CombineItems(pistol, 0, "Combine", player));
-		Assert.Contains("Silencer", pistol.contents);
+		Engine.Run(2);
+		Level.Hold("InventoryK", 0.1f);
+		for (int i = 0; i < 2; i++)
+		{
+			Level.ClickSlot(Slot(player, "Silencer"), 1);
+			Level.ClickSlot(Slot(player, "Pistol"));
+		}
+		Assert.Equal(new[] { "Silencer" }, pistol.contents.ToArray());
 		Assert.Equal(1, silencer.invItemCount);
-		Assert.False(silencer.CombineItems(pistol, 0, "", player));
+	}
+
+	static InvSlot Slot(Agent player, string item)
+	{
+		return player.mainGUI.invInterface.Slots.Find(s => (s.slotType == "Player" || s.slotType == "Toolbar") && s.item != null && s.item.invItemName == item);
 	}
 
 	[Fact]

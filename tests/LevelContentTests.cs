@@ -14,16 +14,23 @@ public class LevelContentTests
 	[Fact]
 	public void TheHomeBaseHoldsItsMachinesAndTheUnlockerSellsAnUnlockForNuggets()
 	{
+		// The main menu's Home Base start, where no character has to be chosen before the player walks about.
 		SaveFiles.FirstStart();
-		Agent player = Level.Start();
-		GameController gc = Level.gc;
+		GameController gc = GameStart.ToMainMenu();
+		gc.menuGUI.PressedHomeBase();
+		Engine.Run(5);
+		gc.menuGUI.PressedStartGame(1);
+		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		Agent player = gc.playerAgent;
 		Assert.Equal("HomeBase", gc.levelType);
 		foreach (string machine in new[] { "Unlocker", "ChallengeSetter", "LoadoutMachine", "FreeItemMachine", "Elevator" })
 			Assert.NotNull(Find(gc, machine));
 
+		// The player walks up to the unlocker and presses E; a click on an unlock's button buys it.
+		Engine.Run(30);
 		ObjectReal unlocker = Find(gc, "Unlocker");
-		player.interactionHelper.interactionObject = unlocker.objectSprite.gameObject;
-		unlocker.Interact(player);
+		WalkTo(player, unlocker.tr.position + new Vector3(0f, -0.5f, 0f));
+		Press(gc, "InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
 		Assert.Equal("Items", menu.menuType);
@@ -31,7 +38,8 @@ public class LevelContentTests
 		Unlock item = menu.buttonsData[row].scrollingButtonUnlock;
 		ButtonHelper button = (ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(row);
 		gc.sessionDataBig.nuggets = item.cost;
-		button.PressedScrollingMenuButton();
+		button.PressedScrollingMenuButtonMouse();
+		Engine.Run(2);
 		Assert.True(item.unlocked);
 		Assert.Equal(0, gc.sessionDataBig.nuggets);
 	}
@@ -166,21 +174,18 @@ public class LevelContentTests
 		Assert.True(Vector2.Distance(from, player.tr.position) > 2.56f);
 		Assert.Equal("InteractDoor", tutorial.tutorialPart);
 
-		// The player walks to the door and uses it, then to the chest, whose lockpick it takes (the
-		// interaction helper points at what the player uses, as its trigger does).
+		// The player walks to the door and uses it with E, then to the chest, whose lockpick a click on its slot takes.
 		ObjectReal door = Find(gc, "Door");
 		WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
-		player.interactionHelper.interactionObject = door.objectSprite.gameObject;
-		door.Interact(player);
+		Press(gc, "InteractK");
 		Engine.Run(5);
 		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
 		ObjectReal chest = Find(gc, "ChestBasic");
 		WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
-		player.interactionHelper.interactionObject = chest.objectSprite.gameObject;
-		chest.Interact(player);
+		Press(gc, "InteractK");
 		Engine.Run(5);
-		InvSlot slot = player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick");
-		Assert.True(slot.MoveFromChestToInventory());
+		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick"));
+		Assert.True(player.inventory.HasItem("Lockpick"));
 		Engine.Run(60);
 		Assert.Equal("OpenDoor", tutorial.tutorialPart);
 	}

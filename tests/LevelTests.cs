@@ -50,16 +50,18 @@ public static class Level
 		return gc.playerAgent;
 	}
 
-	// A left click on a slot of a screen canvas: the pointer rests on it, then the button goes down and up.
-	public static void ClickSlot(InvSlot slot)
+	// A click on a slot (the left button, or 1 for the right): the pointer rests on it, then the button goes
+	// down and up. A slot of a canvas over the world is on the screen where the camera shows it.
+	public static void ClickSlot(InvSlot slot, int button = 0)
 	{
 		Vector3[] corners = new Vector3[4];
 		((RectTransform)slot.transform).GetWorldCorners(corners);
-		Input.mousePosition = (corners[0] + corners[2]) / 2f;
+		Vector3 at = (corners[0] + corners[2]) / 2f;
+		Input.mousePosition = slot.GetComponentInParent<Canvas>().renderMode == RenderMode.WorldSpace ? Camera.main.WorldToScreenPoint(at) : at;
 		Engine.Run(2);
-		Input.SetMouseButton(0, true);
+		Input.SetMouseButton(button, true);
 		Engine.Step();
-		Input.SetMouseButton(0, false);
+		Input.SetMouseButton(button, false);
 		Engine.Run(2);
 	}
 
