@@ -579,6 +579,8 @@ public class InvItem : System.IComparable<InvItem>
 	private void Armor(int value, bool head, string depletion, string effect)
 	{
 		Row("Wearable", value, 100, false);
+		// An agent that starts with the piece wears it (InvDatabase.AddStartingArmor2).
+		chanceToWear = 100;
 		isArmor = !head;
 		isArmorHead = head;
 		armorDepletionType = depletion;

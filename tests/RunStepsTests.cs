@@ -149,5 +149,7 @@ public class RunStepsTests
 		Assert.Contains("MayorHouse", chunks);
 		Assert.Contains("MayorOffice", chunks);
 		Assert.True(gc.loadLevel.LevelContainsMayor());
+		// The mayor wears the hat that the podium's speech wants.
+		Assert.Equal("MayorHat", gc.agentList.Find(a => a.agentName == "Mayor").inventory.equippedArmorHead.invItemName);
 	}
 }
