@@ -704,6 +704,22 @@ public partial class StreamingWorld : MonoBehaviour
 		{
 			if (!this.setupInitialChunks)
 			{
+				// The players start where the world's map begins: in the chunk of the down elevator
+				// (shape 10, the map's LevelStart cell, which holds the starting point), side by side.
+				// worldChunks[x, y] is chunk (x - 4, y - 4) (GetWorldChunkPos).
+				for (int x = 0; x < 160; x++)
+				{
+					for (int y = 0; y < 160; y++)
+					{
+						if (this.worldChunks[x, y].chunkShape == 10)
+						{
+							for (int i = 0; i < this.gc.playerAgentList.Count; i++)
+							{
+								this.gc.playerAgentList[i].tr.position = new Vector3(this.gc.loadLevel.chunkSize * (float)(x - 4) + this.gc.loadLevel.halfChunkSize + 0.8f * (float)(this.gc.playerAgentList[i].isPlayer - 1), this.gc.loadLevel.chunkSize * (float)(y - 4) + this.gc.loadLevel.halfChunkSize, 0f);
+							}
+						}
+					}
+				}
 				this.SetupChunksAroundPosition(this.gc.playerAgent, this.gc.playerAgent.tr.position, true);
 			}
 			if (this.quickLoadChunks && this.loadChunkQueue.Count == 0)

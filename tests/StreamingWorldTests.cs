@@ -15,6 +15,12 @@ public class StreamingWorldTests
 			&& y >= c.chunkY && y <= c.chunkY + (c.shape == 6 || (c.shape == 5 && c.chunkRotate == 0) ? 1 : 0));
 	}
 
+	// The chunk a position lies in (StreamingWorld.ChunkChanges).
+	static Vector2 ChunkOf(Vector3 pos)
+	{
+		return new Vector2(Mathf.Floor((pos.x + 0.01f) / 10.24f), Mathf.Floor((pos.y + 0.01f) / 10.24f));
+	}
+
 	static void RunUntilStreamed(GameController gc)
 	{
 		StreamingWorld sw = gc.streamingWorldController;
@@ -31,6 +37,7 @@ public class StreamingWorldTests
 		Assert.False(gc.streamingGen.enabled);
 	}
 
+	// The player starts where the world's map begins: in the start chunk (the down elevator's, shape 10), by its starting point.
 	[Fact]
 	public void TheStartReachesTheStreamingWorldWithThePlayerInIt()
 	{
@@ -46,44 +53,60 @@ public class StreamingWorldTests
 		Assert.Contains("StreetHuge", names);
 		// The streaming world's player carries its phone (Agent.SetupAgentStats).
 		Assert.Contains(gc.playerAgent.inventory.InvItemList, i => i.invItemName == "FriendPhone");
-		// The player stands in chunk (0, 0); the 5 x 5 chunks around it are streamed in, their walls on the chunks' own tile maps.
-		Assert.Equal(Vector2.zero, new Vector2((int)(gc.playerAgent.tr.position.x / 10.24f), (int)(gc.playerAgent.tr.position.y / 10.24f)));
+		Vector2 start = ChunkOf(gc.playerAgent.tr.position);
+		Assert.Equal("ElevatorDown", gc.streamingWorldController.worldChunks[4 + (int)start.x, 4 + (int)start.y].chunkName);
+		Assert.NotNull(gc.startingPoint);
+		Assert.InRange(Vector2.Distance(gc.playerAgent.tr.position, gc.startingPoint.tr.position), 0f, 1.28f);
+		// The 5 x 5 chunks around it are streamed in, their walls on the chunks' own tile maps (the placeholder block beside it).
 		for (int x = -2; x <= 2; x++)
 			for (int y = -2; y <= 2; y++)
-				Assert.True(Loaded(gc, x, y), "chunk " + x + "," + y);
-		Assert.Contains(gc.streamingWorldController.tileArrays, t => t.pos == Vector2.zero && t.streamingTileMaps.tilemapWalls.GetTile(1, 1, 0) != -1);
+				Assert.True(Loaded(gc, (int)start.x + x, (int)start.y + y), "chunk " + x + "," + y);
+		Assert.Contains(gc.streamingWorldController.tileArrays, t => t.pos == start + Vector2.right && t.streamingTileMaps.tilemapWalls.GetTile(8, 8, 0) != -1);
 	}
 
-	// The physics step does not move bodies by their velocity yet (issue 20), so the player is put into the next chunk as the
-	// game's own movement would leave it; the streaming world reacts to the position change.
+	// W held walks the player out of the start chunk north along the street, a chunk at a time.
 	[Fact]
 	public void ChunksStreamInAsThePlayerCrossesIntoThem()
 	{
 		GameController gc = GameStart.Start("level", "streaming");
 		RunUntilStreamed(gc);
-		Assert.False(Loaded(gc, 3, 0));
-		// Two chunks east: the column ahead streams in at each crossing, and the one left four chunks behind goes.
+		Vector2 start = ChunkOf(gc.playerAgent.tr.position);
+		Assert.False(Loaded(gc, (int)start.x, (int)start.y + 4));
+		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+		// Two chunks north: the row ahead streams in at each crossing, and the one left four chunks behind goes.
 		for (int step = 1; step <= 2; step++)
 		{
-			gc.playerAgent.tr.position += new Vector3(10.24f, 0f, 0f);
+			keys.SetButton("MoveUpK", true);
+			for (int i = 0; i < 600 && ChunkOf(gc.playerAgent.tr.position).y < start.y + step; i++) Engine.Step();
+			keys.SetButton("MoveUpK", false);
+			Assert.Equal(start + new Vector2(0, step), ChunkOf(gc.playerAgent.tr.position));
 			Engine.Run(2);
 			RunUntilStreamed(gc);
-			for (int y = -2; y <= 2; y++)
-				Assert.True(Loaded(gc, 2 + step, y), "chunk " + (2 + step) + "," + y);
+			for (int x = -2; x <= 2; x++)
+				Assert.True(Loaded(gc, (int)start.x + x, (int)start.y + 2 + step), "chunk " + x + "," + (2 + step));
 			// The player's path graph moves with it, centred on its chunk.
-			Assert.Equal(gc.loadLevel.chunkSize * step + gc.loadLevel.halfChunkSize, gc.pathStreaming.gridGraphList[0].center.x, 2);
+			Assert.Equal(gc.loadLevel.chunkSize * (start.y + step) + gc.loadLevel.halfChunkSize, gc.pathStreaming.gridGraphList[0].center.y, 2);
 		}
-		for (int y = -2; y <= 2; y++)
-			Assert.False(Loaded(gc, -2, y), "chunk -2," + y + " still loaded");
+		for (int x = -2; x <= 2; x++)
+			Assert.False(Loaded(gc, (int)start.x + x, (int)start.y - 2), "chunk " + x + ",-2 still loaded");
 	}
 
-	static StreamingTileArray Chunk00(GameController gc)
+	static StreamingTileArray ChunkAt(GameController gc, Vector2 pos)
 	{
-		return gc.streamingWorldController.tileArrays.First(t => t.pos == Vector2.zero && t.chunk != null && t.chunk.gameObject.activeSelf);
+		return gc.streamingWorldController.tileArrays.First(t => t.pos == pos && t.chunk != null && t.chunk.gameObject.activeSelf);
 	}
 
-	// A wall knocked down (as an explosion does, through TileInfo.DestroyWallTileAtPosition) is world data: quitting to the main
-	// menu saves it, and the next start's resume loads it, so the chunk is rebuilt without that wall.
+	// A button's click, as the host's Click: what it throws is logged.
+	static void Click(System.Action pressed)
+	{
+		try { pressed(); }
+		catch (System.Exception e) { Debug.LogException(e); }
+		Engine.Run(5);
+	}
+
+	// A wall blown up is world data: quitting to the main menu through the in-game menu saves it, and the next start's Resume
+	// loads it, so the chunk is rebuilt without that wall. The player (a Soldier) throws one of its grenades at the placeholder
+	// block east of the start chunk.
 	[Fact]
 	public void ASavedWorldLoadsBackAfterARestart()
 	{
@@ -91,21 +114,32 @@ public class StreamingWorldTests
 		File.Delete(file);
 		GameController gc = GameStart.Start("level", "streaming");
 		RunUntilStreamed(gc);
-		Assert.NotEqual(-1, Chunk00(gc).streamingTileMaps.tilemapWalls.GetTile(8, 8, 0));
-		gc.tileInfo.DestroyWallTileAtPosition(8 * 0.64f, 8 * 0.64f, true, gc.playerAgent);
-		Assert.Equal(-1, Chunk00(gc).streamingTileMaps.tilemapWalls.GetTile(8, 8, 0));
-		gc.menuGUI.PressedSettings();
-		gc.menuGUI.PressedYesButton();
+		Agent player = gc.playerAgent;
+		Vector2 east = ChunkOf(player.tr.position) + Vector2.right;
+		Assert.Equal("Grenade", player.inventory.equippedWeapon.invItemName);
+		Assert.NotEqual(-1, ChunkAt(gc, east).streamingTileMaps.tilemapWalls.GetTile(0, 8, 0));
+		Level.Hold("MoveRightK", 1f);
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(new Vector3(east.x * 10.24f + 0.32f, player.tr.position.y, 0f));
+		Level.Hold("AttackK", 0.1f);
+		Level.Seconds(2f);
+		Assert.Equal(-1, ChunkAt(gc, east).streamingTileMaps.tilemapWalls.GetTile(0, 8, 0));
+		Input.SetButton("Menu", true);
+		Engine.Run(1);
+		Input.SetButton("Menu", false);
 		Engine.Run(5);
+		// In a run the menu's second button quits to the main menu.
+		Click(gc.menuGUI.PressedSettings);
+		Click(gc.menuGUI.PressedYesButton);
+		for (int i = 0; i < 1000 && !gc.menuGUI.titleScreen; i++) Engine.Step();
 		Assert.True(File.Exists(file));
 
 		gc = GameStart.Start("streaming");
 		Engine.Run(10);
-		gc.menuGUI.PressedReturnToGame();
+		Click(gc.menuGUI.PressedReturnToGame);
 		for (int i = 0; i < 3000 && !(gc.loadCompleteReally && gc.streamingWorldController.chunksLoaded.Count > 0); i++) Engine.Step();
 		RunUntilStreamed(gc);
-		Assert.True(Loaded(gc, 0, 0));
-		Assert.Equal(-1, Chunk00(gc).streamingTileMaps.tilemapWalls.GetTile(8, 8, 0));
-		Assert.NotEqual(-1, Chunk00(gc).streamingTileMaps.tilemapWalls.GetTile(7, 8, 0));
+		Assert.Equal(east, ChunkOf(gc.playerAgent.tr.position) + Vector2.right);
+		Assert.Equal(-1, ChunkAt(gc, east).streamingTileMaps.tilemapWalls.GetTile(0, 8, 0));
+		Assert.NotEqual(-1, ChunkAt(gc, east).streamingTileMaps.tilemapWalls.GetTile(8, 8, 0));
 	}
 }
