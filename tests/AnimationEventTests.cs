@@ -39,8 +39,6 @@ public class AnimationEventTests
 		GameController gc = Level.gc;
 		Assert.False(gc.playerControl.cantPressButtons);
 		QuestNotification title = gc.mainGUI.questNotification;
-		// Nothing shows the title yet when a level starts (issue 25): shown here as the level start will.
-		if (!title.messageOnScreen) gc.StartCoroutine(title.LevelStart());
 		Level.Seconds(1f);
 		Assert.Equal("LevelStart", title.curAnim);
 		Assert.True(title.gameObject.activeSelf);

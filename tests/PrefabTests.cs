@@ -128,7 +128,6 @@ public class PrefabTests
 		Assert.Empty(faults);
 	}
 
-	// What it hits comes by trigger messages, which the stand-in does not send yet.
 	[Fact]
 	public void AnExplosionGoesOffAndIsGoneAfterItsTwoSeconds()
 	{

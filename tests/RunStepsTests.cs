@@ -35,7 +35,7 @@ public class RunStepsTests
 	}
 
 	// On from a cleared level, as the stats screen does once the player has left by the exit (the exit
-	// opens when the level's quests are done; levels have no quest content yet).
+	// opens when the level's quests are done, which play would take long to do for each floor).
 	static void ClearLevel(GameController gc)
 	{
 		// No level is cleared within the 2 s the fader keeps from the last fade.
@@ -114,8 +114,7 @@ public class RunStepsTests
 		gc.menuGUI.FirstStartStuff();
 		RunUntil(300, () => gc.loadCompleteReally && gc.levelType == "Tutorial");
 		Assert.True(gc.tutorial.enabled);
-		// Its guides, the bouncer and the shopkeeper are the tutorial level's content, which is not
-		// here yet: the opening goes no further than its start.
+		// Its steps are followed in LevelContentTests.
 		Assert.Equal("Tutorial", gc.cinematics.currentCinematic);
 	}
 
