@@ -167,6 +167,8 @@ public class LevelContentTests
 			Press(gc, "InteractK");
 			Engine.Run(10);
 		}
+		// The guide speaks beside its portrait.
+		Assert.Contains(gc.agentList, a => a.agentName == "ResistanceLeader" && a.agentRealName == gc.dialogueBox.slotAgentText.text);
 		Vector3 from = player.tr.position;
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
 		Level.Seconds(2f);
