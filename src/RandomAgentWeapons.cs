@@ -2,16 +2,19 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Builds the "AgentWeapons" lists that InvDatabase and Agent draw from: per agent and tier
-/// (name + "Weapon" + 1 to 3), per agent in a war zone (name + "WeaponWarZone"), and the
-/// BountyHunter, Invader and MechPilotTarget weapon lists and the Soldier and Worker armour
-/// lists by tier. Like RandomAgentItems it keeps no state and writes into the RandomSelection
-/// of the scene, so it must run after fillAgentItems, whose per-agent lists give the agent names.
+/// (name + "Weapon" + 1 to 5, GameController.FindScenarioDifficulty's tiers), per agent in a war
+/// zone (name + "WeaponWarZone"), and the BountyHunter, Invader and MechPilotTarget weapon lists
+/// and the Soldier and Worker armour lists by tier. Like RandomAgentItems it keeps no state and
+/// writes into the RandomSelection of the scene, so it must run after fillAgentItems, whose
+/// per-agent lists give the agent names.
 /// Each kind of agent carries the weapons that its character's starting kit names (Agent.5.cs),
 /// at every tier and in a war zone; a kind not in the table carries none ("Empty", which
-/// InvDatabase treats as nothing to give).
+/// InvDatabase treats as nothing to give). The Slumdweller, which has no item lists, is in the
+/// table with none so that its lists exist.
 /// </summary>
 public class RandomAgentWeapons {
-    // Agent kind or special list, then its weapons (one list for every tier, or one per tier).
+    // Agent kind or special list, then its weapons (one list for every tier, or one per tier, the last for
+    // the tiers above).
     static readonly string[][] weaponTable = {
         new[] { "Assassin", "Sword" },
         new[] { "Athlete", "BaseballBat" },
@@ -32,6 +35,7 @@ public class RandomAgentWeapons {
         new[] { "RobotPlayer", "Sledgehammer" },
         new[] { "Shopkeeper", "Shotgun" },
         new[] { "Slavemaster", "Taser Axe" },
+        new[] { "Slumdweller", "Empty" },
         new[] { "Soldier", "MachineGun" },
         new[] { "Thief", "Crowbar" },
         new[] { "Worker", "Wrench" },
@@ -45,7 +49,7 @@ public class RandomAgentWeapons {
     static string[] Weapons(string name, int tier) {
         foreach (string[] row in weaponTable) {
             if (row[0] == name) {
-                return row[row.Length > 2 ? tier : 1].Split(' ');
+                return row[row.Length > 2 ? System.Math.Min(tier, row.Length - 1) : 1].Split(' ');
             }
         }
         return new[] { "Empty" };
@@ -77,13 +81,13 @@ public class RandomAgentWeapons {
         Dictionary<string, string[]> lists = new Dictionary<string, string[]>();
         for (int i = 0; i < agentNames.Count; i++) {
             lists[agentNames[i] + "WeaponWarZone"] = Weapons(agentNames[i], 3);
-            for (int tier = 1; tier <= 3; tier++) {
+            for (int tier = 1; tier <= 5; tier++) {
                 lists[agentNames[i] + "Weapon" + tier] = Weapons(agentNames[i], tier);
             }
         }
         string[] specialLists = { "BountyHunterWeapon", "InvaderWeapon", "MechPilotTargetWeapon", "SoldierArmor", "WorkerArmor" };
         for (int i = 0; i < specialLists.Length; i++) {
-            for (int tier = 1; tier <= 3; tier++) {
+            for (int tier = 1; tier <= 5; tier++) {
                 lists[specialLists[i] + tier] = Weapons(specialLists[i], tier);
             }
         }

@@ -148,6 +148,8 @@ public class RunStepsTests
 		Assert.Contains("MayorHouse", chunks);
 		Assert.Contains("MayorOffice", chunks);
 		Assert.True(gc.loadLevel.LevelContainsMayor());
+		// The final floor's agents are armed from its tier's weapon lists.
+		Assert.Contains(gc.agentList, a => a.isPlayer == 0 && a.inventory.equippedWeapon != null && a.inventory.equippedWeapon.IsRealWeapon(a));
 		// The mayor wears the hat that the podium's speech wants.
 		Assert.Equal("MayorHat", gc.agentList.Find(a => a.agentName == "Mayor").inventory.equippedArmorHead.invItemName);
 	}
