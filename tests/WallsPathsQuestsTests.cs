@@ -68,6 +68,9 @@ public class WallsPathsQuestsTests
 		Assert.True(Vector2.Distance(path.vectorPath[path.vectorPath.Count - 1], goal) < 0.1f);
 		Assert.All(path.vectorPath.GetRange(1, path.vectorPath.Count - 1), p => Assert.True(Node(p).Walkable));
 		Assert.Contains(path.vectorPath, p => Mathf.Abs(p.y - c.y) > 1.28f);
+		// It walks there (an unlock notice that pops up on the way stops the game only while it shows).
+		Level.Seconds(6f);
+		Assert.True(Vector2.Distance(npc.tr.position, goal) < 0.64f, "agent at " + npc.tr.position);
 		// A wall taken down opens its node again.
 		gc.tileInfo.DestroyWallTileAtPosition(c.x + 1.28f, c.y, false, null);
 		Engine.Run(5);

@@ -9,6 +9,13 @@ using System.Globalization;
 
 namespace UnityEngine
 {
+	public enum AnimatorUpdateMode
+	{
+		Normal = 0,
+		AnimatePhysics = 1,
+		UnscaledTime = 2
+	}
+
 	public enum AnimatorCullingMode
 	{
 		AlwaysAnimate = 0,
@@ -48,6 +55,8 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public bool applyRootMotion { get; set; }
 		public AnimatorCullingMode cullingMode { get; set; }
+		/// <summary>An inspector value: with UnscaledTime the clips play on while the game's time is stopped.</summary>
+		public AnimatorUpdateMode updateMode { get; set; }
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public bool isInitialized { get { return isActiveAndEnabled; } }
 		public int layerCount { get { return 1; } }
@@ -97,7 +106,7 @@ namespace UnityEngine
 			{
 				List<KeyValuePair<float, string>> events = a.m_Events;
 				if (!a.isActiveAndEnabled) events.Clear();
-				a.m_ClipTime += Time.deltaTime * a.speed;
+				a.m_ClipTime += (a.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * a.speed;
 				while (events == a.m_Events && events.Count > 0 && events[0].Key <= a.m_ClipTime && a.isActiveAndEnabled)
 				{
 					string method = events[0].Value;
