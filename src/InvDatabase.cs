@@ -650,6 +650,28 @@ public class InvDatabase : MonoBehaviour
 	/// <summary>
 	/// Rolls an agent's starting items. filledChestStreaming and the home base skip it entirely.
 	/// </summary>
+	/// <summary>
+	/// What a level or a streamed chunk gives an NPC it places: its items (none for a prisoner), a
+	/// weapon (a bounty hunter only under the RocketLaunchers challenge) and its armour.
+	/// </summary>
+	public void FillPlacedAgent()
+	{
+		if (agent.isPlayer != 0 || agent.objectAgent)
+		{
+			return;
+		}
+		if (agent.prisoner == 0)
+		{
+			FillAgent();
+		}
+		if (!agent.bountyHunter || gc.challenges.Contains("RocketLaunchers"))
+		{
+			ChooseWeapon();
+		}
+		ChooseArmor();
+		ChooseArmorHead();
+	}
+
 	public void FillAgent()
 	{
 		if (filledChestStreaming)

@@ -245,24 +245,10 @@ public partial class LoadLevel
 		yield return null;
 		if (gc.serverPlayer)
 		{
-			// The agents' items, weapons and armour once they have woken, as the streaming world gives them;
-			// prisoners get no items, bounty hunters no weapon unless the challenge arms them.
+			// The agents' items, weapons and armour once they have woken, as the streaming world gives them.
 			for (int i = 0; i < gc.agentList.Count; i++)
 			{
-				Agent agentTemp = gc.agentList[i];
-				if (agentTemp.isPlayer == 0 && !agentTemp.objectAgent)
-				{
-					if (agentTemp.prisoner == 0)
-					{
-						agentTemp.inventory.FillAgent();
-					}
-					if (!agentTemp.bountyHunter || gc.challenges.Contains("RocketLaunchers"))
-					{
-						agentTemp.inventory.ChooseWeapon();
-					}
-					agentTemp.inventory.ChooseArmor();
-					agentTemp.inventory.ChooseArmorHead();
-				}
+				gc.agentList[i].inventory.FillPlacedAgent();
 			}
 		}
 		if (AstarPath.active != null)

@@ -2965,22 +2965,8 @@ public partial class StreamingWorld : MonoBehaviour
                     // included here, unlike the other passes.
                     if (agentTemp.startingChunk == loadChunkID && agentTemp.startingChunk != 0 || agentTemp.startingChunkWander == loadChunkID && agentTemp.startingChunkWander != 0)
                     {
-                        if (agentTemp.isPlayer == 0 && !agentTemp.objectAgent)
-                        {
-                            // Prisoners get no FillAgent, but they still get a weapon and armour.
-                            if (agentTemp.prisoner == 0)
-                            {
-                                agentTemp.inventory.FillAgent();
-                            }
-                            // Bounty hunters get a weapon only under the RocketLaunchers
-                            // challenge.
-                            if (!agentTemp.bountyHunter || gc.challenges.Contains("RocketLaunchers"))
-                            {
-                                agentTemp.inventory.ChooseWeapon();
-                            }
-                            agentTemp.inventory.ChooseArmor();
-                            agentTemp.inventory.ChooseArmorHead();
-                        }
+                        // Prisoners get no items, but they still get a weapon and armour.
+                        agentTemp.inventory.FillPlacedAgent();
                     }
                 }
                 catch
