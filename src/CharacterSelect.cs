@@ -365,7 +365,7 @@ public class CharacterSelect : MonoBehaviour
 		AcceptChoice(0);
 	}
 
-	private void AcceptChoice(int playerIndex)
+	public void AcceptChoice(int playerIndex)
 	{
 		InvSlot slot = selectedInvSlot[playerIndex];
 		if (slot == null || slot.characterSelectType == "" || slot.characterSelectType == null || choiceAccepted[playerIndex])
@@ -376,6 +376,14 @@ public class CharacterSelect : MonoBehaviour
 		Agent myAgent = players[playerIndex];
 		string type = slot.characterSelectType;
 		bool custom = slot.slotNumber >= firstCustomSlot;
+		// A custom character plays as "Custom" with its saved data (SpawnerMain.TransformAgent takes
+		// the player's customData, Agent.SetupAgentStats applies it).
+		SaveCharacterData customData = null;
+		if (custom)
+		{
+			customData = gc.sessionDataBig.customCharacterSlotsDetails[slot.slotNumber - firstCustomSlot];
+			type = "Custom";
+		}
 		// Locked characters can't be taken: in the free version only the open ones, otherwise
 		// only the unlocked ones.
 		if (!custom && ((gc.freeVersion && !unlockedInFreeVersion.Contains(type)) || (!gc.freeVersion && !gc.unlocks.IsUnlocked(type, "Agent"))))
@@ -389,20 +397,24 @@ public class CharacterSelect : MonoBehaviour
 		{
 			case 0:
 				gc.sessionDataBig.newCharacter = type;
+				gc.sessionDataBig.customData1 = customData;
 				break;
 			case 1:
 				gc.sessionDataBig.newCharacter2 = type;
+				gc.sessionDataBig.customData2 = customData;
 				break;
 			case 2:
 				gc.sessionDataBig.newCharacter3 = type;
+				gc.sessionDataBig.customData3 = customData;
 				break;
 			case 3:
 				gc.sessionDataBig.newCharacter4 = type;
+				gc.sessionDataBig.customData4 = customData;
 				break;
 		}
 		// At HomeBase (which shows no HUD for a special ability) the character is taken on at the
 		// run's first level (LoadLevel.SetupMore5).
-		if (myAgent != null && !custom && gc.levelType != "HomeBase")
+		if (myAgent != null && gc.levelType != "HomeBase")
 		{
 			gc.spawnerMain.TransformAgent(myAgent, type);
 			myAgent.agentHitboxScript.hasSetup = false;

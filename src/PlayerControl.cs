@@ -3524,6 +3524,12 @@ public class PlayerControl : MonoBehaviour
 							// Stays true until interact is released.
 							mainGUI[i].invInterface.justClosedInterface = true;
 						}
+						// In character select, a controller player's interact press accepts the character on
+						// its selected slot (player 1 on the keyboard clicks it, InvSlot.ClickInvBox).
+						if (mainGUI[i].openedCharacterSelect && !mainGUI[i].openedCharacterCreation && (i != 0 || player[i].controllerType != "Keyboard"))
+						{
+							gc.mainGUI.characterSelectScript.AcceptChoice(i);
+						}
 						if (!mainGUI[i].showingInterface && !mainGUI[i].showingTarget && Time.timeScale > 0f && player[i].controllerType != "Keyboard")
 						{
 							pressedInteractTime[i] += Time.deltaTime * (1f / Time.timeScale);

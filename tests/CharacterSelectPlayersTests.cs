@@ -1,0 +1,90 @@
+// The character select's players: a created character played as made, a second local player accepting by its
+// own press, an online host leaving the initial select.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+using Xunit;
+
+public class CharacterSelectPlayersTests
+{
+	static InvSlot SlotAt(GameController gc, int slotNumber)
+	{
+		return gc.mainGUI.characterSelectScript.slotAgent[slotNumber].transform.parent.GetComponent<InvSlot>();
+	}
+
+	static void Press(Rewired.Player player, string action)
+	{
+		player.SetButton(action, true);
+		Engine.Run(2);
+		player.SetButton(action, false);
+		Engine.Run(10);
+	}
+
+	[Fact]
+	public void ACreatedCharacterChosenInTheSelectPlaysWithItsNameStatsTraitsAndItems()
+	{
+		SaveFiles.FirstStart();
+		Level.Start();
+		GameController gc = Level.gc;
+		for (int i = 0; i < 300 && !gc.mainGUI.openedCharacterSelect; i++) Engine.Step();
+		Engine.Run(10);
+		// A click on the first empty custom slot opens the creation menu; its save puts the character there.
+		Level.ClickSlot(SlotAt(gc, CharacterSelect.firstCustomSlot));
+		CharacterCreation cc = gc.mainGUI.characterCreationScript;
+		Assert.True(cc.showingCharacterCreation);
+		cc.nameChosen = "Rudy";
+		cc.IncreaseStat("Strength");
+		cc.IncreaseStat("Strength");
+		cc.traitsChosen.Add(gc.unlocks.GetUnlock("MoreKnockingThroughWalls", "Trait"));
+		cc.itemsChosen.Add(gc.unlocks.GetUnlock("Shotgun", "Item"));
+		cc.DoSave();
+		Engine.Run(30);
+
+		Agent player = Level.Next("Rudy");
+		Assert.Equal("Normal", gc.levelType);
+		Assert.Equal("Custom", player.agentName);
+		Assert.Equal("Rudy", player.agentRealName);
+		Assert.Equal(cc.strength, player.strengthStatMod);
+		Assert.True(player.statusEffects.hasTrait("MoreKnockingThroughWalls"));
+		Assert.NotNull(player.inventory.FindItem("Shotgun"));
+	}
+
+	[Fact]
+	public void TwoCoopPlayersEachAcceptACharacterAndLeaveTheHomeBaseEachMovingByItsOwnInput()
+	{
+		GameController gc = GameStart.ToMainMenu();
+		gc.menuGUI.PressedQuickStart();
+		Engine.Run(5);
+		gc.menuGUI.PressedStartGame(2);
+		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent2 != null && gc.mainGUI.openedCharacterSelect); i++) Engine.Step();
+		Engine.Run(30);
+		CharacterSelect cs = gc.mainGUI.characterSelectScript;
+		// Player 1 clicks the Hobo twice; player 2's gamepad moves its selection on and presses interact.
+		InvSlot hobo = cs.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == "Hobo");
+		Level.ClickSlot(hobo);
+		Level.ClickSlot(hobo);
+		Rewired.Player pad = gc.playerControl.rewiredPlayer[1];
+		Press(pad, "MenuRightJ");
+		string second = cs.selectedInvSlot[1].characterSelectType;
+		Assert.False(cs.choiceAccepted[1]);
+		Press(pad, "InteractJ");
+		Assert.True(cs.choiceAccepted[1]);
+		for (int i = 0; i < 3000 && !(gc.levelType == "Normal" && gc.loadCompleteReally && gc.playerAgent2 != null); i++) Engine.Step();
+		Engine.Run(60);
+		Assert.Equal("Hobo", gc.playerAgent.agentName);
+		Assert.Equal(second, gc.playerAgent2.agentName);
+
+		Vector3 p1 = gc.playerAgent.tr.position, p2 = gc.playerAgent2.tr.position;
+		pad.SetAxis("MoveXJ", 1f);
+		Level.Seconds(0.5f);
+		pad.SetAxis("MoveXJ", 0f);
+		Engine.Run(5);
+		Assert.True(gc.playerAgent2.tr.position.x > p2.x + 0.5f);
+		Assert.Equal(p1, gc.playerAgent.tr.position);
+		p2 = gc.playerAgent2.tr.position;
+		Level.Hold("MoveDownK", 0.5f);
+		Assert.True(gc.playerAgent.tr.position.y < p1.y - 0.5f);
+		Assert.True(Mathf.Abs(gc.playerAgent2.tr.position.y - p2.y) < 0.01f);
+	}
+}
