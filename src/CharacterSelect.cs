@@ -421,6 +421,18 @@ public class CharacterSelect : MonoBehaviour
 			myAgent.agentHitboxScript.StartSetup2();
 			myAgent.agentHitboxScript.prevDir = "";
 		}
+		// Online, the others learn the choice; the initial pick (MainGUI.InitialCharacterSelect, which
+		// hid the player) then ends, as at HomeBase.
+		if (myAgent != null && gc.multiplayerMode)
+		{
+			myAgent.objectMult.CharacterSelected(type);
+			if (gc.mainGUI.doingInitialCharacterSelect)
+			{
+				gc.mainGUI.doingInitialCharacterSelect = false;
+				myAgent.SetInvisible(false);
+				myAgent.statusEffects.Reappear();
+			}
+		}
 		gc.audioHandler.PlayMust(myAgent, "SelectItem");
 		// The screen closes when every player in the game has accepted; at HomeBase the run then
 		// leaves for its first floor.

@@ -87,4 +87,40 @@ public class CharacterSelectPlayersTests
 		Assert.True(gc.playerAgent.tr.position.y < p1.y - 0.5f);
 		Assert.True(Mathf.Abs(gc.playerAgent2.tr.position.y - p2.y) < 0.01f);
 	}
+
+	[Fact]
+	public void ALanHostChoosesItsCharacterInTheInitialSelectAndPlaysTheLevel()
+	{
+		NetworkClient.ShutdownAll();
+		NetworkServer.Reset();
+		GameController gc = GameStart.ToMainMenu();
+		GameObject.Find("LANPlayerNameField").GetComponent<InputField>().text = "Ann";
+		GameObject.Find("LANHostPortField").GetComponent<InputField>().text = "7777";
+		try
+		{
+			gc.menuGUI.PressedStartLANHostButton();
+			for (int i = 0; i < 3000 && !(gc.loadComplete && gc.mainGUI.openedCharacterSelect); i++) Engine.Step();
+			Engine.Run(30);
+			Assert.True(gc.mainGUI.doingInitialCharacterSelect);
+			InvSlot hobo = gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == "Hobo");
+			Level.ClickSlot(hobo);
+			Level.ClickSlot(hobo);
+			Engine.Run(60);
+			Agent host = gc.playerAgent;
+			Assert.False(gc.mainGUI.openedCharacterSelect);
+			Assert.False(gc.mainGUI.doingInitialCharacterSelect);
+			Assert.Equal("Hobo", host.agentName);
+			Assert.Equal("Hobo", gc.networkManagerB.nextCharacter[host.playerColor - 1]);
+			Assert.False(host.invisible);
+			Assert.False(host.disappeared);
+			Vector3 at = host.tr.position;
+			Level.Hold("MoveDownK", 0.5f);
+			Assert.True(host.tr.position.y < at.y - 0.5f);
+		}
+		finally
+		{
+			NetworkClient.ShutdownAll();
+			NetworkServer.Reset();
+		}
+	}
 }
