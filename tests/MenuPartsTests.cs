@@ -71,4 +71,55 @@ public class MenuPartsTests
 		Assert.True(gc.customCampaign);
 		Assert.Equal("CampLevel", gc.loadLevel.customLevel.levelName);
 	}
+
+	[Fact]
+	public void AChunkPackSavedInTheEditorIsListedAndAGameStartsWithIt()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		LevelEditor editor = OpenEditor(gc, e => e.PressedChunksButton());
+		SaveAs(editor, "PackChunk");
+		Click(editor.PressedChunkPacksButton);
+		Click(editor.PressedYesButton);
+		Click(editor.PressedLoadChunkPackChunks);
+		ClickRow(editor.scrollerControllerLoad, b => b.scrollingButtonType == "PackChunk");
+		SaveAs(editor, "MyPack");
+
+		gc = GameStart.ToMainMenu();
+		MenuGUI menu = gc.menuGUI;
+		Click(menu.PressedCustomContentMenu);
+		Click(menu.PressedLoadChunkPack);
+		MenuButtonHelper listing = menu.chunkPackBrowserContent.GetComponentsInChildren<MenuButtonHelper>()
+			.Single(b => b.transform.Find("ChunkPackName").GetComponent<Text>().text == "MyPack");
+		Click(listing.PressedLoadChunkPack);
+		Click(menu.PressedStartChunkPackGame);
+		Click(menu.PressedGameTypeQuick);
+		Click(() => menu.PressedStartGame(1));
+		Assert.True(RunUntil(3000, () => gc.loadComplete && gc.playerAgent != null && gc.loadLevel.levelChunks.Count > 0));
+		Assert.Equal("MyPack", Assert.Single(gc.loadLevel.chunkPacks).chunkPackName);
+	}
+
+	// The first start shows the graphics choice, its answer starts the tutorial, which the player skips from the menu;
+	// the next start opens on the main menu alone, and the settings' graphics page shows the full screen mode.
+	[Fact]
+	public void TheGraphicsChoiceIsShownOnlyAtTheFirstStartAndTheSettingsShowFullScreen()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		MenuGUI menu = gc.menuGUI;
+		Assert.True(menu.firstGraphicsSelect.activeSelf);
+		Click(menu.CloseFirstGraphicsSelect);
+		Click(menu.PressedYesButton);
+		Assert.True(RunUntil(600, () => gc.levelType == "Tutorial" && gc.loadComplete));
+		Click(menu.PressedRestartGame);
+		Click(menu.PressedYesButton);
+		SaveFiles.Settle();
+
+		gc = GameStart.ToMainMenu();
+		menu = gc.menuGUI;
+		Assert.False(menu.firstGraphicsSelect.activeSelf);
+		Click(menu.PressedSettings);
+		Click(menu.PressedSettingsGraphics);
+		Text fullScreen = menu.settingsGraphicsContent.transform.Find("FullScreenButton/Text2").GetComponent<Text>();
+		Assert.Equal(gc.nameDB.GetName(gc.sessionDataBig.fullScreen ? "On" : "Off", "Interface"), fullScreen.text);
+		Assert.NotEqual("", fullScreen.text);
+	}
 }
