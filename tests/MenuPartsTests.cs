@@ -122,4 +122,57 @@ public class MenuPartsTests
 		Assert.Equal(gc.nameDB.GetName(gc.sessionDataBig.fullScreen ? "On" : "Off", "Interface"), fullScreen.text);
 		Assert.NotEqual("", fullScreen.text);
 	}
+
+	// The home base's character select, open as the player arrives; the given slot's button.
+	static InvSlot CharacterSlot(GameController gc, int number)
+	{
+		Assert.True(RunUntil(300, () => gc.mainGUI.openedCharacterSelect));
+		Engine.Run(10);
+		return gc.mainGUI.characterSelectScript.slotAgent[number].transform.parent.GetComponent<InvSlot>();
+	}
+
+	// The rows a list shows of unlocks that can be picked.
+	static ButtonHelper[] Pickable(ScrollerController list)
+	{
+		return list.myScroller.GetComponentsInChildren<ButtonHelper>()
+			.Where(b => b.scrollingButtonUnlock != null && b.scrollingButtonUnlock.unlocked && !b.scrollingButtonType.StartsWith("ClearAll")).ToArray();
+	}
+
+	// A custom character's slot opens character creation; two traits and an item are picked on their lists and the
+	// character is saved. After a restart the slot holds it, and a right click on it opens it with what was picked.
+	[Fact]
+	public void TraitsAndAnItemPickedInCharacterCreationAreSavedAndThereAfterARestart()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = GameStart.ToLevel();
+		Level.ClickSlot(CharacterSlot(gc, 32));
+		CharacterCreation cc = gc.mainGUI.characterCreationScript;
+		Assert.True(cc.showingCharacterCreation);
+		cc.characterNameField.text = "Picker";
+		Click(cc.SetBasicDetails);
+		while (cc.selectedSpace != "Traits") Click(cc.IncreaseMenuSelector);
+		Level.Seconds(1f);
+		ButtonHelper[] traits = Pickable(cc.scrollerControllerTraits);
+		Click(traits[0].PressedScrollingMenuButtonMouse);
+		Click(traits[1].PressedScrollingMenuButtonMouse);
+		Click(cc.IncreaseMenuSelector);
+		ButtonHelper[] items = Pickable(cc.scrollerControllerItems);
+		Click(items[0].PressedScrollingMenuButtonMouse);
+		string[] traitNames = cc.traitsChosen.Select(u => u.unlockName).ToArray();
+		string[] itemNames = cc.itemsChosen.Select(u => u.unlockName).ToArray();
+		Assert.Equal(2, traitNames.Length);
+		Assert.Single(itemNames);
+		Click(cc.PressedSave);
+		Click(gc.menuGUI.PressedYesButton);
+		SaveFiles.Settle();
+
+		gc = GameStart.ToLevel();
+		InvSlot slot = CharacterSlot(gc, 32);
+		Assert.Equal("Picker", slot.characterSelectType);
+		Level.ClickSlot(slot, 1);
+		cc = gc.mainGUI.characterCreationScript;
+		Assert.True(cc.showingCharacterCreation);
+		Assert.Equal(traitNames, cc.traitsChosen.Select(u => u.unlockName));
+		Assert.Equal(itemNames, cc.itemsChosen.Select(u => u.unlockName));
+	}
 }
