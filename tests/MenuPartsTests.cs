@@ -21,7 +21,7 @@ public class MenuPartsTests
 		return done();
 	}
 
-	// A click on the row of a scrolling list whose text is the given one.
+	// A click on the row of a scrolling list that the given test picks.
 	static void ClickRow(ScrollerController list, Func<ButtonHelper, bool> which)
 	{
 		ButtonHelper row = list.myScroller.GetComponentsInChildren<ButtonHelper>().First(which);
@@ -54,6 +54,7 @@ public class MenuPartsTests
 		SaveAs(editor, "CampLevel");
 		Click(editor.PressedCampaignsButton);
 		Click(editor.PressedYesButton);
+		// The campaign's first place takes the level from the list of saved levels.
 		Click(editor.PressedLoadCampaignStack);
 		ClickRow(editor.scrollerControllerLoad, b => b.scrollingButtonNum == 0);
 		ClickRow(editor.scrollerControllerLoad, b => b.scrollingButtonType == "CampLevel");
@@ -68,8 +69,14 @@ public class MenuPartsTests
 		Click(listing.PressedLoadCampaign);
 		Click(() => menu.PressedStartGame(1));
 		Assert.True(RunUntil(3000, () => gc.loadComplete && gc.playerAgent != null && gc.loadLevel.levelChunks.Count > 0));
+		// The campaign leaves the character to the player: the home base's character select, then its first level,
+		// the editor's: its start and exit chunks.
+		Assert.Equal("HomeBase", gc.levelType);
+		Level.gc = gc;
+		Level.Next();
 		Assert.True(gc.customCampaign);
 		Assert.Equal("CampLevel", gc.loadLevel.customLevel.levelName);
+		Assert.Equal(new[] { "ElevatorDown", "ElevatorUp" }, gc.loadLevel.levelChunks.Select(c => c.name).OrderBy(n => n));
 	}
 
 	[Fact]
