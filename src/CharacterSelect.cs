@@ -425,6 +425,12 @@ public class CharacterSelect : MonoBehaviour
 			gc.loadLevel.NextLevel();
 			return;
 		}
+		// After a game over (PlayerControl opens the select on the death notice) the character starts a new run.
+		if (gc.mainGUI.questNotification.gameIsOver)
+		{
+			gc.loadLevel.RestartGame(1);
+			return;
+		}
 		gc.mainGUI.HideCharacterSelect();
 	}
 

@@ -834,6 +834,15 @@ public class StatusEffects : MonoBehaviour
 		{
 			RestartRespawnAsGhost();
 		}
+		// Outside online play the last player down ends the game, as the online AllDead does.
+		if (!gc.multiplayerMode && agent.isPlayer != 0 && !resurrect && gc.playerAgentList.TrueForAll(playerAgent => (playerAgent.dead && !playerAgent.fakeDead) || playerAgent.ghost))
+		{
+			foreach (Agent playerAgent in gc.playerAgentList)
+			{
+				playerAgent.stopTime = true;
+			}
+			StartCoroutine(gc.mainGUI.questNotification.Dead());
+		}
 	}
 
 	private IEnumerator ResurrectAfterDeath()

@@ -1,0 +1,114 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// A thrown grenade and its blast, and the game over of a solo run: level 1 as a Soldier (who starts with grenades in hand), by keys and the pointer.
+public class BlastAndGameOverTests
+{
+	static Agent Soldier()
+	{
+		Level.Start();
+		Agent player = Level.Next("Soldier");
+		Engine.Run(2);
+		Level.Hold("MoveDownK", 0.5f);
+		Level.Seconds(1f);
+		Assert.Equal("Grenade", player.inventory.equippedWeapon.invItemName);
+		return player;
+	}
+
+	// A grenade thrown at a spot: the pointer there, the attack key pressed.
+	static void Throw(Agent player, Vector3 at)
+	{
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(at);
+		Level.Hold("AttackK", 0.1f);
+	}
+
+	// The pointer far to the right (the camera's helper leads the player towards it); the grenade flies its range (4 units), and
+	// its blast there hurts the NPC beside it, not the thrower 4 units away nor an NPC 2.5 units off.
+	[Fact]
+	public void AThrownGrenadeFliesItsRangeAndItsBlastHurtsOnlyTheAgentsNearIt()
+	{
+		Agent player = Soldier();
+		Vector3 start = player.tr.position;
+		Agent near = Level.Spawn("Slumdweller", new Vector2(4f, 1.1f));
+		Agent far = Level.Spawn("Slumdweller", new Vector2(4f, -2.5f));
+		float nearHealth = near.health, farHealth = far.health, playerHealth = player.health;
+		Throw(player, start + new Vector3(6f, 0f, 0f));
+		Item grenade = Level.gc.itemList.Single(i => i.itemName == "Grenade");
+		Vector3 landed = grenade.tr.position;
+		for (int i = 0; i < 120 && Level.gc.explosionList.Count == 0; i++)
+		{
+			landed = grenade.tr.position;
+			Engine.Step();
+		}
+		Assert.InRange(landed.x - start.x, 3.7f, 4.3f);
+		Level.Seconds(1f);
+		Assert.True(near.health < nearHealth, "near " + near.health);
+		Assert.Equal(farHealth, far.health);
+		Assert.Equal(playerHealth, player.health);
+	}
+
+	// The game-over notice, then Enter: the character select opens, a click on a character shows it, a second takes it, and
+	// a new run starts on its first level with that character.
+	static void WaitForGameOverAndStartANewRun(GameController gc, string character)
+	{
+		for (int i = 0; i < 600 && !gc.mainGUI.questNotification.deathAnimationComplete; i++) Engine.Step();
+		Assert.True(gc.mainGUI.questNotification.gameIsOver);
+		Assert.True(gc.mainGUI.questNotification.deathAnimationComplete);
+		Level.Hold("UISubmit", 0.1f);
+		Assert.True(gc.mainGUI.openedCharacterSelect);
+		InvSlot slot = gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots)
+			.Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == character);
+		Level.ClickSlot(slot);
+		Level.ClickSlot(slot);
+		int f = 0;
+		for (; f < 600 && gc.loadComplete; f++) Engine.Step();
+		for (; f < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); f++) Engine.Step();
+		Level.Seconds(1f);
+		Agent player = gc.playerAgent;
+		Assert.False(gc.mainGUI.questNotification.gameIsOver);
+		Assert.Equal(1, gc.sessionDataBig.curLevel);
+		Assert.Equal("Normal", gc.levelType);
+		Assert.Equal(character, player.agentName);
+		Assert.False(player.dead);
+		Assert.True(player.health > 0);
+	}
+
+	// Grenades thrown at the player's own feet until the player is dead.
+	[Fact]
+	public void APlayerKilledInASoloRunSeesTheGameOverAndEnterStartsANewRun()
+	{
+		Agent player = Soldier();
+		for (int i = 0; i < 5 && !player.dead; i++)
+		{
+			Throw(player, player.tr.position + new Vector3(0.3f, 0f, 0f));
+			Level.Seconds(2f);
+		}
+		Assert.True(player.dead);
+		WaitForGameOverAndStartANewRun(Level.gc, "Hobo");
+	}
+
+	// The in-game menu's key opens it; its End Game button (StartNewGame, MenuGUI.SelectButton) and Yes end the game.
+	[Fact]
+	public void EndGameInTheInGameMenuEndsTheRunAndEnterStartsANewRun()
+	{
+		Agent player = Level.Playable();
+		GameController gc = Level.gc;
+		Input.SetButton("Menu", true);
+		Engine.Run(1);
+		Input.SetButton("Menu", false);
+		Engine.Run(5);
+		Assert.True(gc.menuGUI.onMenu);
+		Click(gc.menuGUI.PressedRestartGame);
+		Click(gc.menuGUI.PressedYesButton);
+		Assert.True(player.dead);
+		WaitForGameOverAndStartANewRun(gc, "Soldier");
+	}
+
+	static void Click(Action pressed)
+	{
+		pressed();
+		Engine.Run(5);
+	}
+}
