@@ -160,6 +160,12 @@ public class LoadoutMachine : ObjectReal
     /// </summary>
     public void OpenChestInventory()
     {
+        // At the home base the machine sells the loadouts the run starts with (the Loadouts menu).
+        if (gc.levelType == "HomeBase")
+        {
+            ShowScrollingMenu("Loadouts");
+            return;
+        }
         if (interactingAgent.isPlayer == 1)
         {
             specialInvDatabase = inventory1;

@@ -108,7 +108,9 @@ public class StatsScreen : MonoBehaviour
 
 	/// <summary>
 	/// Gives the local players their unlocks and starts the next level. The host (or a single
-	/// player) drives the change; a client follows the host's level transition.
+	/// player) drives the change; a client follows the host's level transition. A single player
+	/// who gained levels first picks a trait for each in the Traits menu, and the disaster vote
+	/// runs when one is due; those menus go on to the next level themselves.
 	/// </summary>
 	public void NextStep()
 	{
@@ -117,6 +119,19 @@ public class StatsScreen : MonoBehaviour
 			if (gc.playerAgentList[i].localPlayer)
 			{
 				DoStatsScreenUnlocks(gc.playerAgentList[i].isPlayer);
+			}
+		}
+		if (!gc.multiplayerMode && !gc.coopMode && !gc.fourPlayerMode)
+		{
+			if (gc.playerAgent.skillPoints.levelsGained > 0)
+			{
+				gc.mainGUI.ShowScrollingMenu("Traits", null, gc.playerAgent);
+				return;
+			}
+			if (gc.levelFeelingsScript.DoesNextLevelHaveFeeling(false) && (gc.sessionDataBig.twitchOn || gc.twitchMode) && (gc.sessionDataBig.twitchLevelFeelings || gc.twitchMode) && (gc.sessionData.nextLevelFeeling == "" || gc.sessionData.nextLevelFeeling == null) && !gc.challenges.Contains("NoLevelFeelings") && !gc.levelFeelingsScript.CanceledAllLevelFeelings() && gc.levelFeelingsScript.GetLevelFeeling() != "")
+			{
+				gc.mainGUI.ShowScrollingMenu("LevelFeelings", null, gc.playerAgent);
+				return;
 			}
 		}
 		if (gc.multiplayerMode && !gc.serverPlayer)
