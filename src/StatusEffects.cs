@@ -79,6 +79,37 @@ public class StatusEffects : MonoBehaviour
 		specialAttackAimObject = agent;
 	}
 
+	private void Start()
+	{
+		StartCoroutine(RetrieveStatusEffects());
+	}
+
+	// A carried-over agent takes back its stored status effects and traits (SessionData), picked as
+	// InvDatabase.RetrieveInventory picks its inventory: multiplayer players by playerColor, local
+	// players by isPlayer, NPCs from the previous level by npcFromPreviousLevel.
+	private IEnumerator RetrieveStatusEffects()
+	{
+		if (!gc.serverPlayer && agent.playerColor == 1)
+		{
+			while (agent.playerColor == 1 && (!gc.loadLevel.creatingMultPlayerAgent || !gc.loadLevel.passedFirstLevelClient))
+			{
+				yield return null;
+			}
+		}
+		if (gc.multiplayerMode && agent.playerColor != 0 && (gc.sessionData.gotData || (gc.clientRestoringCharacter && agent == gc.playerAgent)) && gc.sessionData.filled[agent.playerColor])
+		{
+			gc.sessionData.RetrieveStatusEffects(agent.playerColor, agent);
+		}
+		else if (agent.isPlayer > 0 && gc.sessionData.gotData && agent.localPlayer && (!gc.fourPlayerMode || gc.sessionData.fourPlayerActive[agent.isPlayer - 1]))
+		{
+			gc.sessionData.RetrieveStatusEffects(agent.isPlayer, null);
+		}
+		else if (agent.npcFromPreviousLevel > 0)
+		{
+			gc.sessionData.RetrieveStatusEffects(agent.npcFromPreviousLevel, agent);
+		}
+	}
+
 	private bool SendsOnline()
 	{
 		return gc.multiplayerMode && !agent.isDummy && (agent.localPlayer || (gc.serverPlayer && agent.isPlayer == 0));
