@@ -150,9 +150,11 @@ public partial class LoadLevel : MonoBehaviour
 		}
 		// The players (and the run's seed) are kept for the next level, which builds them again,
 		// and the run is saved: Continue loads it and goes on to the next level. The run itself
-		// starts after HomeBase, with the characters chosen there.
+		// starts after HomeBase, with the characters chosen there. The level's stats are sent first,
+		// before Store adds them to the run's totals.
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
+			gc.analyticsFunctions.SendData("EndLevel");
 			for (int i = 0; i < gc.playerAgentList.Count; i++)
 			{
 				gc.sessionData.Store(gc.multiplayerMode ? gc.playerAgentList[i].playerColor : gc.playerAgentList[i].isPlayer, null, true);
@@ -251,6 +253,11 @@ public partial class LoadLevel : MonoBehaviour
 		if (restartingGame)
 		{
 			return;
+		}
+		// A restart after the game over leaves the run that ended there.
+		if (gc.mainGUI.questNotification.gameIsOver)
+		{
+			gc.analyticsFunctions.SendData("EndGame");
 		}
 		restartLevelNum = restartNum > 200 ? restartNum - 200 : restartNum;
 		restartingGame = true;

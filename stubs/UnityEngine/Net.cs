@@ -115,7 +115,12 @@ namespace UnityEngine.Analytics
 	{
 		public static bool enabled { get; set; }
 
-		public static AnalyticsResult CustomEvent(string customEventName) { return AnalyticsResult.NotInitialized; }
-		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData) { return AnalyticsResult.NotInitialized; }
+		// The analytics service is not reached from here: the event is not sent.
+		public static AnalyticsResult CustomEvent(string customEventName) { return CustomEvent(customEventName, null); }
+		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+		{
+			Debug.Log("Analytics: the service is not reached from here, not sent: " + customEventName);
+			return AnalyticsResult.NotInitialized;
+		}
 	}
 }
