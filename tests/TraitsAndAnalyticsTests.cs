@@ -82,7 +82,7 @@ public class TraitsAndAnalyticsTests
 
 	// The menu's End Game ends the run (the player dies, the game is over), and Q on the game over starts
 	// over: the run's final stats are sent.
-	[Fact(Skip = "a solo player's death reaches no game over yet (issue 34: nothing starts QuestNotification.Dead, which then wants the scene's QuestNotificationBehindHolder)")]
+	[Fact]
 	public void AnEndedRunSendsItsFinalStats()
 	{
 		Level.Playable();
