@@ -148,10 +148,34 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			gc.sessionDataBig.nextLevelType = "Normal";
 		}
+		// The home base's Floors elevator (ScrollingMenu) starts the run on the chosen floor's first level.
+		if (gc.levelType == "HomeBase" && gc.sessionDataBig.elevatorLevel > 0)
+		{
+			gc.sessionDataBig.curLevel = gc.sessionDataBig.elevatorLevel - 1;
+			gc.sessionDataBig.curLevelEndless = gc.sessionDataBig.elevatorLevel - 1;
+		}
+		// A won run (its ending has played and invalidated the save) is over: nothing is kept or
+		// saved, and the players go back to HomeBase for a new run, as a new game from the menu does.
+		if (gc.ending.endingState != 0)
+		{
+			gc.sessionDataBig.nextLevelType = "HomeBase";
+			gc.sessionDataBig.curLevel = 0;
+			gc.sessionDataBig.curLevelEndless = 0;
+			gc.sessionDataBig.curLevelActual = 0;
+			gc.sessionData.ClearData();
+			gc.sessionData.ClearNPCData();
+			gc.sessionData.gotData = false;
+			gc.sessionData.usedChunks.Clear();
+			if (gc.sessionDataBig.userSetSeed == "" || gc.sessionDataBig.userSetSeed == null)
+			{
+				randomSeedLetter = "";
+				randomSeedNum = 0;
+			}
+		}
 		// The players (and the run's seed) are kept for the next level, which builds them again,
 		// and the run is saved: Continue loads it and goes on to the next level. The run itself
 		// starts after HomeBase, with the characters chosen there.
-		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		else if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
 			for (int i = 0; i < gc.playerAgentList.Count; i++)
 			{

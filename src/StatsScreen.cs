@@ -91,6 +91,34 @@ public class StatsScreen : MonoBehaviour
 			return;
 		}
 		gc.unlocks.DoUnlock("CompleteAnyLevel", "Extra");
+		// The level's "floor-stage" number (GameController.findFloorName): the last stage of a floor (the
+		// third, the second in a quick game) counts the player's character toward the next floor, and
+		// with the TimeLimit mutator unlocks TimeLimitQuestsGiveMoreTime; some stages unlock a mutator.
+		string floorNum = gc.floorNameNum;
+		if (floorNum.Length == 3 && floorNum[2] == (gc.challenges.Contains("QuickGame") ? '2' : '3'))
+		{
+			Agent player = gc.playerAgentList.Find(a => a.isPlayer == playerNum);
+			if (floorNum[0] < '5' && player != null)
+			{
+				gc.unlocks.DoUnlockProgress("Floor" + (floorNum[0] - '0' + 1), "Floor", player.agentName == "Custom" ? player.customCharacterData.characterName : player.agentName);
+			}
+			if (gc.challenges.Contains("TimeLimit"))
+			{
+				gc.unlocks.DoUnlock("TimeLimitQuestsGiveMoreTime", "Challenge");
+			}
+		}
+		if (floorNum == "4-2")
+		{
+			gc.unlocks.DoUnlock("MixedUpLevels", "Challenge");
+		}
+		else if (floorNum == "5-1")
+		{
+			gc.unlocks.DoUnlock("QuickGame", "Challenge");
+		}
+		else if (floorNum == "5-2")
+		{
+			gc.unlocks.DoUnlock("RandomLevelThemes", "Challenge");
+		}
 	}
 
 	/// <summary>

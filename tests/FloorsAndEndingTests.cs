@@ -1,0 +1,114 @@
+// The floors a run unlocks and starts at, and where a won run goes after its ending.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FloorsAndEndingTests
+{
+	static void RunUntil(int frames, System.Func<bool> done)
+	{
+		for (int i = 0; i < frames && !done(); i++) Engine.Step();
+	}
+
+	// A level left by its exit: the stats screen's continue moves on (the exit opens when the level's quests
+	// are done, which play would take long to do for each level).
+	static void ClearLevel(GameController gc)
+	{
+		// No level is cleared within the 2 s the fader keeps from the last fade.
+		RunUntil(300, () => !gc.mainGUI.fader.GetComponent<Fader>().recentlyFadedOut);
+		gc.mainGUI.statsScreenScript.NextStep();
+		RunUntil(600, () => gc.loadComplete == false);
+		RunUntil(3000, () => gc.loadComplete && gc.loadCompleteReally && gc.playerAgent != null && gc.startingPoint != null);
+		Engine.Run(5);
+	}
+
+	// A run from the Quick Start's home base with the character, through its first levels.
+	static GameController Run(string character, int levels)
+	{
+		Level.Start();
+		GameController gc = Level.gc;
+		Level.Next(character);
+		for (int i = 0; i < levels; i++) ClearLevel(gc);
+		return gc;
+	}
+
+	static void WalkTo(Agent player, Vector2 to)
+	{
+		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+		for (int i = 0; i < 900 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
+		{
+			Vector2 d = to - (Vector2)player.tr.position;
+			keys.SetButton("MoveRightK", d.x > 0.15f);
+			keys.SetButton("MoveLeftK", d.x < -0.15f);
+			keys.SetButton("MoveUpK", d.y > 0.15f);
+			keys.SetButton("MoveDownK", d.y < -0.15f);
+			Engine.Step();
+		}
+		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
+		Engine.Run(5);
+	}
+
+	static void Press(GameController gc, string action)
+	{
+		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
+		Engine.Step();
+		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
+		Engine.Step();
+	}
+
+	[Fact]
+	public void FloorOneCompletedWithFiveCharactersUnlocksFloorTwoWhereTheFloorsElevatorStartsARun()
+	{
+		SaveFiles.FirstStart();
+		string[] characters = { "Hobo", "Thief", "Soldier", "Doctor", "Gangbanger" };
+		GameController gc = null;
+		foreach (string character in characters)
+		{
+			gc = Run(character, 2);
+			Unlock floor2 = gc.unlocks.GetUnlock("Floor2", "Floor");
+			// Levels 1-1 and 1-2 don't complete the floor; 1-3 does.
+			Assert.DoesNotContain(character, floor2.progressList);
+			ClearLevel(gc);
+			Assert.Equal(4, gc.sessionDataBig.curLevel);
+			Assert.Contains(character, floor2.progressList);
+			Assert.Equal(character != "Gangbanger", !floor2.unlocked);
+			SaveFiles.Settle();
+		}
+
+		// The main menu's Home Base start; the player walks to the Floors elevator, presses E, clicks Floor 2 and
+		// takes a character.
+		gc = GameStart.ToMainMenu();
+		gc.menuGUI.PressedHomeBase();
+		Engine.Run(5);
+		gc.menuGUI.PressedStartGame(1);
+		RunUntil(3000, () => gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null);
+		Engine.Run(30);
+		ObjectReal floors = gc.objectRealList.Find(o => o.objectName == "Elevator" && o.extraVar == 1);
+		WalkTo(gc.playerAgent, floors.tr.position + new Vector3(0f, -0.64f, 0f));
+		Press(gc, "InteractK");
+		Engine.Run(60);
+		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
+		Assert.Equal("Floors", menu.menuType);
+		int row = menu.buttonsData.FindIndex(b => b.scrollingButtonType == "Floor2");
+		((ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(row)).PressedScrollingMenuButtonMouse();
+		Engine.Run(2);
+		Level.gc = gc;
+		Level.Next("Hobo");
+		Assert.Equal("Normal", gc.levelType);
+		Assert.Equal(4, gc.sessionDataBig.curLevel);
+		Assert.Equal("2-1", gc.floorNameNum);
+	}
+
+	[Fact]
+	public void ARunThatCompletesLevelFiveOneUnlocksQuickGame()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = Run("Hobo", 12);
+		Assert.Equal("5-1", gc.floorNameNum);
+		Assert.False(gc.unlocks.IsUnlocked("QuickGame", "Challenge"));
+		ClearLevel(gc);
+		Assert.True(gc.unlocks.IsUnlocked("QuickGame", "Challenge"));
+		// The floors it went through count the Hobo toward the next ones.
+		Assert.Contains("Hobo", gc.unlocks.GetUnlock("Floor5", "Floor").progressList);
+	}
+}
