@@ -111,4 +111,51 @@ public class FloorsAndEndingTests
 		// The floors it went through count the Hobo toward the next ones.
 		Assert.Contains("Hobo", gc.unlocks.GetUnlock("Floor5", "Floor").progressList);
 	}
+
+	// The final level's mayor, whose hat the run's last quest is about, shot by the Soldier's machine gun: the hat
+	// is gone, and the (bad) ending plays, as the speech's does: its lines, the credits, the stats screen.
+	[Fact]
+	public void AfterTheEndingTheStatsScreensContinueGoesBackToTheHomeBaseAndTheRunIsNoLongerSaved()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = Run("Soldier", 15);
+		Assert.Equal("6", gc.floorNameNum);
+		Agent player = gc.playerAgent;
+		Agent mayor = gc.agentList.Find(a => a.agentName == "Mayor");
+		// The mouse wheel turns to the machine gun.
+		for (int i = 0; i < 10 && player.inventory.equippedWeapon.invItemName != "MachineGun"; i++)
+		{
+			Press(gc, "SelectPrevK");
+			Engine.Run(5);
+		}
+		for (int round = 0; round < 20 && !mayor.dead; round++)
+		{
+			WalkTo(player, mayor.tr.position + new Vector3(-2.5f, 0f, 0f));
+			Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(mayor.tr.position);
+			Level.Hold("AttackK", 1f);
+		}
+		Level.Seconds(1f);
+		Assert.NotEqual(0, gc.ending.endingState);
+		// The ending's lines go on as the player presses E; then the credits roll, and the stats screen shows.
+		for (int i = 0; i < 600 && gc.ending.endingState < 2; i++)
+		{
+			Press(gc, "InteractK");
+			Engine.Run(10);
+		}
+		RunUntil(20000, () => gc.finishedLevel);
+		Level.Seconds(2f);
+		// Enter continues.
+		for (int i = 0; i < 100 && gc.loadComplete; i++)
+		{
+			Press(gc, "UISubmit");
+			Engine.Run(10);
+		}
+		RunUntil(3000, () => gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null);
+		Assert.Equal("HomeBase", gc.levelType);
+		Assert.Equal(0, gc.sessionDataBig.curLevel);
+		Assert.False(gc.sessionData.gotData);
+		// The menu offers no saved run to continue.
+		gc = GameStart.ToMainMenu();
+		Assert.NotEqual(2, gc.menuGUI.offlineSaveValid);
+	}
 }
