@@ -57,7 +57,7 @@ public class AnalyticsFunctions : MonoBehaviour {
 						parameters.Add("skillLevel", "L_" + gc.sessionData.skillLevel[a]);
 						parameters.Add("killed", (int)(gc.stats.killed[a] + gc.sessionData.endStats[a].killed));
 						parameters.Add("knockedOut", (int)(gc.stats.knockedOut[a] + gc.sessionData.endStats[a].knockedOut));
-						parameters.Add("indirectlyKilled", (int)(gc.stats.indirectlyKilled[a] + gc.stats.indirectlyKilled[a]));
+						parameters.Add("indirectlyKilled", (int)(gc.stats.indirectlyKilled[a] + gc.sessionData.endStats[a].indirectlyKilled));
 						parameters.Add("innocentsKilled", (int)(gc.stats.innocentsKilled[a] + gc.sessionData.endStats[a].innocentsKilled));
 
 						Analytics.CustomEvent( eventName, parameters);
@@ -91,7 +91,7 @@ public class AnalyticsFunctions : MonoBehaviour {
 						parameters.Add("skillLevel", "L_" + gc.sessionData.skillLevel[a]);
 						parameters.Add("killed", (int)(gc.stats.killed[a] + gc.sessionData.endStats[a].killed));
 						parameters.Add("knockedOut", (int)(gc.stats.knockedOut[a] + gc.sessionData.endStats[a].knockedOut));
-						parameters.Add("indirectlyKilled", (int)(gc.stats.indirectlyKilled[a] + gc.stats.indirectlyKilled[a]));
+						parameters.Add("indirectlyKilled", (int)(gc.stats.indirectlyKilled[a] + gc.sessionData.endStats[a].indirectlyKilled));
 						parameters.Add("innocentsKilled", (int)(gc.stats.innocentsKilled[a] + gc.sessionData.endStats[a].innocentsKilled));
 
 						Analytics.CustomEvent( eventName, parameters);
