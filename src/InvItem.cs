@@ -541,6 +541,8 @@ public class InvItem : System.IComparable<InvItem>
 		}
 		itemValue = value;
 		initCount = count;
+		// A quest's reward, a capsule or a loadout hands the item out as a new one is.
+		rewardCount = count;
 		stackable = stacks;
 		Categories = new List<string>(categories);
 		doSpill = true;

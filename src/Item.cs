@@ -418,7 +418,8 @@ public class Item : PlayfieldObject
 	}
 
 	/// <summary>
-	/// While loading, the host activates the object for one frame and deactivates it again.
+	/// While loading, the host activates the object for one frame and deactivates it again, unless
+	/// it is spawned (DoEnable) in that frame.
 	/// </summary>
 	public void TempAwake()
 	{
@@ -433,8 +434,11 @@ public class Item : PlayfieldObject
 	private IEnumerator TempAwake2()
 	{
 		yield return null;
-		this.go.SetActive(false);
-		this.doTempAwake = false;
+		if (this.doTempAwake)
+		{
+			this.go.SetActive(false);
+			this.doTempAwake = false;
+		}
 		yield break;
 	}
 
@@ -653,6 +657,7 @@ public class Item : PlayfieldObject
 			this.networkTransform.enabled = true;
 		}
 		this.curPosition = this.tr.position;
+		this.doTempAwake = false;
 		this.destroySafeguard = false;
 		this.turnedIntoWreckage2 = false;
 		this.burnt = false;
