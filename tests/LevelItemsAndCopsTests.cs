@@ -1,0 +1,132 @@
+// The level content of the ordinary levels: the items the chunks place on the floor, the ATM, the pawn shop
+// and the cops among them, and the item a quest gives as its reward.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+public class LevelItemsAndCopsTests
+{
+	readonly ITestOutputHelper o;
+	public LevelItemsAndCopsTests(ITestOutputHelper o) { this.o = o; }
+
+	// Level 1 of a run with the given seed, the player walked out of the elevator.
+	static Agent Playable(string seed)
+	{
+		Level.Start();
+		Level.gc.sessionDataBig.userSetSeed = seed;
+		Agent player = Level.Next();
+		Engine.Run(2);
+		Level.Hold("MoveDownK", 0.5f);
+		Level.Seconds(1f);
+		return player;
+	}
+
+	// Walks the player by the arrow keys to a spot, up or down first, then across; held up by something in the
+	// way, the player steps aside.
+	static void WalkTo(Agent player, Vector2 to, float near = 0.2f)
+	{
+		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+		Vector2 last = player.tr.position;
+		int aside = 0;
+		for (int i = 1; i < 3000 && Vector2.Distance(player.tr.position, to) > near; i++)
+		{
+			Vector2 d = to - (Vector2)player.tr.position;
+			d = Mathf.Abs(d.y) > 0.1f ? new Vector2(0f, d.y) : new Vector2(d.x, 0f);
+			if (aside > 0)
+			{
+				d = d.x == 0f ? new Vector2(1f, 0f) : new Vector2(0f, 1f);
+				aside--;
+			}
+			else if (i % 20 == 0)
+			{
+				if (Vector2.Distance(last, player.tr.position) < 0.1f) aside = 40;
+				last = player.tr.position;
+			}
+			keys.SetButton("MoveRightK", d.x > 0.1f);
+			keys.SetButton("MoveLeftK", d.x < -0.1f);
+			keys.SetButton("MoveUpK", d.y > 0.1f);
+			keys.SetButton("MoveDownK", d.y < -0.1f);
+			Engine.Step();
+		}
+		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
+		Engine.Run(5);
+		Assert.True(Vector2.Distance(player.tr.position, to) < near + 0.2f, "the player stopped at " + player.tr.position + " on the way to " + to);
+	}
+
+	// E, as the interact key is pressed.
+	static void Use()
+	{
+		Level.Hold("InteractK", 0.1f);
+		Engine.Run(2);
+	}
+
+	static T Nearest<T>(Agent player, System.Collections.Generic.IEnumerable<T> things) where T : Component
+	{
+		return things.OrderBy(t => Vector2.Distance(t.transform.position, player.tr.position)).First();
+	}
+
+	static ObjectReal NearestObject(Agent player, string name)
+	{
+		return Nearest(player, Level.gc.objectRealList.Where(x => x.objectName == name));
+	}
+
+	// The chunks' floor items are spawned while the level loads and stay on the floor: active, in the level's
+	// item list; the player walks to one and takes it with E.
+	[Fact]
+	public void LevelOnesFloorItemsLieThereAndThePlayerTakesOne()
+	{
+		Agent player = Playable("ITEMS");
+		GameController gc = Level.gc;
+		Item[] placed = gc.itemsNest.GetComponentsInChildren<Item>(true).Where(i => i.itemName == "Money").ToArray();
+		Assert.NotEmpty(placed);
+		Assert.All(placed, i => Assert.True(i.gameObject.activeSelf && gc.itemList.Contains(i), i.name));
+		int money = player.inventory.money.invItemCount;
+		Item item = Nearest(player, placed);
+		int count = item.invItem.invItemCount;
+		WalkTo(player, item.tr.position, 0.5f);
+		Use();
+		Assert.False(item.gameObject.activeSelf);
+		Assert.Equal(money + count, player.inventory.money.invItemCount);
+	}
+
+	// The level's ATM: E shows its buttons, a click on the first (store an item) opens the inventory to pick
+	// the item with the pointer, and the ATM keeps it for a fee, which the money on the floor pays.
+	[Fact]
+	public void AnATMOfTheLevelStoresTheItemThePlayerPicks()
+	{
+		Agent player = Playable("ITEMS");
+		WalkTo(player, Nearest(player, Level.gc.itemList.Where(i => i.itemName == "Money")).tr.position, 0.5f);
+		Use();
+		int money = player.inventory.money.invItemCount;
+		ObjectReal atm = NearestObject(player, "ATMMachine");
+		WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
+		Use();
+		// A click on the first button.
+		Assert.Equal("StoreItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
+		player.worldSpaceGUI.PressedButtonMouse(1);
+		Level.Seconds(0.5f);
+		Assert.True(player.worldSpaceGUI.openedUseOn);
+		Assert.Equal("StoreItem", player.mainGUI.invInterface.useOnType);
+		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "UseOn" && s.item != null && s.item.invItemName == "Whiskey"));
+		Assert.False(player.inventory.HasItem("Whiskey"));
+		Assert.True(atm.specialInvDatabase.HasItem("Whiskey"));
+		Assert.True(player.inventory.money.invItemCount < money);
+	}
+
+	// The level's pawn shop: E opens the inventory to pick what to sell with the pointer; the item goes for money.
+	[Fact]
+	public void APawnShopOfTheLevelBuysTheItemThePlayerPicks()
+	{
+		Agent player = Playable("ITEMS");
+		ObjectReal shop = NearestObject(player, "PawnShopMachine");
+		WalkTo(player, shop.tr.position + new Vector3(0f, -0.64f, 0f));
+		int money = player.inventory.money.invItemCount;
+		Use();
+		Assert.True(player.worldSpaceGUI.openedUseOn);
+		Assert.Equal("SellItem", player.mainGUI.invInterface.useOnType);
+		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "UseOn" && s.item != null && s.item.invItemName == "Whiskey"));
+		Assert.False(player.inventory.HasItem("Whiskey"));
+		Assert.True(player.inventory.money.invItemCount > money);
+	}
+}
