@@ -281,12 +281,13 @@ public partial class LoadLevel
 			}
 		}
 		gc.loadComplete = true;
-		// Players think too (their brain keeps them active, so agents can fight them): each joins an AI group.
-		for (int i = 0; i < gc.playerAgentList.Count; i++)
+		// The level's agents start thinking, as the streaming world starts those of a chunk it loads; players
+		// too (their brain keeps them active, so agents can fight them): each joins an AI group.
+		for (int i = 0; i < gc.agentList.Count; i++)
 		{
-			if (!gc.playerAgentList[i].brainUpdate.startedBrain)
+			if (!gc.agentList[i].brainUpdate.startedBrain)
 			{
-				gc.playerAgentList[i].StartCoroutine(gc.playerAgentList[i].brainUpdate.StartBrain(totalAISpeedOffset));
+				gc.agentList[i].StartCoroutine(gc.agentList[i].brainUpdate.StartBrain(totalAISpeedOffset));
 			}
 		}
 		if (AIOffsetGroupsCoroutine != null)

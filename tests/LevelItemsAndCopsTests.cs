@@ -28,19 +28,21 @@ public class LevelItemsAndCopsTests
 	{
 		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
 		Vector2 last = player.tr.position;
-		int aside = 0;
+		int aside = 0, stuck = 0;
 		for (int i = 1; i < 3000 && Vector2.Distance(player.tr.position, to) > near; i++)
 		{
 			Vector2 d = to - (Vector2)player.tr.position;
 			d = Mathf.Abs(d.y) > 0.1f ? new Vector2(0f, d.y) : new Vector2(d.x, 0f);
-			if (aside > 0)
+			if (aside != 0)
 			{
-				d = d.x == 0f ? new Vector2(1f, 0f) : new Vector2(0f, 1f);
-				aside--;
+				// Across the way, to one side and the next time to the other.
+				float side = aside > 0 ? 1f : -1f;
+				d = d.x == 0f ? new Vector2(side, 0f) : new Vector2(0f, side);
+				aside -= (int)side;
 			}
 			else if (i % 20 == 0)
 			{
-				if (Vector2.Distance(last, player.tr.position) < 0.1f) aside = 40;
+				if (Vector2.Distance(last, player.tr.position) < 0.1f) aside = (stuck++ % 2 == 0 ? 40 : -80);
 				last = player.tr.position;
 			}
 			keys.SetButton("MoveRightK", d.x > 0.1f);
@@ -51,7 +53,7 @@ public class LevelItemsAndCopsTests
 		}
 		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
 		Engine.Run(5);
-		Assert.True(Vector2.Distance(player.tr.position, to) < near + 0.2f, "the player stopped at " + player.tr.position + " on the way to " + to);
+		Assert.True(Vector2.Distance(player.tr.position, to) < near + 0.2f, "the player (health " + player.health + (player.dead ? ", dead" : "") + ") stopped at " + player.tr.position + " on the way to " + to + " by " + string.Join(",", Level.gc.agentList.Where(a => Vector2.Distance(a.tr.position, player.tr.position) < 2f).Select(a => a.agentName + a.tr.position)) + string.Join(",", Level.gc.objectRealList.Where(a => Vector2.Distance(a.tr.position, player.tr.position) < 2f).Select(a => a.objectName + a.tr.position)));
 	}
 
 	// E, as the interact key is pressed.
@@ -128,5 +130,25 @@ public class LevelItemsAndCopsTests
 		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "UseOn" && s.item != null && s.item.invItemName == "Whiskey"));
 		Assert.False(player.inventory.HasItem("Whiskey"));
 		Assert.True(player.inventory.money.invItemCount > money);
+	}
+
+	// The cops the level places keep the law: the one who sees the player punch someone turns on the player, one
+	// far away does not.
+	[Fact]
+	public void ACopWhoSeesThePlayerHitSomeoneTurnsHostileAndAFarOneDoesNot()
+	{
+		Agent player = Playable("ITEMS");
+		Agent[] cops = Level.gc.agentList.Where(a => a.agentName == "Cop").ToArray();
+		Agent near = Nearest(player, cops);
+		WalkTo(player, (Vector2)near.tr.position + ((Vector2)(player.tr.position - near.tr.position)).normalized * 1.92f, 0.4f);
+		Agent far = cops.OrderBy(c => Vector2.Distance(c.tr.position, player.tr.position)).Last();
+		Assert.True(Vector2.Distance(far.tr.position, player.tr.position) > 15f);
+		Agent victim = Level.Spawn("Slumdweller", new Vector2(-0.64f, 0f));
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(victim.tr.position);
+		Level.Hold("AttackK", 0.05f);
+		Level.Seconds(1f);
+		Assert.Equal(player, victim.lastHitByAgent);
+		Assert.Equal(relStatus.Hostile, near.relationships.GetRelCode(player));
+		Assert.Equal(relStatus.Neutral, far.relationships.GetRelCode(player));
 	}
 }
