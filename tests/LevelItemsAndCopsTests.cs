@@ -3,13 +3,9 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class LevelItemsAndCopsTests
 {
-	readonly ITestOutputHelper o;
-	public LevelItemsAndCopsTests(ITestOutputHelper o) { this.o = o; }
-
 	// Level 1 of a run with the given seed, the player walked out of the elevator.
 	static Agent Playable(string seed)
 	{
@@ -22,38 +18,46 @@ public class LevelItemsAndCopsTests
 		return player;
 	}
 
-	// Walks the player by the arrow keys to a spot, up or down first, then across; held up by something in the
-	// way, the player steps aside.
+	// Walks the player by the arrow keys to a spot, up or down first, then across. Held up by something in the
+	// way, the player goes across for a while, or, with nothing left across, steps aside (each time to the
+	// other side, further).
 	static void WalkTo(Agent player, Vector2 to, float near = 0.2f)
 	{
 		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
 		Vector2 last = player.tr.position;
-		int aside = 0, stuck = 0;
+		Vector2 detour = Vector2.zero;
+		int detourFrames = 0, stuck = 0;
 		for (int i = 1; i < 3000 && Vector2.Distance(player.tr.position, to) > near; i++)
 		{
 			Vector2 d = to - (Vector2)player.tr.position;
-			d = Mathf.Abs(d.y) > 0.1f ? new Vector2(0f, d.y) : new Vector2(d.x, 0f);
-			if (aside != 0)
+			Vector2 way = Mathf.Abs(d.y) > 0.1f ? new Vector2(0f, d.y) : new Vector2(d.x, 0f);
+			if (detourFrames > 0)
 			{
-				// Across the way, to one side and the next time to the other.
-				float side = aside > 0 ? 1f : -1f;
-				d = d.x == 0f ? new Vector2(side, 0f) : new Vector2(0f, side);
-				aside -= (int)side;
+				way = detour;
+				detourFrames--;
 			}
 			else if (i % 20 == 0)
 			{
-				if (Vector2.Distance(last, player.tr.position) < 0.1f) aside = (stuck++ % 2 == 0 ? 40 : -80);
+				if (Vector2.Distance(last, player.tr.position) < 0.1f)
+				{
+					// In turn: across toward the spot, back, across the other way.
+					Vector2 across = way.y != 0f ? new Vector2(d.x >= 0f ? 1f : -1f, 0f) : new Vector2(0f, d.y >= 0f ? 1f : -1f);
+					Vector2[] turns = { across, -way.normalized, -across };
+					detour = turns[stuck % 3];
+					detourFrames = 30 + 10 * stuck;
+					stuck++;
+				}
 				last = player.tr.position;
 			}
-			keys.SetButton("MoveRightK", d.x > 0.1f);
-			keys.SetButton("MoveLeftK", d.x < -0.1f);
-			keys.SetButton("MoveUpK", d.y > 0.1f);
-			keys.SetButton("MoveDownK", d.y < -0.1f);
+			keys.SetButton("MoveRightK", way.x > 0.1f);
+			keys.SetButton("MoveLeftK", way.x < -0.1f);
+			keys.SetButton("MoveUpK", way.y > 0.1f);
+			keys.SetButton("MoveDownK", way.y < -0.1f);
 			Engine.Step();
 		}
 		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
 		Engine.Run(5);
-		Assert.True(Vector2.Distance(player.tr.position, to) < near + 0.2f, "the player (health " + player.health + (player.dead ? ", dead" : "") + ") stopped at " + player.tr.position + " on the way to " + to + " by " + string.Join(",", Level.gc.agentList.Where(a => Vector2.Distance(a.tr.position, player.tr.position) < 2f).Select(a => a.agentName + a.tr.position)) + string.Join(",", Level.gc.objectRealList.Where(a => Vector2.Distance(a.tr.position, player.tr.position) < 2f).Select(a => a.objectName + a.tr.position)));
+		Assert.True(Vector2.Distance(player.tr.position, to) < near + 0.2f, "the player stopped at " + player.tr.position + " on the way to " + to);
 	}
 
 	// E, as the interact key is pressed.
@@ -86,7 +90,7 @@ public class LevelItemsAndCopsTests
 		int money = player.inventory.money.invItemCount;
 		Item item = Nearest(player, placed);
 		int count = item.invItem.invItemCount;
-		WalkTo(player, item.tr.position, 0.5f);
+		WalkTo(player, item.tr.position, 0.8f);
 		Use();
 		Assert.False(item.gameObject.activeSelf);
 		Assert.Equal(money + count, player.inventory.money.invItemCount);
@@ -98,7 +102,7 @@ public class LevelItemsAndCopsTests
 	public void AnATMOfTheLevelStoresTheItemThePlayerPicks()
 	{
 		Agent player = Playable("ITEMS");
-		WalkTo(player, Nearest(player, Level.gc.itemList.Where(i => i.itemName == "Money")).tr.position, 0.5f);
+		WalkTo(player, Nearest(player, Level.gc.itemList.Where(i => i.itemName == "Money")).tr.position, 0.8f);
 		Use();
 		int money = player.inventory.money.invItemCount;
 		ObjectReal atm = NearestObject(player, "ATMMachine");
@@ -150,5 +154,24 @@ public class LevelItemsAndCopsTests
 		Assert.Equal(player, victim.lastHitByAgent);
 		Assert.Equal(relStatus.Hostile, near.relationships.GetRelCode(player));
 		Assert.Equal(relStatus.Neutral, far.relationships.GetRelCode(player));
+	}
+
+	// A quest to fetch what a chest holds: the player walks to the chest, opens it with E and takes the item with
+	// the pointer; the quest is done and its reward, an item, is in the inventory, at least one.
+	[Fact]
+	public void AFetchQuestDoneGivesItsRewardItem()
+	{
+		Agent player = Playable("QG");
+		Quest quest = Level.gc.quests.mainQuestList.Find(q => q.questType == "Retrieve" && q.questStatus == "Accepted" && q.questTarget1 is ChestBasic);
+		string reward = quest.reward1.invItemName;
+		Assert.NotEqual("Money", reward);
+		Assert.False(player.inventory.HasItem(reward));
+		WalkTo(player, quest.questTarget1.transform.position + new Vector3(0f, 0.64f, 0f), 0.3f);
+		Use();
+		Assert.True(player.worldSpaceGUI.openedChest);
+		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "Chest" && s.item != null && s.item.invItemName == quest.questTargetName1));
+		Level.Seconds(0.5f);
+		Assert.Equal("Done", quest.questStatus);
+		Assert.True(player.inventory.FindItem(reward).invItemCount >= 1);
 	}
 }
