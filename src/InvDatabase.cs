@@ -5046,7 +5046,7 @@ public class InvDatabase : MonoBehaviour
 		{
 			yield return null;
 			bool showEquipIcon = true;
-			if (agent != null && !agent.localPlayer)
+			if (agent == null || !agent.localPlayer)
 			{
 				showEquipIcon = false;
 			}

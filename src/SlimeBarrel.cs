@@ -87,11 +87,13 @@ public class SlimeBarrel : ObjectReal
 	protected override void Start()
 	{
 		base.Start();
-		// The server removes barrels outside themes 1 and 2 unless MixedUpLevels is active.
+		// The server removes barrels outside themes 1 and 2 unless MixedUpLevels is active (a pooled one is off at
+		// once, and waits for nothing).
 		if (gc.levelTheme != 1 && gc.levelTheme != 2 && !gc.challenges.Contains("MixedUpLevels") && gc.serverPlayer)
 		{
 			objectName = "SlimeBarrel";
 			RemoveMe();
+			return;
 		}
 		StartCoroutine(WaitToStart());
 	}

@@ -140,6 +140,14 @@ public class LevelContentTests
 		Engine.Run(5);
 	}
 
+	// Holds a key for a time.
+	static void Hold(GameController gc, string action, float s)
+	{
+		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
+		Level.Seconds(s);
+		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
+	}
+
 	// Presses a button for one frame, as a key press would.
 	static void Press(GameController gc, string action)
 	{
@@ -169,12 +177,15 @@ public class LevelContentTests
 		}
 		// The guide speaks beside its portrait.
 		Assert.Contains(gc.agentList, a => a.agentName == "ResistanceLeader" && a.agentRealName == gc.dialogueBox.slotAgentText.text);
+		// The guide has walked up to the player to speak and stands in its way: the player steps past it, walks
+		// up, and steps back in line with the door.
+		Hold(gc, "MoveRightK", 0.3f);
 		Vector3 from = player.tr.position;
-		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
-		Level.Seconds(2f);
-		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", false);
+		Hold(gc, "MoveUpK", 1f);
 		Assert.True(Vector2.Distance(from, player.tr.position) > 2.56f);
 		Assert.Equal("InteractDoor", tutorial.tutorialPart);
+		Hold(gc, "MoveLeftK", 0.3f);
+		Hold(gc, "MoveUpK", 1f);
 
 		// The player walks to the door and uses it with E, then to the chest, whose lockpick a click on its slot takes.
 		ObjectReal door = Find(gc, "Door");
