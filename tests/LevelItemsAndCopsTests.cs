@@ -19,8 +19,8 @@ public class LevelItemsAndCopsTests
 	}
 
 	// Walks the player by the arrow keys to a spot, up or down first, then across. Held up by something in the
-	// way, the player goes across for a while, or, with nothing left across, steps aside (each time to the
-	// other side, further).
+	// way (agents stand about), the player goes in turn across toward the spot, back, or across the other way
+	// for a while, each time longer.
 	static void WalkTo(Agent player, Vector2 to, float near = 0.2f)
 	{
 		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
@@ -108,7 +108,7 @@ public class LevelItemsAndCopsTests
 		ObjectReal atm = NearestObject(player, "ATMMachine");
 		WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
 		Use();
-		// A click on the first button.
+		// A click on the first button (as the other tests click object buttons).
 		Assert.Equal("StoreItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
 		player.worldSpaceGUI.PressedButtonMouse(1);
 		Level.Seconds(0.5f);
