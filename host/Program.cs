@@ -198,7 +198,7 @@ public static class Program
 
 	// "Component.field = value" (a field or property): true/false, numbers, text, @prefab (the object or its component of the field's
 	// type), %name (a blank asset such as a sprite), (x,y) or (x,y,z) a vector,
-	// several values for a list or array.
+	// several values for a list or array; an event (Button.onClick) = Component.Method calls that method of the object's component.
 	static void Set(GameObject go, string target, string[] values)
 	{
 		string[] tf = target.Split('.');
@@ -206,6 +206,12 @@ public static class Program
 		Component c = go.GetComponent(types[tf[0]]);
 		FieldInfo f = c.GetType().GetField(tf[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
 		PropertyInfo p = f == null ? c.GetType().GetProperty(tf[1]) : null;
+		if ((p != null ? p.GetValue(c) : f?.GetValue(c)) is UnityEngine.Events.UnityEvent e)
+		{
+			string[] cm = values[0].Split('.');
+			e.AddListener((UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), go.GetComponent(types[cm[0]]), cm[1]));
+			return;
+		}
 		if (p != null) { p.SetValue(c, Value(values[0], p.PropertyType)); return; }
 		if (f == null) throw new FormatException("scene.txt: no field " + target);
 		Type ft = f.FieldType;

@@ -108,9 +108,19 @@ public class LevelItemsAndCopsTests
 		ObjectReal atm = NearestObject(player, "ATMMachine");
 		WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
 		Use();
-		// A click on the first button (as the other tests click object buttons).
+		// A click on the first button: the pointer rests on it (over the world, where the camera shows it; the camera
+		// leans toward the pointer, so it is set again until it rests there), the left button goes down and up.
 		Assert.Equal("StoreItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
-		player.worldSpaceGUI.PressedButtonMouse(1);
+		Vector3[] corners = new Vector3[4];
+		for (int i = 0; i < 30; i++)
+		{
+			((RectTransform)player.worldSpaceGUI.ObjectButtonRealList[0].transform).GetWorldCorners(corners);
+			Input.mousePosition = Camera.main.WorldToScreenPoint((corners[0] + corners[2]) / 2f);
+			Engine.Step();
+		}
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		Input.SetMouseButton(0, false);
 		Level.Seconds(0.5f);
 		Assert.True(player.worldSpaceGUI.openedUseOn);
 		Assert.Equal("StoreItem", player.mainGUI.invInterface.useOnType);
@@ -118,6 +128,21 @@ public class LevelItemsAndCopsTests
 		Assert.False(player.inventory.HasItem("Whiskey"));
 		Assert.True(atm.specialInvDatabase.HasItem("Whiskey"));
 		Assert.True(player.inventory.money.invItemCount < money);
+	}
+
+	// The ATM's buttons by the keys: E shows them with the first highlighted, and E again pushes it.
+	[Fact]
+	public void AnATMsHighlightedButtonIsPushedWithE()
+	{
+		Agent player = Playable("ITEMS");
+		ObjectReal atm = NearestObject(player, "ATMMachine");
+		WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
+		Use();
+		Assert.Equal("StoreItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
+		Level.Seconds(0.5f);
+		Use();
+		Assert.True(player.worldSpaceGUI.openedUseOn);
+		Assert.Equal("StoreItem", player.mainGUI.invInterface.useOnType);
 	}
 
 	// The level's pawn shop: E opens the inventory to pick what to sell with the pointer; the item goes for money.
