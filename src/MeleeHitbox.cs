@@ -49,8 +49,8 @@ public class MeleeHitbox : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ends the swing: no more damage, colliders and weapon sprite off, the agent free to move,
-	/// and the list of objects hit cleared for the next swing.
+	/// Ends the swing: no more damage, colliders and weapon sprite off, the agent free to move and
+	/// to swing, switch weapons or interact again, and the list of objects hit cleared for the next swing.
 	/// </summary>
 	public void SetDisabled()
 	{
@@ -61,6 +61,7 @@ public class MeleeHitbox : MonoBehaviour
 		myMelee.canDamage = false;
 		myMelee.canMove = true;
 		myMelee.specialLunge = false;
+		myMelee.attackAnimPlaying = false;
 		if (myMelee.meleeColliders != null && myMelee.meleeColliders.go != null && myMelee.meleeColliders.go.activeSelf)
 		{
 			myMelee.meleeColliders.go.SetActive(false);

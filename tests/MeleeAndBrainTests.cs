@@ -1,0 +1,77 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Swings, guns, the level's agents' brains and the Thief's ability, from the start by keys and the pointer.</summary>
+public class MeleeAndBrainTests
+{
+	// Level 1 as the given character (one the home base's select offers unlocked), out of the elevator.
+	static Agent Playable(string character)
+	{
+		Level.Start();
+		Agent player = Level.Next(character);
+		Engine.Run(2);
+		Level.Hold("MoveDownK", 0.5f);
+		Level.Seconds(1f);
+		return player;
+	}
+
+	// Walks (WASD) up to the agent if it is out of reach, then a click of the left button at it.
+	static void Attack(Agent player, Agent target)
+	{
+		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+		for (int i = 0; i < 200 && Vector2.Distance(player.tr.position, target.tr.position) > 0.7f; i++)
+		{
+			Vector2 d = target.tr.position - player.tr.position;
+			keys.SetButton("MoveRightK", d.x > 0.3f);
+			keys.SetButton("MoveLeftK", d.x < -0.3f);
+			keys.SetButton("MoveUpK", d.y > 0.3f);
+			keys.SetButton("MoveDownK", d.y < -0.3f);
+			Engine.Step();
+		}
+		foreach (string key in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" })
+			keys.SetButton(key, false);
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(target.tr.position);
+		Level.Hold("AttackK", 0.05f);
+		Level.Seconds(0.6f);
+	}
+
+	// Each swing ends (the clip's stopMeleeAnim) so the next one starts, and the wheel switches weapons after it.
+	[Fact]
+	public void APlayerPunchesTwiceThenWheelsToThePistolAndShootsUntilItIsEmpty()
+	{
+		Agent player = Playable("Gangbanger");
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
+		Assert.Equal("Fist", player.inventory.equippedWeapon.invItemName);
+		float before = npc.health;
+		Attack(player, npc);
+		Assert.True(npc.health < before, "first punch");
+		before = npc.health;
+		Attack(player, npc);
+		Assert.True(npc.health < before, "second punch");
+		for (int i = 0; i < 5 && player.inventory.equippedWeapon.invItemName != "Pistol"; i++)
+			Level.Hold("SelectNextK", 0.05f);
+		InvItem pistol = player.inventory.equippedWeapon;
+		Assert.Equal("Pistol", pistol.invItemName);
+		int ammo = pistol.invItemCount;
+		before = npc.health;
+		Attack(player, npc);
+		Assert.Equal(ammo - 1, pistol.invItemCount);
+		Assert.True(npc.health < before, "shot");
+		for (int i = 0; i < ammo && !npc.dead; i++)
+			Attack(player, npc);
+		Assert.True(npc.dead);
+		for (int i = 0; i < ammo && pistol.invItemCount > 0; i++)
+			Attack(player, npc);
+		Assert.Equal(0, pistol.invItemCount);
+		// The empty gun is put away for another weapon; a click at an agent out of reach hurts nothing.
+		Assert.NotEqual(pistol, player.inventory.equippedWeapon);
+		Agent other = Level.Spawn("Slumdweller", new Vector2(0f, 3f));
+		float health = other.health;
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(other.tr.position);
+		Level.Hold("AttackK", 0.05f);
+		Level.Seconds(1f);
+		Assert.Equal(0, pistol.invItemCount);
+		Assert.Equal(health, other.health);
+		Assert.Null(other.lastHitByAgent);
+	}
+}
