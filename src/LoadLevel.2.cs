@@ -251,6 +251,14 @@ public partial class LoadLevel
 				gc.agentList[i].inventory.FillPlacedAgent();
 			}
 		}
+		// Their brains, as the streaming world and the spawner start them (the players' in SetupMore4).
+		for (int i = 0; i < gc.agentList.Count; i++)
+		{
+			if (gc.agentList[i].isPlayer == 0 && !gc.agentList[i].brainUpdate.startedBrain)
+			{
+				StartCoroutine(gc.agentList[i].brainUpdate.StartBrain(totalAISpeedOffset));
+			}
+		}
 		if (AstarPath.active != null)
 		{
 			AstarPath.active.Scan();
@@ -358,7 +366,8 @@ public partial class LoadLevel
 
 	/// <summary>
 	/// Runs the AI a group at a time: each frame the next group's live agents take their brain tick
-	/// (BrainUpdate.MyUpdate), so an agent thinks every sixth frame; gone agents leave their group.
+	/// (BrainUpdate.MyUpdate) and, in a fight, its combat tick (Combat.CombatCheck), so an agent
+	/// thinks every sixth frame; gone agents leave their group.
 	/// </summary>
 	private IEnumerator AIOffsetGroupsCycle()
 	{
@@ -379,6 +388,11 @@ public partial class LoadLevel
 				else
 				{
 					agents[i].brainUpdate.MyUpdate();
+					// The server's fighters then act on their goal (a client's run in Combat.ClientMelee2).
+					if (gc.serverPlayer)
+					{
+						agents[i].combat.CombatCheck();
+					}
 				}
 			}
 			group = (group + 1) % AIOffsetGroups.Count;

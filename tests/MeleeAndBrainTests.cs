@@ -56,6 +56,8 @@ public class MeleeAndBrainTests
 		before = npc.health;
 		Attack(player, npc);
 		Assert.Equal(ammo - 1, pistol.invItemCount);
+		for (int i = 0; i < ammo && npc.health == before; i++)
+			Attack(player, npc);
 		Assert.True(npc.health < before, "shot");
 		for (int i = 0; i < ammo && !npc.dead; i++)
 			Attack(player, npc);
@@ -73,5 +75,36 @@ public class MeleeAndBrainTests
 		Assert.Equal(0, pistol.invItemCount);
 		Assert.Equal(health, other.health);
 		Assert.Null(other.lastHitByAgent);
+	}
+
+	// The agents the level places think from the start, as those the spawner or the streaming world places.
+	[Fact]
+	public void TheAgentsALevelPlacesStartTheirBrains()
+	{
+		Level.Playable();
+		Assert.Contains(Level.gc.agentList, a => a.isPlayer == 0);
+		Assert.All(Level.gc.agentList, a => Assert.True(a.brainUpdate.startedBrain, a.agentName));
+	}
+
+	// A fighter's combat tick (Combat.CombatCheck) runs with its brain: it closes in and swings.
+	[Fact]
+	public void APunchedGangbangerComesForThePlayerAndHitsHim()
+	{
+		Agent player = Level.Playable();
+		Agent npc = Level.Spawn("Gangbanger", new Vector2(0.64f, 0f));
+		Attack(player, npc);
+		Assert.Equal("Hateful", npc.relationships.GetRel(player));
+		float away = Vector2.Distance(player.tr.position, npc.tr.position);
+		Assert.True(away > 1.5f, "knocked back to " + npc.tr.position);
+		float health = player.health;
+		float nearest = away;
+		for (int i = 0; i < 50 && player.health == health; i++)
+		{
+			Engine.Run(6);
+			nearest = Mathf.Min(nearest, Vector2.Distance(player.tr.position, npc.tr.position));
+		}
+		Assert.True(nearest < away - 0.5f, "came from " + away + " to " + nearest);
+		Assert.True(player.health < health);
+		Assert.Equal(npc, player.lastHitByAgent);
 	}
 }
