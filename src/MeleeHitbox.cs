@@ -5,7 +5,7 @@ using UnityEngine;
 /// The hitbox at the end of a melee arm. While the swing can damage (Melee.canDamage, set by the
 /// swing animation through MeleeContainer), MeleeColliderBox reports every collider it touches to
 /// HitObject, which applies each object once per swing: damage through the object's Damage with
-/// the Melee as damager (FindDamage does the melee rules), knockback, sound and blood. In
+/// the Melee as damager (FindDamage does the melee rules), knockback, sound and blood (a thief's glove also takes an item). In
 /// multiplayer the server resolves hits; a client sends its own player's hits to the server and
 /// shows them as fake hits. ObjectMult calls HitObject with fromClient set when the server replays
 /// a reported hit.
@@ -171,6 +171,16 @@ public class MeleeHitbox : MonoBehaviour
 			if (target == null || target == attacker)
 			{
 				return;
+			}
+			// A thief's glove takes an item from the agent it touches, the one StealItem picks.
+			if (myMelee.invItem != null && myMelee.invItem.invItemName == "StealingGlove" && !target.dead)
+			{
+				InvItem stolen = target.inventory.StealItem(attacker.isPlayer != 0, false);
+				if (stolen != null)
+				{
+					target.inventory.GiveItem(stolen, attacker);
+				}
+				target.didPickpocket = true;
 			}
 			bool wasDead = target.dead;
 			target.SetJustHitByAgent(attacker);

@@ -107,4 +107,21 @@ public class MeleeAndBrainTests
 		Assert.True(player.health < health);
 		Assert.Equal(npc, player.lastHitByAgent);
 	}
+
+	// The Thief's ability (the right button or its key) swings the stealing glove at the agent pointed at,
+	// which takes an item from it.
+	[Fact]
+	public void TheThiefStealsWithItsAbility()
+	{
+		Agent player = Playable("Thief");
+		Assert.Equal("StealingGlove", player.inventory.equippedSpecialAbility.invItemName);
+		Agent npc = Level.Spawn("Shopkeeper", new Vector2(0.64f, 0f));
+		npc.inventory.AddItem("Banana", 1);
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(npc.tr.position);
+		Level.Hold("SpecialAbilityK", 0.05f);
+		Level.Seconds(0.6f);
+		Assert.Null(npc.inventory.FindItem("Banana"));
+		Assert.NotNull(player.inventory.FindItem("Banana"));
+		Assert.True(npc.didPickpocket);
+	}
 }
