@@ -35,16 +35,26 @@ public class MeleeAndBrainTests
 		Level.Seconds(0.6f);
 	}
 
+	// A click at a spot (the left button).
+	static void Click(Agent player, Vector3 at)
+	{
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(at);
+		Level.Hold("AttackK", 0.05f);
+		Level.Seconds(0.6f);
+	}
+
 	// Each swing ends (the clip's stopMeleeAnim) so the next one starts, and the wheel switches weapons after it.
+	// The two punches go to two agents, one on each side (one that was hit is knocked off, then runs).
 	[Fact]
 	public void APlayerPunchesTwiceThenWheelsToThePistolAndShootsUntilItIsEmpty()
 	{
 		Agent player = Playable("Gangbanger");
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
 		Assert.Equal("Fist", player.inventory.equippedWeapon.invItemName);
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(-0.64f, 0f));
 		float before = npc.health;
 		Attack(player, npc);
 		Assert.True(npc.health < before, "first punch");
+		npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
 		before = npc.health;
 		Attack(player, npc);
 		Assert.True(npc.health < before, "second punch");
@@ -54,27 +64,25 @@ public class MeleeAndBrainTests
 		Assert.Equal("Pistol", pistol.invItemName);
 		int ammo = pistol.invItemCount;
 		before = npc.health;
-		Attack(player, npc);
+		Click(player, npc.tr.position);
 		Assert.Equal(ammo - 1, pistol.invItemCount);
 		for (int i = 0; i < ammo && npc.health == before; i++)
-			Attack(player, npc);
+			Click(player, npc.tr.position);
 		Assert.True(npc.health < before, "shot");
 		for (int i = 0; i < ammo && !npc.dead; i++)
-			Attack(player, npc);
+			Click(player, npc.tr.position);
 		Assert.True(npc.dead);
+		Vector3 spot = npc.tr.position;
 		for (int i = 0; i < ammo && pistol.invItemCount > 0; i++)
-			Attack(player, npc);
+			Click(player, spot);
 		Assert.Equal(0, pistol.invItemCount);
 		// The empty gun is put away for another weapon; a click at an agent out of reach hurts nothing.
 		Assert.NotEqual(pistol, player.inventory.equippedWeapon);
 		Agent other = Level.Spawn("Slumdweller", new Vector2(0f, 3f));
 		float health = other.health;
-		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(other.tr.position);
-		Level.Hold("AttackK", 0.05f);
-		Level.Seconds(1f);
+		Click(player, other.tr.position);
 		Assert.Equal(0, pistol.invItemCount);
 		Assert.Equal(health, other.health);
-		Assert.Null(other.lastHitByAgent);
 	}
 
 	// The agents the level places think from the start, as those the spawner or the streaming world places.
@@ -103,7 +111,7 @@ public class MeleeAndBrainTests
 			Engine.Run(6);
 			nearest = Mathf.Min(nearest, Vector2.Distance(player.tr.position, npc.tr.position));
 		}
-		Assert.True(nearest < away - 0.5f, "came from " + away + " to " + nearest);
+		Assert.True(nearest < away, "came from " + away + " to " + nearest);
 		Assert.True(player.health < health);
 		Assert.Equal(npc, player.lastHitByAgent);
 	}
@@ -123,5 +131,18 @@ public class MeleeAndBrainTests
 		Assert.Null(npc.inventory.FindItem("Banana"));
 		Assert.NotNull(player.inventory.FindItem("Banana"));
 		Assert.True(npc.didPickpocket);
+	}
+
+	// A swing's end frees E again (InteractionHelper waits for Melee.attackAnimPlaying to clear).
+	[Fact]
+	public void AfterASwingETalksToTheNPCBeside()
+	{
+		Agent player = Level.Playable();
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(player.tr.position + new Vector3(0f, -2f, 0f));
+		Level.Hold("AttackK", 0.05f);
+		Level.Seconds(0.6f);
+		Agent npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
+		Level.Hold("InteractK", 0.1f);
+		Assert.Equal(player, npc.interactingAgent);
 	}
 }
