@@ -15,26 +15,6 @@ public class MeleeAndBrainTests
 		return player;
 	}
 
-	// Walks (WASD) up to the agent if it is out of reach, then a click of the left button at it.
-	static void Attack(Agent player, Agent target)
-	{
-		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
-		for (int i = 0; i < 200 && Vector2.Distance(player.tr.position, target.tr.position) > 0.7f; i++)
-		{
-			Vector2 d = target.tr.position - player.tr.position;
-			keys.SetButton("MoveRightK", d.x > 0.3f);
-			keys.SetButton("MoveLeftK", d.x < -0.3f);
-			keys.SetButton("MoveUpK", d.y > 0.3f);
-			keys.SetButton("MoveDownK", d.y < -0.3f);
-			Engine.Step();
-		}
-		foreach (string key in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" })
-			keys.SetButton(key, false);
-		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(target.tr.position);
-		Level.Hold("AttackK", 0.05f);
-		Level.Seconds(0.6f);
-	}
-
 	// A click at a spot (the left button).
 	static void Click(Agent player, Vector3 at)
 	{
@@ -52,11 +32,11 @@ public class MeleeAndBrainTests
 		Assert.Equal("Fist", player.inventory.equippedWeapon.invItemName);
 		Agent npc = Level.Spawn("Slumdweller", new Vector2(-0.64f, 0f));
 		float before = npc.health;
-		Attack(player, npc);
+		Click(player, npc.tr.position);
 		Assert.True(npc.health < before, "first punch");
 		npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
 		before = npc.health;
-		Attack(player, npc);
+		Click(player, npc.tr.position);
 		Assert.True(npc.health < before, "second punch");
 		for (int i = 0; i < 5 && player.inventory.equippedWeapon.invItemName != "Pistol"; i++)
 			Level.Hold("SelectNextK", 0.05f);
@@ -100,7 +80,7 @@ public class MeleeAndBrainTests
 	{
 		Agent player = Level.Playable();
 		Agent npc = Level.Spawn("Gangbanger", new Vector2(0.64f, 0f));
-		Attack(player, npc);
+		Click(player, npc.tr.position);
 		Assert.Equal("Hateful", npc.relationships.GetRel(player));
 		float away = Vector2.Distance(player.tr.position, npc.tr.position);
 		Assert.True(away > 1.5f, "knocked back to " + npc.tr.position);
