@@ -169,7 +169,11 @@ public class LevelContentTests
 		}
 		// The guide speaks beside its portrait.
 		Assert.Contains(gc.agentList, a => a.agentName == "ResistanceLeader" && a.agentRealName == gc.dialogueBox.slotAgentText.text);
+		// The guide, who walked up to the player, stands in front of him: the player steps aside first.
 		Vector3 from = player.tr.position;
+		gc.playerControl.rewiredPlayer[0].SetButton("MoveRightK", true);
+		Level.Seconds(0.1f);
+		gc.playerControl.rewiredPlayer[0].SetButton("MoveRightK", false);
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", true);
 		Level.Seconds(2f);
 		gc.playerControl.rewiredPlayer[0].SetButton("MoveUpK", false);
