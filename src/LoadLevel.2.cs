@@ -359,7 +359,8 @@ public partial class LoadLevel
 
 	/// <summary>
 	/// Runs the AI a group at a time: each frame the next group's live agents take their brain tick
-	/// (BrainUpdate.MyUpdate), so an agent thinks every sixth frame; gone agents leave their group.
+	/// (BrainUpdate.MyUpdate) and, in a fight, its combat tick (Combat.CombatCheck), so an agent
+	/// thinks every sixth frame; gone agents leave their group.
 	/// </summary>
 	private IEnumerator AIOffsetGroupsCycle()
 	{
@@ -380,6 +381,11 @@ public partial class LoadLevel
 				else
 				{
 					agents[i].brainUpdate.MyUpdate();
+					// The server's fighters then act on their goal (a client's run in Combat.ClientMelee2).
+					if (gc.serverPlayer)
+					{
+						agents[i].combat.CombatCheck();
+					}
 				}
 			}
 			group = (group + 1) % AIOffsetGroups.Count;
