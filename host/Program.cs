@@ -198,7 +198,7 @@ public static class Program
 
 	// "Component.field = value" (a field or property): true/false, numbers, text, @prefab (the object or its component of the field's
 	// type), %name (a blank asset such as a sprite), (x,y) or (x,y,z) a vector,
-	// several values for a list or array; an event (Button.onClick) = Component.Method calls that method of the object's component.
+	// several values for a list or array, a number for a LayerMask; an event (Button.onClick) = Component.Method calls that method of the object's component.
 	static void Set(GameObject go, string target, string[] values)
 	{
 		string[] tf = target.Split('.');
@@ -254,6 +254,7 @@ public static class Program
 		}
 		if (t == typeof(string)) return v.Trim('"');
 		if (t.IsEnum) return Enum.Parse(t, v);
+		if (t == typeof(LayerMask)) return (LayerMask)int.Parse(v);
 		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
 	}
 }

@@ -96,6 +96,21 @@ public class MeleeAndBrainTests
 		Assert.Equal(npc, player.lastHitByAgent);
 	}
 
+	// An armed fighter's shot check (Movement.HasShotLine) sees its target on the agents' layer past its own
+	// colliders: a punched Gangbanger draws its pistol and shoots.
+	[Fact]
+	public void APunchedGangbangerShootsThePlayerWithItsPistol()
+	{
+		Agent player = Level.Playable();
+		Agent npc = Level.Spawn("Gangbanger", new Vector2(0.64f, 0f));
+		InvItem pistol = npc.inventory.AddItem("Pistol", 10);
+		int ammo = pistol.invItemCount;
+		Click(player, npc.tr.position);
+		for (int i = 0; i < 50 && pistol.invItemCount == ammo; i++)
+			Engine.Run(6);
+		Assert.True(pistol.invItemCount < ammo, "ammo " + pistol.invItemCount + " of " + ammo);
+	}
+
 	// The Thief's ability (the right button or its key) swings the stealing glove at the agent pointed at,
 	// which takes an item from it.
 	[Fact]

@@ -21,7 +21,8 @@ namespace UnityEngine
 		[NonSerialized]
 		string m_Tag = "Untagged";
 		[NonSerialized]
-		public int layer;
+		int m_Layer;
+		public int layer { get { return m_Layer; } set { m_Layer = value; } }
 		[NonSerialized]
 		public bool isStatic;
 
