@@ -3129,9 +3129,9 @@ public class PoolsScene : MonoBehaviour
             }
             else
             {
-                if (tr.Find("PathingHelper") != null)
+                if (myObjectReal.tr.Find("PathingHelper") != null)
                 {
-                    myObjectReal.pathingHelper = tr.Find("PathingHelper").GetComponent<PlayfieldObject>();
+                    myObjectReal.pathingHelper = myObjectReal.tr.Find("PathingHelper").GetComponent<PlayfieldObject>();
                     myObjectReal.pathingHelper.GetComponent<GraphUpdateScene>().setTag = 0;
                     myObjectReal.pathingHelper.GetComponent<GraphUpdateScene>().Apply();
                 }
