@@ -1454,6 +1454,15 @@ public class LevelTransition : MonoBehaviour
             gc.mainGUI.HideDialogueBox();
             gc.cinematics.ShowInterface();
             gc.cinematics.EndCinematic();
+            // A press a notification took (and marked) during the cinematic was never released while the
+            // input was off: without this it would eat the next level's first press.
+            for (int i = 0; i < gc.playerAgentList.Count; i++)
+            {
+                if (gc.playerAgentList[i].localPlayer)
+                {
+                    gc.playerAgentList[i].mainGUI.invInterface.justPressedInteract = false;
+                }
+            }
         }
         // STOP TUTORIAL COROUTINES TO AVOID LOCATION ERRORS
         if (gc.tutorial.enabled == true)

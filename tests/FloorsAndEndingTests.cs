@@ -154,6 +154,15 @@ public class FloorsAndEndingTests
 		Assert.Equal("HomeBase", gc.levelType);
 		Assert.Equal(0, gc.sessionDataBig.curLevel);
 		Assert.False(gc.sessionData.gotData);
+		// A new run: the player walks to the elevator, presses E (once: the ending's last press is not kept) and
+		// takes a character.
+		Engine.Run(30);
+		ObjectReal elevator = gc.objectRealList.Find(o => o.objectName == "Elevator" && o.extraVar == 0);
+		WalkTo(gc.playerAgent, elevator.tr.position + new Vector3(0f, -0.64f, 0f));
+		Press(gc, "InteractK");
+		Level.Next("Hobo");
+		Assert.Equal("Normal", gc.levelType);
+		Assert.Equal(1, gc.sessionDataBig.curLevel);
 		// The menu offers no saved run to continue.
 		gc = GameStart.ToMainMenu();
 		Assert.NotEqual(2, gc.menuGUI.offlineSaveValid);
