@@ -128,11 +128,17 @@ public class FloorsAndEndingTests
 			Press(gc, "SelectPrevK");
 			Engine.Run(5);
 		}
-		for (int round = 0; round < 20 && !mayor.dead; round++)
+		// From the player's side of him (into him the walk stops, at point blank the shots pass him); when a round
+		// misses (the way there blocked), from the next side.
+		Vector3[] sides = { new Vector3(-2.5f, 0f, 0f), new Vector3(2.5f, 0f, 0f), new Vector3(0f, -2.5f, 0f), new Vector3(0f, 2.5f, 0f) };
+		int side = player.tr.position.x < mayor.tr.position.x ? 0 : 1;
+		for (int round = 0; round < 30 && !mayor.dead; round++)
 		{
-			WalkTo(player, mayor.tr.position + new Vector3(-2.5f, 0f, 0f));
+			float health = mayor.health;
+			WalkTo(player, mayor.tr.position + sides[side]);
 			Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(mayor.tr.position);
 			Level.Hold("AttackK", 1f);
+			if (mayor.health == health) side = (side + 1) % 4;
 		}
 		Level.Seconds(1f);
 		Assert.NotEqual(0, gc.ending.endingState);
