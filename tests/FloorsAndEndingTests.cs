@@ -22,11 +22,13 @@ public class FloorsAndEndingTests
 		Engine.Run(5);
 	}
 
-	// A run from the Quick Start's home base with the character, through its first levels.
-	static GameController Run(string character, int levels)
+	// A run from the Quick Start's home base with the character, through its first levels (on the seed given, as
+	// the seed menu sets it: the final level's fight then goes the same way each time).
+	static GameController Run(string character, int levels, string seed = "")
 	{
 		Level.Start();
 		GameController gc = Level.gc;
+		gc.sessionDataBig.userSetSeed = seed;
 		Level.Next(character);
 		for (int i = 0; i < levels; i++) ClearLevel(gc);
 		return gc;
@@ -118,7 +120,7 @@ public class FloorsAndEndingTests
 	public void AfterTheEndingTheStatsScreensContinueGoesBackToTheHomeBaseAndTheRunIsNoLongerSaved()
 	{
 		SaveFiles.FirstStart();
-		GameController gc = Run("Soldier", 15);
+		GameController gc = Run("Soldier", 15, "ENDING");
 		Assert.Equal("6", gc.floorNameNum);
 		Agent player = gc.playerAgent;
 		Agent mayor = gc.agentList.Find(a => a.agentName == "Mayor");
