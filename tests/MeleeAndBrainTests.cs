@@ -4,10 +4,12 @@ using Xunit;
 /// <summary>Swings, guns, the level's agents' brains and the Thief's ability, from the start by keys and the pointer.</summary>
 public class MeleeAndBrainTests
 {
-	// Level 1 as the given character (one the home base's select offers unlocked), out of the elevator.
-	static Agent Playable(string character)
+	// Level 1 as the given character (one the home base's select offers unlocked), out of the elevator; on the seed
+	// given, as the seed menu sets it (the agents then act the same way each time).
+	static Agent Playable(string character, string seed = "")
 	{
 		Level.Start();
+		Level.gc.sessionDataBig.userSetSeed = seed;
 		Agent player = Level.Next(character);
 		Engine.Run(2);
 		Level.Hold("MoveDownK", 0.5f);
@@ -28,7 +30,7 @@ public class MeleeAndBrainTests
 	[Fact]
 	public void APlayerPunchesTwiceThenWheelsToThePistolAndShootsUntilItIsEmpty()
 	{
-		Agent player = Playable("Gangbanger");
+		Agent player = Playable("Gangbanger", "PISTOL");
 		Assert.Equal("Fist", player.inventory.equippedWeapon.invItemName);
 		Agent npc = Level.Spawn("Slumdweller", new Vector2(-0.64f, 0f));
 		float before = npc.health;
@@ -69,7 +71,7 @@ public class MeleeAndBrainTests
 	[Fact]
 	public void TheAgentsALevelPlacesStartTheirBrains()
 	{
-		Level.Playable();
+		Playable("Hobo", "FIGHT");
 		Assert.Contains(Level.gc.agentList, a => a.isPlayer == 0);
 		Assert.All(Level.gc.agentList, a => Assert.True(a.brainUpdate.startedBrain, a.agentName));
 	}
@@ -78,7 +80,7 @@ public class MeleeAndBrainTests
 	[Fact]
 	public void APunchedGangbangerComesForThePlayerAndHitsHim()
 	{
-		Agent player = Level.Playable();
+		Agent player = Playable("Hobo", "FIGHT");
 		Agent npc = Level.Spawn("Gangbanger", new Vector2(0.64f, 0f));
 		Click(player, npc.tr.position);
 		Assert.Equal("Hateful", npc.relationships.GetRel(player));
@@ -101,7 +103,7 @@ public class MeleeAndBrainTests
 	[Fact]
 	public void APunchedGangbangerShootsThePlayerWithItsPistol()
 	{
-		Agent player = Level.Playable();
+		Agent player = Playable("Hobo", "FIGHT");
 		Agent npc = Level.Spawn("Gangbanger", new Vector2(0.64f, 0f));
 		InvItem pistol = npc.inventory.AddItem("Pistol", 10);
 		int ammo = pistol.invItemCount;
@@ -116,7 +118,7 @@ public class MeleeAndBrainTests
 	[Fact]
 	public void TheThiefStealsWithItsAbility()
 	{
-		Agent player = Playable("Thief");
+		Agent player = Playable("Thief", "FIGHT");
 		Assert.Equal("StealingGlove", player.inventory.equippedSpecialAbility.invItemName);
 		Agent npc = Level.Spawn("Shopkeeper", new Vector2(0.64f, 0f));
 		npc.inventory.AddItem("Banana", 1);
@@ -132,7 +134,7 @@ public class MeleeAndBrainTests
 	[Fact]
 	public void AfterASwingETalksToTheNPCBeside()
 	{
-		Agent player = Level.Playable();
+		Agent player = Playable("Hobo", "FIGHT");
 		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(player.tr.position + new Vector3(0f, -2f, 0f));
 		Level.Hold("AttackK", 0.05f);
 		Level.Seconds(0.6f);
