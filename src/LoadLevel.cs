@@ -307,12 +307,16 @@ public partial class LoadLevel : MonoBehaviour
 		SessionDataBig sdb = gc.sessionDataBig;
 		if (restartLevelNum != 0)
 		{
-			// Starting over: the run's chunks, seed and counters begin again.
+			// Starting over is a new run, as a new game is: the stored players (the next level takes the
+			// characters chosen), the run's chunks, seed and counters begin again.
 			sdb.curLevel = restartLevelNum;
 			sdb.curLevelEndless = restartLevelNum;
 			sdb.curLevelActual = restartLevelNum;
 			if (gc.sessionData != null && gc.sessionData.usedChunks != null)
 			{
+				gc.sessionData.ClearData();
+				gc.sessionData.ClearNPCData();
+				gc.sessionData.gotData = false;
 				gc.sessionData.usedChunks.Clear();
 			}
 			if (gc.sessionDataBig.userSetSeed == "" || gc.sessionDataBig.userSetSeed == null)
