@@ -333,6 +333,8 @@ public partial class LoadLevel
 					if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
 					{
 						gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
+						// The run's character is known from here (Store keeps it at each level's end); a game over on this level sends it.
+						gc.sessionData.agentName[player.isPlayer] = chosen[player.isPlayer];
 						player.agentHitboxScript.hasSetup = false;
 						player.agentHitboxScript.StartSetup2();
 						player.agentHitboxScript.prevDir = "";

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // A new run after a game over (past level 1, when the run has stored its players), the daily run's draw for a date, and
@@ -70,19 +69,39 @@ public class RestartAndDailyTests
 		NewRunAsHobo(Level.gc);
 	}
 
-	// The in-game menu's End Game button (StartNewGame) and Yes.
-	[Fact]
-	public void AfterEndGameOnLevel2TheCharacterPickedStartsTheNewRun()
+	// The in-game menu's key opens it; its End Game button (StartNewGame) and Yes end the game.
+	static void EndGame(GameController gc)
 	{
-		SoldierOnLevel2();
-		GameController gc = Level.gc;
 		Input.SetButton("Menu", true);
 		Engine.Run(1);
 		Input.SetButton("Menu", false);
 		Engine.Run(5);
 		Click(gc.menuGUI.PressedRestartGame);
 		Click(gc.menuGUI.PressedYesButton);
-		NewRunAsHobo(gc);
+	}
+
+	[Fact]
+	public void AfterEndGameOnLevel2TheCharacterPickedStartsTheNewRun()
+	{
+		SoldierOnLevel2();
+		EndGame(Level.gc);
+		NewRunAsHobo(Level.gc);
+	}
+
+	// Q on the game over starts over: the run's final stats are sent (the Analytics stand-in logs each event's data).
+	[Fact]
+	public void AGameOverOnLevel1SendsTheCharacterInTheFinalStats()
+	{
+		Level.Playable();
+		GameController gc = Level.gc;
+		EndGame(gc);
+		WaitForGameOver(gc);
+		List<string> logged = new List<string>();
+		Application.LogCallback log = (text, stack, type) => logged.Add(text);
+		Application.logMessageReceived += log;
+		Level.Hold("UIExtra", 0.1f);
+		Application.logMessageReceived -= log;
+		Assert.Contains(logged, l => l.StartsWith("Analytics: A_FinalStats_1 data: agentName=Hobo, "));
 	}
 
 	// The daily run's screen on two starts of the program: the same date draws the same character and mutators.

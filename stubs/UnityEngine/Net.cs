@@ -1,6 +1,6 @@
 // Stand-in for the engine's WWW, Ping and UnityEngine.Analytics (the engine is not here). No network:
 // a web request fails at once and a ping ends at once with no time; a file:// request reads the file
-// from disk. Analytics records nothing and answers not initialised.
+// from disk. Analytics logs each event and its data, sends nothing and answers not initialised.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -120,6 +120,8 @@ namespace UnityEngine.Analytics
 		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
 		{
 			Debug.Log("Analytics: the service is not reached from here, not sent: " + customEventName);
+			if (eventData != null)
+				Debug.Log("Analytics: " + customEventName + " data: " + string.Join(", ", System.Linq.Enumerable.Select(eventData, p => p.Key + "=" + p.Value)));
 			return AnalyticsResult.NotInitialized;
 		}
 	}
