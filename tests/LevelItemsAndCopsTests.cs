@@ -7,7 +7,7 @@ using Xunit;
 public class LevelItemsAndCopsTests
 {
 	// Level 1 of a run with the given seed, the player walked out of the elevator.
-	static Agent Playable(string seed)
+	internal static Agent Playable(string seed)
 	{
 		Level.Start();
 		Level.gc.sessionDataBig.userSetSeed = seed;
@@ -21,7 +21,7 @@ public class LevelItemsAndCopsTests
 	// Walks the player by the arrow keys to a spot, up or down first, then across. Held up by something in the
 	// way (agents stand about), the player goes in turn across toward the spot, back, or across the other way
 	// for a while, each time longer.
-	static void WalkTo(Agent player, Vector2 to, float near = 0.2f)
+	internal static void WalkTo(Agent player, Vector2 to, float near = 0.2f)
 	{
 		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
 		Vector2 last = player.tr.position;
@@ -61,18 +61,18 @@ public class LevelItemsAndCopsTests
 	}
 
 	// E, as the interact key is pressed.
-	static void Use()
+	internal static void Use()
 	{
 		Level.Hold("InteractK", 0.1f);
 		Engine.Run(2);
 	}
 
-	static T Nearest<T>(Agent player, System.Collections.Generic.IEnumerable<T> things) where T : Component
+	internal static T Nearest<T>(Agent player, System.Collections.Generic.IEnumerable<T> things) where T : Component
 	{
 		return things.OrderBy(t => Vector2.Distance(t.transform.position, player.tr.position)).First();
 	}
 
-	static ObjectReal NearestObject(Agent player, string name)
+	internal static ObjectReal NearestObject(Agent player, string name)
 	{
 		return Nearest(player, Level.gc.objectRealList.Where(x => x.objectName == name));
 	}

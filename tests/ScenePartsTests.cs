@@ -1,0 +1,56 @@
+// The scene's parts that faulted in play: the ATM's stored item taken back, the generators through level changes
+// and a tampering, four players' special abilities, a second player's pad in the character select.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ScenePartsTests
+{
+	// A click on a button over the world: the pointer rests on it (set again while the camera leans toward it).
+	static void ClickWorld(RectTransform button)
+	{
+		Vector3[] corners = new Vector3[4];
+		for (int i = 0; i < 30; i++)
+		{
+			button.GetWorldCorners(corners);
+			Input.mousePosition = Camera.main.WorldToScreenPoint((corners[0] + corners[2]) / 2f);
+			Engine.Step();
+		}
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		Input.SetMouseButton(0, false);
+		Level.Seconds(0.5f);
+	}
+
+	// The ATM keeps the item the player stores (E, its first button pushed by E, the item clicked), and its
+	// second button shows what it keeps: a click on the item gives it back for the fee.
+	[Fact]
+	public void AnItemStoredInTheATMIsTakenBackForItsFee()
+	{
+		// A new profile: the ATM keeps nothing from an earlier run.
+		if (System.IO.Directory.Exists(SaveFiles.Dir)) System.IO.Directory.Delete(SaveFiles.Dir, true);
+		Agent player = LevelItemsAndCopsTests.Playable("ITEMS");
+		// Two piles of the floor's money pay the fees.
+		foreach (Item pile in Level.gc.itemList.Where(i => i.itemName == "Money").OrderBy(i => Vector2.Distance(i.tr.position, player.tr.position)).Take(2).ToArray())
+		{
+			LevelItemsAndCopsTests.WalkTo(player, pile.tr.position, 0.8f);
+			LevelItemsAndCopsTests.Use();
+		}
+		ObjectReal atm = LevelItemsAndCopsTests.NearestObject(player, "ATMMachine");
+		LevelItemsAndCopsTests.WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
+		LevelItemsAndCopsTests.Use();
+		Level.Seconds(0.5f);
+		LevelItemsAndCopsTests.Use();
+		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "UseOn" && s.item != null && s.item.invItemName == "Whiskey"));
+		Assert.True(atm.specialInvDatabase.HasItem("Whiskey"));
+		Level.Seconds(0.5f);
+		LevelItemsAndCopsTests.Use();
+		Assert.Equal("RetrieveStoredItem", player.worldSpaceGUI.ObjectButtonList[1].buttonName);
+		ClickWorld((RectTransform)player.worldSpaceGUI.ObjectButtonRealList[1].transform);
+		int money = player.inventory.money.invItemCount;
+		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "NPCChest" && s.item != null && s.item.invItemName == "Whiskey"));
+		Assert.True(player.inventory.HasItem("Whiskey"));
+		Assert.False(atm.specialInvDatabase.HasItem("Whiskey"));
+		Assert.True(player.inventory.money.invItemCount < money);
+	}
+}
