@@ -1,5 +1,6 @@
 // The scene's parts that faulted in play: the ATM's stored item taken back, the generators through level changes
 // and a tampering, four players' special abilities, a second player's pad in the character select.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -52,5 +53,30 @@ public class ScenePartsTests
 		Assert.True(player.inventory.HasItem("Whiskey"));
 		Assert.False(atm.specialInvDatabase.HasItem("Whiskey"));
 		Assert.True(player.inventory.money.invItemCount < money);
+	}
+
+	// The player punches level 1's generator until it flashes (as a hit of 15 or more sets it off), and it blows up;
+	// at the level change the pools reset every generator with no error logged.
+	[Fact]
+	public void AHitGeneratorExplodesAndTheLevelChangesWithNoResetError()
+	{
+		List<string> faults = new List<string>();
+		Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error && text.StartsWith("Error in")) faults.Add(text); };
+		Agent player = LevelItemsAndCopsTests.Playable("ITEMS");
+		ObjectReal generator = LevelItemsAndCopsTests.NearestObject(player, "Generator");
+		LevelItemsAndCopsTests.WalkTo(player, generator.tr.position + new Vector3(0f, -0.64f, 0f));
+		for (int i = 0; i < 10 && !generator.startedFlashing; i++)
+		{
+			Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(generator.tr.position);
+			Level.Hold("AttackK", 0.05f);
+			Level.Seconds(0.6f);
+		}
+		Level.Seconds(3f);
+		Assert.True(generator.destroyed);
+		Fader fader = Level.gc.mainGUI.fader.GetComponent<Fader>();
+		for (int i = 0; i < 300 && fader.recentlyFadedOut; i++) Engine.Step();
+		Level.Next();
+		Assert.Equal(2, Level.gc.sessionDataBig.curLevel);
+		Assert.Empty(faults);
 	}
 }
