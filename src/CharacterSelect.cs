@@ -295,6 +295,11 @@ public class CharacterSelect : MonoBehaviour
 			int playerIndex = myAgent != null && myAgent.isPlayer > 0 ? myAgent.isPlayer - 1 : 0;
 			previewType[playerIndex] = agentType;
 			selectedInvSlot[playerIndex] = FindSlot(agentType);
+			// The player's gamepad moves on from the selected slot (MainGUI.GamepadNav).
+			if (myAgent != null && selectedInvSlot[playerIndex] != null)
+			{
+				myAgent.mainGUI.curSelected = selectedInvSlot[playerIndex].GetComponent<Selectable>();
+			}
 			GameObject preview = slotAgent[gridSlots + playerIndex];
 			if (preview != null)
 			{

@@ -13,10 +13,11 @@ public class CharacterSelectPlayersTests
 		return gc.mainGUI.characterSelectScript.slotAgent[slotNumber].transform.parent.GetComponent<InvSlot>();
 	}
 
+	// A tap of one frame (the select moves the selection on each frame a direction is held, MainGUI.GamepadNav).
 	static void Press(Rewired.Player player, string action)
 	{
 		player.SetButton(action, true);
-		Engine.Run(2);
+		Engine.Step();
 		player.SetButton(action, false);
 		Engine.Run(10);
 	}

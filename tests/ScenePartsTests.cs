@@ -79,4 +79,38 @@ public class ScenePartsTests
 		Assert.Equal(2, Level.gc.sessionDataBig.curLevel);
 		Assert.Empty(faults);
 	}
+
+	// A pad's button tapped for a frame (the select moves on each frame a direction is held).
+	static void Press(Rewired.Player pad, string action)
+	{
+		pad.SetButton(action, true);
+		Engine.Step();
+		pad.SetButton(action, false);
+		Engine.Run(10);
+	}
+
+	// Four players at the home base: the first clicks the Hacker twice; the second's pad moves right from the
+	// Soldier to the Thief, the third's left from the Gangbanger to the Doctor, and they and the fourth (on the
+	// Thief) accept with their pads' interact button. On level 1 each player's buff display shows its special ability.
+	[Fact]
+	public void FourPlayersPadsMoveInTheSelectAndEachShowsItsSpecialAbilityOnLevelOne()
+	{
+		SaveFiles.FirstStart();
+		GameController gc = GameStart.ToMainMenu();
+		gc.menuGUI.PressedQuickStart();
+		Engine.Run(5);
+		gc.menuGUI.PressedStartGame(4);
+		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent4 != null && gc.mainGUI.openedCharacterSelect); i++) Engine.Step();
+		Engine.Run(30);
+		Rewired.Player[] pads = gc.playerControl.rewiredPlayer;
+		Press(pads[1], "MenuRightJ");
+		Press(pads[2], "MenuLeftJ");
+		for (int p = 1; p < 4; p++) Press(pads[p], "InteractJ");
+		Level.gc = gc;
+		Level.Next("Hacker");
+		for (int i = 0; i < 3000 && !(gc.levelType == "Normal" && gc.loadCompleteReally && gc.playerAgent4 != null); i++) Engine.Step();
+		Engine.Run(30);
+		Assert.Equal(new[] { "Hacker", "Thief", "Doctor", "Thief" }, gc.playerAgentList.Select(a => a.agentName));
+		Assert.All(gc.playerAgentList, a => Assert.NotNull(a.inventory.buffDisplay.specialAbilitySlot));
+	}
 }
