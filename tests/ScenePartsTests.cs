@@ -1,5 +1,5 @@
 // The scene's parts that faulted in play: the ATM's stored item taken back, the generators through level changes
-// and a tampering, four players' special abilities, a second player's pad in the character select.
+// and a hit, four players' special abilities, a second player's pad in the character select.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -61,7 +61,8 @@ public class ScenePartsTests
 	public void AHitGeneratorExplodesAndTheLevelChangesWithNoResetError()
 	{
 		List<string> faults = new List<string>();
-		Application.logMessageReceived += (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error && text.StartsWith("Error in")) faults.Add(text); };
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error && text.StartsWith("Error in")) faults.Add(text); };
+		Application.logMessageReceived += log;
 		Agent player = LevelItemsAndCopsTests.Playable("ITEMS");
 		ObjectReal generator = LevelItemsAndCopsTests.NearestObject(player, "Generator");
 		LevelItemsAndCopsTests.WalkTo(player, generator.tr.position + new Vector3(0f, -0.64f, 0f));
@@ -76,6 +77,7 @@ public class ScenePartsTests
 		Fader fader = Level.gc.mainGUI.fader.GetComponent<Fader>();
 		for (int i = 0; i < 300 && fader.recentlyFadedOut; i++) Engine.Step();
 		Level.Next();
+		Application.logMessageReceived -= log;
 		Assert.Equal(2, Level.gc.sessionDataBig.curLevel);
 		Assert.Empty(faults);
 	}
