@@ -339,7 +339,13 @@ public partial class LoadLevel
 					}
 				}
 			}
+			// The players' time (the level's stats and the clock) runs from here on.
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
+			{
+				gc.playerAgentList[i].stopTime = false;
+			}
 			gc.levelFeelingsScript.StartLevelFeelings();
+			gc.clock.StartClock();
 			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).
 			gc.StartCoroutine(gc.mainGUI.questNotification.LevelStart());
 		}

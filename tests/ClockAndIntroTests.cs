@@ -1,0 +1,87 @@
+// A level's time (its stats and the TimeLimit mutator's clock) and the home base's intro after the tutorial.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ClockAndIntroTests
+{
+	static ObjectReal Find(GameController gc, string name) => gc.objectRealList.Find(o => o.objectName == name);
+
+	// Walks the player by the arrow keys to a spot.
+	static void WalkTo(Agent player, Vector2 to)
+	{
+		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+		for (int i = 0; i < 900 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
+		{
+			Vector2 d = to - (Vector2)player.tr.position;
+			keys.SetButton("MoveRightK", d.x > 0.15f);
+			keys.SetButton("MoveLeftK", d.x < -0.15f);
+			keys.SetButton("MoveUpK", d.y > 0.15f);
+			keys.SetButton("MoveDownK", d.y < -0.15f);
+			Engine.Step();
+		}
+		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
+		Engine.Run(5);
+	}
+
+	static void Press(string action)
+	{
+		Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
+		Engine.Step();
+		Rewired.ReInput.players.GetPlayer(0).SetButton(action, false);
+		Engine.Step();
+	}
+
+	[Fact]
+	public void WalkingALevelCountsItsTimeInTheStats()
+	{
+		SaveFiles.FirstStart();
+		// Level 1, from the start: the player has walked out of the elevator, and walks on.
+		Level.Playable();
+		float before = Level.gc.stats.timeTaken[1];
+		Level.Hold("MoveDownK", 1f);
+		Level.Hold("MoveRightK", 1f);
+		Assert.True(before > 0f);
+		Assert.InRange(Level.gc.stats.timeTaken[1] - before, 1.9f, 2.2f);
+	}
+
+	[Fact]
+	public void WithTheTimeLimitMutatorTheClockCountsDownWhileThePlayerPlays()
+	{
+		// The main menu's Home Base start, where the player walks about before choosing a character.
+		GameController gc = Level.gc = SaveFiles.FirstStart();
+		gc.menuGUI.PressedHomeBase();
+		Engine.Run(5);
+		gc.menuGUI.PressedStartGame(1);
+		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		// The player sets the mutator at the challenge setter (E, then a click on its row) and takes the elevator, by a
+		// row below the machines (the player starts at one of the two elevators or at the starting point).
+		Engine.Run(30);
+		Vector3 setter = Find(gc, "ChallengeSetter").tr.position;
+		WalkTo(gc.playerAgent, new Vector2(gc.playerAgent.tr.position.x, setter.y - 1.5f));
+		WalkTo(gc.playerAgent, new Vector2(setter.x, setter.y - 1.5f));
+		WalkTo(gc.playerAgent, setter + new Vector3(0f, -0.5f, 0f));
+		Press("InteractK");
+		Engine.Run(60);
+		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
+		Assert.Equal("Challenges", menu.menuType);
+		int row = menu.buttonsData.FindIndex(b => b.scrollingButtonType == "TimeLimit");
+		((ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(row)).PressedScrollingMenuButtonMouse();
+		Engine.Run(2);
+		Press("UICancel");
+		Assert.Contains("TimeLimit", gc.challenges);
+		Vector3 elevator = gc.objectRealList.Find(o => o.objectName == "Elevator" && o.extraVar == 0).tr.position;
+		WalkTo(gc.playerAgent, new Vector2(setter.x, setter.y - 1.5f));
+		WalkTo(gc.playerAgent, new Vector2(56f, setter.y - 1.5f));
+		WalkTo(gc.playerAgent, new Vector2(56f, elevator.y - 1f));
+		WalkTo(gc.playerAgent, elevator + new Vector3(0f, -0.5f, 0f));
+		Press("InteractK");
+		Level.Next();
+		// On level 1 the clock runs down as the player walks.
+		Level.Hold("MoveDownK", 0.5f);
+		float left = gc.clock.timeLeft;
+		Assert.True(gc.clock.countingDown);
+		Level.Hold("MoveRightK", 2f);
+		Assert.InRange(left - gc.clock.timeLeft, 1.9f, 2.2f);
+	}
+}
