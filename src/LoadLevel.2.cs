@@ -60,6 +60,9 @@ public partial class LoadLevel
 		gc.loadComplete = false;
 		gc.loadCompleteEarly = false;
 		gc.loadCompleteReally = false;
+		// The tutorial's end (ExitPoint) reaches the home base after it, once: its door then plays the leader's intro.
+		gc.justFinishedTutorial = gc.sessionDataBig.justFinishedTutorial;
+		gc.sessionDataBig.justFinishedTutorial = false;
 		if (agentPrefab == null)
 		{
 			agentPrefab = gc.spawnerMain.agentPrefab;
@@ -255,7 +258,7 @@ public partial class LoadLevel
 		{
 			AstarPath.active.Scan();
 		}
-		if (gc.serverPlayer && gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		if (gc.serverPlayer && gc.levelType != "HomeBase")
 		{
 			gc.quests.setupQuests();
 		}

@@ -286,14 +286,15 @@ public partial class LoadLevel : MonoBehaviour
 		}
 		restartLevelNum = restartNum > 200 ? restartNum - 200 : restartNum;
 		restartingGame = true;
-		if (gc.levelType == "Tutorial" || gc.levelType == "HomeBase" || gc.levelType == "Attract")
+		if (gc.levelType == "HomeBase" || gc.levelType == "Attract")
 		{
 			if (restartNum == 0)
 			{
 				restartLevelNum = 1;
 			}
 		}
-		gc.sessionDataBig.nextLevelType = "Normal";
+		// The tutorial's end (or its skip) leads to HomeBase, where the run's characters are chosen.
+		gc.sessionDataBig.nextLevelType = gc.levelType == "Tutorial" && restartNum == 0 ? "HomeBase" : "Normal";
 		gc.mainGUI.fader.GetComponent<Fader>().FadeOut();
 	}
 
