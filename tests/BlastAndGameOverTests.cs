@@ -9,6 +9,8 @@ public class BlastAndGameOverTests
 	static Agent Soldier()
 	{
 		Level.Start();
+		// On a set seed (as the seed menu sets it): the level's agents, who may come to fight, are the same each time.
+		Level.gc.sessionDataBig.userSetSeed = "GRENADE";
 		Agent player = Level.Next("Soldier");
 		Engine.Run(2);
 		Level.Hold("MoveDownK", 0.5f);
