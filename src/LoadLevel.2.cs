@@ -60,6 +60,9 @@ public partial class LoadLevel
 		gc.loadComplete = false;
 		gc.loadCompleteEarly = false;
 		gc.loadCompleteReally = false;
+		// The tutorial's end (ExitPoint) reaches the home base after it, once: its door then plays the leader's intro.
+		gc.justFinishedTutorial = gc.sessionDataBig.justFinishedTutorial;
+		gc.sessionDataBig.justFinishedTutorial = false;
 		if (agentPrefab == null)
 		{
 			agentPrefab = gc.spawnerMain.agentPrefab;
@@ -255,7 +258,7 @@ public partial class LoadLevel
 		{
 			AstarPath.active.Scan();
 		}
-		if (gc.serverPlayer && gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		if (gc.serverPlayer && gc.levelType != "HomeBase")
 		{
 			gc.quests.setupQuests();
 		}
@@ -341,7 +344,13 @@ public partial class LoadLevel
 					}
 				}
 			}
+			// The players' time (the level's stats and the clock) runs from here on.
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
+			{
+				gc.playerAgentList[i].stopTime = false;
+			}
 			gc.levelFeelingsScript.StartLevelFeelings();
+			gc.clock.StartClock();
 			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).
 			gc.StartCoroutine(gc.mainGUI.questNotification.LevelStart());
 		}
