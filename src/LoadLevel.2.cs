@@ -911,6 +911,9 @@ public partial class LoadLevel
 			chunk.functionType = data.functionType;
 			chunk.userCreated = data.userCreated;
 			chunk.customCharacterList = data.customCharacterList;
+			// The chunk data holds no difficulty: it is the chunk prefab's of that name (the missions' weight).
+			GameObject prefab = gc.chunkLoad != null ? gc.chunkLoad.chunkList.Find(p => p.name == data.chunkName) : null;
+			chunk.difficultyLevel = prefab != null ? prefab.GetComponent<Chunk>().difficultyLevel : 0;
 		}
 		SetupChunk(chunk, cell);
 		if (data != null)

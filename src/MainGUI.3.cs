@@ -198,6 +198,7 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 			HideInventory();
 			HideCharacterSheet();
 			HideBigImage();
+			questSheetScript.otherAgent = questGiver;
 		}
 
 		questSheetScript.canvas.enabled = true;
