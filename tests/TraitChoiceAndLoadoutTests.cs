@@ -33,8 +33,9 @@ public class TraitChoiceAndLoadoutTests
 			gc.quests.CompleteQuest(player, q);
 		Level.Seconds(2f);
 		Assert.True(gc.quests.floorComplete);
-		Assert.Equal(2, gc.sessionData.skillLevel[1]);
-		Assert.Equal(1, player.skillPoints.levelsGained);
+		// Four missions with their bonuses (3000 points): two levels, a trait picked at each level's end.
+		Assert.Equal(3, gc.sessionData.skillLevel[1]);
+		Assert.Equal(2, player.skillPoints.levelsGained);
 		gc.exitPoint.TryToExit(player);
 		RunUntil(600, () => gc.mainGUI.openedStatsScreen);
 		Assert.True(gc.mainGUI.openedStatsScreen);
@@ -65,6 +66,10 @@ public class TraitChoiceAndLoadoutTests
 		ButtonHelper first = Row(menu, 0);
 		string trait = first.scrollingButtonType;
 		Click(first);
+		// The second level gained: the menu offers traits again.
+		Level.Seconds(1f);
+		Assert.Equal("Traits", menu.menuType);
+		Click(Row(menu, 0));
 		NextLevelLoads(gc);
 		Assert.Equal(2, gc.sessionDataBig.curLevel);
 		Assert.True(gc.playerAgent.statusEffects.hasTrait(trait), trait + " not on level 2");
@@ -98,11 +103,14 @@ public class TraitChoiceAndLoadoutTests
 			// A click while the vote runs picks nothing; the vote's end picks a row (none voted: a random one).
 			Level.Seconds(1f);
 			Click(Row(menu, 0));
-			Assert.Equal(1, gc.playerAgent.skillPoints.levelsGained);
+			Assert.Equal(2, gc.playerAgent.skillPoints.levelsGained);
 			string[] offered = Enumerable.Range(0, (int)menu.numButtons).Select(r => menu.buttonsData[r].scrollingButtonType).ToArray();
 			Level.Seconds(gc.sessionDataBig.twitchVoteDuration + 1f);
-			Assert.Equal(0, gc.playerAgent.skillPoints.levelsGained);
+			Assert.Equal(1, gc.playerAgent.skillPoints.levelsGained);
 			string picked = offered.Single(t => gc.playerAgent.statusEffects.hasTrait(t));
+			// The second level gained: a second vote.
+			Level.Seconds(gc.sessionDataBig.twitchVoteDuration + 2f);
+			Assert.Equal(0, gc.playerAgent.skillPoints.levelsGained);
 			NextLevelLoads(gc);
 			Assert.Equal(2, gc.sessionDataBig.curLevel);
 			Assert.True(gc.playerAgent.statusEffects.hasTrait(picked));
