@@ -319,26 +319,27 @@ public partial class LoadLevel
 		gc.playerControl.SetCantPressGameplayButtons("All", 0, 0);
 		// The loading screen (floor text and pro tip) goes once the level is set up; until then it blocks the menu.
 		gc.proTip.ClearProTip();
-		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		// On the run's first level the local players (spawned as "Playerr") become the characters
+		// chosen at HomeBase, and at a HomeBase where none must be chosen the ones the menu set
+		// (newCharacter …); later levels rebuild them from the session data. Online, the network
+		// manager spawns them as their characters.
+		if (!gc.multiplayerMode && gc.levelType != "Tutorial" && (gc.levelType != "HomeBase" || (!gc.sessionDataBig.mustSelectCharacter && !gc.alphasMode)))
 		{
-			// On the run's first level the local players (spawned as "Playerr") become the
-			// characters chosen at HomeBase; later levels rebuild them from the session data. Online,
-			// the network manager spawns them as their characters.
-			if (!gc.multiplayerMode)
+			string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
 			{
-				string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
-				for (int i = 0; i < gc.playerAgentList.Count; i++)
+				Agent player = gc.playerAgentList[i];
+				if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
 				{
-					Agent player = gc.playerAgentList[i];
-					if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
-					{
-						gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
-						player.agentHitboxScript.hasSetup = false;
-						player.agentHitboxScript.StartSetup2();
-						player.agentHitboxScript.prevDir = "";
-					}
+					gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
+					player.agentHitboxScript.hasSetup = false;
+					player.agentHitboxScript.StartSetup2();
+					player.agentHitboxScript.prevDir = "";
 				}
 			}
+		}
+		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		{
 			gc.levelFeelingsScript.StartLevelFeelings();
 			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).
 			gc.StartCoroutine(gc.mainGUI.questNotification.LevelStart());
