@@ -220,7 +220,7 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// Agents and patrol points, the players and the level's feeling, then quests and the pathfinding graph.
+	/// Agents and patrol points and the level's feeling, then quests and the pathfinding graph.
 	/// </summary>
 	private IEnumerator SetupMore3()
 	{
@@ -228,40 +228,9 @@ public partial class LoadLevel
 		startedSetupMore3 = true;
 		SpawnSpawners("PatrolPoint");
 		SpawnSpawners("Agent");
-		// On the run's first level the local players (spawned as "Playerr") become the characters
-		// chosen at HomeBase, and at a HomeBase where none must be chosen the ones the menu set
-		// (newCharacter …); later levels rebuild them from the session data. Online, the network
-		// manager spawns them as their characters.
-		if (!gc.multiplayerMode && gc.levelType != "Tutorial" && (gc.levelType != "HomeBase" || (!gc.sessionDataBig.mustSelectCharacter && !gc.alphasMode)))
-		{
-			string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
-			for (int i = 0; i < gc.playerAgentList.Count; i++)
-			{
-				Agent player = gc.playerAgentList[i];
-				if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
-				{
-					gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
-					player.agentHitboxScript.hasSetup = false;
-					player.agentHitboxScript.StartSetup2();
-					player.agentHitboxScript.prevDir = "";
-				}
-			}
-		}
-		// The players start at the level's starting point, side by side.
-		if (gc.serverPlayer && gc.startingPoint != null)
-		{
-			for (int i = 0; i < gc.playerAgentList.Count; i++)
-			{
-				Agent player = gc.playerAgentList[i];
-				if (player != null && player.isPlayer > 0)
-				{
-					player.tr.position = new Vector3(gc.startingPoint.tr.position.x + 0.8f * (player.isPlayer - 1), gc.startingPoint.tr.position.y, player.tr.position.z);
-				}
-			}
-		}
-		// The level's feeling comes with its agents and players in place, in the frame its objects were
-		// placed, so they start knowing it (a manhole stays only on a WarZone level), and before the
-		// agents are filled (a bounty hunter keeps its own weapon) and the quests are set (FindBombs).
+		// The level's feeling comes with its agents, in the frame its objects were placed, so they
+		// start knowing it (a manhole stays only on a WarZone level), and before the agents are
+		// filled (a bounty hunter keeps its own weapon) and the quests are set (FindBombs).
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
 			gc.levelFeelingsScript.StartLevelFeelings();
@@ -306,6 +275,18 @@ public partial class LoadLevel
 		Debug.Log("SetupMore4");
 		startedSetupMore4 = true;
 		recentlyStartedLevel = true;
+		// The players start at the level's starting point, side by side.
+		if (gc.serverPlayer && gc.startingPoint != null)
+		{
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
+			{
+				Agent player = gc.playerAgentList[i];
+				if (player != null && player.isPlayer > 0)
+				{
+					player.tr.position = new Vector3(gc.startingPoint.tr.position.x + 0.8f * (player.isPlayer - 1), gc.startingPoint.tr.position.y, player.tr.position.z);
+				}
+			}
+		}
 		gc.loadComplete = true;
 		// The level's agents start thinking, as the streaming world starts those of a chunk it loads; players
 		// too (their brain keeps them active, so agents can fight them): each joins an AI group.
@@ -345,6 +326,25 @@ public partial class LoadLevel
 		gc.playerControl.SetCantPressGameplayButtons("All", 0, 0);
 		// The loading screen (floor text and pro tip) goes once the level is set up; until then it blocks the menu.
 		gc.proTip.ClearProTip();
+		// On the run's first level the local players (spawned as "Playerr") become the characters
+		// chosen at HomeBase, and at a HomeBase where none must be chosen the ones the menu set
+		// (newCharacter …); later levels rebuild them from the session data. Online, the network
+		// manager spawns them as their characters.
+		if (!gc.multiplayerMode && gc.levelType != "Tutorial" && (gc.levelType != "HomeBase" || (!gc.sessionDataBig.mustSelectCharacter && !gc.alphasMode)))
+		{
+			string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
+			{
+				Agent player = gc.playerAgentList[i];
+				if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
+				{
+					gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
+					player.agentHitboxScript.hasSetup = false;
+					player.agentHitboxScript.StartSetup2();
+					player.agentHitboxScript.prevDir = "";
+				}
+			}
+		}
 		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
 		{
 			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).
