@@ -9,8 +9,7 @@ using System.Collections.Generic;
 /// per-agent lists give the agent names.
 /// Each kind of agent carries the weapons that its character's starting kit names (Agent.5.cs),
 /// at every tier and in a war zone; a kind not in the table carries none ("Empty", which
-/// InvDatabase treats as nothing to give). The Slumdweller, which has no item lists, is in the
-/// table with none so that its lists exist.
+/// InvDatabase treats as nothing to give).
 /// </summary>
 public class RandomAgentWeapons {
     // Agent kind or special list, then its weapons (one list for every tier, or one per tier, the last for
@@ -35,7 +34,6 @@ public class RandomAgentWeapons {
         new[] { "RobotPlayer", "Sledgehammer" },
         new[] { "Shopkeeper", "Shotgun" },
         new[] { "Slavemaster", "Taser Axe" },
-        new[] { "Slumdweller", "Empty" },
         new[] { "Soldier", "MachineGun" },
         new[] { "Thief", "Crowbar" },
         new[] { "Worker", "Wrench" },

@@ -18,7 +18,7 @@ public class AgentTests
 	public void HostilityIsSetOnlyByTheServer()
 	{
 		Agent player = Level.Start();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
 		string rel = npc.relationships.GetRel(player);
 		Level.gc.serverPlayer = false;
 		npc.relationships.SetRel(player, "Hateful");

@@ -55,7 +55,7 @@ public class AnimationEventTests
 	public void ASwingClosesItsHitWindowAndEnds()
 	{
 		Level.Start();
-		Agent agent = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		Agent agent = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
 		agent.melee.Attack(false);
 		Assert.False(agent.melee.canAttackAgain);
 		Level.Seconds(0.5f);
@@ -71,7 +71,7 @@ public class AnimationEventTests
 	public void ATrippedAgentGetsUpAgain()
 	{
 		Level.Start();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
 		npc.Trip(null);
 		Engine.Run(5);
 		Assert.True(npc.Tripped());

@@ -31,8 +31,8 @@ public class BlastAndGameOverTests
 	{
 		Agent player = Soldier();
 		Vector3 start = player.tr.position;
-		Agent near = Level.Spawn("Slumdweller", new Vector2(4f, 1.1f));
-		Agent far = Level.Spawn("Slumdweller", new Vector2(4f, -2.5f));
+		Agent near = Level.Spawn("Hobo", new Vector2(4f, 1.1f));
+		Agent far = Level.Spawn("Hobo", new Vector2(4f, -2.5f));
 		float nearHealth = near.health, farHealth = far.health, playerHealth = player.health;
 		Throw(player, start + new Vector3(6f, 0f, 0f));
 		Item grenade = Level.gc.itemList.Single(i => i.itemName == "Grenade");

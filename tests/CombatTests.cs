@@ -9,7 +9,7 @@ public class CombatTests
 	public void AFistSwingLandsOnTheAgentItTouchesOnceTheSwingCanHurt()
 	{
 		Agent player = Level.Playable();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(0.64f, 0f));
 		float before = npc.health;
 		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(npc.tr.position);
 		Level.Hold("AttackK", 0.05f);

@@ -172,7 +172,7 @@ public class LevelItemsAndCopsTests
 		WalkTo(player, (Vector2)near.tr.position + ((Vector2)(player.tr.position - near.tr.position)).normalized * 1.92f, 0.4f);
 		Agent far = cops.OrderBy(c => Vector2.Distance(c.tr.position, player.tr.position)).Last();
 		Assert.True(Vector2.Distance(far.tr.position, player.tr.position) > 15f);
-		Agent victim = Level.Spawn("Slumdweller", new Vector2(-0.64f, 0f));
+		Agent victim = Level.Spawn("Hobo", new Vector2(-0.64f, 0f));
 		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(victim.tr.position);
 		Level.Hold("AttackK", 0.05f);
 		Level.Seconds(1f);

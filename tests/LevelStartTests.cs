@@ -28,7 +28,7 @@ public class LevelStartTests
 		data.chunkName = "QuestChunk";
 		data.description = "Generic";
 		data.functionType = "";
-		data.spawnerList.Add(new SpawnerBasic { spawnerName = "Slumdweller", spawnerType = "Agent", myPosX = 192f, myPosY = 192f, myScaleX = 1, myScaleY = 1, important = true });
+		data.spawnerList.Add(new SpawnerBasic { spawnerName = "Hobo", spawnerType = "Agent", myPosX = 192f, myPosY = 192f, myScaleX = 1, myScaleY = 1, important = true });
 		Level.gc.chunkLoadBasic.chunkListBasic.Add(data);
 		Level.Next();
 		Level.Seconds(1f);

@@ -32,11 +32,11 @@ public class MeleeAndBrainTests
 	{
 		Agent player = Playable("Gangbanger", "PISTOL");
 		Assert.Equal("Fist", player.inventory.equippedWeapon.invItemName);
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(-0.64f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(-0.64f, 0f));
 		float before = npc.health;
 		Click(player, npc.tr.position);
 		Assert.True(npc.health < before, "first punch");
-		npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
+		npc = Level.Spawn("Hobo", new Vector2(0.64f, 0f));
 		before = npc.health;
 		Click(player, npc.tr.position);
 		Assert.True(npc.health < before, "second punch");
@@ -60,7 +60,7 @@ public class MeleeAndBrainTests
 		Assert.Equal(0, pistol.invItemCount);
 		// The empty gun is put away for another weapon; a click at an agent out of reach hurts nothing.
 		Assert.NotEqual(pistol, player.inventory.equippedWeapon);
-		Agent other = Level.Spawn("Slumdweller", new Vector2(0f, 3f));
+		Agent other = Level.Spawn("Hobo", new Vector2(0f, 3f));
 		float health = other.health;
 		Click(player, other.tr.position);
 		Assert.Equal(0, pistol.invItemCount);
@@ -138,7 +138,7 @@ public class MeleeAndBrainTests
 		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(player.tr.position + new Vector3(0f, -2f, 0f));
 		Level.Hold("AttackK", 0.05f);
 		Level.Seconds(0.6f);
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(0.64f, 0f));
 		Level.Hold("InteractK", 0.1f);
 		Assert.Equal(player, npc.interactingAgent);
 	}

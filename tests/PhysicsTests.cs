@@ -19,7 +19,7 @@ public class PhysicsTests
 		Level.Hold("MoveRightK", 0.5f);
 		Assert.True(player.tr.position.x > start.x + 0.5f, "player at " + player.tr.position);
 		Assert.Equal(start.y, player.tr.position.y, 3);
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
 		Level.Hold("MoveRightK", 2f);
 		Assert.InRange(npc.tr.position.x - player.tr.position.x, 0.4f, 0.8f);
 	}
@@ -29,7 +29,7 @@ public class PhysicsTests
 	public void EBesideAnNPCOpensItsInteraction()
 	{
 		Agent player = Level.Playable();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(0.64f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(0.64f, 0f));
 		Assert.Contains(npc.agentHitboxScript.gameObject, player.interactionHelper.TriggerList);
 		Level.Hold("InteractK", 0.1f);
 		Assert.Equal(npc.agentHitboxScript.gameObject, player.interactionHelper.interactionObject);
@@ -49,7 +49,7 @@ public class PhysicsTests
 	public void AShotAtAnNPCHurtsIt()
 	{
 		Agent player = Level.Playable();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
 		InvItem pistol = Equip(player, "Pistol", 12);
 		float before = npc.health;
 		PointAt(player, npc.tr.position);
@@ -65,8 +65,8 @@ public class PhysicsTests
 	public void ARocketsExplosionHurtsAnAgentInItsRadius()
 	{
 		Agent player = Level.Playable();
-		Agent target = Level.Spawn("Slumdweller", new Vector2(2f, 0f));
-		Agent beside = Level.Spawn("Slumdweller", new Vector2(2f, 1.2f));
+		Agent target = Level.Spawn("Hobo", new Vector2(2f, 0f));
+		Agent beside = Level.Spawn("Hobo", new Vector2(2f, 1.2f));
 		Equip(player, "RocketLauncher", 3);
 		float before = beside.health;
 		PointAt(player, target.tr.position);

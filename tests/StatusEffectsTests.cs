@@ -9,7 +9,7 @@ public class StatusEffectsTests
 	public void PoisonAndARegeneratingTraitActOnceASecond()
 	{
 		Agent player = Level.Start();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
 		float before = npc.health;
 		npc.statusEffects.AddStatusEffect("Poisoned", 3);
 		player.statusEffects.AddTrait("RegenerateHealth", true);
@@ -29,7 +29,7 @@ public class StatusEffectsTests
 	public void BlockDebuffsKeepsBadEffectsOffButNotGoodOnes()
 	{
 		Level.Start();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
 		npc.statusEffects.AddStatusEffect("BlockDebuffs");
 		npc.statusEffects.AddStatusEffect("Slow");
 		npc.statusEffects.AddStatusEffect("Fast");
@@ -41,7 +41,7 @@ public class StatusEffectsTests
 	public void ATraitShortensOnlyTheBadEffects()
 	{
 		Level.Start();
-		Agent npc = Level.Spawn("Slumdweller", new Vector2(1.5f, 0f));
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
 		npc.statusEffects.AddTrait("StatusEffectsShorter");
 		npc.statusEffects.AddStatusEffect("Slow");
 		npc.statusEffects.AddStatusEffect("Fast");

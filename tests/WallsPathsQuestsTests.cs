@@ -129,13 +129,13 @@ public class WallsPathsQuestsTests
 		data.description = "Generic";
 		data.functionType = "";
 		data.spawnerList.Add(Spawner("DirtyTiles", "Floor", 0f, 0f, 16, false));
-		data.spawnerList.Add(Spawner("Slumdweller", "Agent", 192f, 192f, 1, true));
+		data.spawnerList.Add(Spawner("Hobo", "Agent", 192f, 192f, 1, true));
 		gc.chunkLoadBasic.chunkListBasic.Add(data);
 		Level.Next();
 		Assert.Equal(Mathf.Min(gc.quests.totalQuests, gc.loadLevel.levelChunks.Count), gc.loadLevel.levelChunks.FindAll(c => c.giveQuest > 0).Count);
 		// Each quest but the last, which needs a giver (a shopkeeper, bartender ...) that no chunk holds.
 		Assert.Equal(gc.quests.totalQuests - 1, gc.quests.numQuests);
 		// The quests' targets are the quest chunks' important agents.
-		Assert.Equal(gc.quests.numQuests, gc.loadLevel.levelChunks.FindAll(c => c.quested && c.giveQuest > 0 && c.importantObjects.Exists(o => o is Agent && ((Agent)o).agentName == "Slumdweller")).Count);
+		Assert.Equal(gc.quests.numQuests, gc.loadLevel.levelChunks.FindAll(c => c.quested && c.giveQuest > 0 && c.importantObjects.Exists(o => o is Agent && ((Agent)o).agentName == "Hobo")).Count);
 	}
 }
