@@ -223,15 +223,22 @@ public partial class LoadLevel
 	}
 
 	/// <summary>
-	/// Agents and patrol points, then quests and the pathfinding graph.
+	/// Agents and patrol points and the level's feeling, then quests and the pathfinding graph.
 	/// </summary>
 	private IEnumerator SetupMore3()
 	{
-		yield return null;
 		Debug.Log("SetupMore3");
 		startedSetupMore3 = true;
 		SpawnSpawners("PatrolPoint");
 		SpawnSpawners("Agent");
+		// The level's feeling comes with its agents, in the frame its objects were placed, so they
+		// start knowing it (a manhole stays only on a WarZone level), and before the agents are
+		// filled (a bounty hunter keeps its own weapon) and the quests are set (FindBombs).
+		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		{
+			gc.levelFeelingsScript.StartLevelFeelings();
+		}
+		yield return null;
 		if (gc.serverPlayer)
 		{
 			RunPrefabSpawners();
@@ -322,34 +329,34 @@ public partial class LoadLevel
 		gc.playerControl.SetCantPressGameplayButtons("All", 0, 0);
 		// The loading screen (floor text and pro tip) goes once the level is set up; until then it blocks the menu.
 		gc.proTip.ClearProTip();
-		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		// On the run's first level the local players (spawned as "Playerr") become the characters
+		// chosen at HomeBase, and at a HomeBase where none must be chosen the ones the menu set
+		// (newCharacter …); later levels rebuild them from the session data. Online, the network
+		// manager spawns them as their characters.
+		if (!gc.multiplayerMode && gc.levelType != "Tutorial" && (gc.levelType != "HomeBase" || (!gc.sessionDataBig.mustSelectCharacter && !gc.alphasMode)))
 		{
-			// On the run's first level the local players (spawned as "Playerr") become the
-			// characters chosen at HomeBase; later levels rebuild them from the session data. Online,
-			// the network manager spawns them as their characters.
-			if (!gc.multiplayerMode)
+			string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
+			for (int i = 0; i < gc.playerAgentList.Count; i++)
 			{
-				string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
-				for (int i = 0; i < gc.playerAgentList.Count; i++)
+				Agent player = gc.playerAgentList[i];
+				if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
 				{
-					Agent player = gc.playerAgentList[i];
-					if (!gc.sessionData.filled[player.isPlayer] && chosen[player.isPlayer] != "" && chosen[player.isPlayer] != null)
-					{
-						gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
-						// The run's character is known from here (Store keeps it at each level's end); a game over on this level sends it.
-						gc.sessionData.agentName[player.isPlayer] = chosen[player.isPlayer];
-						player.agentHitboxScript.hasSetup = false;
-						player.agentHitboxScript.StartSetup2();
-						player.agentHitboxScript.prevDir = "";
-					}
+					gc.spawnerMain.TransformAgent(player, chosen[player.isPlayer]);
+					// The run's character is known from here (Store keeps it at each level's end); a game over on this level sends it.
+					gc.sessionData.agentName[player.isPlayer] = chosen[player.isPlayer];
+					player.agentHitboxScript.hasSetup = false;
+					player.agentHitboxScript.StartSetup2();
+					player.agentHitboxScript.prevDir = "";
 				}
 			}
+		}
+		if (gc.levelType != "HomeBase" && gc.levelType != "Tutorial")
+		{
 			// The players' time (the level's stats and the clock) runs from here on.
 			for (int i = 0; i < gc.playerAgentList.Count; i++)
 			{
 				gc.playerAgentList[i].stopTime = false;
 			}
-			gc.levelFeelingsScript.StartLevelFeelings();
 			gc.clock.StartClock();
 			// The title shows first; the level's feeling follows it (QuestNotification.AnimationCompleted).
 			gc.StartCoroutine(gc.mainGUI.questNotification.LevelStart());
