@@ -73,12 +73,12 @@ public class QuestGiverTests
 		Level.Seconds(0.5f);
 	}
 
-	// Level 1 on the seed "H" (as the seed menu sets it): its quest giver, a clerk, offers to fetch what a chest
+	// Level 1 on the seed "A" (as the seed menu sets it): its quest giver offers to fetch what a chest
 	// holds. The player walks up to the giver, presses E and clicks its Quest button.
 	static QuestSheet OpenTheGiversSheet(out Agent player, out Agent giver)
 	{
 		Level.Start();
-		Level.gc.sessionDataBig.userSetSeed = "H";
+		Level.gc.sessionDataBig.userSetSeed = "A";
 		player = Level.Next();
 		Level.Hold("MoveDownK", 0.5f);
 		Level.Seconds(1f);
@@ -149,8 +149,8 @@ public class QuestGiverTests
 			Assert.False(player.mainGUI.openedQuestSheet);
 			Assert.False(player.worldSpaceGUI.openedObjectButtons);
 			Vector3 at = player.tr.position;
-			Level.Hold("MoveDownK", 0.5f);
-			Assert.True(at.y - player.tr.position.y > 1f, "the player stayed at " + player.tr.position);
+			WalkTo(player, giver.questGiverQuest.questTarget1.transform.position + new Vector3(0f, 0.64f, 0f));
+			Assert.True(Vector2.Distance(at, player.tr.position) > 1f, "the player stayed at " + player.tr.position);
 		}
 		finally { Application.logMessageReceived -= Log; }
 		Assert.Empty(thrown);
