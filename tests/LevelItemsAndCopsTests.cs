@@ -21,7 +21,7 @@ public class LevelItemsAndCopsTests
 	// Walks the player by the arrow keys to a spot, up or down first, then across. Held up by something in the
 	// way (agents stand about), the player goes in turn across toward the spot, back, or across the other way
 	// for a while, each time longer.
-	static void WalkTo(Agent player, Vector2 to, float near = 0.2f)
+	internal static void WalkTo(Agent player, Vector2 to, float near = 0.2f)
 	{
 		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
 		Vector2 last = player.tr.position;
