@@ -114,8 +114,8 @@ public class FloorsAndEndingTests
 		Assert.Contains("Hobo", gc.unlocks.GetUnlock("Floor5", "Floor").progressList);
 	}
 
-	// The final level's mayor, whose hat the run's last quest is about, shot by the Soldier's machine gun: the hat
-	// is gone, and the (bad) ending plays, as the speech's does: its lines, the credits, the stats screen.
+	// The final level's mayor, whose hat the run's last quest is about, shot by the Soldier's machine gun; his hat
+	// taken to the podium, the speech's ending plays: its lines, the credits, the stats screen.
 	[Fact]
 	public void AfterTheEndingTheStatsScreensContinueGoesBackToTheHomeBaseAndTheRunIsNoLongerSaved()
 	{
@@ -143,6 +143,21 @@ public class FloorsAndEndingTests
 			if (mayor.health == health) side = (side + 1) % 4;
 		}
 		Level.Seconds(1f);
+		// His hat falls where he dies with what he carried: E takes one at a time there; E at the podium shows its speech
+		// button, which E pushes.
+		Item hat = gc.itemList.Find(i => i.itemName == "MayorHat");
+		for (int i = 0; i < 8 && !player.inventory.HasItem("MayorHat"); i++)
+		{
+			WalkTo(player, hat.tr.position);
+			Press(gc, "InteractK");
+			Engine.Run(10);
+		}
+		Assert.True(player.inventory.HasItem("MayorHat"), "player at " + player.tr.position + ", hat at " + hat.tr.position);
+		LevelItemsAndCopsTests.WalkTo(player, gc.objectRealList.Find(o => o.objectName == "Podium").tr.position + new Vector3(0f, -0.64f, 0f), 0.3f);
+		Press(gc, "InteractK");
+		Engine.Run(30);
+		Press(gc, "InteractK");
+		Engine.Run(10);
 		Assert.NotEqual(0, gc.ending.endingState);
 		// The ending's lines go on as the player presses E; then the credits roll, and the stats screen shows.
 		for (int i = 0; i < 600 && gc.ending.endingState < 2; i++)
