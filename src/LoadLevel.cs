@@ -518,7 +518,7 @@ public partial class LoadLevel : MonoBehaviour
 			Agent assassin = gc.spawnerMain.SpawnAgent(spawnLocation, null, "Assassin");
 			if (assassin != null)
 			{
-				assassin.relationships.SetRelInitial(myAgent, "Hostile");
+				assassin.relationships.SetRelInitial(myAgent, "Hateful");
 			}
 		}
 	}
