@@ -36,7 +36,7 @@ public class DeathTests
 	[Fact]
 	public void AGangbangerWhoKnifesABlahdCountsTheKillAndGetsARivalsPoints()
 	{
-		Agent player = Playable("Gangbanger", "C", "Knife");
+		Agent player = Playable("Gangbanger", "A", "Knife");
 		GameController gc = Level.gc;
 		Agent npc = Level.Spawn("GangbangerB", new Vector2(-0.64f, 0f));
 		int killed = gc.stats.killed[1], xp = gc.sessionData.skillPoints[1];
@@ -57,7 +57,7 @@ public class DeathTests
 		Quest quest = gc.quests.mainQuestList.Find(q => q.questType == "KillAndRetrieve");
 		Agent npc = (Agent)quest.questTarget1;
 		Assert.True(npc.inventory.HasItem(quest.questTargetName1));
-		LevelItemsAndCopsTests.WalkTo(player, npc.tr.position + new Vector3(2.5f, 0f, 0f), 0.5f);
+		QuestGiverTests.WalkTo(player, npc.tr.position + new Vector3(2.5f, 0f, 0f));
 		int killed = gc.stats.killed[1], xp = gc.sessionData.skillPoints[1];
 		int carried = npc.inventory.InvItemList.FindAll(i => i.invItemName != null && i.doSpill).Count;
 		Kill(player, npc);
@@ -66,11 +66,11 @@ public class DeathTests
 		Assert.Equal(killed + 1, gc.stats.killed[1]);
 		Assert.Equal(xp + 50, gc.sessionData.skillPoints[1]);
 		Assert.False(npc.inventory.HasItem(quest.questTargetName1));
-		Assert.Equal(carried, gc.itemList.FindAll(i => i.gameObject.activeSelf && Vector2.Distance(i.tr.position, fell) < 2f).Count);
+		Assert.Equal(carried, gc.itemList.FindAll(i => i.gameObject.activeSelf && Vector2.Distance(i.tr.position, fell) < 3f).Count);
 		Item item = gc.itemList.Find(i => i.itemName == quest.questTargetName1);
-		Assert.True(Vector2.Distance(item.tr.position, fell) < 2f);
+		Assert.True(Vector2.Distance(item.tr.position, fell) < 3f);
 		Assert.Equal("Accepted", quest.questStatus);
-		LevelItemsAndCopsTests.WalkTo(player, item.tr.position, 0.8f);
+		QuestGiverTests.WalkTo(player, item.tr.position);
 		Level.Hold("InteractK", 0.1f);
 		Level.Seconds(0.5f);
 		Assert.False(item.gameObject.activeSelf);

@@ -10,7 +10,7 @@ public class QuestGiverTests
 
 	// Walks the player by the movement keys to a spot, tile by tile along a way around the walls, objects and
 	// agents in it (the level's grid, as the player sees it), looking again when held up.
-	static void WalkTo(Agent player, Vector2 to)
+	internal static void WalkTo(Agent player, Vector2 to)
 	{
 		Pathfinding.GridGraph grid = (Pathfinding.GridGraph)AstarPath.active.graphs[0];
 		int w = grid.width, sx, sz, gx, gz;
