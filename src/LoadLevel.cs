@@ -408,6 +408,7 @@ public partial class LoadLevel : MonoBehaviour
 		gc.sessionDataBig.quitToMainMenuReason = quitReason;
 		gc.sessionDataBig.startedGame = false;
 		gc.sessionDataBig.nextLevelType = "Normal";
+		gc.levelType = gc.sessionDataBig.nextLevelType;
 		gc.menuGUI.titleScreen = true;
 		gc.StartCoroutine(gc.proTip.SetProTipLevelEnd());
 	}
