@@ -29,6 +29,8 @@ public static class Program
 		Application.dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
 		Debug.Log("persistentDataPath: " + Application.persistentDataPath);
 		Engine.ExecutionOrder[typeof(GameController)] = -100;
+		// A button pushed by key (ButtonHelper's Update) is pushed before the Updater's interface pass of that frame (what is open).
+		Engine.ExecutionOrder[typeof(ButtonHelper)] = -1;
 		Engine.BuildingPrefab = true;
 		Build("prefabs");
 		Engine.BuildingPrefab = false;

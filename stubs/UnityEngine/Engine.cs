@@ -2,7 +2,8 @@
 // cycle of behaviours, coroutines, Invoke, the physics step after FixedUpdate, Destroy at the end of the frame
 // and scene loading.
 // The host drives it: Engine.Step() runs one frame; Engine.SceneBuilder builds a scene by name when
-// SceneManager loads one; Engine.BuildScene wakes what it builds in ExecutionOrder; Engine.CreatePrefab
+// SceneManager loads one; Engine.BuildScene wakes what it builds in ExecutionOrder (the frame's
+// Start and update calls follow it too); Engine.CreatePrefab
 // makes objects that only Instantiate brings to life; Engine.Reset clears everything (tests).
 using System;
 using System.Collections;
@@ -33,7 +34,7 @@ namespace UnityEngine
 			finally { BuildingPrefab = was; }
 		}
 
-		/// <summary>The engine's script execution order: behaviours of a type with a lower number wake first when a scene is built (default 0).</summary>
+		/// <summary>The engine's script execution order: behaviours of a type with a lower number wake first when a scene is built, and run their Start and updates first each frame (default 0).</summary>
 		public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
 		/// <summary>Builds a scene the way the engine loads one: the objects made inside build() wake (Awake, OnEnable) only when it
@@ -61,6 +62,14 @@ namespace UnityEngine
 				if (ExecutionOrder.TryGetValue(t, out o)) return o;
 			}
 			return 0;
+		}
+
+		// Start, FixedUpdate, Update and LateUpdate run in ExecutionOrder too: a behaviour goes after those of its order or lower.
+		static int InsertAt(Behaviour b)
+		{
+			int o = OrderOf(b.GetType()), i = s_Behaviours.Count;
+			while (i > 0 && OrderOf(s_Behaviours[i - 1].GetType()) > o) i--;
+			return i;
 		}
 
 		static void RunDeferred()
@@ -272,7 +281,7 @@ namespace UnityEngine
 			{
 				b.m_Awoken = true;
 				Callbacks cb = b.m_Callbacks;
-				if (cb.Start != null || cb.FixedUpdate != null || cb.Update != null || cb.LateUpdate != null) s_Behaviours.Add(b);
+				if (cb.Start != null || cb.FixedUpdate != null || cb.Update != null || cb.LateUpdate != null) s_Behaviours.Insert(InsertAt(b), b);
 				else b.m_Started = true;
 				b.m_FixedUpdate = MakeAction(b, b.m_Callbacks.FixedUpdate);
 				b.m_Update = MakeAction(b, b.m_Callbacks.Update);
