@@ -315,6 +315,7 @@ namespace UnityEngine
 			{
 				go.m_WasActiveInHierarchy = now;
 				s_Activations++;
+				if (!now && go.GetComponent<Collider2D>() != null) Physics2D.Deactivated(go);
 				foreach (Component c in go.m_Components.ToArray())
 				{
 					Behaviour b = c as Behaviour;

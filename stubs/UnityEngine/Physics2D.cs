@@ -504,6 +504,19 @@ namespace UnityEngine
 			foreach (Contact k in left) Tell(k, k.trigger ? "OnTriggerExit2D" : "OnCollisionExit2D");
 		}
 
+		// An object gone inactive (a destroyed one first goes inactive) ends its colliders' contacts then, while it is
+		// whole, as the engine's callbacks on disable do: the other side is told at once, not at the next step.
+		internal static void Deactivated(GameObject go)
+		{
+			List<Contact> left = new List<Contact>();
+			foreach (Contact k in s_Contacts.Values)
+				if ((object)k.a.m_GameObject == go || (object)k.b.m_GameObject == go) left.Add(k);
+			foreach (Contact k in left) s_Contacts.Remove(Pair(k.a, k.b));
+			foreach (Contact k in left)
+				if ((object)k.a.m_GameObject == go) Tell(k.b, k.a, k.trigger ? "OnTriggerExit2D" : "OnCollisionExit2D", k.trigger);
+				else Tell(k.a, k.b, k.trigger ? "OnTriggerExit2D" : "OnCollisionExit2D", k.trigger);
+		}
+
 		// The message goes to the scripts of each collider's object, and of its body's object where that differs.
 		static void Tell(Contact k, string message)
 		{
