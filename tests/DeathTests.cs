@@ -70,9 +70,13 @@ public class DeathTests
 		Item item = gc.itemList.Find(i => i.itemName == quest.questTargetName1);
 		Assert.True(Vector2.Distance(item.tr.position, fell) < 3f);
 		Assert.Equal("Accepted", quest.questStatus);
-		QuestGiverTests.WalkTo(player, item.tr.position);
-		Level.Hold("InteractK", 0.1f);
-		Level.Seconds(0.5f);
+		// E takes one item at a time where they lie together.
+		for (int i = 0; i < 4 && item.gameObject.activeSelf; i++)
+		{
+			QuestGiverTests.WalkTo(player, item.tr.position);
+			Level.Hold("InteractK", 0.1f);
+			Level.Seconds(0.5f);
+		}
 		Assert.False(item.gameObject.activeSelf);
 		Assert.Equal("Done", quest.questStatus);
 	}
