@@ -84,5 +84,4 @@ public class ClockAndIntroTests
 		Level.Hold("MoveRightK", 2f);
 		Assert.InRange(left - gc.clock.timeLeft, 1.9f, 2.2f);
 	}
-
 }
