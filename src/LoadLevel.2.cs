@@ -447,14 +447,20 @@ public partial class LoadLevel
 			}
 		}
 		randomSeedLetter = seed;
-		// A fixed string hash, so the same letters give the same seed on every run and machine.
+		int num = SeedHash(seed);
+		randomSeedNum = num == 0 ? 1 : num;
+		Debug.Log("Seed: " + randomSeedLetter + " - " + randomSeedNum);
+	}
+
+	// A fixed string hash, so the same letters give the same seed on every run and machine.
+	public static int SeedHash(string seed)
+	{
 		int num = 17;
 		for (int i = 0; i < seed.Length; i++)
 		{
 			num = unchecked(num * 31 + seed[i]);
 		}
-		randomSeedNum = num == 0 ? 1 : num;
-		Debug.Log("Seed: " + randomSeedLetter + " - " + randomSeedNum);
+		return num;
 	}
 
 	/// <summary>

@@ -449,12 +449,7 @@ public partial class MenuGUI : MonoBehaviour
         // Every draw after this seeds from the date, so adding, removing or reordering Random
         // calls below changes the run for every player on that date. A fixed string hash, so the
         // same date gives the same run on every start and machine.
-        int dailyRunSeedNum = 17;
-        for (int i = 0; i < dailyRunSeed.Length; i++)
-        {
-            dailyRunSeedNum = unchecked(dailyRunSeedNum * 31 + dailyRunSeed[i]);
-        }
-        UnityEngine.Random.InitState(dailyRunSeedNum);
+        UnityEngine.Random.InitState(LoadLevel.SeedHash(dailyRunSeed));
 
         List<string> characters = GameObject.Find("CharacterSelectMenu").GetComponent<CharacterSelect>().slotAgentTypes;
         dailyRunCharacter = characters[UnityEngine.Random.Range(0, characters.Count - 1)];

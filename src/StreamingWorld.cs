@@ -185,11 +185,7 @@ public partial class StreamingWorld : MonoBehaviour
         if (gc.streamingWorld && useWorldGen)
         {
             // A fixed string hash, so the same seed string lays out the same world on every start and machine.
-            gc.loadLevel.randomSeedNum = 17;
-            for (int i = 0; i < gc.seedString.Length; i++)
-            {
-                gc.loadLevel.randomSeedNum = unchecked(gc.loadLevel.randomSeedNum * 31 + gc.seedString[i]);
-            }
+            gc.loadLevel.randomSeedNum = LoadLevel.SeedHash(gc.seedString);
             if (gc.seedString == "abc")
             {
                 gc.loadLevel.randomSeedNum = 96354;
