@@ -194,7 +194,7 @@ public class StatusEffects : MonoBehaviour
 		{
 			return false;
 		}
-		if (viewer != null && viewer != agent && agent.relationships.GetRel(viewer) == "Hostile")
+		if (viewer != null && viewer != agent && agent.relationships.GetRel(viewer) == "Hateful")
 		{
 			return false;
 		}
@@ -855,6 +855,7 @@ public class StatusEffects : MonoBehaviour
 		if (!resurrect)
 		{
 			ExplodeAfterDeathChecks();
+			KilledBy(agent.justHitByAgent2);
 		}
 		else
 		{
@@ -873,6 +874,38 @@ public class StatusEffects : MonoBehaviour
 				playerAgent.stopTime = true;
 			}
 			StartCoroutine(gc.mainGUI.questNotification.Dead());
+		}
+	}
+
+	// The last to hit the agent killed it: a player killer counts the kill and earns its points, fewer for an
+	// innocent (as an enforcer sees one) and more for a rival (one of the two has a trait that hates the other's
+	// kind). The server spills a dead NPC's spillable items at its body, as a broken container spills its own.
+	private void KilledBy(Agent killer)
+	{
+		agent.killedByAgent = killer;
+		if (killer != null && killer != agent && killer.isPlayer != 0)
+		{
+			bool innocent = IsInnocent(killer);
+			gc.stats.AddToStat(killer, "Killed", 1);
+			if (innocent)
+			{
+				gc.stats.AddToStat(killer, "InnocentsKilled", 1);
+			}
+			agent.relationships.AddToKillStat(killer);
+			killer.skillPoints.AddPoints(!killer.relationships.RelForRescueQuestOkay(agent) ? "KillPointsRival" : innocent ? "KillPointsInnocent" : "KillPoints");
+		}
+		if (gc.serverPlayer && agent.isPlayer == 0)
+		{
+			foreach (InvItem invItem in agent.inventory.InvItemList)
+			{
+				if (invItem.invItemName != null && invItem.doSpill)
+				{
+					Item item = gc.spawnerMain.SpillItem(agent.tr.position, invItem);
+					item.SetCantPickUp(false);
+					item.source = agent;
+				}
+			}
+			agent.inventory.DestroyAllItems();
 		}
 	}
 

@@ -23,12 +23,15 @@ public class FloorsAndEndingTests
 	}
 
 	// A run from the Quick Start's home base with the character, through its first levels (on the seed given, as
-	// the seed menu sets it: the final level's fight then goes the same way each time).
+	// the seed menu sets it, with the engine's random state set too: the home base's own seed is drawn anew, and
+	// what it leaves shuffles the run's lists, the level feelings, at the first level's load before that level's
+	// seed; the final level's fight then goes the same way each time).
 	static GameController Run(string character, int levels, string seed = "")
 	{
 		Level.Start();
 		GameController gc = Level.gc;
 		gc.sessionDataBig.userSetSeed = seed;
+		if (seed != "") Random.InitState(1);
 		Level.Next(character);
 		for (int i = 0; i < levels; i++) ClearLevel(gc);
 		return gc;
@@ -114,8 +117,8 @@ public class FloorsAndEndingTests
 		Assert.Contains("Hobo", gc.unlocks.GetUnlock("Floor5", "Floor").progressList);
 	}
 
-	// The final level's mayor, whose hat the run's last quest is about, shot by the Soldier's machine gun: the hat
-	// is gone, and the (bad) ending plays, as the speech's does: its lines, the credits, the stats screen.
+	// The final level's mayor, whose hat the run's last quest is about, shot by the Soldier's machine gun; his hat
+	// taken to the podium, the speech's ending plays: its lines, the credits, the stats screen.
 	[Fact]
 	public void AfterTheEndingTheStatsScreensContinueGoesBackToTheHomeBaseAndTheRunIsNoLongerSaved()
 	{
@@ -143,6 +146,21 @@ public class FloorsAndEndingTests
 			if (mayor.health == health) side = (side + 1) % 4;
 		}
 		Level.Seconds(1f);
+		// His hat falls where he dies with what he carried: E takes one at a time there; E at the podium shows its speech
+		// button, which E pushes.
+		Item hat = gc.itemList.Find(i => i.itemName == "MayorHat");
+		for (int i = 0; i < 8 && !player.inventory.HasItem("MayorHat"); i++)
+		{
+			WalkTo(player, hat.tr.position);
+			Press(gc, "InteractK");
+			Engine.Run(10);
+		}
+		Assert.True(player.inventory.HasItem("MayorHat"), "player at " + player.tr.position + ", hat at " + hat.tr.position);
+		LevelItemsAndCopsTests.WalkTo(player, gc.objectRealList.Find(o => o.objectName == "Podium").tr.position + new Vector3(0f, -0.64f, 0f), 0.3f);
+		Press(gc, "InteractK");
+		Engine.Run(30);
+		Press(gc, "InteractK");
+		Engine.Run(10);
 		Assert.NotEqual(0, gc.ending.endingState);
 		// The ending's lines go on as the player presses E; then the credits roll, and the stats screen shows.
 		for (int i = 0; i < 600 && gc.ending.endingState < 2; i++)
