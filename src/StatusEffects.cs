@@ -843,6 +843,7 @@ public class StatusEffects : MonoBehaviour
 		StartCoroutine(EndJustHitByAgent());
 		agent.bulletsCanPass = true;
 		agent.gun.HideGun();
+		agent.agentItemColliderTr.gameObject.SetActive(false);
 		agent.UnTrip();
 		agent.UnJump();
 		StopInteractionsDead();
