@@ -433,6 +433,11 @@ public class Fire : PlayfieldObject
 		GameObject gameObject = tileInfo.IsOverlapping(pos, "ObjectRealSprite");
 		if (gameObject != null)
 		{
+			// An "ExtraSprite" collider sits two levels below its ObjectReal.
+			if (gameObject.name.Contains("ExtraSprite"))
+			{
+				gameObject = gameObject.transform.parent.gameObject;
+			}
 			gameObject = gameObject.transform.parent.gameObject;
 			ObjectReal component = gameObject.GetComponent<ObjectReal>();
 			// The object must share an owner with the fire's own tile, be visible, be intact and

@@ -140,6 +140,23 @@ public class PrefabTests
 		Assert.Empty(faults);
 	}
 
+	// A campfire's fire spreads around it, past the head of a killer plant beside it that snaps at the player (the
+	// head, turned toward them, reaches a spot the plant's body does not cover; it is found as the plant's).
+	[Fact]
+	public void AFireSpreadsPastAKillerPlantSnappingAtThePlayer()
+	{
+		Agent player = Start(true);
+		SpawnerMain spawner = Level.gc.spawnerMain;
+		Vector2 at = (Vector2)player.tr.position + new Vector2(0.96f, 0.96f);
+		KillerPlant plant = (KillerPlant)spawner.spawnObjectReal(at, null, "KillerPlant");
+		for (int i = 0; i < 180 && !plant.snapping; i++) Engine.Step();
+		Assert.True(plant.snapping);
+		Campfire campfire = (Campfire)spawner.spawnObjectReal(at, null, "Campfire");
+		Level.Seconds(6f);
+		Assert.True(campfire.myFire.fireHasSpread);
+		Assert.Empty(faults);
+	}
+
 	// The level's music track (the ending's speech track comes from the same list).
 	[Fact]
 	public void TheHomeBasePlaysItsTrack()
