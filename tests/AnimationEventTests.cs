@@ -79,6 +79,21 @@ public class AnimationEventTests
 		Assert.False(npc.Tripped());
 	}
 
+	// A killer plant snaps at the player beside it: its clip closes the jaws (ObjectSprite.AnimationEvent "PlantSnapClose":
+	// KillerPlant.Bite, which hurts and knocks back the agent its head touches) and turns the head back ("PlantStopSnap").
+	[Fact]
+	public void AKillerPlantBitesThePlayerBesideItAndTurnsItsHeadBack()
+	{
+		Agent player = Level.Playable();
+		KillerPlant plant = (KillerPlant)Level.gc.spawnerMain.spawnObjectReal((Vector2)player.tr.position + new Vector2(0.96f, 0f), null, "KillerPlant");
+		float health = player.health;
+		for (int i = 0; i < 180 && !plant.snapping; i++) Engine.Step();
+		Assert.True(plant.snapping);
+		Level.Seconds(1f);
+		Assert.True(player.health < health);
+		Assert.False(plant.snapping);
+	}
+
 	// Quitting a level to the menu (the in-game menu's quit button, then Yes) tears the level down and opens the main
 	// menu; the HUD goes back in place on the way (CameraScript.ChangeInterfaceSizes).
 	[Fact]

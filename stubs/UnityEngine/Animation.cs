@@ -49,7 +49,7 @@ namespace UnityEngine
 		List<KeyValuePair<float, string>> m_Events;
 		float m_ClipTime;
 
-		/// <summary>The key frames of the controller's clips, in clip order: "State:seconds:Method", Method sent when State has played that many seconds of its clip.</summary>
+		/// <summary>The key frames of the controller's clips, in clip order: "State:seconds:Method" or "State:seconds:Method:text", Method sent (with the event's text) when State has played that many seconds of its clip.</summary>
 		public List<string> clipEvents = new List<string>();
 
 		public float speed { get; set; } = 1f;
@@ -93,7 +93,7 @@ namespace UnityEngine
 			foreach (string e in clipEvents)
 			{
 				string[] f = e.Split(':');
-				if (StringToHash(f[0]) == stateNameHash) m_Events.Add(new KeyValuePair<float, string>(float.Parse(f[1], CultureInfo.InvariantCulture), f[2]));
+				if (StringToHash(f[0]) == stateNameHash) m_Events.Add(new KeyValuePair<float, string>(float.Parse(f[1], CultureInfo.InvariantCulture), e.Substring(f[0].Length + f[1].Length + 2)));
 			}
 			if (m_Events.Count > 0 && !s_Playing.Contains(this)) s_Playing.Add(this);
 		}
@@ -109,9 +109,9 @@ namespace UnityEngine
 				a.m_ClipTime += (a.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * a.speed;
 				while (events == a.m_Events && events.Count > 0 && events[0].Key <= a.m_ClipTime && a.isActiveAndEnabled)
 				{
-					string method = events[0].Value;
+					string[] method = events[0].Value.Split(':');
 					events.RemoveAt(0);
-					a.gameObject.SendMessage(method);
+					a.gameObject.SendMessage(method[0], method.Length > 1 ? method[1] : null);
 				}
 				if (a.m_Events.Count == 0) s_Playing.Remove(a);
 			}
