@@ -84,4 +84,53 @@ public class ClockAndIntroTests
 		Level.Hold("MoveRightK", 2f);
 		Assert.InRange(left - gc.clock.timeLeft, 1.9f, 2.2f);
 	}
+
+	// The player walks up to the home base's door, opens it with E and walks on through it.
+	static void WalkThroughTheDoor(GameController gc)
+	{
+		Vector3 door = gc.objectRealList.Find(o => o.objectName == "Door" && o.extraVar == 31).tr.position;
+		WalkTo(gc.playerAgent, door + new Vector3(0f, 0.8f, 0f));
+		Press("InteractK");
+		Level.Hold("MoveDownK", 0.6f);
+		Engine.Run(30);
+	}
+
+	[Fact]
+	public void AfterTheTutorialTheHomeBasesDoorPlaysTheLeadersIntroOnce()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		gc.menuGUI.FirstStartStuff();
+		for (int i = 0; i < 300 && !(gc.loadComplete && gc.levelType == "Tutorial"); i++) Engine.Step();
+		// The tutorial's mission done (by the quests' own completion, as TraitChoiceAndLoadoutTests ends a level) and
+		// the player at its exit: the tutorial ends, and the home base follows.
+		foreach (Quest q in gc.quests.mainQuestList.ToList())
+			gc.quests.CompleteQuest(gc.playerAgent, q);
+		Level.Seconds(2f);
+		gc.exitPoint.TryToExit(gc.playerAgent);
+		for (int i = 0; i < 600 && gc.loadComplete; i++) Engine.Step();
+		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		Assert.Equal("HomeBase", gc.levelType);
+		Engine.Run(30);
+		WalkThroughTheDoor(gc);
+		Assert.True(gc.cinematic);
+		Assert.Equal("ResistanceLeaderIntro", gc.cinematics.currentCinematic);
+		// The leader's lines go on as the player presses Interact.
+		for (int i = 0; i < 200 && gc.cinematic; i++)
+		{
+			Press("InteractK");
+			Engine.Run(10);
+		}
+		Assert.True(gc.cinematics.playedResistanceLeaderIntro);
+
+		// A later visit: the next start of the program, the Home Base start, the door again.
+		SaveFiles.Settle();
+		gc = GameStart.ToMainMenu();
+		gc.menuGUI.PressedHomeBase();
+		Engine.Run(5);
+		gc.menuGUI.PressedStartGame(1);
+		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		Engine.Run(30);
+		WalkThroughTheDoor(gc);
+		Assert.False(gc.cinematic);
+	}
 }
