@@ -157,6 +157,35 @@ public class PrefabTests
 		Assert.Empty(faults);
 	}
 
+	// The hazards whose contacts come through a trigger child (ObjectColliderChild passes them to the object) act on the
+	// player they touch: on level 4, the first whose theme keeps saw blades, a mine cart and a saw blade running into the
+	// player hurt them and a slime puddle under them poisons them.
+	[Fact]
+	public void AMineCartASawBladeAndASlimePuddleActOnThePlayerTheyTouch()
+	{
+		Agent player = Start(true);
+		for (int i = 0; i < 3; i++) player = Level.Next();
+		Level.Hold("MoveDownK", 0.5f);
+		Level.Seconds(1f);
+		faults.Clear();
+		SpawnerMain spawner = Level.gc.spawnerMain;
+		float health = player.health;
+		spawner.spawnObjectReal((Vector2)player.tr.position + new Vector2(0f, 0.5f), null, "MineCart");
+		Engine.Run(3);
+		Assert.True(player.health < health);
+		// Once the cart's hit has passed, a saw blade on the tile above the player's, as a level places it (it looks
+		// for the wall its track ends at tile by tile).
+		Level.Seconds(1.5f);
+		health = player.health;
+		spawner.spawnObjectReal(new Vector2(player.tr.position.x, Mathf.Round(player.tr.position.y / 0.64f) * 0.64f + 0.64f), null, "SawBlade");
+		Level.Seconds(0.5f);
+		Assert.True(player.health < health);
+		spawner.spawnObjectReal(player.tr.position, null, "SlimePuddle");
+		Engine.Run(3);
+		Assert.True(player.statusEffects.hasStatusEffect("Poisoned"));
+		Assert.Empty(faults);
+	}
+
 	// The level's music track (the ending's speech track comes from the same list).
 	[Fact]
 	public void TheHomeBasePlaysItsTrack()
