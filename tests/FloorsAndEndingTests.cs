@@ -133,10 +133,12 @@ public class FloorsAndEndingTests
 			Press(gc, "SelectPrevK");
 			Engine.Run(5);
 		}
-		// From the player's side of him (into him the walk stops, at point blank the shots pass him); when a round
-		// misses (the way there blocked), from the next side.
-		Vector3[] sides = { new Vector3(-2.5f, 0f, 0f), new Vector3(2.5f, 0f, 0f), new Vector3(0f, -2.5f, 0f), new Vector3(0f, 2.5f, 0f) };
-		int side = player.tr.position.x < mayor.tr.position.x ? 0 : 1;
+		// From below him, a few steps off (into him the walk stops, at point blank the shots pass him; the shots' noise
+		// draws the NPCs about to where the player stands, and they stand there after); when a round misses (the way
+		// there blocked), from the next side.
+		Vector2 start = player.tr.position;
+		Vector3[] sides = { new Vector3(0f, -4f, 0f), new Vector3(-4f, 0f, 0f), new Vector3(4f, 0f, 0f), new Vector3(0f, 4f, 0f) };
+		int side = 0;
 		for (int round = 0; round < 30 && !mayor.dead; round++)
 		{
 			float health = mayor.health;
@@ -156,6 +158,10 @@ public class FloorsAndEndingTests
 			Engine.Run(10);
 		}
 		Assert.True(player.inventory.HasItem("MayorHat"), "player at " + player.tr.position + ", hat at " + hat.tr.position);
+		// Back the way the player came: a step down, off the body, across to below the elevator it came out of, then up
+		// to the podium.
+		LevelItemsAndCopsTests.WalkTo(player, (Vector2)player.tr.position + new Vector2(0f, -0.4f), 0.3f);
+		LevelItemsAndCopsTests.WalkTo(player, new Vector2(start.x, player.tr.position.y), 0.3f);
 		LevelItemsAndCopsTests.WalkTo(player, gc.objectRealList.Find(o => o.objectName == "Podium").tr.position + new Vector3(0f, -0.64f, 0f), 0.3f);
 		Press(gc, "InteractK");
 		Engine.Run(30);

@@ -9,12 +9,17 @@ using Xunit;
 /// </summary>
 public static class GameStart
 {
-	// A new start of the program: the engine's world, the input plug-in's maps and the game's static counters start empty.
+	// A new start of the program: the engine's world, the input plug-in's maps and keys and the game's static counters start empty.
 	static void Fresh()
 	{
 		Engine.Reset();
 		foreach (Rewired.Player player in Rewired.ReInput.players.Players)
+		{
 			player.controllers.maps.AllMaps.Clear();
+			// no key held or pressed: the buttons' records would count again at the new start's frame numbers
+			foreach (string records in new[] { "buttons", "pressedFrame", "releasedFrame", "axes" })
+				((System.Collections.IDictionary)typeof(Rewired.Player).GetField(records, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(player)).Clear();
+		}
 		Rewired.ReInput.userDataStore = new Rewired.Data.UserDataStore();
 		foreach (System.Reflection.FieldInfo f in typeof(Unlock).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
 			if (f.FieldType == typeof(int)) f.SetValue(null, 0);
