@@ -46,7 +46,7 @@ namespace UnityEngine
 		readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
 		readonly Dictionary<int, AnimatorStateInfo> m_States = new Dictionary<int, AnimatorStateInfo>();
 		static readonly List<Animator> s_Playing = new List<Animator>();
-		List<KeyValuePair<float, string>> m_Events;
+		List<KeyValuePair<float, string[]>> m_Events;
 		float m_ClipTime;
 
 		/// <summary>The key frames of the controller's clips, in clip order: "State:seconds:Method" or "State:seconds:Method:text", Method sent (with the event's text) when State has played that many seconds of its clip.</summary>
@@ -89,11 +89,11 @@ namespace UnityEngine
 			// The state playing goes on unless a time is given; another state starts its clip from the beginning.
 			if (clipEvents.Count == 0 || (same && float.IsNegativeInfinity(normalizedTime))) return;
 			m_ClipTime = 0f;
-			m_Events = new List<KeyValuePair<float, string>>();
+			m_Events = new List<KeyValuePair<float, string[]>>();
 			foreach (string e in clipEvents)
 			{
 				string[] f = e.Split(':');
-				if (StringToHash(f[0]) == stateNameHash) m_Events.Add(new KeyValuePair<float, string>(float.Parse(f[1], CultureInfo.InvariantCulture), e.Substring(f[0].Length + f[1].Length + 2)));
+				if (StringToHash(f[0]) == stateNameHash) m_Events.Add(new KeyValuePair<float, string[]>(float.Parse(f[1], CultureInfo.InvariantCulture), f));
 			}
 			if (m_Events.Count > 0 && !s_Playing.Contains(this)) s_Playing.Add(this);
 		}
@@ -104,14 +104,14 @@ namespace UnityEngine
 		{
 			foreach (Animator a in s_Playing.ToArray())
 			{
-				List<KeyValuePair<float, string>> events = a.m_Events;
+				List<KeyValuePair<float, string[]>> events = a.m_Events;
 				if (!a.isActiveAndEnabled) events.Clear();
 				a.m_ClipTime += (a.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * a.speed;
 				while (events == a.m_Events && events.Count > 0 && events[0].Key <= a.m_ClipTime && a.isActiveAndEnabled)
 				{
-					string[] method = events[0].Value.Split(':');
+					string[] f = events[0].Value;
 					events.RemoveAt(0);
-					a.gameObject.SendMessage(method[0], method.Length > 1 ? method[1] : null);
+					a.gameObject.SendMessage(f[2], f.Length > 3 ? f[3] : null);
 				}
 				if (a.m_Events.Count == 0) s_Playing.Remove(a);
 			}
