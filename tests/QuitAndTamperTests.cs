@@ -6,13 +6,7 @@ using Xunit;
 
 public class QuitAndTamperTests
 {
-	// A button's click: what it throws is logged, as the event system does.
-	static void Click(System.Action pressed)
-	{
-		try { pressed(); }
-		catch (System.Exception e) { Debug.LogException(e); }
-		Engine.Run(5);
-	}
+	static void Click(System.Action pressed) => ScreensTests.Click(pressed);
 
 	// Quitting at the home base (its character select open hides the HUD) through the in-game menu, then Quick Start
 	// and Start: the new game reaches the home base with no exception (the HUD's health bar is found again).

@@ -18,7 +18,7 @@ public class ScreensTests
 	}
 
 	// A button's click, as the host's Click: what it throws is logged.
-	static void Click(Action pressed, int frames = 5)
+	internal static void Click(Action pressed, int frames = 5)
 	{
 		try { pressed(); }
 		catch (Exception e) { Debug.LogException(e); }
