@@ -417,15 +417,6 @@ public class CharacterSelect : MonoBehaviour
 				gc.sessionDataBig.customData4 = customData;
 				break;
 		}
-		// At HomeBase (which shows no HUD for a special ability) the character is taken on at the
-		// run's first level (LoadLevel.SetupMore5).
-		if (myAgent != null && gc.levelType != "HomeBase")
-		{
-			gc.spawnerMain.TransformAgent(myAgent, type);
-			myAgent.agentHitboxScript.hasSetup = false;
-			myAgent.agentHitboxScript.StartSetup2();
-			myAgent.agentHitboxScript.prevDir = "";
-		}
 		// Online, the others learn the choice; the initial pick (MainGUI.InitialCharacterSelect, which
 		// hid the player) then ends, as at HomeBase.
 		if (myAgent != null && gc.multiplayerMode)
@@ -461,6 +452,15 @@ public class CharacterSelect : MonoBehaviour
 			return;
 		}
 		gc.mainGUI.HideCharacterSelect();
+		// With the select closed the HUD is back, where the character's special ability shows. At HomeBase
+		// and after a game over the character is taken on at the run's first level (LoadLevel.SetupMore5).
+		if (myAgent != null)
+		{
+			gc.spawnerMain.TransformAgent(myAgent, type);
+			myAgent.agentHitboxScript.hasSetup = false;
+			myAgent.agentHitboxScript.StartSetup2();
+			myAgent.agentHitboxScript.prevDir = "";
+		}
 	}
 
 	public void UnAcceptChoice(int playerIndex)

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -52,29 +51,33 @@ public class BlastAndGameOverTests
 	}
 
 	// The game-over notice, then Enter: the character select opens, a click on a character shows it, a second takes it, and
-	// a new run starts on its first level with that character.
-	static void WaitForGameOverAndStartANewRun(GameController gc, string character)
+	// a new run starts on its first level with that character, its special ability shown, with no exception.
+	static void WaitForGameOverAndStartANewRun(GameController gc, string character, string ability)
 	{
+		var thrown = new System.Collections.Generic.List<string>();
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown.Add(text + stack); };
+		Application.logMessageReceived += log;
 		for (int i = 0; i < 600 && !gc.mainGUI.questNotification.deathAnimationComplete; i++) Engine.Step();
-		Assert.True(gc.mainGUI.questNotification.gameIsOver);
-		Assert.True(gc.mainGUI.questNotification.deathAnimationComplete);
+		Assert.True(gc.mainGUI.questNotification.gameIsOver && gc.mainGUI.questNotification.deathAnimationComplete);
 		Level.Hold("UISubmit", 0.1f);
 		Assert.True(gc.mainGUI.openedCharacterSelect);
-		InvSlot slot = gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots)
-			.Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == character);
+		InvSlot slot = RunStepsTests.CharacterSlot(gc, character);
 		Level.ClickSlot(slot);
 		Level.ClickSlot(slot);
 		int f = 0;
 		for (; f < 600 && gc.loadComplete; f++) Engine.Step();
 		for (; f < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); f++) Engine.Step();
 		Level.Seconds(1f);
+		Application.logMessageReceived -= log;
+		Assert.Empty(thrown);
 		Agent player = gc.playerAgent;
+		Assert.Equal(ability, player.inventory.equippedSpecialAbility.invItemName);
+		Assert.NotNull(player.inventory.buffDisplay.specialAbilitySlot);
 		Assert.False(gc.mainGUI.questNotification.gameIsOver);
 		Assert.Equal(1, gc.sessionDataBig.curLevel);
 		Assert.Equal("Normal", gc.levelType);
 		Assert.Equal(character, player.agentName);
-		Assert.False(player.dead);
-		Assert.True(player.health > 0);
+		Assert.True(!player.dead && player.health > 0);
 	}
 
 	// Grenades thrown at the player's own feet until the player is dead.
@@ -88,7 +91,7 @@ public class BlastAndGameOverTests
 			Level.Seconds(2f);
 		}
 		Assert.True(player.dead);
-		WaitForGameOverAndStartANewRun(Level.gc, "Hobo");
+		WaitForGameOverAndStartANewRun(Level.gc, "Doctor", "ChloroformHankie");
 	}
 
 	// The in-game menu's key opens it; its End Game button (StartNewGame, MenuGUI.SelectButton) and Yes end the game.
@@ -102,15 +105,9 @@ public class BlastAndGameOverTests
 		Input.SetButton("Menu", false);
 		Engine.Run(5);
 		Assert.True(gc.menuGUI.onMenu);
-		Click(gc.menuGUI.PressedRestartGame);
-		Click(gc.menuGUI.PressedYesButton);
+		ScreensTests.Click(gc.menuGUI.PressedRestartGame);
+		ScreensTests.Click(gc.menuGUI.PressedYesButton);
 		Assert.True(player.dead);
-		WaitForGameOverAndStartANewRun(gc, "Soldier");
-	}
-
-	static void Click(Action pressed)
-	{
-		pressed();
-		Engine.Run(5);
+		WaitForGameOverAndStartANewRun(gc, "Thief", "StealingGlove");
 	}
 }

@@ -1,6 +1,5 @@
 // The character select's players: a created character played as made, a second local player accepting by its
 // own press, an online host leaving the initial select.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
@@ -62,7 +61,7 @@ public class CharacterSelectPlayersTests
 		Engine.Run(30);
 		CharacterSelect cs = gc.mainGUI.characterSelectScript;
 		// Player 1 clicks the Hobo twice; player 2's gamepad moves its selection on and presses interact.
-		InvSlot hobo = cs.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == "Hobo");
+		InvSlot hobo = RunStepsTests.CharacterSlot(gc, "Hobo");
 		Level.ClickSlot(hobo);
 		Level.ClickSlot(hobo);
 		Rewired.Player pad = gc.playerControl.rewiredPlayer[1];
@@ -103,15 +102,16 @@ public class CharacterSelectPlayersTests
 			for (int i = 0; i < 3000 && !(gc.loadComplete && gc.mainGUI.openedCharacterSelect); i++) Engine.Step();
 			Engine.Run(30);
 			Assert.True(gc.mainGUI.doingInitialCharacterSelect);
-			InvSlot hobo = gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == "Hobo");
-			Level.ClickSlot(hobo);
-			Level.ClickSlot(hobo);
+			InvSlot thief = RunStepsTests.CharacterSlot(gc, "Thief");
+			Level.ClickSlot(thief);
+			Level.ClickSlot(thief);
 			Engine.Run(60);
 			Agent host = gc.playerAgent;
 			Assert.False(gc.mainGUI.openedCharacterSelect);
 			Assert.False(gc.mainGUI.doingInitialCharacterSelect);
-			Assert.Equal("Hobo", host.agentName);
-			Assert.Equal("Hobo", gc.networkManagerB.nextCharacter[host.playerColor - 1]);
+			Assert.Equal("Thief", host.agentName);
+			Assert.NotNull(host.inventory.buffDisplay.specialAbilitySlot);
+			Assert.Equal("Thief", gc.networkManagerB.nextCharacter[host.playerColor - 1]);
 			Assert.False(host.invisible);
 			Assert.False(host.disappeared);
 			Vector3 at = host.tr.position;

@@ -39,8 +39,7 @@ public class RestartAndDailyTests
 	{
 		WaitForGameOver(gc);
 		Level.Hold("UISubmit", 0.1f);
-		InvSlot slot = gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots)
-			.Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == "Hobo");
+		InvSlot slot = RunStepsTests.CharacterSlot(gc, "Hobo");
 		Level.ClickSlot(slot);
 		Level.ClickSlot(slot);
 		int f = 0;

@@ -44,7 +44,7 @@ public class RunStepsTests
 		FadeOutEnds(gc);
 	}
 
-	static InvSlot CharacterSlot(GameController gc, string character)
+	internal static InvSlot CharacterSlot(GameController gc, string character)
 	{
 		return gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots)
 			.Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == character);
