@@ -54,6 +54,9 @@ public class CharacterSelectPlayersTests
 	[Fact]
 	public void TwoCoopPlayersEachAcceptACharacterAndLeaveTheHomeBaseEachMovingByItsOwnInput()
 	{
+		System.Collections.Generic.List<string> thrown = new System.Collections.Generic.List<string>();
+		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown.Add(text + stack); };
+		Application.logMessageReceived += log;
 		GameController gc = GameStart.ToMainMenu();
 		gc.menuGUI.PressedQuickStart();
 		Engine.Run(5);
@@ -75,6 +78,10 @@ public class CharacterSelectPlayersTests
 		Engine.Run(60);
 		Assert.Equal("Hobo", gc.playerAgent.agentName);
 		Assert.Equal(second, gc.playerAgent2.agentName);
+		// In the elevator each uses it (player 2 by its pad, player 1 by E with the mouse over the other).
+		Press(pad, "InteractJ");
+		Input.mousePosition = Camera.main.WorldToScreenPoint(gc.playerAgent2.tr.position);
+		Level.Hold("InteractK", 0.1f);
 
 		Vector3 p1 = gc.playerAgent.tr.position, p2 = gc.playerAgent2.tr.position;
 		pad.SetAxis("MoveXJ", 1f);
@@ -87,6 +94,8 @@ public class CharacterSelectPlayersTests
 		Level.Hold("MoveDownK", 0.5f);
 		Assert.True(gc.playerAgent.tr.position.y < p1.y - 0.5f);
 		Assert.True(Mathf.Abs(gc.playerAgent2.tr.position.y - p2.y) < 0.01f);
+		Application.logMessageReceived -= log;
+		Assert.Empty(thrown);
 	}
 
 	[Fact]
