@@ -51,51 +51,78 @@ public class CharacterSelectPlayersTests
 		Assert.NotNull(player.inventory.FindItem("Shotgun"));
 	}
 
+	// Level 1 of the seed ITEMS (as the seed menu sets it) has an ATM above the elevator. Nothing throws on the way.
 	[Fact]
-	public void TwoCoopPlayersEachAcceptACharacterAndLeaveTheHomeBaseEachMovingByItsOwnInput()
+	public void TwoCoopPlayersEachAcceptACharacterLeaveTheHomeBaseAndMoveAndUseAnATMEachByItsOwnInput()
 	{
-		System.Collections.Generic.List<string> thrown = new System.Collections.Generic.List<string>();
-		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown.Add(text + stack); };
-		Application.logMessageReceived += log;
-		GameController gc = GameStart.ToMainMenu();
-		gc.menuGUI.PressedQuickStart();
-		Engine.Run(5);
-		gc.menuGUI.PressedStartGame(2);
-		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent2 != null && gc.mainGUI.openedCharacterSelect); i++) Engine.Step();
-		Engine.Run(30);
-		CharacterSelect cs = gc.mainGUI.characterSelectScript;
-		// Player 1 clicks the Hobo twice; player 2's gamepad moves its selection on and presses interact.
-		InvSlot hobo = cs.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == "Hobo");
-		Level.ClickSlot(hobo);
-		Level.ClickSlot(hobo);
-		Rewired.Player pad = gc.playerControl.rewiredPlayer[1];
-		Press(pad, "MenuRightJ");
-		string second = cs.selectedInvSlot[1].characterSelectType;
-		Assert.False(cs.choiceAccepted[1]);
-		Press(pad, "InteractJ");
-		Assert.True(cs.choiceAccepted[1]);
-		for (int i = 0; i < 3000 && !(gc.levelType == "Normal" && gc.loadCompleteReally && gc.playerAgent2 != null); i++) Engine.Step();
-		Engine.Run(60);
-		Assert.Equal("Hobo", gc.playerAgent.agentName);
-		Assert.Equal(second, gc.playerAgent2.agentName);
-		// In the elevator each uses it (player 2 by its pad, player 1 by E with the mouse over the other).
-		Press(pad, "InteractJ");
-		Input.mousePosition = Camera.main.WorldToScreenPoint(gc.playerAgent2.tr.position);
-		Level.Hold("InteractK", 0.1f);
+		Assert.Empty(TraitsAndAnalyticsTests.Logged(LogType.Exception, () =>
+		{
+			GameController gc = Level.gc = GameStart.ToMainMenu();
+			gc.menuGUI.PressedQuickStart();
+			Engine.Run(5);
+			gc.menuGUI.PressedStartGame(2);
+			for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent2 != null && gc.mainGUI.openedCharacterSelect); i++) Engine.Step();
+			Engine.Run(30);
+			gc.sessionDataBig.userSetSeed = "ITEMS";
+			CharacterSelect cs = gc.mainGUI.characterSelectScript;
+			// Player 1 clicks the Hobo twice; player 2's gamepad moves its selection on and presses interact.
+			InvSlot hobo = cs.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>()).First(s => s.characterSelectType == "Hobo");
+			Level.ClickSlot(hobo);
+			Level.ClickSlot(hobo);
+			Rewired.Player pad = gc.playerControl.rewiredPlayer[1];
+			Press(pad, "MenuRightJ");
+			string second = cs.selectedInvSlot[1].characterSelectType;
+			Assert.False(cs.choiceAccepted[1]);
+			Press(pad, "InteractJ");
+			Assert.True(cs.choiceAccepted[1]);
+			for (int i = 0; i < 3000 && !(gc.levelType == "Normal" && gc.loadCompleteReally && gc.playerAgent2 != null); i++) Engine.Step();
+			Engine.Run(60);
+			Assert.Equal("Hobo", gc.playerAgent.agentName);
+			Assert.Equal(second, gc.playerAgent2.agentName);
+			// In the elevator each uses it (player 2 by its pad, player 1 by E with the mouse over the other).
+			Press(pad, "InteractJ");
+			Input.mousePosition = Camera.main.WorldToScreenPoint(gc.playerAgent2.tr.position);
+			Level.Hold("InteractK", 0.1f);
 
-		Vector3 p1 = gc.playerAgent.tr.position, p2 = gc.playerAgent2.tr.position;
-		pad.SetAxis("MoveXJ", 1f);
-		Level.Seconds(0.5f);
-		pad.SetAxis("MoveXJ", 0f);
-		Engine.Run(5);
-		Assert.True(gc.playerAgent2.tr.position.x > p2.x + 0.5f);
-		Assert.Equal(p1, gc.playerAgent.tr.position);
-		p2 = gc.playerAgent2.tr.position;
-		Level.Hold("MoveDownK", 0.5f);
-		Assert.True(gc.playerAgent.tr.position.y < p1.y - 0.5f);
-		Assert.True(Mathf.Abs(gc.playerAgent2.tr.position.y - p2.y) < 0.01f);
-		Application.logMessageReceived -= log;
-		Assert.Empty(thrown);
+			Vector3 p1 = gc.playerAgent.tr.position, p2 = gc.playerAgent2.tr.position;
+			pad.SetAxis("MoveXJ", 1f);
+			Level.Seconds(0.5f);
+			pad.SetAxis("MoveXJ", 0f);
+			Engine.Run(5);
+			Assert.True(gc.playerAgent2.tr.position.x > p2.x + 0.5f);
+			Assert.Equal(p1, gc.playerAgent.tr.position);
+			p2 = gc.playerAgent2.tr.position;
+			Level.Hold("MoveDownK", 0.5f);
+			Assert.True(gc.playerAgent.tr.position.y < p1.y - 0.5f);
+			Assert.True(Mathf.Abs(gc.playerAgent2.tr.position.y - p2.y) < 0.01f);
+
+			// Player 1 walks below the ATM, E shows its buttons over it (WorldSpaceGUI), a click on the first (store an
+			// item) opens the inventory; Tab closes it and player 1 steps back.
+			ObjectReal atm = LevelItemsAndCopsTests.NearestObject(gc.playerAgent, "ATMMachine");
+			QuestGiverTests.WalkTo(gc.playerAgent, atm.tr.position + new Vector3(0f, -0.64f, 0f));
+			Level.Hold("InteractK", 0.1f);
+			QuestGiverTests.Click(gc.playerAgent.worldSpaceGUI.ObjectButtonRealList[0], true);
+			Assert.True(gc.playerAgent.worldSpaceGUI.openedUseOn);
+			Level.Hold("InventoryK", 0.05f);
+			QuestGiverTests.WalkTo(gc.playerAgent, atm.tr.position + new Vector3(0f, -2.5f, 0f));
+			// Player 2's stick takes it through the gap in the wall to below the ATM; its interact shows the buttons
+			// (WorldSpaceGUI2) with the first highlighted, and a second press pushes it.
+			foreach (Vector3 to in new[] { atm.tr.position + new Vector3(3.8f, -2.6f, 0f), atm.tr.position + new Vector3(0f, -0.64f, 0f) })
+				for (int i = 0; i < 300 && Vector2.Distance(gc.playerAgent2.tr.position, to) > 0.1f; i++)
+				{
+					pad.SetAxis("MoveXJ", Mathf.Clamp((to.x - gc.playerAgent2.tr.position.x) * 4f, -1f, 1f));
+					pad.SetAxis("MoveYJ", Mathf.Clamp((to.y - gc.playerAgent2.tr.position.y) * 4f, -1f, 1f));
+					Engine.Step();
+				}
+			pad.SetAxis("MoveXJ", 0f);
+			pad.SetAxis("MoveYJ", 0f);
+			Press(pad, "InteractJ");
+			Assert.Equal("StoreItem", gc.playerAgent2.worldSpaceGUI.ObjectButtonList[0].buttonName);
+			Level.Seconds(0.5f);
+			Press(pad, "InteractJ");
+			Assert.True(gc.playerAgent2.worldSpaceGUI.openedUseOn);
+			Assert.Equal("StoreItem", gc.playerAgent2.mainGUI.invInterface.useOnType);
+		}));
 	}
 
 	[Fact]

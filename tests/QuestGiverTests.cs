@@ -57,7 +57,7 @@ public class QuestGiverTests
 
 	// A click on a button: the pointer rests on it (a button over the world is where the camera shows it), the left
 	// button goes down and up.
-	static void Click(Component button, bool overWorld)
+	internal static void Click(Component button, bool overWorld)
 	{
 		Vector3[] corners = new Vector3[4];
 		for (int i = 0; i < 30; i++)
