@@ -9,10 +9,12 @@ using Xunit;
 /// </summary>
 public static class GameStart
 {
-	// A new start of the program: the engine's world, the input plug-in's maps and keys and the game's static counters start empty.
+	// A new start of the program: the engine's world, the input plug-in's maps and keys and the game's static counters start empty,
+	// and the engine's random state starts the same each time (not from the clock, nor where the tests before left it).
 	static void Fresh()
 	{
 		Engine.Reset();
+		Random.InitState(1);
 		foreach (Rewired.Player player in Rewired.ReInput.players.Players)
 		{
 			player.controllers.maps.AllMaps.Clear();
