@@ -23,15 +23,14 @@ public class FloorsAndEndingTests
 	}
 
 	// A run from the Quick Start's home base with the character, through its first levels (on the seed given, as
-	// the seed menu sets it, with the engine's random state set too: the home base's own seed is drawn anew, and
-	// what it leaves shuffles the run's lists, the level feelings, at the first level's load before that level's
-	// seed; the final level's fight then goes the same way each time).
+	// the seed menu sets it; the fresh start sets the engine's random state, which the home base's own seed and
+	// the run's lists, the level feelings, draw from before that level's seed, so the final level's fight goes
+	// the same way each time).
 	static GameController Run(string character, int levels, string seed = "")
 	{
 		Level.Start();
 		GameController gc = Level.gc;
 		gc.sessionDataBig.userSetSeed = seed;
-		if (seed != "") Random.InitState(1);
 		Level.Next(character);
 		for (int i = 0; i < levels; i++) ClearLevel(gc);
 		return gc;
