@@ -9,8 +9,7 @@ using Xunit;
 /// </summary>
 public static class GameStart
 {
-	// A new start of the program: the engine's world, the input plug-in's maps and keys and the game's static counters start empty,
-	// and the engine's random state starts the same each time (not from the clock, nor where the tests before left it).
+	// A new start of the program: the engine's world, the input plug-in's maps and keys and the game's static counters start empty, the random state at one seed.
 	static void Fresh()
 	{
 		Engine.Reset();
