@@ -9,10 +9,11 @@ using Xunit;
 /// </summary>
 public static class GameStart
 {
-	// A new start of the program: the engine's world, the input plug-in's maps and keys and the game's static counters start empty.
+	// A new start of the program: the engine's world, the input plug-in's maps and keys and the game's static counters start empty, the random state at one seed.
 	static void Fresh()
 	{
 		Engine.Reset();
+		Random.InitState(1);
 		foreach (Rewired.Player player in Rewired.ReInput.players.Players)
 		{
 			player.controllers.maps.AllMaps.Clear();
