@@ -440,10 +440,9 @@ public partial class LoadLevel
 		if (seed == "" || seed == null)
 		{
 			seed = "";
-			System.Random rand = new System.Random();
 			for (int i = 0; i < 6; i++)
 			{
-				seed += (char)('A' + rand.Next(0, 26));
+				seed += (char)('A' + Random.Range(0, 26));
 			}
 		}
 		randomSeedLetter = seed;
