@@ -332,10 +332,12 @@ public partial class LoadLevel
 		// On the run's first level the local players (spawned as "Playerr") become the characters
 		// chosen at HomeBase, and at a HomeBase where none must be chosen the ones the menu set
 		// (newCharacter …); later levels rebuild them from the session data. Online, the network
-		// manager spawns them as their characters.
+		// manager spawns them as their characters. The level editor's own level, before a test play
+		// has set newCharacter (LevelEditor.PressedPlayButton), has the editor's test character.
 		if (!gc.multiplayerMode && gc.levelType != "Tutorial" && (gc.levelType != "HomeBase" || (!gc.sessionDataBig.mustSelectCharacter && !gc.alphasMode)))
 		{
-			string[] chosen = { "", gc.sessionDataBig.newCharacter, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
+			string first = gc.levelEditing && string.IsNullOrEmpty(gc.sessionDataBig.newCharacter) && gc.levelEditor.testingCharacter != "None" ? gc.levelEditor.testingCharacter : gc.sessionDataBig.newCharacter;
+			string[] chosen = { "", first, gc.sessionDataBig.newCharacter2, gc.sessionDataBig.newCharacter3, gc.sessionDataBig.newCharacter4 };
 			for (int i = 0; i < gc.playerAgentList.Count; i++)
 			{
 				Agent player = gc.playerAgentList[i];
