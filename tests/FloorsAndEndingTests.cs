@@ -53,7 +53,7 @@ public class FloorsAndEndingTests
 		Engine.Run(5);
 	}
 
-	static void Press(GameController gc, string action)
+	internal static void Press(GameController gc, string action)
 	{
 		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
 		Engine.Step();

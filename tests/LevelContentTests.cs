@@ -19,8 +19,11 @@ public class LevelContentTests
 		GameController gc = GameStart.ToMainMenu();
 		gc.menuGUI.PressedHomeBase();
 		Engine.Run(5);
-		gc.menuGUI.PressedStartGame(1);
-		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		// The door's spawner gives its direction.
+		Assert.DoesNotContain(TraitsAndAnalyticsTests.Logged(LogType.Error, () => {
+			gc.menuGUI.PressedStartGame(1);
+			for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		}), l => l.Contains("Direction Missing"));
 		Agent player = gc.playerAgent;
 		Assert.Equal("HomeBase", gc.levelType);
 		foreach (string machine in new[] { "Unlocker", "ChallengeSetter", "LoadoutMachine", "FreeItemMachine", "Elevator" })
@@ -29,8 +32,8 @@ public class LevelContentTests
 		// The player walks up to the unlocker and presses E; a click on an unlock's button buys it.
 		Engine.Run(30);
 		ObjectReal unlocker = Find(gc, "Unlocker");
-		WalkTo(player, unlocker.tr.position + new Vector3(0f, -0.5f, 0f));
-		Press(gc, "InteractK");
+		TraitChoiceAndLoadoutTests.WalkTo(player, unlocker.tr.position + new Vector3(0f, -0.5f, 0f));
+		FloorsAndEndingTests.Press(gc, "InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
 		Assert.Equal("Items", menu.menuType);
@@ -82,14 +85,16 @@ public class LevelContentTests
 		Assert.All(Level.gc.loadLevel.levelChunks, c => Assert.Contains(c.shape, new[] { 0, 10, 11 }));
 	}
 
-	// The level editor's new level gets its start and exit chunks (shapes 10 and 11, each with its elevator) and saves.
+	// The level editor's new level gets its start and exit chunks (shapes 10 and 11, each with its elevator), saves
+	// and plays from the play button. The editor's player, and the level's, is the editor's test character (Hobo).
 	[Fact]
-	public void ALevelMadeInTheEditorSaves()
+	public void ALevelMadeInTheEditorSavesAndPlays()
 	{
 		GameController gc = SaveFiles.FirstStart();
-		gc.menuGUI.PressedOpenLevelEditor();
-		Engine.Run(100);
-		LevelEditor editor = GameController.gameController.levelEditor;
+		var thrown = TraitsAndAnalyticsTests.Logged(LogType.Exception, () => { gc.menuGUI.PressedOpenLevelEditor(); Engine.Run(100); });
+		gc = GameController.gameController;
+		Assert.Equal("Hobo", gc.playerAgent.agentName);
+		LevelEditor editor = gc.levelEditor;
 		editor.PressedLevelsButton();
 		editor.PressedYesButton();
 		Assert.Contains(editor.chunkTiles, t => t.tileFilled && t.tileName == "ElevatorDown");
@@ -99,6 +104,11 @@ public class LevelContentTests
 		editor.PressedSave();
 		editor.PressedYesButton();
 		Assert.True(System.IO.File.Exists(SaveFiles.PathOf("Levels/MyLevel.dat")));
+		thrown.AddRange(TraitsAndAnalyticsTests.Logged(LogType.Exception, () => { editor.PressedPlayButton(); Engine.Run(300); }));
+		Assert.Empty(thrown);
+		Agent player = gc.playerAgent;
+		Assert.True(gc.loadCompleteReally && gc.customLevel);
+		Assert.Same(GameResources.gameResources.hairDic[player.agentHitboxScript.hairType + "S"], player.healthBar.face.transform.Find("Hair").GetComponent<UnityEngine.UI.Image>().sprite);
 	}
 
 	// The level after the last ordinary one places the podium park and the mayor's house and office by their
@@ -123,40 +133,6 @@ public class LevelContentTests
 		Assert.Equal("MayorQuest", gc.quests.oneQuest);
 	}
 
-	// Walks the player by the arrow keys to a spot.
-	static void WalkTo(Agent player, Vector2 to)
-	{
-		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
-		for (int i = 0; i < 600 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
-		{
-			Vector2 d = to - (Vector2)player.tr.position;
-			keys.SetButton("MoveRightK", d.x > 0.15f);
-			keys.SetButton("MoveLeftK", d.x < -0.15f);
-			keys.SetButton("MoveUpK", d.y > 0.15f);
-			keys.SetButton("MoveDownK", d.y < -0.15f);
-			Engine.Step();
-		}
-		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
-		Engine.Run(5);
-	}
-
-	// Holds a key for a time.
-	static void Hold(GameController gc, string action, float s)
-	{
-		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
-		Level.Seconds(s);
-		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
-	}
-
-	// Presses a button for one frame, as a key press would.
-	static void Press(GameController gc, string action)
-	{
-		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
-		Engine.Step();
-		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
-		Engine.Step();
-	}
-
 	[Fact]
 	public void TheTutorialsFirstStepsAdvanceAsThePlayerDoesThem()
 	{
@@ -172,30 +148,30 @@ public class LevelContentTests
 		// move in the small dialogue box; the player walks up.
 		for (int i = 0; i < 400 && gc.dialogueBox.name != "DialogueBox2"; i++)
 		{
-			Press(gc, "InteractK");
+			FloorsAndEndingTests.Press(gc, "InteractK");
 			Engine.Run(10);
 		}
 		// The guide speaks beside its portrait.
 		Assert.Contains(gc.agentList, a => a.agentName == "ResistanceLeader" && a.agentRealName == gc.dialogueBox.slotAgentText.text);
 		// The guide has walked up to the player to speak and stands in its way: the player steps past it, walks
 		// up, and steps back in line with the door.
-		Hold(gc, "MoveRightK", 0.3f);
+		Level.Hold("MoveRightK", 0.3f);
 		Vector3 from = player.tr.position;
-		Hold(gc, "MoveUpK", 1f);
+		Level.Hold("MoveUpK", 1f);
 		Assert.True(Vector2.Distance(from, player.tr.position) > 2.56f);
 		Assert.Equal("InteractDoor", tutorial.tutorialPart);
-		Hold(gc, "MoveLeftK", 0.3f);
-		Hold(gc, "MoveUpK", 1f);
+		Level.Hold("MoveLeftK", 0.3f);
+		Level.Hold("MoveUpK", 1f);
 
 		// The player walks to the door and uses it with E, then to the chest, whose lockpick a click on its slot takes.
 		ObjectReal door = Find(gc, "Door");
-		WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
-		Press(gc, "InteractK");
+		TraitChoiceAndLoadoutTests.WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
+		FloorsAndEndingTests.Press(gc, "InteractK");
 		Engine.Run(5);
 		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
 		ObjectReal chest = Find(gc, "ChestBasic");
-		WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
-		Press(gc, "InteractK");
+		TraitChoiceAndLoadoutTests.WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
+		FloorsAndEndingTests.Press(gc, "InteractK");
 		Engine.Run(5);
 		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick"));
 		Assert.True(player.inventory.HasItem("Lockpick"));

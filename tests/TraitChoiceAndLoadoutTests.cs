@@ -123,7 +123,7 @@ public class TraitChoiceAndLoadoutTests
 	}
 
 	// The player walks (the movement keys) until at the point.
-	static void WalkTo(Agent player, Vector2 to)
+	internal static void WalkTo(Agent player, Vector2 to)
 	{
 		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
 		for (int i = 0; i < 600 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)

@@ -12,7 +12,7 @@ public class TraitsAndAnalyticsTests
 	static string Traits(Agent a) => string.Join(",", a.statusEffects.TraitList.Select(t => t.traitName));
 
 	// What is logged of the given type while run runs.
-	static List<string> Logged(LogType type, Action run)
+	internal static List<string> Logged(LogType type, Action run)
 	{
 		List<string> logged = new List<string>();
 		Application.LogCallback log = (text, stack, t) => { if (t == type) logged.Add(text); };
