@@ -7,23 +7,6 @@ public class ClockAndIntroTests
 {
 	static ObjectReal Find(GameController gc, string name) => gc.objectRealList.Find(o => o.objectName == name);
 
-	// Walks the player by the arrow keys to a spot.
-	static void WalkTo(Agent player, Vector2 to)
-	{
-		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
-		for (int i = 0; i < 900 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
-		{
-			Vector2 d = to - (Vector2)player.tr.position;
-			keys.SetButton("MoveRightK", d.x > 0.15f);
-			keys.SetButton("MoveLeftK", d.x < -0.15f);
-			keys.SetButton("MoveUpK", d.y > 0.15f);
-			keys.SetButton("MoveDownK", d.y < -0.15f);
-			Engine.Step();
-		}
-		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
-		Engine.Run(5);
-	}
-
 	static void Press(string action)
 	{
 		Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
@@ -58,9 +41,9 @@ public class ClockAndIntroTests
 		// row below the machines (the player starts at one of the two elevators or at the starting point).
 		Engine.Run(30);
 		Vector3 setter = Find(gc, "ChallengeSetter").tr.position;
-		WalkTo(gc.playerAgent, new Vector2(gc.playerAgent.tr.position.x, setter.y - 1.5f));
-		WalkTo(gc.playerAgent, new Vector2(setter.x, setter.y - 1.5f));
-		WalkTo(gc.playerAgent, setter + new Vector3(0f, -0.5f, 0f));
+		Level.WalkTo(gc.playerAgent, new Vector2(gc.playerAgent.tr.position.x, setter.y - 1.5f));
+		Level.WalkTo(gc.playerAgent, new Vector2(setter.x, setter.y - 1.5f));
+		Level.WalkTo(gc.playerAgent, setter + new Vector3(0f, -0.5f, 0f));
 		Press("InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
@@ -71,10 +54,10 @@ public class ClockAndIntroTests
 		Press("UICancel");
 		Assert.Contains("TimeLimit", gc.challenges);
 		Vector3 elevator = gc.objectRealList.Find(o => o.objectName == "Elevator" && o.extraVar == 0).tr.position;
-		WalkTo(gc.playerAgent, new Vector2(setter.x, setter.y - 1.5f));
-		WalkTo(gc.playerAgent, new Vector2(56f, setter.y - 1.5f));
-		WalkTo(gc.playerAgent, new Vector2(56f, elevator.y - 1f));
-		WalkTo(gc.playerAgent, elevator + new Vector3(0f, -0.5f, 0f));
+		Level.WalkTo(gc.playerAgent, new Vector2(setter.x, setter.y - 1.5f));
+		Level.WalkTo(gc.playerAgent, new Vector2(56f, setter.y - 1.5f));
+		Level.WalkTo(gc.playerAgent, new Vector2(56f, elevator.y - 1f));
+		Level.WalkTo(gc.playerAgent, elevator + new Vector3(0f, -0.5f, 0f));
 		Press("InteractK");
 		Level.Next();
 		// On level 1 the clock runs down as the player walks.
@@ -89,7 +72,7 @@ public class ClockAndIntroTests
 	static void WalkThroughTheDoor(GameController gc)
 	{
 		Vector3 door = gc.objectRealList.Find(o => o.objectName == "Door" && o.extraVar == 31).tr.position;
-		WalkTo(gc.playerAgent, door + new Vector3(0f, 0.8f, 0f));
+		Level.WalkTo(gc.playerAgent, door + new Vector3(0f, 0.8f, 0f));
 		Press("InteractK");
 		Level.Hold("MoveDownK", 0.6f);
 		Engine.Run(30);

@@ -8,12 +8,7 @@ public class DeathTests
 	// given in hand (the mouse wheel turns to it).
 	static Agent Playable(string character, string seed, string weapon)
 	{
-		Level.Start();
-		Level.gc.sessionDataBig.userSetSeed = seed;
-		Agent player = Level.Next(character);
-		Engine.Run(2);
-		Level.Hold("MoveDownK", 0.5f);
-		Level.Seconds(1f);
+		Agent player = Level.Playable(character, seed);
 		for (int i = 0; i < 8 && player.inventory.equippedWeapon.invItemName != weapon; i++)
 			Level.Hold("SelectNextK", 0.05f);
 		Assert.Equal(weapon, player.inventory.equippedWeapon.invItemName);
@@ -57,7 +52,7 @@ public class DeathTests
 		Quest quest = gc.quests.mainQuestList.Find(q => q.questType == "KillAndRetrieve");
 		Agent npc = (Agent)quest.questTarget1;
 		Assert.True(npc.inventory.HasItem(quest.questTargetName1));
-		QuestGiverTests.WalkTo(player, npc.tr.position + new Vector3(2.5f, 0f, 0f));
+		Level.WalkTo(player, npc.tr.position + new Vector3(2.5f, 0f, 0f));
 		int killed = gc.stats.killed[1], xp = gc.sessionData.skillPoints[1];
 		int carried = npc.inventory.InvItemList.FindAll(i => i.invItemName != null && i.doSpill).Count;
 		Kill(player, npc);
@@ -73,7 +68,7 @@ public class DeathTests
 		// E takes one item at a time where they lie together.
 		for (int i = 0; i < 4 && item.gameObject.activeSelf; i++)
 		{
-			QuestGiverTests.WalkTo(player, item.tr.position);
+			Level.WalkTo(player, item.tr.position);
 			Level.Hold("InteractK", 0.1f);
 			Level.Seconds(0.5f);
 		}

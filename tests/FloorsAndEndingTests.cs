@@ -37,21 +37,7 @@ public class FloorsAndEndingTests
 		return gc;
 	}
 
-	static void WalkTo(Agent player, Vector2 to)
-	{
-		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
-		for (int i = 0; i < 900 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
-		{
-			Vector2 d = to - (Vector2)player.tr.position;
-			keys.SetButton("MoveRightK", d.x > 0.15f);
-			keys.SetButton("MoveLeftK", d.x < -0.15f);
-			keys.SetButton("MoveUpK", d.y > 0.15f);
-			keys.SetButton("MoveDownK", d.y < -0.15f);
-			Engine.Step();
-		}
-		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
-		Engine.Run(5);
-	}
+	static void WalkTo(Agent player, Vector2 to) => Level.WalkTo(player, to);
 
 	static void Press(GameController gc, string action)
 	{
@@ -160,9 +146,9 @@ public class FloorsAndEndingTests
 		Assert.True(player.inventory.HasItem("MayorHat"), "player at " + player.tr.position + ", hat at " + hat.tr.position);
 		// Back the way the player came: a step down, off the body, across to below the elevator it came out of, then up
 		// to the podium.
-		LevelItemsAndCopsTests.WalkTo(player, (Vector2)player.tr.position + new Vector2(0f, -0.4f), 0.3f);
-		LevelItemsAndCopsTests.WalkTo(player, new Vector2(start.x, player.tr.position.y), 0.3f);
-		LevelItemsAndCopsTests.WalkTo(player, gc.objectRealList.Find(o => o.objectName == "Podium").tr.position + new Vector3(0f, -0.64f, 0f), 0.3f);
+		WalkTo(player, (Vector2)player.tr.position + new Vector2(0f, -0.4f));
+		WalkTo(player, new Vector2(start.x, player.tr.position.y));
+		WalkTo(player, gc.objectRealList.Find(o => o.objectName == "Podium").tr.position + new Vector3(0f, -0.64f, 0f));
 		Press(gc, "InteractK");
 		Engine.Run(30);
 		Press(gc, "InteractK");

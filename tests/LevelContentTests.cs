@@ -29,7 +29,7 @@ public class LevelContentTests
 		// The player walks up to the unlocker and presses E; a click on an unlock's button buys it.
 		Engine.Run(30);
 		ObjectReal unlocker = Find(gc, "Unlocker");
-		WalkTo(player, unlocker.tr.position + new Vector3(0f, -0.5f, 0f));
+		Level.WalkTo(player, unlocker.tr.position + new Vector3(0f, -0.5f, 0f));
 		Press(gc, "InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
@@ -123,23 +123,6 @@ public class LevelContentTests
 		Assert.Equal("MayorQuest", gc.quests.oneQuest);
 	}
 
-	// Walks the player by the arrow keys to a spot.
-	static void WalkTo(Agent player, Vector2 to)
-	{
-		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
-		for (int i = 0; i < 600 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
-		{
-			Vector2 d = to - (Vector2)player.tr.position;
-			keys.SetButton("MoveRightK", d.x > 0.15f);
-			keys.SetButton("MoveLeftK", d.x < -0.15f);
-			keys.SetButton("MoveUpK", d.y > 0.15f);
-			keys.SetButton("MoveDownK", d.y < -0.15f);
-			Engine.Step();
-		}
-		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
-		Engine.Run(5);
-	}
-
 	// Holds a key for a time.
 	static void Hold(GameController gc, string action, float s)
 	{
@@ -189,12 +172,12 @@ public class LevelContentTests
 
 		// The player walks to the door and uses it with E, then to the chest, whose lockpick a click on its slot takes.
 		ObjectReal door = Find(gc, "Door");
-		WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
+		Level.WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
 		Press(gc, "InteractK");
 		Engine.Run(5);
 		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
 		ObjectReal chest = Find(gc, "ChestBasic");
-		WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
+		Level.WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
 		Press(gc, "InteractK");
 		Engine.Run(5);
 		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick"));

@@ -6,60 +6,6 @@ using Xunit;
 
 public class LevelItemsAndCopsTests
 {
-	// Level 1 of a run with the given seed, the player walked out of the elevator.
-	internal static Agent Playable(string seed)
-	{
-		Level.Start();
-		Level.gc.sessionDataBig.userSetSeed = seed;
-		Agent player = Level.Next();
-		Engine.Run(2);
-		Level.Hold("MoveDownK", 0.5f);
-		Level.Seconds(1f);
-		return player;
-	}
-
-	// Walks the player by the arrow keys to a spot, up or down first, then across. Held up by something in the
-	// way (agents stand about), the player goes in turn across toward the spot, back, or across the other way
-	// for a while, each time longer.
-	internal static void WalkTo(Agent player, Vector2 to, float near = 0.2f)
-	{
-		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
-		Vector2 last = player.tr.position;
-		Vector2 detour = Vector2.zero;
-		int detourFrames = 0, stuck = 0;
-		for (int i = 1; i < 3000 && Vector2.Distance(player.tr.position, to) > near; i++)
-		{
-			Vector2 d = to - (Vector2)player.tr.position;
-			Vector2 way = Mathf.Abs(d.y) > 0.1f ? new Vector2(0f, d.y) : new Vector2(d.x, 0f);
-			if (detourFrames > 0)
-			{
-				way = detour;
-				detourFrames--;
-			}
-			else if (i % 20 == 0)
-			{
-				if (Vector2.Distance(last, player.tr.position) < 0.1f)
-				{
-					// In turn: across toward the spot, back, across the other way.
-					Vector2 across = way.y != 0f ? new Vector2(d.x >= 0f ? 1f : -1f, 0f) : new Vector2(0f, d.y >= 0f ? 1f : -1f);
-					Vector2[] turns = { across, -way.normalized, -across };
-					detour = turns[stuck % 3];
-					detourFrames = 30 + 10 * stuck;
-					stuck++;
-				}
-				last = player.tr.position;
-			}
-			keys.SetButton("MoveRightK", way.x > 0.1f);
-			keys.SetButton("MoveLeftK", way.x < -0.1f);
-			keys.SetButton("MoveUpK", way.y > 0.1f);
-			keys.SetButton("MoveDownK", way.y < -0.1f);
-			Engine.Step();
-		}
-		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
-		Engine.Run(5);
-		Assert.True(Vector2.Distance(player.tr.position, to) < near + 0.2f, "the player stopped at " + player.tr.position + " on the way to " + to);
-	}
-
 	// E, as the interact key is pressed.
 	internal static void Use()
 	{
@@ -82,7 +28,7 @@ public class LevelItemsAndCopsTests
 	[Fact]
 	public void LevelOnesFloorItemsLieThereAndThePlayerTakesOne()
 	{
-		Agent player = Playable("ITEMS");
+		Agent player = Level.Playable("Hobo", "ITEMS");
 		GameController gc = Level.gc;
 		Item[] placed = gc.itemsNest.GetComponentsInChildren<Item>(true).Where(i => i.itemName == "Money").ToArray();
 		Assert.NotEmpty(placed);
@@ -90,7 +36,7 @@ public class LevelItemsAndCopsTests
 		int money = player.inventory.money.invItemCount;
 		Item item = Nearest(player, placed);
 		int count = item.invItem.invItemCount;
-		WalkTo(player, item.tr.position, 0.8f);
+		Level.WalkTo(player, item.tr.position, 0.8f);
 		Use();
 		Assert.False(item.gameObject.activeSelf);
 		Assert.Equal(money + count, player.inventory.money.invItemCount);
@@ -101,12 +47,12 @@ public class LevelItemsAndCopsTests
 	[Fact]
 	public void AnATMOfTheLevelStoresTheItemThePlayerPicks()
 	{
-		Agent player = Playable("ITEMS");
-		WalkTo(player, Nearest(player, Level.gc.itemList.Where(i => i.itemName == "Money")).tr.position, 0.8f);
+		Agent player = Level.Playable("Hobo", "ITEMS");
+		Level.WalkTo(player, Nearest(player, Level.gc.itemList.Where(i => i.itemName == "Money")).tr.position, 0.8f);
 		Use();
 		int money = player.inventory.money.invItemCount;
 		ObjectReal atm = NearestObject(player, "ATMMachine");
-		WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
+		Level.WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
 		Use();
 		// A click on the first button: the pointer rests on it (over the world, where the camera shows it; the camera
 		// leans toward the pointer, so it is set again until it rests there), the left button goes down and up.
@@ -134,9 +80,9 @@ public class LevelItemsAndCopsTests
 	[Fact]
 	public void AnATMsHighlightedButtonIsPushedWithE()
 	{
-		Agent player = Playable("ITEMS");
+		Agent player = Level.Playable("Hobo", "ITEMS");
 		ObjectReal atm = NearestObject(player, "ATMMachine");
-		WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
+		Level.WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
 		Use();
 		Assert.Equal("StoreItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
 		Level.Seconds(0.5f);
@@ -149,9 +95,9 @@ public class LevelItemsAndCopsTests
 	[Fact]
 	public void APawnShopOfTheLevelBuysTheItemThePlayerPicks()
 	{
-		Agent player = Playable("ITEMS");
+		Agent player = Level.Playable("Hobo", "ITEMS");
 		ObjectReal shop = NearestObject(player, "PawnShopMachine");
-		WalkTo(player, shop.tr.position + new Vector3(0f, -0.64f, 0f));
+		Level.WalkTo(player, shop.tr.position + new Vector3(0f, -0.64f, 0f));
 		int money = player.inventory.money.invItemCount;
 		Use();
 		Assert.True(player.worldSpaceGUI.openedUseOn);
@@ -166,10 +112,10 @@ public class LevelItemsAndCopsTests
 	[Fact]
 	public void ACopWhoSeesThePlayerHitSomeoneTurnsHostileAndAFarOneDoesNot()
 	{
-		Agent player = Playable("ITEMS");
+		Agent player = Level.Playable("Hobo", "ITEMS");
 		Agent[] cops = Level.gc.agentList.Where(a => a.agentName == "Cop").ToArray();
 		Agent near = Nearest(player, cops);
-		WalkTo(player, (Vector2)near.tr.position + ((Vector2)(player.tr.position - near.tr.position)).normalized * 1.92f, 0.4f);
+		Level.WalkTo(player, (Vector2)near.tr.position + ((Vector2)(player.tr.position - near.tr.position)).normalized * 1.92f, 0.4f);
 		Agent far = cops.OrderBy(c => Vector2.Distance(c.tr.position, player.tr.position)).Last();
 		Assert.True(Vector2.Distance(far.tr.position, player.tr.position) > 15f);
 		Agent victim = Level.Spawn("Hobo", new Vector2(-0.64f, 0f));
@@ -186,12 +132,12 @@ public class LevelItemsAndCopsTests
 	[Fact]
 	public void AFetchQuestDoneGivesItsRewardItem()
 	{
-		Agent player = Playable("QG");
+		Agent player = Level.Playable("Hobo", "QG");
 		Quest quest = Level.gc.quests.mainQuestList.Find(q => q.questType == "Retrieve" && q.questStatus == "Accepted" && q.questTarget1 is ChestBasic);
 		string reward = quest.reward1.invItemName;
 		Assert.NotEqual("Money", reward);
 		Assert.False(player.inventory.HasItem(reward));
-		WalkTo(player, quest.questTarget1.transform.position + new Vector3(0f, 0.64f, 0f), 0.3f);
+		Level.WalkTo(player, quest.questTarget1.transform.position + new Vector3(0f, 0.64f, 0f));
 		Use();
 		Assert.True(player.worldSpaceGUI.openedChest);
 		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "Chest" && s.item != null && s.item.invItemName == quest.questTargetName1));

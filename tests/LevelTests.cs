@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -65,16 +66,67 @@ public static class Level
 		Engine.Run(2);
 	}
 
-	// Level 1 with the controls free, from the start: the player, who arrives in the elevator (the
-	// nearest thing to use there), walks out of it and comes to a stop.
-	public static Agent Playable()
+	// Level 1 with the controls free, from the start as the character given (one the home base's select offers
+	// unlocked), on the seed given as the seed menu sets it (the agents then act the same way each time): the
+	// player, who arrives in the elevator (the nearest thing to use there), walks out of it and comes to a stop.
+	public static Agent Playable(string character = "Hobo", string seed = "")
 	{
 		Start();
-		Agent player = Next();
+		gc.sessionDataBig.userSetSeed = seed;
+		Agent player = Next(character);
 		Engine.Run(2);
 		Hold("MoveDownK", 0.5f);
 		Seconds(1f);
 		return player;
+	}
+
+	// Walks the player by the movement keys to a spot, tile by tile along a way around the walls, objects and
+	// agents in it (the level's grid, as the player sees it), looking again when held up, until near it.
+	public static void WalkTo(Agent player, Vector2 to, float near = 0.3f)
+	{
+		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
+		Pathfinding.GridGraph grid = (Pathfinding.GridGraph)AstarPath.active.graphs[0];
+		int w = grid.width, sx, sz, gx, gz;
+		for (int tries = 0; tries < 20 && Vector2.Distance(player.tr.position, to) > near; tries++)
+		{
+			grid.NodeCoordinates((Vector2)player.tr.position + new Vector2(0.32f, 0.32f), out sx, out sz);
+			grid.NodeCoordinates(to + new Vector2(0.32f, 0.32f), out gx, out gz);
+			int goal = gz * w + gx;
+			Dictionary<int, int> from = new Dictionary<int, int> { { sz * w + sx, -1 } };
+			Queue<int> open = new Queue<int>(from.Keys);
+			while (open.Count > 0 && !from.ContainsKey(goal))
+			{
+				int n = open.Dequeue();
+				foreach (int m in new[] { n + 1, n - 1, n + w, n - w })
+				{
+					Pathfinding.GraphNode node = grid.GetNode(m % w, m / w);
+					Vector2 at = new Vector2(m % w * 0.64f, m / w * 0.64f);
+					if (node == null || from.ContainsKey(m) || (m != goal && (!node.Walkable || GameController.gameController.agentList.Exists(a => a != player && !a.dead && Vector2.Distance(a.tr.position, at) < 0.7f))))
+						continue;
+					from[m] = n;
+					open.Enqueue(m);
+				}
+			}
+			List<Vector2> way = new List<Vector2> { to };
+			for (int n = from.ContainsKey(goal) ? from[goal] : -1; n >= 0 && from[n] >= 0; n = from[n])
+				way.Insert(0, new Vector2(n % w * 0.64f, n / w * 0.64f));
+			foreach (Vector2 p in way)
+			{
+				for (int i = 0; i < 40 && Vector2.Distance(player.tr.position, p) > 0.12f; i++)
+				{
+					Vector2 d = p - (Vector2)player.tr.position;
+					keys.SetButton("MoveRightK", d.x > 0.08f);
+					keys.SetButton("MoveLeftK", d.x < -0.08f);
+					keys.SetButton("MoveUpK", d.y > 0.08f);
+					keys.SetButton("MoveDownK", d.y < -0.08f);
+					Engine.Step();
+				}
+				if (Vector2.Distance(player.tr.position, p) > 0.3f) break;
+			}
+			foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
+			Engine.Run(5);
+		}
+		Assert.True(Vector2.Distance(player.tr.position, to) < near + 0.2f, "the player stopped at " + player.tr.position + " on the way to " + to);
 	}
 
 	// A key held for the given time (Rewired's keyboard player), then let go.

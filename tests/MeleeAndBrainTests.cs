@@ -6,16 +6,7 @@ public class MeleeAndBrainTests
 {
 	// Level 1 as the given character (one the home base's select offers unlocked), out of the elevator; on the seed
 	// given, as the seed menu sets it (the agents then act the same way each time).
-	static Agent Playable(string character, string seed = "")
-	{
-		Level.Start();
-		Level.gc.sessionDataBig.userSetSeed = seed;
-		Agent player = Level.Next(character);
-		Engine.Run(2);
-		Level.Hold("MoveDownK", 0.5f);
-		Level.Seconds(1f);
-		return player;
-	}
+	static Agent Playable(string character, string seed = "") => Level.Playable(character, seed);
 
 	// A click at a spot (the left button).
 	static void Click(Agent player, Vector3 at)

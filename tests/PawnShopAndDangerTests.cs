@@ -15,9 +15,9 @@ public class PawnShopAndDangerTests
 		List<string> faults = new List<string>();
 		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) faults.Add(text + stack); };
 		Application.logMessageReceived += log;
-		Agent player = LevelItemsAndCopsTests.Playable("ITEMS");
+		Agent player = Level.Playable("Hobo", "ITEMS");
 		Agent cop = LevelItemsAndCopsTests.Nearest(player, Level.gc.agentList.Where(a => a.agentName == "Cop"));
-		LevelItemsAndCopsTests.WalkTo(player, cop.tr.position + new Vector3(0f, 0.64f, 0f), 0.3f);
+		Level.WalkTo(player, cop.tr.position + new Vector3(0f, 0.64f, 0f));
 		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(cop.tr.position);
 		Level.Hold("AttackK", 0.05f);
 		Level.Seconds(1f);

@@ -63,7 +63,7 @@ public class QuitAndTamperTests
 		Level.Hold("MoveDownK", 0.5f);
 		Level.Seconds(1f);
 		Generator generator = (Generator)LevelItemsAndCopsTests.NearestObject(player, "Generator");
-		LevelItemsAndCopsTests.WalkTo(player, generator.tr.position + new Vector3(0f, -0.64f, 0f));
+		Level.WalkTo(player, generator.tr.position + new Vector3(0f, -0.64f, 0f));
 		LevelItemsAndCopsTests.Use();
 		Assert.Equal("UseWrenchToDetonate", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
 		Level.Seconds(0.5f);

@@ -30,15 +30,15 @@ public class ScenePartsTests
 	{
 		// A new profile: the ATM keeps nothing from an earlier run.
 		if (System.IO.Directory.Exists(SaveFiles.Dir)) System.IO.Directory.Delete(SaveFiles.Dir, true);
-		Agent player = LevelItemsAndCopsTests.Playable("ITEMS");
+		Agent player = Level.Playable("Hobo", "ITEMS");
 		// Two piles of the floor's money pay the fees.
 		foreach (Item pile in Level.gc.itemList.Where(i => i.itemName == "Money").OrderBy(i => Vector2.Distance(i.tr.position, player.tr.position)).Take(2).ToArray())
 		{
-			LevelItemsAndCopsTests.WalkTo(player, pile.tr.position, 0.8f);
+			Level.WalkTo(player, pile.tr.position, 0.8f);
 			LevelItemsAndCopsTests.Use();
 		}
 		ObjectReal atm = LevelItemsAndCopsTests.NearestObject(player, "ATMMachine");
-		LevelItemsAndCopsTests.WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
+		Level.WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
 		LevelItemsAndCopsTests.Use();
 		Level.Seconds(0.5f);
 		LevelItemsAndCopsTests.Use();
@@ -63,9 +63,9 @@ public class ScenePartsTests
 		List<string> faults = new List<string>();
 		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception || type == LogType.Error && text.StartsWith("Error in")) faults.Add(text); };
 		Application.logMessageReceived += log;
-		Agent player = LevelItemsAndCopsTests.Playable("ITEMS");
+		Agent player = Level.Playable("Hobo", "ITEMS");
 		ObjectReal generator = LevelItemsAndCopsTests.NearestObject(player, "Generator");
-		LevelItemsAndCopsTests.WalkTo(player, generator.tr.position + new Vector3(0f, -0.64f, 0f));
+		Level.WalkTo(player, generator.tr.position + new Vector3(0f, -0.64f, 0f));
 		for (int i = 0; i < 10 && !generator.startedFlashing; i++)
 		{
 			Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(generator.tr.position);

@@ -122,23 +122,6 @@ public class TraitChoiceAndLoadoutTests
 		}
 	}
 
-	// The player walks (the movement keys) until at the point.
-	static void WalkTo(Agent player, Vector2 to)
-	{
-		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
-		for (int i = 0; i < 600 && Vector2.Distance(player.tr.position, to) > 0.3f; i++)
-		{
-			Vector2 d = to - (Vector2)player.tr.position;
-			keys.SetButton("MoveRightK", d.x > 0.15f);
-			keys.SetButton("MoveLeftK", d.x < -0.15f);
-			keys.SetButton("MoveUpK", d.y > 0.15f);
-			keys.SetButton("MoveDownK", d.y < -0.15f);
-			Engine.Step();
-		}
-		foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
-		Engine.Run(5);
-	}
-
 	static void Press(string action)
 	{
 		Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
@@ -161,7 +144,7 @@ public class TraitChoiceAndLoadoutTests
 		Agent player = gc.playerAgent;
 		Engine.Run(30);
 		ObjectReal machine = gc.objectRealList.First(o => o.objectName == "LoadoutMachine");
-		WalkTo(player, machine.tr.position + new Vector3(0f, -0.5f, 0f));
+		Level.WalkTo(player, machine.tr.position + new Vector3(0f, -0.5f, 0f));
 		Press("InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
@@ -182,7 +165,7 @@ public class TraitChoiceAndLoadoutTests
 		Press("UICancel");
 		Engine.Run(30);
 		ObjectReal elevator = gc.objectRealList.First(o => o.objectName == "Elevator" && o.extraVar == 0);
-		WalkTo(player, elevator.tr.position + new Vector3(0f, -0.5f, 0f));
+		Level.WalkTo(player, elevator.tr.position + new Vector3(0f, -0.5f, 0f));
 		Press("InteractK");
 		Level.gc = gc;
 		player = Level.Next();
