@@ -97,10 +97,7 @@ public class BlastAndGameOverTests
 	{
 		Agent player = Level.Playable();
 		GameController gc = Level.gc;
-		Input.SetButton("Menu", true);
-		Engine.Run(1);
-		Input.SetButton("Menu", false);
-		Engine.Run(5);
+		ScreensTests.Press("Menu");
 		Assert.True(gc.menuGUI.onMenu);
 		Click(gc.menuGUI.PressedRestartGame);
 		Click(gc.menuGUI.PressedYesButton);

@@ -13,15 +13,6 @@ public class CharacterSelectPlayersTests
 		return gc.mainGUI.characterSelectScript.slotAgent[slotNumber].transform.parent.GetComponent<InvSlot>();
 	}
 
-	// A tap of one frame (the select moves the selection on each frame a direction is held, MainGUI.GamepadNav).
-	static void Press(Rewired.Player player, string action)
-	{
-		player.SetButton(action, true);
-		Engine.Step();
-		player.SetButton(action, false);
-		Engine.Run(10);
-	}
-
 	[Fact]
 	public void ACreatedCharacterChosenInTheSelectPlaysWithItsNameStatsTraitsAndItems()
 	{
@@ -66,10 +57,10 @@ public class CharacterSelectPlayersTests
 		Level.ClickSlot(hobo);
 		Level.ClickSlot(hobo);
 		Rewired.Player pad = gc.playerControl.rewiredPlayer[1];
-		Press(pad, "MenuRightJ");
+		Level.Press("MenuRightJ", pad, 10);
 		string second = cs.selectedInvSlot[1].characterSelectType;
 		Assert.False(cs.choiceAccepted[1]);
-		Press(pad, "InteractJ");
+		Level.Press("InteractJ", pad, 10);
 		Assert.True(cs.choiceAccepted[1]);
 		for (int i = 0; i < 3000 && !(gc.levelType == "Normal" && gc.loadCompleteReally && gc.playerAgent2 != null); i++) Engine.Step();
 		Engine.Run(60);

@@ -7,14 +7,6 @@ public class ClockAndIntroTests
 {
 	static ObjectReal Find(GameController gc, string name) => gc.objectRealList.Find(o => o.objectName == name);
 
-	static void Press(string action)
-	{
-		Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
-		Engine.Step();
-		Rewired.ReInput.players.GetPlayer(0).SetButton(action, false);
-		Engine.Step();
-	}
-
 	[Fact]
 	public void WalkingALevelCountsItsTimeInTheStats()
 	{
@@ -32,11 +24,8 @@ public class ClockAndIntroTests
 	public void WithTheTimeLimitMutatorTheClockCountsDownWhileThePlayerPlays()
 	{
 		// The main menu's Home Base start, where the player walks about before choosing a character.
-		GameController gc = Level.gc = SaveFiles.FirstStart();
-		gc.menuGUI.PressedHomeBase();
-		Engine.Run(5);
-		gc.menuGUI.PressedStartGame(1);
-		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		GameController gc = SaveFiles.FirstStart();
+		Level.HomeBase(gc);
 		// The player sets the mutator at the challenge setter (E, then a click on its row) and takes the elevator, by a
 		// row below the machines (the player starts at one of the two elevators or at the starting point).
 		Engine.Run(30);
@@ -44,21 +33,21 @@ public class ClockAndIntroTests
 		Level.WalkTo(gc.playerAgent, new Vector2(gc.playerAgent.tr.position.x, setter.y - 1.5f));
 		Level.WalkTo(gc.playerAgent, new Vector2(setter.x, setter.y - 1.5f));
 		Level.WalkTo(gc.playerAgent, setter + new Vector3(0f, -0.5f, 0f));
-		Press("InteractK");
+		Level.Press("InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
 		Assert.Equal("Challenges", menu.menuType);
 		int row = menu.buttonsData.FindIndex(b => b.scrollingButtonType == "TimeLimit");
 		((ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(row)).PressedScrollingMenuButtonMouse();
 		Engine.Run(2);
-		Press("UICancel");
+		Level.Press("UICancel");
 		Assert.Contains("TimeLimit", gc.challenges);
 		Vector3 elevator = gc.objectRealList.Find(o => o.objectName == "Elevator" && o.extraVar == 0).tr.position;
 		Level.WalkTo(gc.playerAgent, new Vector2(setter.x, setter.y - 1.5f));
 		Level.WalkTo(gc.playerAgent, new Vector2(56f, setter.y - 1.5f));
 		Level.WalkTo(gc.playerAgent, new Vector2(56f, elevator.y - 1f));
 		Level.WalkTo(gc.playerAgent, elevator + new Vector3(0f, -0.5f, 0f));
-		Press("InteractK");
+		Level.Press("InteractK");
 		Level.Next();
 		// On level 1 the clock runs down as the player walks.
 		Level.Hold("MoveDownK", 0.5f);
@@ -73,7 +62,7 @@ public class ClockAndIntroTests
 	{
 		Vector3 door = gc.objectRealList.Find(o => o.objectName == "Door" && o.extraVar == 31).tr.position;
 		Level.WalkTo(gc.playerAgent, door + new Vector3(0f, 0.8f, 0f));
-		Press("InteractK");
+		Level.Press("InteractK");
 		Level.Hold("MoveDownK", 0.6f);
 		Engine.Run(30);
 	}
@@ -100,7 +89,7 @@ public class ClockAndIntroTests
 		// The leader's lines go on as the player presses Interact.
 		for (int i = 0; i < 200 && gc.cinematic; i++)
 		{
-			Press("InteractK");
+			Level.Press("InteractK");
 			Engine.Run(10);
 		}
 		Assert.True(gc.cinematics.playedResistanceLeaderIntro);
@@ -108,10 +97,7 @@ public class ClockAndIntroTests
 		// A later visit: the next start of the program, the Home Base start, the door again.
 		SaveFiles.Settle();
 		gc = GameStart.ToMainMenu();
-		gc.menuGUI.PressedHomeBase();
-		Engine.Run(5);
-		gc.menuGUI.PressedStartGame(1);
-		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		Level.HomeBase(gc);
 		Engine.Run(30);
 		WalkThroughTheDoor(gc);
 		Assert.False(gc.cinematic);

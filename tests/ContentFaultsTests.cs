@@ -27,10 +27,7 @@ public class ContentFaultsTests
 		Assert.Empty(Thrown(() =>
 		{
 			GameController gc = SaveFiles.FirstStart();
-			gc.menuGUI.PressedHomeBase();
-			Engine.Run(5);
-			gc.menuGUI.PressedStartGame(1);
-			for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+			Level.HomeBase(gc);
 			Level.Seconds(2f);
 			player = gc.playerAgent;
 		}));

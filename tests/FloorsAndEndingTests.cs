@@ -39,13 +39,7 @@ public class FloorsAndEndingTests
 
 	static void WalkTo(Agent player, Vector2 to) => Level.WalkTo(player, to);
 
-	static void Press(GameController gc, string action)
-	{
-		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
-		Engine.Step();
-		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
-		Engine.Step();
-	}
+	static void Press(GameController gc, string action) => Level.Press(action);
 
 	[Fact]
 	public void FloorOneCompletedWithFiveCharactersUnlocksFloorTwoWhereTheFloorsElevatorStartsARun()
@@ -69,10 +63,7 @@ public class FloorsAndEndingTests
 		// The main menu's Home Base start; the player walks to the Floors elevator, presses E, clicks Floor 2 and
 		// takes a character.
 		gc = GameStart.ToMainMenu();
-		gc.menuGUI.PressedHomeBase();
-		Engine.Run(5);
-		gc.menuGUI.PressedStartGame(1);
-		RunUntil(3000, () => gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null);
+		Level.HomeBase(gc);
 		Engine.Run(30);
 		ObjectReal floors = gc.objectRealList.Find(o => o.objectName == "Elevator" && o.extraVar == 1);
 		WalkTo(gc.playerAgent, floors.tr.position + new Vector3(0f, -0.64f, 0f));

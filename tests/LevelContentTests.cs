@@ -17,10 +17,7 @@ public class LevelContentTests
 		// The main menu's Home Base start, where no character has to be chosen before the player walks about.
 		SaveFiles.FirstStart();
 		GameController gc = GameStart.ToMainMenu();
-		gc.menuGUI.PressedHomeBase();
-		Engine.Run(5);
-		gc.menuGUI.PressedStartGame(1);
-		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		Level.HomeBase(gc);
 		Agent player = gc.playerAgent;
 		Assert.Equal("HomeBase", gc.levelType);
 		foreach (string machine in new[] { "Unlocker", "ChallengeSetter", "LoadoutMachine", "FreeItemMachine", "Elevator" })
@@ -30,7 +27,7 @@ public class LevelContentTests
 		Engine.Run(30);
 		ObjectReal unlocker = Find(gc, "Unlocker");
 		Level.WalkTo(player, unlocker.tr.position + new Vector3(0f, -0.5f, 0f));
-		Press(gc, "InteractK");
+		Level.Press("InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
 		Assert.Equal("Items", menu.menuType);
@@ -131,15 +128,6 @@ public class LevelContentTests
 		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
 	}
 
-	// Presses a button for one frame, as a key press would.
-	static void Press(GameController gc, string action)
-	{
-		gc.playerControl.rewiredPlayer[0].SetButton(action, true);
-		Engine.Step();
-		gc.playerControl.rewiredPlayer[0].SetButton(action, false);
-		Engine.Step();
-	}
-
 	[Fact]
 	public void TheTutorialsFirstStepsAdvanceAsThePlayerDoesThem()
 	{
@@ -155,7 +143,7 @@ public class LevelContentTests
 		// move in the small dialogue box; the player walks up.
 		for (int i = 0; i < 400 && gc.dialogueBox.name != "DialogueBox2"; i++)
 		{
-			Press(gc, "InteractK");
+			Level.Press("InteractK");
 			Engine.Run(10);
 		}
 		// The guide speaks beside its portrait.
@@ -173,12 +161,12 @@ public class LevelContentTests
 		// The player walks to the door and uses it with E, then to the chest, whose lockpick a click on its slot takes.
 		ObjectReal door = Find(gc, "Door");
 		Level.WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
-		Press(gc, "InteractK");
+		Level.Press("InteractK");
 		Engine.Run(5);
 		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
 		ObjectReal chest = Find(gc, "ChestBasic");
 		Level.WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
-		Press(gc, "InteractK");
+		Level.Press("InteractK");
 		Engine.Run(5);
 		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick"));
 		Assert.True(player.inventory.HasItem("Lockpick"));

@@ -54,20 +54,9 @@ public class LevelItemsAndCopsTests
 		ObjectReal atm = NearestObject(player, "ATMMachine");
 		Level.WalkTo(player, atm.tr.position + new Vector3(0f, -0.64f, 0f));
 		Use();
-		// A click on the first button: the pointer rests on it (over the world, where the camera shows it; the camera
-		// leans toward the pointer, so it is set again until it rests there), the left button goes down and up.
+		// A click on the first button.
 		Assert.Equal("StoreItem", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
-		Vector3[] corners = new Vector3[4];
-		for (int i = 0; i < 30; i++)
-		{
-			((RectTransform)player.worldSpaceGUI.ObjectButtonRealList[0].transform).GetWorldCorners(corners);
-			Input.mousePosition = Camera.main.WorldToScreenPoint((corners[0] + corners[2]) / 2f);
-			Engine.Step();
-		}
-		Input.SetMouseButton(0, true);
-		Engine.Step();
-		Input.SetMouseButton(0, false);
-		Level.Seconds(0.5f);
+		Level.ClickButton(player.worldSpaceGUI.ObjectButtonRealList[0]);
 		Assert.True(player.worldSpaceGUI.openedUseOn);
 		Assert.Equal("StoreItem", player.mainGUI.invInterface.useOnType);
 		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "UseOn" && s.item != null && s.item.invItemName == "Whiskey"));

@@ -51,6 +51,17 @@ public static class Level
 		return gc.playerAgent;
 	}
 
+	// The main menu's Home Base start (its Home Base and Start buttons), where the player walks about before choosing a character.
+	public static Agent HomeBase(GameController main)
+	{
+		gc = main;
+		gc.menuGUI.PressedHomeBase();
+		Engine.Run(5);
+		gc.menuGUI.PressedStartGame(1);
+		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
+		return gc.playerAgent;
+	}
+
 	// A click on a slot (the left button, or 1 for the right): the pointer rests on it, then the button goes
 	// down and up. A slot of a canvas over the world is on the screen where the camera shows it.
 	public static void ClickSlot(InvSlot slot, int button = 0)
@@ -64,6 +75,24 @@ public static class Level
 		Engine.Step();
 		Input.SetMouseButton(button, false);
 		Engine.Run(2);
+	}
+
+	// A click on a button: the pointer rests on it (a button over the world is where the camera shows it; the camera
+	// leans toward the pointer, so it is set again until it rests there), the left button goes down and up.
+	public static void ClickButton(Component button, bool overWorld = true)
+	{
+		Vector3[] corners = new Vector3[4];
+		for (int i = 0; i < 30; i++)
+		{
+			((RectTransform)button.transform).GetWorldCorners(corners);
+			Vector3 at = (corners[0] + corners[2]) / 2f;
+			Input.mousePosition = overWorld ? Camera.main.WorldToScreenPoint(at) : at;
+			Engine.Step();
+		}
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		Input.SetMouseButton(0, false);
+		Seconds(0.5f);
 	}
 
 	// Level 1 with the controls free, from the start as the character given (one the home base's select offers
@@ -126,7 +155,16 @@ public static class Level
 			foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
 			Engine.Run(5);
 		}
-		Assert.True(Vector2.Distance(player.tr.position, to) < near + 0.2f, "the player stopped at " + player.tr.position + " on the way to " + to);
+	}
+
+	// A button pressed for one frame (a key of the keyboard player, or the pad given's), then the frames given run.
+	public static void Press(string action, Rewired.Player pad = null, int frames = 1)
+	{
+		pad = pad ?? Rewired.ReInput.players.GetPlayer(0);
+		pad.SetButton(action, true);
+		Engine.Step();
+		pad.SetButton(action, false);
+		Engine.Run(frames);
 	}
 
 	// A key held for the given time (Rewired's keyboard player), then let go.

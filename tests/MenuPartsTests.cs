@@ -8,12 +8,7 @@ using Xunit;
 public class MenuPartsTests
 {
 	// A button's click, as the host's Click: what it throws is logged.
-	static void Click(Action pressed, int frames = 5)
-	{
-		try { pressed(); }
-		catch (Exception e) { Debug.LogException(e); }
-		Engine.Run(frames);
-	}
+	static void Click(Action pressed, int frames = 5) => ScreensTests.Click(pressed, frames);
 
 	static bool RunUntil(int frames, Func<bool> done)
 	{

@@ -6,24 +6,6 @@ using Xunit;
 
 public class QuestGiverTests
 {
-	// A click on a button: the pointer rests on it (a button over the world is where the camera shows it), the left
-	// button goes down and up.
-	static void Click(Component button, bool overWorld)
-	{
-		Vector3[] corners = new Vector3[4];
-		for (int i = 0; i < 30; i++)
-		{
-			((RectTransform)button.transform).GetWorldCorners(corners);
-			Vector3 at = (corners[0] + corners[2]) / 2f;
-			Input.mousePosition = overWorld ? Camera.main.WorldToScreenPoint(at) : at;
-			Engine.Step();
-		}
-		Input.SetMouseButton(0, true);
-		Engine.Step();
-		Input.SetMouseButton(0, false);
-		Level.Seconds(0.5f);
-	}
-
 	// Level 1 on the seed "A" (as the seed menu sets it): its quest giver offers to fetch what a chest
 	// holds. The player walks up to the giver, presses E and clicks its Quest button.
 	static QuestSheet OpenTheGiversSheet(out Agent player, out Agent giver)
@@ -36,7 +18,7 @@ public class QuestGiverTests
 		giver = Level.gc.agentList.Find(a => a.questGiverQuest != null);
 		Level.WalkTo(player, giver.tr.position + new Vector3(0f, -0.64f, 0f));
 		Level.Hold("InteractK", 0.1f);
-		Click(player.worldSpaceGUI.ObjectButtonRealList[player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "Quest")], true);
+		Level.ClickButton(player.worldSpaceGUI.ObjectButtonRealList[player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "Quest")]);
 		Assert.True(player.mainGUI.openedQuestSheet);
 		return player.mainGUI.questSheetScript;
 	}
@@ -56,7 +38,7 @@ public class QuestGiverTests
 			Quest quest = giver.questGiverQuest;
 			Assert.Equal("Retrieve", quest.questType);
 			Assert.Same(quest, sheet.questSlot[3].quest);
-			Click(sheet.questSlot[3].questActionButton, false);
+			Level.ClickButton(sheet.questSlot[3].questActionButton, false);
 			Assert.Equal("Accepted", quest.questStatus);
 			Assert.False(player.mainGUI.openedQuestSheet);
 			// The player fetches the item from the chest (E, a click on its slot, Tab to close it) and brings it back:
@@ -68,7 +50,7 @@ public class QuestGiverTests
 			Assert.Equal("Completed", quest.questStatus);
 			Level.WalkTo(player, giver.tr.position + new Vector3(0f, -0.64f, 0f));
 			Level.Hold("InteractK", 0.1f);
-			Click(player.worldSpaceGUI.ObjectButtonRealList[player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "Quest")], true);
+			Level.ClickButton(player.worldSpaceGUI.ObjectButtonRealList[player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "Quest")]);
 			int xp = Level.gc.sessionData.skillPoints[1], nuggets = Level.gc.sessionDataBig.nuggets;
 			Level.Hold("InteractK", 0.05f);
 			// The mission-complete notice stops the game for its 4 s.

@@ -18,10 +18,7 @@ public class QuitAndTamperTests
 		Application.logMessageReceived += log;
 		Level.Start();
 		GameController gc = Level.gc;
-		Input.SetButton("Menu", true);
-		Engine.Run(1);
-		Input.SetButton("Menu", false);
-		Engine.Run(5);
+		ScreensTests.Press("Menu");
 		// In a run the menu's second button quits to the main menu.
 		Click(gc.menuGUI.PressedSettings);
 		Click(gc.menuGUI.PressedYesButton);

@@ -72,10 +72,7 @@ public class RestartAndDailyTests
 	// The in-game menu's key opens it; its End Game button (StartNewGame) and Yes end the game.
 	static void EndGame(GameController gc)
 	{
-		Input.SetButton("Menu", true);
-		Engine.Run(1);
-		Input.SetButton("Menu", false);
-		Engine.Run(5);
+		ScreensTests.Press("Menu");
 		Click(gc.menuGUI.PressedRestartGame);
 		Click(gc.menuGUI.PressedYesButton);
 	}

@@ -7,22 +7,6 @@ using Xunit;
 
 public class ScenePartsTests
 {
-	// A click on a button over the world: the pointer rests on it (set again while the camera leans toward it).
-	static void ClickWorld(RectTransform button)
-	{
-		Vector3[] corners = new Vector3[4];
-		for (int i = 0; i < 30; i++)
-		{
-			button.GetWorldCorners(corners);
-			Input.mousePosition = Camera.main.WorldToScreenPoint((corners[0] + corners[2]) / 2f);
-			Engine.Step();
-		}
-		Input.SetMouseButton(0, true);
-		Engine.Step();
-		Input.SetMouseButton(0, false);
-		Level.Seconds(0.5f);
-	}
-
 	// The ATM keeps the item the player stores (E, its first button pushed by E, the item clicked), and its
 	// second button shows what it keeps: a click on the item gives it back for the fee.
 	[Fact]
@@ -47,7 +31,7 @@ public class ScenePartsTests
 		Level.Seconds(0.5f);
 		LevelItemsAndCopsTests.Use();
 		Assert.Equal("RetrieveStoredItem", player.worldSpaceGUI.ObjectButtonList[1].buttonName);
-		ClickWorld((RectTransform)player.worldSpaceGUI.ObjectButtonRealList[1].transform);
+		Level.ClickButton(player.worldSpaceGUI.ObjectButtonRealList[1]);
 		int money = player.inventory.money.invItemCount;
 		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "NPCChest" && s.item != null && s.item.invItemName == "Whiskey"));
 		Assert.True(player.inventory.HasItem("Whiskey"));
@@ -82,15 +66,6 @@ public class ScenePartsTests
 		Assert.Empty(faults);
 	}
 
-	// A pad's button tapped for a frame (the select moves on each frame a direction is held).
-	static void Press(Rewired.Player pad, string action)
-	{
-		pad.SetButton(action, true);
-		Engine.Step();
-		pad.SetButton(action, false);
-		Engine.Run(10);
-	}
-
 	// Four players at the home base: the first clicks the Hacker twice; the second's pad moves right from the
 	// Soldier to the Thief, the third's left from the Gangbanger to the Doctor, and they and the fourth (on the
 	// Thief) accept with their pads' interact button. On level 1 each player's buff display shows its special ability.
@@ -105,9 +80,9 @@ public class ScenePartsTests
 		for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent4 != null && gc.mainGUI.openedCharacterSelect); i++) Engine.Step();
 		Engine.Run(30);
 		Rewired.Player[] pads = gc.playerControl.rewiredPlayer;
-		Press(pads[1], "MenuRightJ");
-		Press(pads[2], "MenuLeftJ");
-		for (int p = 1; p < 4; p++) Press(pads[p], "InteractJ");
+		Level.Press("MenuRightJ", pads[1], 10);
+		Level.Press("MenuLeftJ", pads[2], 10);
+		for (int p = 1; p < 4; p++) Level.Press("InteractJ", pads[p], 10);
 		Level.gc = gc;
 		Level.Next("Hacker");
 		for (int i = 0; i < 3000 && !(gc.levelType == "Normal" && gc.loadCompleteReally && gc.playerAgent4 != null); i++) Engine.Step();

@@ -25,7 +25,7 @@ public class ScreensTests
 		Engine.Run(frames);
 	}
 
-	static void Press(string button)
+	internal static void Press(string button)
 	{
 		Input.SetButton(button, true);
 		Engine.Run(1);

@@ -97,12 +97,7 @@ public class StreamingWorldTests
 	}
 
 	// A button's click, as the host's Click: what it throws is logged.
-	static void Click(System.Action pressed)
-	{
-		try { pressed(); }
-		catch (System.Exception e) { Debug.LogException(e); }
-		Engine.Run(5);
-	}
+	static void Click(System.Action pressed) => ScreensTests.Click(pressed);
 
 	// A wall blown up is world data: quitting to the main menu through the in-game menu saves it, and the next start's Resume
 	// loads it, so the chunk is rebuilt without that wall. The player (a Soldier) throws one of its grenades at the placeholder
@@ -123,10 +118,7 @@ public class StreamingWorldTests
 		Level.Hold("AttackK", 0.1f);
 		Level.Seconds(2f);
 		Assert.Equal(-1, ChunkAt(gc, east).streamingTileMaps.tilemapWalls.GetTile(0, 8, 0));
-		Input.SetButton("Menu", true);
-		Engine.Run(1);
-		Input.SetButton("Menu", false);
-		Engine.Run(5);
+		ScreensTests.Press("Menu");
 		// In a run the menu's second button quits to the main menu.
 		Click(gc.menuGUI.PressedSettings);
 		Click(gc.menuGUI.PressedYesButton);

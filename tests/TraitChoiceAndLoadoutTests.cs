@@ -122,30 +122,18 @@ public class TraitChoiceAndLoadoutTests
 		}
 	}
 
-	static void Press(string action)
-	{
-		Rewired.ReInput.players.GetPlayer(0).SetButton(action, true);
-		Engine.Step();
-		Rewired.ReInput.players.GetPlayer(0).SetButton(action, false);
-		Engine.Step();
-	}
-
 	[Fact]
 	public void AtTheHomeBaseTheLoadoutMachineSellsALoadoutForNuggetsThatTheRunStartsWith()
 	{
 		SaveFiles.FirstStart();
 		GameController gc = GameStart.ToMainMenu();
-		// Home Base and Start, as the game start menu's buttons do.
-		gc.menuGUI.PressedHomeBase();
-		Engine.Run(5);
-		gc.menuGUI.PressedStartGame(1);
-		RunUntil(3000, () => gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null);
+		Level.HomeBase(gc);
 		Assert.Equal("HomeBase", gc.levelType);
 		Agent player = gc.playerAgent;
 		Engine.Run(30);
 		ObjectReal machine = gc.objectRealList.First(o => o.objectName == "LoadoutMachine");
 		Level.WalkTo(player, machine.tr.position + new Vector3(0f, -0.5f, 0f));
-		Press("InteractK");
+		Level.Press("InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
 		Assert.Equal("Loadouts", menu.menuType);
@@ -162,11 +150,11 @@ public class TraitChoiceAndLoadoutTests
 		Assert.Equal(new[] { item.unlockName }, gc.sessionDataBig.loadouts1);
 		Assert.Equal(0, gc.sessionDataBig.nuggets);
 		// Closed, and on through the elevator's character select to level 1.
-		Press("UICancel");
+		Level.Press("UICancel");
 		Engine.Run(30);
 		ObjectReal elevator = gc.objectRealList.First(o => o.objectName == "Elevator" && o.extraVar == 0);
 		Level.WalkTo(player, elevator.tr.position + new Vector3(0f, -0.5f, 0f));
-		Press("InteractK");
+		Level.Press("InteractK");
 		Level.gc = gc;
 		player = Level.Next();
 		Assert.Equal(1, gc.sessionDataBig.curLevel);

@@ -22,12 +22,7 @@ public class TraitsAndAnalyticsTests
 		return logged;
 	}
 
-	static void Click(Action pressed)
-	{
-		try { pressed(); }
-		catch (Exception e) { Debug.LogException(e); }
-		Engine.Run(5);
-	}
+	static void Click(Action pressed) => ScreensTests.Click(pressed);
 
 	[Fact]
 	public void TheThiefKeepsItsTraitsOnTheNextLevelAndAfterContinue()
@@ -87,10 +82,7 @@ public class TraitsAndAnalyticsTests
 	{
 		Level.Playable();
 		GameController gc = Level.gc;
-		Input.SetButton("Menu", true);
-		Engine.Run(1);
-		Input.SetButton("Menu", false);
-		Engine.Run(5);
+		ScreensTests.Press("Menu");
 		Click(gc.menuGUI.PressedRestartGame);
 		Click(gc.menuGUI.PressedYesButton);
 		for (int i = 0; i < 1500 && !gc.mainGUI.questNotification.deathAnimationComplete; i++) Engine.Step();
