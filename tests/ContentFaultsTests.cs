@@ -8,23 +8,12 @@ using Xunit;
 
 public class ContentFaultsTests
 {
-	// The exceptions logged while run runs.
-	static List<string> Thrown(Action run)
-	{
-		List<string> thrown = new List<string>();
-		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown.Add(text); };
-		Application.logMessageReceived += log;
-		try { run(); }
-		finally { Application.logMessageReceived -= log; }
-		return thrown;
-	}
-
 	// The main menu's Home Base start: the player walks about as the menu's character, its face on the health bar.
 	[Fact]
 	public void TheHomeBaseShowsThePlayersFace()
 	{
 		Agent player = null;
-		Assert.Empty(Thrown(() =>
+		Assert.Empty(Level.Logged(LogType.Exception, () =>
 		{
 			GameController gc = SaveFiles.FirstStart();
 			Level.HomeBase(gc);
@@ -41,7 +30,7 @@ public class ContentFaultsTests
 	[Fact]
 	public void TheLevelsNPCsFightAndTalkWithNoException()
 	{
-		Assert.Empty(Thrown(() =>
+		Assert.Empty(Level.Logged(LogType.Exception, () =>
 		{
 			Level.Start();
 			Level.gc.sessionDataBig.userSetSeed = "FIGHT";
@@ -64,7 +53,7 @@ public class ContentFaultsTests
 	public void AWarZoneLevelPlaysItsDisaster()
 	{
 		GameController gc = null;
-		Assert.Empty(Thrown(() =>
+		Assert.Empty(Level.Logged(LogType.Exception, () =>
 		{
 			Level.Start();
 			gc = Level.gc;

@@ -110,12 +110,13 @@ public static class Level
 	}
 
 	// Walks the player by the movement keys to a spot, tile by tile along a way around the walls, objects and
-	// agents in it (the level's grid, as the player sees it), looking again when held up, until near it.
+	// agents in it (the level's grid, as the player sees it), looking again, round the tile that held it up, until near it.
 	public static void WalkTo(Agent player, Vector2 to, float near = 0.3f)
 	{
 		Rewired.Player keys = Rewired.ReInput.players.GetPlayer(0);
 		Pathfinding.GridGraph grid = (Pathfinding.GridGraph)AstarPath.active.graphs[0];
 		int w = grid.width, sx, sz, gx, gz;
+		HashSet<int> held = new HashSet<int>();
 		for (int tries = 0; tries < 20 && Vector2.Distance(player.tr.position, to) > near; tries++)
 		{
 			grid.NodeCoordinates((Vector2)player.tr.position + new Vector2(0.32f, 0.32f), out sx, out sz);
@@ -130,7 +131,7 @@ public static class Level
 				{
 					Pathfinding.GraphNode node = grid.GetNode(m % w, m / w);
 					Vector2 at = new Vector2(m % w * 0.64f, m / w * 0.64f);
-					if (node == null || from.ContainsKey(m) || (m != goal && (!node.Walkable || GameController.gameController.agentList.Exists(a => a != player && !a.dead && Vector2.Distance(a.tr.position, at) < 0.7f))))
+					if (node == null || from.ContainsKey(m) || (m != goal && (!node.Walkable || held.Contains(m) || GameController.gameController.agentList.Exists(a => a != player && !a.dead && Vector2.Distance(a.tr.position, at) < 0.7f))))
 						continue;
 					from[m] = n;
 					open.Enqueue(m);
@@ -150,7 +151,11 @@ public static class Level
 					keys.SetButton("MoveDownK", d.y < -0.08f);
 					Engine.Step();
 				}
-				if (Vector2.Distance(player.tr.position, p) > 0.3f) break;
+				if (Vector2.Distance(player.tr.position, p) > 0.3f)
+				{
+					held.Add(Mathf.RoundToInt(p.y / 0.64f) * w + Mathf.RoundToInt(p.x / 0.64f));
+					break;
+				}
 			}
 			foreach (string k in new[] { "MoveRightK", "MoveLeftK", "MoveUpK", "MoveDownK" }) keys.SetButton(k, false);
 			Engine.Run(5);
@@ -165,6 +170,17 @@ public static class Level
 		Engine.Step();
 		pad.SetButton(action, false);
 		Engine.Run(frames);
+	}
+
+	// What is logged of the given type while run runs.
+	public static List<string> Logged(LogType type, System.Action run)
+	{
+		List<string> logged = new List<string>();
+		Application.LogCallback log = (text, stack, t) => { if (t == type) logged.Add(text); };
+		Application.logMessageReceived += log;
+		try { run(); }
+		finally { Application.logMessageReceived -= log; }
+		return logged;
 	}
 
 	// A key held for the given time (Rewired's keyboard player), then let go.

@@ -7,17 +7,6 @@ using Xunit;
 
 public class ServicesTests
 {
-	/// <summary>Exceptions logged (by the engine's frame loop) while running frames, from the given class.</summary>
-	static List<string> ExceptionsWhile(string fromClass, Action run)
-	{
-		List<string> thrown = new List<string>();
-		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception && text.Contains(fromClass)) thrown.Add(text); };
-		Application.logMessageReceived += log;
-		try { run(); }
-		finally { Application.logMessageReceived -= log; }
-		return thrown;
-	}
-
 	[Fact]
 	public void ATwitchVoteRunsWithTwitchUnreached()
 	{
@@ -26,7 +15,7 @@ public class ServicesTests
 		gc.sessionDataBig.twitchChannel = "somechannel";
 		gc.sessionDataBig.twitchVoteDuration = 2;
 		TwitchFunctions twitch = gc.twitchFunctions;
-		var thrown = ExceptionsWhile("TwitchFunctions", () =>
+		var thrown = Level.Logged(LogType.Exception, () =>
 		{
 			twitch.NewVote(3);
 			twitch.CreateVoteText("1 - Hobo | 2 - Soldier | 3 - Thief");
@@ -37,7 +26,7 @@ public class ServicesTests
 			twitch.ShowWinner("Soldier", "Agent", 1);
 			Engine.Run(30);
 		});
-		Assert.Empty(thrown);
+		Assert.Empty(thrown.FindAll(t => t.Contains("TwitchFunctions")));
 		Assert.Contains(gc.nameDB.GetName("Soldier", "Agent"), twitch.twitchVoteText.text);
 	}
 

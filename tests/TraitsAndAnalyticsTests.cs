@@ -11,17 +11,6 @@ public class TraitsAndAnalyticsTests
 {
 	static string Traits(Agent a) => string.Join(",", a.statusEffects.TraitList.Select(t => t.traitName));
 
-	// What is logged of the given type while run runs.
-	static List<string> Logged(LogType type, Action run)
-	{
-		List<string> logged = new List<string>();
-		Application.LogCallback log = (text, stack, t) => { if (t == type) logged.Add(text); };
-		Application.logMessageReceived += log;
-		try { run(); }
-		finally { Application.logMessageReceived -= log; }
-		return logged;
-	}
-
 	static void Click(Action pressed) => ScreensTests.Click(pressed);
 
 	[Fact]
@@ -53,7 +42,7 @@ public class TraitsAndAnalyticsTests
 	[Fact]
 	public void TheHomeBaseStartsWithoutExceptions()
 	{
-		Assert.Empty(Logged(LogType.Exception, () => { Level.Start(); Level.Seconds(3f); }));
+		Assert.Empty(Level.Logged(LogType.Exception, () => { Level.Start(); Level.Seconds(3f); }));
 	}
 
 	// The chests of the streamed-in chunks are filled while the level runs: an inventory without an agent
@@ -61,7 +50,7 @@ public class TraitsAndAnalyticsTests
 	[Fact]
 	public void TheStreamingStartRunsWithoutExceptions()
 	{
-		Assert.Empty(Logged(LogType.Exception, () => { GameStart.Start("level", "streaming"); Level.Seconds(3f); }));
+		Assert.Empty(Level.Logged(LogType.Exception, () => { GameStart.Start("level", "streaming"); Level.Seconds(3f); }));
 	}
 
 	[Fact]
@@ -70,7 +59,7 @@ public class TraitsAndAnalyticsTests
 		Level.Start();
 		Level.Next("Thief");
 		Level.Seconds(3f);
-		List<string> sent = Logged(LogType.Log, () => Level.Next());
+		List<string> sent = Level.Logged(LogType.Log, () => Level.Next());
 		Assert.Contains("Analytics: the service is not reached from here, not sent: A_Level_1", sent);
 		Assert.Contains("Analytics: the service is not reached from here, not sent: Thief_Level_1", sent);
 	}
@@ -87,7 +76,7 @@ public class TraitsAndAnalyticsTests
 		Click(gc.menuGUI.PressedYesButton);
 		for (int i = 0; i < 1500 && !gc.mainGUI.questNotification.deathAnimationComplete; i++) Engine.Step();
 		Assert.True(gc.mainGUI.questNotification.gameIsOver);
-		List<string> sent = Logged(LogType.Log, () => Level.Hold("UIExtra", 0.1f));
+		List<string> sent = Level.Logged(LogType.Log, () => Level.Hold("UIExtra", 0.1f));
 		Assert.True(gc.loadLevel.restartingGame);
 		Assert.Contains("Analytics: the service is not reached from here, not sent: A_FinalStats_1", sent);
 		Assert.Contains("Analytics: the service is not reached from here, not sent: Hobo_FinalStats_2", sent);
