@@ -160,7 +160,7 @@ public class LevelContentTests
 
 		// The player walks to the door and uses it with E, then to the chest, whose lockpick a click on its slot takes.
 		ObjectReal door = Find(gc, "Door");
-		Level.WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
+		Level.WalkTo(player, door.tr.position, 0.64f);
 		Level.Press("InteractK");
 		Engine.Run(5);
 		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);

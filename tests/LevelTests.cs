@@ -142,7 +142,7 @@ public static class Level
 				way.Insert(0, new Vector2(n % w * 0.64f, n / w * 0.64f));
 			foreach (Vector2 p in way)
 			{
-				for (int i = 0; i < 40 && Vector2.Distance(player.tr.position, p) > 0.12f; i++)
+				for (int i = 0; i < 40 && Vector2.Distance(player.tr.position, p) > 0.12f && Vector2.Distance(player.tr.position, to) > near; i++)
 				{
 					Vector2 d = p - (Vector2)player.tr.position;
 					keys.SetButton("MoveRightK", d.x > 0.08f);
