@@ -12,15 +12,6 @@ public class CharacterSelectPlayersTests
 		return gc.mainGUI.characterSelectScript.slotAgent[slotNumber].transform.parent.GetComponent<InvSlot>();
 	}
 
-	// A tap of one frame (the select moves the selection on each frame a direction is held, MainGUI.GamepadNav).
-	static void Press(Rewired.Player player, string action)
-	{
-		player.SetButton(action, true);
-		Engine.Step();
-		player.SetButton(action, false);
-		Engine.Run(10);
-	}
-
 	[Fact]
 	public void ACreatedCharacterChosenInTheSelectPlaysWithItsNameStatsTraitsAndItems()
 	{
@@ -54,7 +45,7 @@ public class CharacterSelectPlayersTests
 	[Fact]
 	public void TwoCoopPlayersEachAcceptACharacterLeaveTheHomeBaseAndMoveAndUseAnATMEachByItsOwnInput()
 	{
-		Assert.Empty(TraitsAndAnalyticsTests.Logged(LogType.Exception, () =>
+		Assert.Empty(Level.Logged(LogType.Exception, () =>
 		{
 			GameController gc = Level.gc = GameStart.ToMainMenu();
 			gc.menuGUI.PressedQuickStart();
@@ -69,17 +60,17 @@ public class CharacterSelectPlayersTests
 			Level.ClickSlot(hobo);
 			Level.ClickSlot(hobo);
 			Rewired.Player pad = gc.playerControl.rewiredPlayer[1];
-			Press(pad, "MenuRightJ");
+			Level.Press("MenuRightJ", pad, 10);
 			string second = cs.selectedInvSlot[1].characterSelectType;
 			Assert.False(cs.choiceAccepted[1]);
-			Press(pad, "InteractJ");
+			Level.Press("InteractJ", pad, 10);
 			Assert.True(cs.choiceAccepted[1]);
 			for (int i = 0; i < 3000 && !(gc.levelType == "Normal" && gc.loadCompleteReally && gc.playerAgent2 != null); i++) Engine.Step();
 			Engine.Run(60);
 			Assert.Equal("Hobo", gc.playerAgent.agentName);
 			Assert.Equal(second, gc.playerAgent2.agentName);
 			// In the elevator each uses it (player 2 by its pad, player 1 by E with the mouse over the other).
-			Press(pad, "InteractJ");
+			Level.Press("InteractJ", pad, 10);
 			Input.mousePosition = Camera.main.WorldToScreenPoint(gc.playerAgent2.tr.position);
 			Level.Hold("InteractK", 0.1f);
 
@@ -98,12 +89,12 @@ public class CharacterSelectPlayersTests
 			// Player 1 walks below the ATM, E shows its buttons over it (WorldSpaceGUI), a click on the first (store an
 			// item) opens the inventory; Tab closes it and player 1 steps back.
 			ObjectReal atm = LevelItemsAndCopsTests.NearestObject(gc.playerAgent, "ATMMachine");
-			QuestGiverTests.WalkTo(gc.playerAgent, atm.tr.position + new Vector3(0f, -0.64f, 0f));
+			Level.WalkTo(gc.playerAgent, atm.tr.position + new Vector3(0f, -0.64f, 0f));
 			Level.Hold("InteractK", 0.1f);
-			QuestGiverTests.Click(gc.playerAgent.worldSpaceGUI.ObjectButtonRealList[0], true);
+			Level.ClickButton(gc.playerAgent.worldSpaceGUI.ObjectButtonRealList[0]);
 			Assert.True(gc.playerAgent.worldSpaceGUI.openedUseOn);
 			Level.Hold("InventoryK", 0.05f);
-			QuestGiverTests.WalkTo(gc.playerAgent, atm.tr.position + new Vector3(0f, -2.5f, 0f));
+			Level.WalkTo(gc.playerAgent, atm.tr.position + new Vector3(0f, -2.5f, 0f));
 			// Player 2's stick takes it through the gap in the wall to below the ATM; its interact shows the buttons
 			// (WorldSpaceGUI2) with the first highlighted, and a second press pushes it.
 			foreach (Vector3 to in new[] { atm.tr.position + new Vector3(3.8f, -2.6f, 0f), atm.tr.position + new Vector3(0f, -0.64f, 0f) })
@@ -115,10 +106,10 @@ public class CharacterSelectPlayersTests
 				}
 			pad.SetAxis("MoveXJ", 0f);
 			pad.SetAxis("MoveYJ", 0f);
-			Press(pad, "InteractJ");
+			Level.Press("InteractJ", pad, 10);
 			Assert.Equal("StoreItem", gc.playerAgent2.worldSpaceGUI.ObjectButtonList[0].buttonName);
 			Level.Seconds(0.5f);
-			Press(pad, "InteractJ");
+			Level.Press("InteractJ", pad, 10);
 			Assert.True(gc.playerAgent2.worldSpaceGUI.openedUseOn);
 			Assert.Equal("StoreItem", gc.playerAgent2.mainGUI.invInterface.useOnType);
 		}));

@@ -17,13 +17,8 @@ public class LevelContentTests
 		// The main menu's Home Base start, where no character has to be chosen before the player walks about.
 		SaveFiles.FirstStart();
 		GameController gc = GameStart.ToMainMenu();
-		gc.menuGUI.PressedHomeBase();
-		Engine.Run(5);
 		// The door's spawner gives its direction.
-		Assert.DoesNotContain(TraitsAndAnalyticsTests.Logged(LogType.Error, () => {
-			gc.menuGUI.PressedStartGame(1);
-			for (int i = 0; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();
-		}), l => l.Contains("Direction Missing"));
+		Assert.DoesNotContain(Level.Logged(LogType.Error, () => Level.HomeBase(gc)), l => l.Contains("Direction Missing"));
 		Agent player = gc.playerAgent;
 		Assert.Equal("HomeBase", gc.levelType);
 		foreach (string machine in new[] { "Unlocker", "ChallengeSetter", "LoadoutMachine", "FreeItemMachine", "Elevator" })
@@ -32,8 +27,8 @@ public class LevelContentTests
 		// The player walks up to the unlocker and presses E; a click on an unlock's button buys it.
 		Engine.Run(30);
 		ObjectReal unlocker = Find(gc, "Unlocker");
-		TraitChoiceAndLoadoutTests.WalkTo(player, unlocker.tr.position + new Vector3(0f, -0.5f, 0f));
-		FloorsAndEndingTests.Press(gc, "InteractK");
+		Level.WalkTo(player, unlocker.tr.position + new Vector3(0f, -0.5f, 0f));
+		Level.Press("InteractK");
 		Engine.Run(60);
 		ScrollingMenu menu = gc.mainGUI.scrollingMenuScript;
 		Assert.Equal("Items", menu.menuType);
@@ -91,7 +86,7 @@ public class LevelContentTests
 	public void ALevelMadeInTheEditorSavesAndPlays()
 	{
 		GameController gc = SaveFiles.FirstStart();
-		var thrown = TraitsAndAnalyticsTests.Logged(LogType.Exception, () => { gc.menuGUI.PressedOpenLevelEditor(); Engine.Run(100); });
+		var thrown = Level.Logged(LogType.Exception, () => { gc.menuGUI.PressedOpenLevelEditor(); Engine.Run(100); });
 		gc = GameController.gameController;
 		Assert.Equal("Hobo", gc.playerAgent.agentName);
 		LevelEditor editor = gc.levelEditor;
@@ -104,7 +99,7 @@ public class LevelContentTests
 		editor.PressedSave();
 		editor.PressedYesButton();
 		Assert.True(System.IO.File.Exists(SaveFiles.PathOf("Levels/MyLevel.dat")));
-		thrown.AddRange(TraitsAndAnalyticsTests.Logged(LogType.Exception, () => { editor.PressedPlayButton(); Engine.Run(300); }));
+		thrown.AddRange(Level.Logged(LogType.Exception, () => { editor.PressedPlayButton(); Engine.Run(300); }));
 		Assert.Empty(thrown);
 		Agent player = gc.playerAgent;
 		Assert.True(gc.loadCompleteReally && gc.customLevel);
@@ -148,7 +143,7 @@ public class LevelContentTests
 		// move in the small dialogue box; the player walks up.
 		for (int i = 0; i < 400 && gc.dialogueBox.name != "DialogueBox2"; i++)
 		{
-			FloorsAndEndingTests.Press(gc, "InteractK");
+			Level.Press("InteractK");
 			Engine.Run(10);
 		}
 		// The guide speaks beside its portrait.
@@ -165,13 +160,13 @@ public class LevelContentTests
 
 		// The player walks to the door and uses it with E, then to the chest, whose lockpick a click on its slot takes.
 		ObjectReal door = Find(gc, "Door");
-		TraitChoiceAndLoadoutTests.WalkTo(player, door.tr.position + new Vector3(0f, -0.8f, 0f));
-		FloorsAndEndingTests.Press(gc, "InteractK");
+		Level.WalkTo(player, door.tr.position, 0.64f);
+		Level.Press("InteractK");
 		Engine.Run(5);
 		Assert.Equal("RetrieveFromChest", tutorial.tutorialPart);
 		ObjectReal chest = Find(gc, "ChestBasic");
-		TraitChoiceAndLoadoutTests.WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
-		FloorsAndEndingTests.Press(gc, "InteractK");
+		Level.WalkTo(player, chest.tr.position + new Vector3(0.8f, 0f, 0f));
+		Level.Press("InteractK");
 		Engine.Run(5);
 		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotTypeChest && s.item != null && s.item.invItemName == "Lockpick"));
 		Assert.True(player.inventory.HasItem("Lockpick"));

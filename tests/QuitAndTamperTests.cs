@@ -18,10 +18,7 @@ public class QuitAndTamperTests
 		Application.logMessageReceived += log;
 		Level.Start();
 		GameController gc = Level.gc;
-		Input.SetButton("Menu", true);
-		Engine.Run(1);
-		Input.SetButton("Menu", false);
-		Engine.Run(5);
+		ScreensTests.Press("Menu");
 		// In a run the menu's second button quits to the main menu.
 		Click(gc.menuGUI.PressedSettings);
 		Click(gc.menuGUI.PressedYesButton);
@@ -63,7 +60,7 @@ public class QuitAndTamperTests
 		Level.Hold("MoveDownK", 0.5f);
 		Level.Seconds(1f);
 		Generator generator = (Generator)LevelItemsAndCopsTests.NearestObject(player, "Generator");
-		LevelItemsAndCopsTests.WalkTo(player, generator.tr.position + new Vector3(0f, -0.64f, 0f));
+		Level.WalkTo(player, generator.tr.position + new Vector3(0f, -0.64f, 0f));
 		LevelItemsAndCopsTests.Use();
 		Assert.Equal("UseWrenchToDetonate", player.worldSpaceGUI.ObjectButtonList[0].buttonName);
 		Level.Seconds(0.5f);
