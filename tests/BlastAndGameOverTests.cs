@@ -54,22 +54,20 @@ public class BlastAndGameOverTests
 	// a new run starts on its first level with that character, its special ability shown, with no exception.
 	static void WaitForGameOverAndStartANewRun(GameController gc, string character, string ability)
 	{
-		var thrown = new System.Collections.Generic.List<string>();
-		Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) thrown.Add(text + stack); };
-		Application.logMessageReceived += log;
-		for (int i = 0; i < 600 && !gc.mainGUI.questNotification.deathAnimationComplete; i++) Engine.Step();
-		Assert.True(gc.mainGUI.questNotification.gameIsOver && gc.mainGUI.questNotification.deathAnimationComplete);
-		Level.Hold("UISubmit", 0.1f);
-		Assert.True(gc.mainGUI.openedCharacterSelect);
-		InvSlot slot = RunStepsTests.CharacterSlot(gc, character);
-		Level.ClickSlot(slot);
-		Level.ClickSlot(slot);
-		int f = 0;
-		for (; f < 600 && gc.loadComplete; f++) Engine.Step();
-		for (; f < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); f++) Engine.Step();
-		Level.Seconds(1f);
-		Application.logMessageReceived -= log;
-		Assert.Empty(thrown);
+		Assert.Empty(Level.Logged(LogType.Exception, () =>
+		{
+			for (int i = 0; i < 600 && !gc.mainGUI.questNotification.deathAnimationComplete; i++) Engine.Step();
+			Assert.True(gc.mainGUI.questNotification.gameIsOver && gc.mainGUI.questNotification.deathAnimationComplete);
+			Level.Hold("UISubmit", 0.1f);
+			Assert.True(gc.mainGUI.openedCharacterSelect);
+			InvSlot slot = RunStepsTests.CharacterSlot(gc, character);
+			Level.ClickSlot(slot);
+			Level.ClickSlot(slot);
+			int f = 0;
+			for (; f < 600 && gc.loadComplete; f++) Engine.Step();
+			for (; f < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); f++) Engine.Step();
+			Level.Seconds(1f);
+		}));
 		Agent player = gc.playerAgent;
 		Assert.Equal(ability, player.inventory.equippedSpecialAbility.invItemName);
 		Assert.NotNull(player.inventory.buffDisplay.specialAbilitySlot);
