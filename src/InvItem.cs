@@ -731,7 +731,7 @@ public class InvItem : System.IComparable<InvItem>
 				inv.EquipArmorHead(this);
 			}
 		}
-		else if (itemType == "WeaponMelee" || itemType == "WeaponProjectile")
+		else if (isWeapon)
 		{
 			if (equipped)
 			{
