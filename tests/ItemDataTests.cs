@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -29,11 +30,11 @@ public class ItemDataTests
 		// The weapons to cycle through: the fist first, the better weapon last.
 		InvItem knife = player.inventory.AddItem("Knife", 100);
 		Engine.Run(2);
-		Assert.Equal(new[] { player.inventory.fist, knife, pistol }, player.inventory.weaponList);
+		Assert.True(new[] { player.inventory.fist, knife, pistol }.SequenceEqual(player.inventory.weaponList));
 		Level.Hold(ToolbarKey(player, knife), 0.05f);
-		Assert.Equal(knife, player.inventory.equippedWeapon);
+		Assert.Same(knife, player.inventory.equippedWeapon);
 		Level.Hold(ToolbarKey(player, pistol), 0.05f);
-		Assert.Equal(pistol, player.inventory.equippedWeapon);
+		Assert.Same(pistol, player.inventory.equippedWeapon);
 		Assert.Equal(weaponType.WeaponProjectile, pistol.weaponCode);
 		Level.Hold("AttackK", 0.05f);
 		Level.Seconds(0.5f);
@@ -93,7 +94,7 @@ public class ItemDataTests
 		Agent npc = Level.gc.agentList.Find(a => a.isPlayer == 0 && a.inventory.InvItemList.Exists(i => i.IsRealWeapon(a)));
 		Assert.NotNull(npc);
 		InvItem weapon = npc.inventory.InvItemList.Find(i => i.IsRealWeapon(npc));
-		Assert.Equal(weapon, npc.inventory.equippedWeapon);
+		Assert.Same(weapon, npc.inventory.equippedWeapon);
 		Assert.True(weapon.invItemCount > 0);
 	}
 }

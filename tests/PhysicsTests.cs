@@ -41,7 +41,7 @@ public class PhysicsTests
 	{
 		InvItem item = player.inventory.AddItem(weapon, count);
 		Engine.Run(2);
-		Assert.Equal(item, player.inventory.equippedWeapon);
+		Assert.Same(item, player.inventory.equippedWeapon);
 		return item;
 	}
 
