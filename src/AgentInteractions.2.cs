@@ -131,7 +131,8 @@ public partial class AgentInteractions
 
 	/// <summary>
 	/// An item chosen from the inventory after a button that asks for one (OfferDrink,
-	/// BribeQuestItem, BribeMayorBadge). Returns whether the item was taken.
+	/// BribeQuestItem, BribeMayorBadge, MugItem). Returns whether the item can be used; only
+	/// combineType "Combine" (the slot's click) acts, the use-on list's rebuild ("") only asks.
 	/// </summary>
 	public bool UseItemOnObject(Agent agent, Agent interactingAgent, InvItem item, int slotNum, string combineType, string useOnType)
 	{
@@ -141,14 +142,21 @@ public partial class AgentInteractions
 		}
 		if (useOnType == "OfferDrink")
 		{
-			if (item.itemType != "Consumable" || !(item.invItemName == "Beer" || item.invItemName == "Whiskey" || item.invItemName == "Cocktail"))
+			// The same drinks that DetermineButtons offers the button for.
+			if (!(item.invItemName == "Beer" || item.invItemName == "Whiskey" || item.invItemName == "Cocktail"))
 			{
-				agent.gc.audioHandler.Play(interactingAgent, "CantDo");
+				if (combineType == "Combine")
+				{
+					agent.gc.audioHandler.Play(interactingAgent, "CantDo");
+				}
 				return false;
 			}
-			interactingAgent.inventory.SubtractFromItemCount(item, 1);
-			OfferDrink(agent, item.invItemName, interactingAgent);
-			agent.StopInteraction();
+			if (combineType == "Combine")
+			{
+				interactingAgent.inventory.SubtractFromItemCount(item, 1);
+				OfferDrink(agent, item.invItemName, interactingAgent);
+				agent.StopInteraction();
+			}
 			return true;
 		}
 		if (useOnType == "BribeQuestItem" || useOnType == "BribeMayorBadge" || useOnType == "MugItem")
@@ -170,8 +178,15 @@ public partial class AgentInteractions
 			int worth = agent.determineMoneyCost(item, item.itemValue, useOnType == "MugItem" ? "MugItem" : "BribeItem");
 			if (item.questItem || worth < needed || item.invItemName == "Money")
 			{
-				agent.gc.audioHandler.Play(interactingAgent, "CantDo");
+				if (combineType == "Combine")
+				{
+					agent.gc.audioHandler.Play(interactingAgent, "CantDo");
+				}
 				return false;
+			}
+			if (combineType != "Combine")
+			{
+				return true;
 			}
 			InvItem given = new InvItem();
 			given.invItemName = item.invItemName;

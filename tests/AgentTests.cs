@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -38,5 +39,29 @@ public class AgentTests
 		Level.Hold("MoveUpK", 1f);
 		Goal goal = npc.brain.Goals[0];
 		Assert.True(goal.goalName == "Follow" || npc.brain.HasGoalDeep(goal, "Follow"), "goal " + goal.goalName);
+	}
+
+	// The Hobo walks up to the nearest Neutral NPC, presses E and clicks OfferDrink: the use-on inventory lists the
+	// Whiskey and gives nothing away; a click on its slot gives it, the NPC turns Friendly and the inventory closes.
+	// E again, with no drink left, offers no OfferDrink.
+	[Fact]
+	public void TheHoboOffersItsWhiskeyToANeutralNPCByAClickOnItsSlot()
+	{
+		Agent player = Level.Playable();
+		Agent npc = Level.gc.agentList.Where(a => a != player && a.relationships.GetRel(player) == "Neutral").OrderBy(a => Vector2.Distance(a.tr.position, player.tr.position)).First();
+		Level.WalkTo(player, npc.tr.position + new Vector3(0f, -0.64f, 0f));
+		Level.Hold("InteractK", 0.1f);
+		Level.ClickButton(player.worldSpaceGUI.ObjectButtonRealList[player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "OfferDrink")]);
+		Assert.True(player.worldSpaceGUI.openedUseOn);
+		Assert.Equal(1, player.inventory.FindItem("Whiskey").invItemCount);
+		Level.ClickSlot(player.mainGUI.invInterface.Slots.Find(s => s.slotType == "UseOn" && s.item != null && s.item.invItemName == "Whiskey"));
+		Assert.False(player.inventory.HasItem("Whiskey"));
+		Assert.Equal("Friendly", npc.relationships.GetRel(player));
+		Assert.False(player.worldSpaceGUI.openedUseOn);
+		Assert.False(player.mainGUI.openedInventory);
+		Level.Seconds(1f);
+		Level.Hold("InteractK", 0.1f);
+		Assert.Contains("Done", player.worldSpaceGUI.ObjectButtonList.Select(b => b.buttonName));
+		Assert.DoesNotContain("OfferDrink", player.worldSpaceGUI.ObjectButtonList.Select(b => b.buttonName));
 	}
 }
