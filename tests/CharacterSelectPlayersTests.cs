@@ -42,12 +42,16 @@ public class CharacterSelectPlayersTests
 	}
 
 	// Level 1 of the seed ITEMS (as the seed menu sets it) has an ATM above the elevator. Nothing throws on the way.
-	[Fact]
-	public void TwoCoopPlayersEachAcceptACharacterLeaveTheHomeBaseAndMoveAndUseAnATMEachByItsOwnInput()
+	// In Split each player has its own view from the start of the level; player 1's (CameraS1) shows its pointer.
+	[Theory]
+	[InlineData("FullAndSplit")]
+	[InlineData("Split")]
+	public void TwoCoopPlayersEachAcceptACharacterLeaveTheHomeBaseAndMoveAndUseAnATMEachByItsOwnInput(string screen)
 	{
 		Assert.Empty(Level.Logged(LogType.Exception, () =>
 		{
 			GameController gc = Level.gc = GameStart.ToMainMenu();
+			gc.sessionDataBig.splitScreenMode = screen;
 			gc.menuGUI.PressedQuickStart();
 			Engine.Run(5);
 			gc.menuGUI.PressedStartGame(2);
@@ -91,6 +95,7 @@ public class CharacterSelectPlayersTests
 			ObjectReal atm = LevelItemsAndCopsTests.NearestObject(gc.playerAgent, "ATMMachine");
 			Level.WalkTo(gc.playerAgent, atm.tr.position + new Vector3(0f, -0.64f, 0f));
 			Level.Hold("InteractK", 0.1f);
+			Assert.Equal(screen == "Split", gc.splitScreen);
 			Level.ClickButton(gc.playerAgent.worldSpaceGUI.ObjectButtonRealList[0]);
 			Assert.True(gc.playerAgent.worldSpaceGUI.openedUseOn);
 			Level.Hold("InventoryK", 0.05f);
