@@ -325,8 +325,10 @@ public partial class LoadLevel
 		}
 		Debug.Log("SetupMore5");
 		gc.loadCompleteReally = true;
-		// Play goes on under the level's title (QuestNotification.LevelStart): the lock of the level change is lifted.
+		// Play goes on under the level's title (QuestNotification.LevelStart): the lock of the level change is lifted,
+		// and so is each player's block left from before (the level editor's, which held its hidden player still).
 		gc.playerControl.SetCantPressGameplayButtons("All", 0, 0);
+		gc.playerControl.SetCanPressAllButtons();
 		// The loading screen (floor text and pro tip) goes once the level is set up; until then it blocks the menu.
 		gc.proTip.ClearProTip();
 		// On the run's first level the local players (spawned as "Playerr") become the characters

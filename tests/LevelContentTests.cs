@@ -104,6 +104,16 @@ public class LevelContentTests
 		Agent player = gc.playerAgent;
 		Assert.True(gc.loadCompleteReally && gc.customLevel);
 		Assert.Same(GameResources.gameResources.hairDic[player.agentHitboxScript.hairType + "S"], player.healthBar.face.transform.Find("Hair").GetComponent<UnityEngine.UI.Image>().sprite);
+		// The player walks (the editor's hold on its hidden player ends with the level), and so it does when played
+		// again after the in-game menu's restart has gone back to the editor.
+		bool Walks() { Vector3 from = gc.playerAgent.tr.position; Level.Hold("MoveLeftK", 0.4f); return Vector2.Distance(from, gc.playerAgent.tr.position) > 0.5f; }
+		Assert.True(Walks());
+		ScreensTests.Press("Menu");
+		ScreensTests.Click(gc.menuGUI.PressedRestartGame, 300);
+		Assert.True(gc.levelEditing);
+		editor.PressedPlayButton();
+		Engine.Run(300);
+		Assert.True(Walks());
 	}
 
 	// The level after the last ordinary one places the podium park and the mayor's house and office by their
