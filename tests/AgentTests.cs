@@ -50,7 +50,7 @@ public class AgentTests
 		Agent player = Level.Playable();
 		Agent npc = Level.gc.agentList.Where(a => a != player && a.relationships.GetRel(player) == "Neutral").OrderBy(a => Vector2.Distance(a.tr.position, player.tr.position)).First();
 		Level.WalkTo(player, npc.tr.position + new Vector3(0f, -0.64f, 0f));
-		Level.Hold("InteractK", 0.1f);
+		LevelItemsAndCopsTests.Use();
 		Level.ClickButton(player.worldSpaceGUI.ObjectButtonRealList[player.worldSpaceGUI.ObjectButtonList.FindIndex(b => b.buttonName == "OfferDrink")]);
 		Assert.True(player.worldSpaceGUI.openedUseOn);
 		Assert.Equal(1, player.inventory.FindItem("Whiskey").invItemCount);
@@ -60,7 +60,7 @@ public class AgentTests
 		Assert.False(player.worldSpaceGUI.openedUseOn);
 		Assert.False(player.mainGUI.openedInventory);
 		Level.Seconds(1f);
-		Level.Hold("InteractK", 0.1f);
+		LevelItemsAndCopsTests.Use();
 		Assert.Contains("Done", player.worldSpaceGUI.ObjectButtonList.Select(b => b.buttonName));
 		Assert.DoesNotContain("OfferDrink", player.worldSpaceGUI.ObjectButtonList.Select(b => b.buttonName));
 	}

@@ -60,12 +60,7 @@ public class BlastAndGameOverTests
 			Assert.True(gc.mainGUI.questNotification.gameIsOver && gc.mainGUI.questNotification.deathAnimationComplete);
 			Level.Hold("UISubmit", 0.1f);
 			Assert.True(gc.mainGUI.openedCharacterSelect);
-			InvSlot slot = RunStepsTests.CharacterSlot(gc, character);
-			Level.ClickSlot(slot);
-			Level.ClickSlot(slot);
-			int f = 0;
-			for (; f < 600 && gc.loadComplete; f++) Engine.Step();
-			for (; f < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); f++) Engine.Step();
+			Level.Accept(RunStepsTests.CharacterSlot(gc, character));
 			Level.Seconds(1f);
 		}));
 		Agent player = gc.playerAgent;

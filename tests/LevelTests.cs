@@ -39,11 +39,23 @@ public static class Level
 			}
 			Assert.True(slot != null, "no " + character + " in the character select " + gc.mainGUI.openedCharacterSelect + gc.levelType + string.Join(",", gc.mainGUI.characterSelectScript.slotAgent.Take(CharacterSelect.gridSlots).Select(a => a.transform.parent.GetComponent<InvSlot>().characterSelectType)));
 			Engine.Run(10);
-			ClickSlot(slot);
-			ClickSlot(slot);
+			return Accept(slot);
 		}
-		else
-			gc.loadLevel.NextLevel();
+		gc.loadLevel.NextLevel();
+		return Loaded();
+	}
+
+	// A character select's slot clicked twice (the first shows the character, the second accepts it), then the level it goes to.
+	public static Agent Accept(InvSlot slot)
+	{
+		ClickSlot(slot);
+		ClickSlot(slot);
+		return Loaded();
+	}
+
+	// The level that is left unloads and the next one loads, its player at the starting point.
+	static Agent Loaded()
+	{
 		int i = 0;
 		for (; i < 600 && gc.loadComplete; i++) Engine.Step();
 		for (; i < 3000 && !(gc.loadComplete && gc.playerAgent != null && gc.startingPoint != null); i++) Engine.Step();

@@ -39,12 +39,7 @@ public class RestartAndDailyTests
 	{
 		WaitForGameOver(gc);
 		Level.Hold("UISubmit", 0.1f);
-		InvSlot slot = RunStepsTests.CharacterSlot(gc, "Hobo");
-		Level.ClickSlot(slot);
-		Level.ClickSlot(slot);
-		int f = 0;
-		for (; f < 600 && gc.loadComplete; f++) Engine.Step();
-		for (; f < 3000 && !(gc.loadCompleteReally && gc.playerAgent != null && gc.startingPoint != null); f++) Engine.Step();
+		Level.Accept(RunStepsTests.CharacterSlot(gc, "Hobo"));
 		Level.Seconds(1f);
 		List<string> kit = gc.playerAgent.inventory.InvItemList.Select(i => i.invItemName).ToList();
 		Assert.Equal(1, gc.sessionDataBig.curLevel);
