@@ -638,6 +638,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
             this.questSelectionBoxes[j].SetActive(false);
         }
         // The game restarts before the editor object is disabled.
+        this.gc.loadLevel.doReturnToLevelEditor = true;
         this.gc.loadLevel.RestartGame(1);
         base.gameObject.SetActive(false);
     }
@@ -680,6 +681,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
         }
         // The temporary chunk list is cleared before the restart that reloads the editor.
         this.chunkLoadBasic.chunkListBasicTemp.Clear();
+        this.gc.loadLevel.doReturnToLevelEditor = true;
         this.gc.loadLevel.RestartGame(1);
         base.gameObject.SetActive(true);
     }
