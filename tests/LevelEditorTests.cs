@@ -34,6 +34,28 @@ public class LevelEditorTests
 		Assert.Equal("MyChunk", editor.transform.Find("OtherText/ChunkName").GetComponent<InputField>().text);
 	}
 
+	// The editor's Play and its return each restart the game, and the fader, which acts on one fade-out in 2 s,
+	// lets them through: a chunk played, the editor returned to at once (the in-game menu's restart, well within
+	// 2 s of the play's fade-out) comes back and takes input again (its loading blocker gone), and Play clicked
+	// then loads the chunk again, where the player walks.
+	[Fact]
+	public void AChunkPlayedAndReturnedFromAtOncePlaysAgain()
+	{
+		LevelEditor editor = OpenChunkEditor(SaveFiles.FirstStart());
+		GameController gc = GameController.gameController;
+		bool Loaded() => gc.loadCompleteReally && !gc.loadLevel.restartingGame;
+		bool Plays() { ScreensTests.Click(editor.PressedPlayButton, 1); for (int i = 0; i < 300 && !Loaded(); i++) Engine.Step(); return Loaded() && !gc.levelEditing; }
+		Assert.True(Plays());
+		ScreensTests.Press("Menu");
+		ScreensTests.Click(gc.menuGUI.PressedRestartGame, 1);
+		for (int i = 0; i < 300 && editor.loadingBlocker.activeSelf; i++) Engine.Step();
+		Assert.True(gc.levelEditing && !editor.loadingBlocker.activeSelf);
+		Assert.True(Plays());
+		Vector3 from = gc.playerAgent.tr.position;
+		Level.Hold("MoveLeftK", 0.4f);
+		Assert.True(Vector2.Distance(from, gc.playerAgent.tr.position) > 0.5f);
+	}
+
 	[Fact]
 	public void ACampaignWithACharacterPackCharacterIsRefusedWithoutThePack()
 	{
