@@ -107,16 +107,12 @@ public class LevelContentTests
 		// The player walks (the editor's hold on its hidden player ends with the level), and so it does when played
 		// again after the in-game menu's restart has gone back to the editor, as soon as the editor takes input
 		// (its loading blocker gone, within 2 s of the return's fade-out, which the fader lets through).
-		bool Walks() { Vector3 from = gc.playerAgent.tr.position; Level.Hold("MoveLeftK", 0.4f); return Vector2.Distance(from, gc.playerAgent.tr.position) > 0.5f; }
-		Assert.True(Walks());
-		ScreensTests.Press("Menu");
-		ScreensTests.Click(gc.menuGUI.PressedRestartGame, 1);
-		for (int i = 0; i < 300 && editor.loadingBlocker.activeSelf; i++) Engine.Step();
-		Assert.True(gc.levelEditing && !editor.loadingBlocker.activeSelf);
+		Assert.True(LevelEditorTests.Walks(gc));
+		LevelEditorTests.ReturnAtOnce(gc, editor);
 		editor.PressedPlayButton();
 		Engine.Run(300);
 		Assert.False(gc.loadLevel.restartingGame);
-		Assert.True(Walks());
+		Assert.True(LevelEditorTests.Walks(gc));
 	}
 
 	// The level after the last ordinary one places the podium park and the mayor's house and office by their

@@ -46,14 +46,26 @@ public class LevelEditorTests
 		bool Loaded() => gc.loadCompleteReally && !gc.loadLevel.restartingGame;
 		bool Plays() { ScreensTests.Click(editor.PressedPlayButton, 1); for (int i = 0; i < 300 && !Loaded(); i++) Engine.Step(); return Loaded() && !gc.levelEditing; }
 		Assert.True(Plays());
+		ReturnAtOnce(gc, editor);
+		Assert.True(Plays());
+		Assert.True(Walks(gc));
+	}
+
+	// The in-game menu's restart goes back to the editor at once, which takes input again (its loading blocker gone).
+	internal static void ReturnAtOnce(GameController gc, LevelEditor editor)
+	{
 		ScreensTests.Press("Menu");
 		ScreensTests.Click(gc.menuGUI.PressedRestartGame, 1);
 		for (int i = 0; i < 300 && editor.loadingBlocker.activeSelf; i++) Engine.Step();
 		Assert.True(gc.levelEditing && !editor.loadingBlocker.activeSelf);
-		Assert.True(Plays());
+	}
+
+	// The played level's player walks by a key.
+	internal static bool Walks(GameController gc)
+	{
 		Vector3 from = gc.playerAgent.tr.position;
 		Level.Hold("MoveLeftK", 0.4f);
-		Assert.True(Vector2.Distance(from, gc.playerAgent.tr.position) > 0.5f);
+		return Vector2.Distance(from, gc.playerAgent.tr.position) > 0.5f;
 	}
 
 	[Fact]
