@@ -31,6 +31,8 @@ public static class Program
 		Engine.ExecutionOrder[typeof(GameController)] = -100;
 		// A button pushed by key (ButtonHelper's Update) is pushed before the Updater's interface pass of that frame (what is open).
 		Engine.ExecutionOrder[typeof(ButtonHelper)] = -1;
+		// The player's input flags (PlayerControl's Update) are set before the Updater's pass of that frame reads them (a held attack).
+		Engine.ExecutionOrder[typeof(PlayerControl)] = -1;
 		Engine.BuildingPrefab = true;
 		Build("prefabs");
 		Engine.BuildingPrefab = false;
