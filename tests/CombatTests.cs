@@ -40,4 +40,23 @@ public class CombatTests
 		Level.Hold(key, 0.05f);
 		Assert.Same(player.inventory.fist, player.inventory.equippedWeapon);
 	}
+
+	// The Soldier's machine gun held by the attack key (aimed at the floor beside him) fires a round each cooldown for
+	// as long as it is held, and no more once let go; a short press fires one.
+	[Fact]
+	public void AMachineGunHeldByTheAttackKeyFiresUntilLetGo()
+	{
+		Agent player = DeathTests.Playable("Soldier", "KR", "MachineGun");
+		InvItem gun = player.inventory.equippedWeapon;
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(player.tr.position + new Vector3(0f, -3f, 0f));
+		int count = gun.invItemCount;
+		Level.Hold("AttackK", 1f);
+		Assert.True(count - gun.invItemCount > 5, $"{count - gun.invItemCount} rounds");
+		count = gun.invItemCount;
+		Level.Seconds(1f);
+		Assert.Equal(count, gun.invItemCount);
+		Level.Hold("AttackK", 0.05f);
+		Level.Seconds(1f);
+		Assert.Equal(count - 1, gun.invItemCount);
+	}
 }

@@ -6,7 +6,7 @@ public class DeathTests
 {
 	// Level 1 as the character given on the seed given (as the seed menu sets it), out of the elevator, the weapon
 	// given in hand (the mouse wheel turns to it).
-	static Agent Playable(string character, string seed, string weapon)
+	internal static Agent Playable(string character, string seed, string weapon)
 	{
 		Agent player = Level.Playable(character, seed);
 		for (int i = 0; i < 8 && player.inventory.equippedWeapon.invItemName != weapon; i++)
