@@ -146,7 +146,7 @@ public partial class Agent : PlayfieldObject
             return;
         }
         this.hasFinalDestObject = true;
-        if (this.previousFinalDestPosition.x != myObject.curPosition.x && this.previousFinalDestPosition.y != myObject.curPosition.y)
+        if (this.previousFinalDestPosition.x != myObject.curPosition.x || this.previousFinalDestPosition.y != myObject.curPosition.y)
         {
             this.previousFinalDestPosition = myObject.curPosition;
             this.newTargetPosition = true;
