@@ -937,7 +937,7 @@ public partial class Agent : PlayfieldObject
     public void StreamingWanderUpdate()
     {
         streamingWanderTimer++;
-        if (streamingWanderTimer == 6 && !teleporting)
+        if (streamingWanderTimer >= 6 && !teleporting)
         {
             streamingWanderTimer = 0;
             bool foundChunk = false;
