@@ -984,13 +984,14 @@ public partial class Agent : PlayfieldObject
 			worldData.newPosListX[elementPosition] = 0f;
 			worldData.newPosListY[elementPosition] = 0f;
 		}
-		// Only the first five inventory slots are written, by item name. InvItemList must hold at
+		// Only the first five inventory slots are written, by item name and count. InvItemList must hold at
 		// least five entries.
 		for (int j = 0; j < 5; j++)
 		{
 			string invItemName = inventory.InvItemList[j].invItemName;
-			_ = inventory.InvItemList[j].invItemCount;
+			int invItemCount = inventory.InvItemList[j].invItemCount;
 			worldData.invItemList[j][elementPosition] = invItemName;
+			worldData.invItemCountList[j][elementPosition] = invItemCount;
 		}
 		relationships.SaveWorldDataRels(worldData, elementPosition);
 	}
