@@ -266,7 +266,7 @@ public class AlarmButton : ObjectReal
 		switch (myAction)
 		{
 		case "ToggleSwitch":
-			ToggleSwitch(interactingAgent, null);
+			ToggleSwitch(causerAgent, null);
 			break;
 		case "DoLockdown":
 			// The server already ran these itself, so they only replay on clients.
@@ -755,8 +755,8 @@ public class AlarmButton : ObjectReal
 					DoLockdown(false);
 				}
 			}
-			base.DestroyMe(damagerObject);
 		}
+		base.DestroyMe(damagerObject);
 	}
 
 	public override bool playerHasUsableItem(InvItem myItem)

@@ -344,7 +344,7 @@ public class Turntables : ObjectReal
 					PlayBadMusic2();
 					break;
 				case "PlayMayorEvidence":
-					PlayMayorEvidence(interactingAgent);
+					PlayMayorEvidence(causerAgent);
 					break;
 			}
 		}
