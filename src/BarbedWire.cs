@@ -91,7 +91,7 @@ public class BarbedWire : ObjectReal
 				// 0.64 is one tile step. A wall or wire directly above or below, or an E/W facing,
 				// makes it a thin vertical piece (0.24 by 0.64) raised 0.24. Otherwise it lies
 				// horizontal at 0.64 by 0.2.
-				if ((!this.gc.serverPlayer && this.gc.tileInfo.IsOverlapping(new Vector2(this.tr.position.x, this.tr.position.y + 0.64f), "Wall")) || this.gc.tileInfo.IsOverlapping(new Vector2(this.tr.position.x, this.tr.position.y - 0.64f), "Wall"))
+				if (this.gc.tileInfo.IsOverlapping(new Vector2(this.tr.position.x, this.tr.position.y + 0.64f), "Wall") || this.gc.tileInfo.IsOverlapping(new Vector2(this.tr.position.x, this.tr.position.y - 0.64f), "Wall"))
 				{
 					this.SetObjectSprite("BarbedWireNS20");
 					if (this.objectCollider.offset != Vector2.zero)
