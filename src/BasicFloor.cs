@@ -65,6 +65,7 @@ public class BasicFloor : MonoBehaviour
         List<TileData> conveyorData = new List<TileData>();
         List<GameObject> imageData = new List<GameObject>();
         List<Vector2> waterPositions = new List<Vector2>();
+        List<TileData[,]> waterArrays = new List<TileData[,]>();
 
         // Turning water into ice before the loop means no Water object or water links are made at
         // the end. Ice is also left out of the ownership branch.
@@ -284,6 +285,7 @@ public class BasicFloor : MonoBehaviour
                         spawner.floorLayer = 2;
                         floorMatType = floorMaterialType.Pool;
                         waterPositions.Add(new Vector2(tilemapX, tilemapY));
+                        waterArrays.Add(myTileArray);
                         break;
                     // With canalHoles set, a canal is built as a hole on the base map instead of
                     // water. The hole branch at the end then spawns the late hole.
@@ -440,6 +442,7 @@ public class BasicFloor : MonoBehaviour
                         spawner.floorLayer = 2;
                         floorMatType = floorMaterialType.Water;
                         waterPositions.Add(new Vector2(tilemapX, tilemapY));
+                        waterArrays.Add(myTileArray);
                         break;
                     case "Ice":
                         floorMatOffset = 712;
@@ -539,8 +542,8 @@ public class BasicFloor : MonoBehaviour
             //Track our water script 
             for (int i = 0; i < waterPositions.Count; i++)
             {
-                tileInfo.tileArray[(int)waterPositions[i].x, (int)waterPositions[i].y].waterReal = thisWater2;
-                tileInfo.tileArray[(int)waterPositions[i].x, (int)waterPositions[i].y].waterRealID = thisWater2.UID;
+                waterArrays[i][(int)waterPositions[i].x, (int)waterPositions[i].y].waterReal = thisWater2;
+                waterArrays[i][(int)waterPositions[i].x, (int)waterPositions[i].y].waterRealID = thisWater2.UID;
             }
         }
         else if (floorName != "Ice" && floorName != "Bridge" && floorName != "CityParkFloor")
