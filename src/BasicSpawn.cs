@@ -275,6 +275,7 @@ public class BasicSpawn : MonoBehaviour
         if (spawnerBasic.scenarioYes2 == 0 && spawnerBasic.scenarioScene != "")
         {
             bool success2 = false;
+            int sceneAttempts = 0;
             do
             {
                 try
@@ -285,9 +286,10 @@ public class BasicSpawn : MonoBehaviour
                 {
                     chooseScenario = spawnerBasic.scenarioScene;
                 }
-                // Draws again until the chosen scenario names a child of this spawner's
-                // grandparent transform.
-                if (transform.parent.parent.transform.Find(chooseScenario))
+                // Draws again, up to 100 times, until the chosen scenario names a child of this
+                // spawner's grandparent transform.
+                sceneAttempts++;
+                if (transform.parent.parent.transform.Find(chooseScenario) || sceneAttempts >= 100)
                 {
                     success2 = true;
                 }
