@@ -305,7 +305,7 @@ public class Brain : MonoBehaviour
     // Checks if goal is the first in the list
     public bool HasGoal2(List<Goal> myGoals, string goalName)
     {
-        if (myGoals[0].goalName == goalName)
+        if (myGoals.Count > 0 && myGoals[0].goalName == goalName)
         {
             return true;
         }
