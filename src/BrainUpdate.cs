@@ -1010,7 +1010,7 @@ public class BrainUpdate : MonoBehaviour
 							{
 								continue;
 							}
-							Manhole manhole = (Manhole)agent.hiddenInObject;
+							Manhole manhole = agent.hiddenInObject as Manhole;
 							agent.statusEffects.BecomeNotHidden();
 							if (otherAgent.underBox)
 							{
@@ -2039,7 +2039,7 @@ public class BrainUpdate : MonoBehaviour
 			if (agent.rogueVisionInvisible && !agent.objectAgent)
 			{
 				agent.SetRogueVisionInvisible(false);
-				agent.objectSprite.SetRenderer("Off");
+				agent.objectSprite.SetRenderer("On");
 				if ((bool)agent.lightReal && !agent.oma.hidden)
 				{
 					agent.lightReal.gameObject.SetActive(value: true);
@@ -3457,7 +3457,7 @@ public class BrainUpdate : MonoBehaviour
 									for (int j = 0; j < gc.agentList.Count; j++)
 									{
 										Agent owner = gc.agentList[j];
-										if (owner.ownerID == objectReal.owner && owner.startingChunk == objectReal.owner && !owner.objectMultAgent._dead)
+										if (owner.ownerID == objectReal.owner && owner.startingChunk == objectReal.startingChunk && !owner.objectMultAgent._dead)
 										{
 											ownerAlive = true;
 											break;
