@@ -1596,6 +1596,11 @@ public class Bullet : PlayfieldObject
 				{
 					bulletSprite.SetSprite(bulletSprite.GetSpriteIdByName("Clear"));
 				}
+				if (floorCheckCoroutine != null)
+				{
+					StopCoroutine(floorCheckCoroutine);
+					floorCheckCoroutine = null;
+				}
 				base.DestroyMe();
 				return;
 			}
@@ -1610,6 +1615,11 @@ public class Bullet : PlayfieldObject
 					{
 						bulletSprite.SetSprite(bulletSprite.GetSpriteIdByName("Clear"));
 					}
+					if (floorCheckCoroutine != null)
+					{
+						StopCoroutine(floorCheckCoroutine);
+						floorCheckCoroutine = null;
+					}
 					base.DestroyMe();
 					return;
 				}
@@ -1619,6 +1629,11 @@ public class Bullet : PlayfieldObject
 				if (this.gc.activePooling)
 				{
 					bulletSprite.SetSprite(bulletSprite.GetSpriteIdByName("Clear"));
+				}
+				if (floorCheckCoroutine != null)
+				{
+					StopCoroutine(floorCheckCoroutine);
+					floorCheckCoroutine = null;
 				}
 				base.DestroyMe();
 				return;
