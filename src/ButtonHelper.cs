@@ -272,11 +272,6 @@ public class ButtonHelper : EnhancedScrollerCellView, IPointerEnterHandler, IEve
 		{
 			this.gc.SetFont(this.myText);
 		}
-		// Item buttons skip the owner lookup and the player colouring below.
-		if (base.name.Contains("ItemButton"))
-		{
-			return;
-		}
 		if (this.mainGUI == null)
 		{
 			this.mainGUI = base.transform.parent.GetComponentInParent<MainGUI>();
