@@ -698,7 +698,7 @@ public class CameraScript : MonoBehaviour {
 		}
 		
 		gc.playerAgent.targetImage.spr.gameObject.layer = 5;
-		if (gc.coopMode) {
+		if (gc.coopMode || gc.fourPlayerMode) {
 			gc.playerAgent2.targetImage.spr.gameObject.layer = 5;
 		}
 		
