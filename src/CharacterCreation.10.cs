@@ -88,6 +88,7 @@ public partial class CharacterCreation : MonoBehaviour
 
                 if (randomElem.rName == "Hoodie" || randomElem.rName == "AssassinMask" || randomElem.rName == "SlavemasterMask")
                 {
+					isHood = true;
 					break;
 				}
                
