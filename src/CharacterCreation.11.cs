@@ -272,7 +272,7 @@ public partial class CharacterCreation : MonoBehaviour
 
 
         DirectoryInfo dir = new DirectoryInfo(myDataPath2 + "/CloudData/Characters/");
-        FileInfo[] info = dir.GetFiles();
+        DirectoryInfo[] info = dir.GetDirectories();
         numButtonsLoad = info.Length;
 
         if (numButtonsLoad <= numButtonsOnScreen)
@@ -326,7 +326,7 @@ public partial class CharacterCreation : MonoBehaviour
 
             curHeight -= yOffset;
 
-            string typeToLoad = ((FileInfo)info[i]).Name;
+            string typeToLoad = info[i].Name;
             typeToLoad = System.Text.RegularExpressions.Regex.Replace(typeToLoad.ToString(), ".dat", "");
             buttonData.scrollingButtonType = typeToLoad;
             buttonData.buttonText = buttonData.scrollingButtonType;
@@ -338,27 +338,27 @@ public partial class CharacterCreation : MonoBehaviour
 
             if (gc.consoleVersion && !gc.fakeConsole)
             {
-                gc.consoleFunctions.LoadData("Ch_" + characterName, "OpenLoad", false, i);
+                gc.consoleFunctions.LoadData("Ch_" + typeToLoad, "OpenLoad", false, i);
             }
             else if (gc.usingUWP)
             {
-                gc.uwpFunctions.LoadData("Ch_" + characterName, "OpenLoad", false, i, "", ("Ch_" + characterName));
+                gc.uwpFunctions.LoadData("Ch_" + typeToLoad, "OpenLoad", false, i, "", ("Ch_" + typeToLoad));
             }
             else if (gc.usingGDK)
             {
-                gc.gdkFunctions.LoadData("Ch_" + characterName, "OpenLoad", false, i, "", ("Ch_" + characterName));
+                gc.gdkFunctions.LoadData("Ch_" + typeToLoad, "OpenLoad", false, i, "", ("Ch_" + typeToLoad));
             }
             else
             {
 
                 SaveCharacterData testData = null;
 
-                if (File.Exists(myDataPath2 + "/CloudData/Characters/" + (buttonData.scrollingButtonType + ".dat")))
+                if (File.Exists(myDataPath2 + "/CloudData/Characters/" + buttonData.scrollingButtonType + "/" + (buttonData.scrollingButtonType + ".dat")))
                 {
                     try
                     {
                         BinaryFormatter bf = new BinaryFormatter();
-                        FileStream file = File.Open(myDataPath2 + "/CloudData/Characters/" + (buttonData.scrollingButtonType + ".dat"), FileMode.Open);
+                        FileStream file = File.Open(myDataPath2 + "/CloudData/Characters/" + buttonData.scrollingButtonType + "/" + (buttonData.scrollingButtonType + ".dat"), FileMode.Open);
                         testData = (SaveCharacterData)bf.Deserialize(file);
                         file.Close();
                     }
@@ -400,7 +400,7 @@ public partial class CharacterCreation : MonoBehaviour
 
         ButtonData buttonData = scrollerControllerLoad.myScroller.GetCellViewAtDataIndex(buttonNum).GetComponent<ButtonData>();
 
-        if (openLoadCount == buttonsDataLoad.Count)
+        if (openLoadCount <= buttonsDataLoad.Count)
         {
             SaveCharacterData testData = null;
 
