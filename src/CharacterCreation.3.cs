@@ -578,7 +578,7 @@ public partial class CharacterCreation : MonoBehaviour
             }
             foreach (Unlock myUnlock in myUnlockList)
             {
-                listUnlocksItems.Add(myUnlock);
+                if (!listUnlocksItems.Contains(myUnlock)) listUnlocksItems.Add(myUnlock);
             }
             Unlock item = new Unlock("ClearAllItems", "Item", true);
             // The clear-all entry is inserted last at index 0, so it always heads the list. Only
@@ -601,7 +601,7 @@ public partial class CharacterCreation : MonoBehaviour
             }
             foreach (Unlock myUnlock2 in myUnlockList)
             {
-                listUnlocksTraits.Add(myUnlock2);
+                if (!listUnlocksTraits.Contains(myUnlock2)) listUnlocksTraits.Add(myUnlock2);
             }
             Unlock item = new Unlock("ClearAllTraits", "Trait", true);
             listUnlocksTraits.Insert(0, item);
@@ -622,7 +622,7 @@ public partial class CharacterCreation : MonoBehaviour
             }
             foreach (Unlock myUnlock3 in myUnlockList)
             {
-                listUnlocksAbilities.Add(myUnlock3);
+                if (!listUnlocksAbilities.Contains(myUnlock3)) listUnlocksAbilities.Add(myUnlock3);
             }
         }
         else if (unlockType == "Agent")
@@ -641,7 +641,7 @@ public partial class CharacterCreation : MonoBehaviour
             }
             foreach (Unlock myUnlock4 in myUnlockList)
             {
-                listUnlocksBigQuests.Add(myUnlock4);
+                if (!listUnlocksBigQuests.Contains(myUnlock4)) listUnlocksBigQuests.Add(myUnlock4);
             }
         }
         else if (unlockType == "BigQuest")
@@ -660,7 +660,7 @@ public partial class CharacterCreation : MonoBehaviour
             }
             foreach (Unlock myUnlock5 in myUnlockList)
             {
-                listUnlocksBigQuests.Add(myUnlock5);
+                if (!listUnlocksBigQuests.Contains(myUnlock5)) listUnlocksBigQuests.Add(myUnlock5);
             }
         }
     }
