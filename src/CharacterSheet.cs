@@ -337,8 +337,8 @@ public class CharacterSheet : MonoBehaviour, IScrollHandler {
     /// </summary>
     public void DoScroll(float scrollDelta) {
         // Recomputed on every call because UpdateStats changes the text height, e.g. text 900 tall
-        // in a 430 tall bar gives 470.
-        MaxScroll = ContentRef.rect.height - TransRef.rect.height; //Update the max scroll
+        // in a 430 tall bar gives MinScroll + 470.
+        MaxScroll = Mathf.Max (MinScroll, MinScroll + ContentRef.rect.height - TransRef.rect.height); //Update the max scroll
 
         // A negative delta is ignored once the scrollbar reads 0.
         if (scrollBar.value <= 0f && scrollDelta < 0f)
