@@ -447,6 +447,10 @@ public class Cinematics : MonoBehaviour
                         gc.mainGUI4.toolbar.transform.Find("PanelEdgesJ").gameObject.SetActive(false);
                         gc.mainGUI4.toolbar.transform.Find("PanelEdgesJ").gameObject.SetActive(true);
                     }
+                    if (gc.splitScreenModeFourPlayer == "Split")
+                    {
+                        gc.minimap.gameObject.SetActive(true);
+                    }
                 }
             }
         }
