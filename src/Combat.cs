@@ -1873,7 +1873,7 @@ public class Combat : MonoBehaviour {
                 // The force is applied in the agent's local frame. advanceRetreat 1 adds +x and 2
                 // adds −x. strafe 1 adds +y and 2 adds −y. Avoidance always adds −x after first
                 // turning toward the thing to avoid.
-                Vector2 vel = tr.eulerAngles;
+                Vector2 vel = Vector2.zero;
                 bool forceWalk = false;
 
                 switch (advanceRetreat) {
