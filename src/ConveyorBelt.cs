@@ -64,7 +64,7 @@ public class ConveyorBelt : PlayfieldObject
 		tileInfo = gc.scriptObject.GetComponent<TileInfo>();
 		objectName = "ConveyorBelt";
 		beltSpeed = 4f;
-		tk2dSpriteCollectionData currentConveyorBeltSprites = conveyorBeltSprites;
+		tk2dSpriteCollectionData currentConveyorBeltSprites = (startingChunkRealDescription == "Mall") ? conveyorBeltMallSprites : conveyorBeltSprites;
 		base.GetComponent<ObjectMultGeneric>().functional = true;
 		// Only the first belt in a chunk to run Start plays ambient audio. Any later belt finds an
 		// earlier one with the same startingChunk and stays silent.
