@@ -355,14 +355,13 @@ public class Danger : MonoBehaviour
             {
                 otherAgent.dangersAvoid.Remove(this);
             }
-            // The break is needed: removing from dangerRels and then stepping the same foreach
-            // would throw. Only the first matching entry is removed.
-            foreach (DangerRel temp in otherAgent.dangerRels)
+            // Iterating over a copy lets entries be removed from dangerRels without throwing.
+            // Every matching entry is removed.
+            foreach (DangerRel temp in new List<DangerRel>(otherAgent.dangerRels))
             {
                 if (temp.myDanger == this)
                 {
                     otherAgent.dangerRels.Remove(temp);
-                    break;
                 }
             }
         }
