@@ -155,6 +155,10 @@ public class DartTrap : ObjectReal
                 {
                     newBullet.bulletNetID = UnityEngine.Random.Range(0, 10000);
                 }
+                else
+                {
+                    newBullet.bulletNetID = bulletNetID;
+                }
 
                 // The server relays through the causing agent, or through the local player when
                 // the trap fired by itself.
@@ -186,6 +190,10 @@ public class DartTrap : ObjectReal
                     {
                         newBullet.bulletNetID = bulletNetID;
                     }
+                }
+                else
+                {
+                    newBullet.bulletNetID = bulletNetID;
                 }
             }
 
