@@ -211,7 +211,7 @@ public class DialogueBox : MonoBehaviour
             {
                 if (dialogueCrawlSoundCoroutine != null)
                 {
-                    StopCoroutine(dialogueCrawlSoundCoroutine);
+                    gc.StopCoroutine(dialogueCrawlSoundCoroutine);
                 }
 
                 dialogueCrawlSoundCoroutine = null;
