@@ -754,7 +754,7 @@ public class Door : ObjectReal
 						{
 							for (int k = 0; k < 16; k++)
 							{
-								TileData tileData = gc.tileInfo.tileArray[j, k];
+								TileData tileData = streamingTileArray.tileArray[j, k];
 								if (tileData.prison == this.curTileData.prison && tileData.chunkID == this.startingChunk)
 								{
 									tileData.panicRoom = true;
