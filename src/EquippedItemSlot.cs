@@ -138,7 +138,7 @@ public class EquippedItemSlot : MonoBehaviour {
                         }
                         // The shown text drops by exactly one for each frame the count falls,
                         // however far it falls.
-                        if (item.invItemCount < previousCount) {
+                        if (item.invItemCount < previousCount && !item.noCountText) {
                             int c = int.Parse(countText.text);
                             c--;
                             countText.text = c.ToString();
