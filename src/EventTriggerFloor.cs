@@ -301,7 +301,10 @@ public class EventTriggerFloor : ObjectReal
 		canExit = false;
 		Door door = null;
 		door = FindArenaDoor();
-		door.CloseDoor(myAgent);
+		if (door != null)
+		{
+			door.CloseDoor(myAgent);
+		}
 		
 		SetArenaWallsHard();
 		for (int i = 0; i < gc.objectRealList.Count; i++)
@@ -448,7 +451,10 @@ public class EventTriggerFloor : ObjectReal
 			}
 		}
 		yield return new WaitForSeconds(0.3f);
-		myDoor.OpenDoor(myAgent);
+		if (myDoor != null)
+		{
+			myDoor.OpenDoor(myAgent);
+		}
 		SetArenaWallsNormal();
 		myAgent.objectMult.ObjectAction(objectNetID, "SetArenaWallsNormal");
 		for (int k = 0; k < gc.agentList.Count; k++)
