@@ -351,7 +351,7 @@ public class Fire : PlayfieldObject
 		{
 			if (hasAgent && (!agent.firefighter || (numOwnChecks <= 4 && generation == 0 && numOwnChecks != 0)))
 			{
-				gc.OwnCheckPosition(objectAgent, curPosition);
+				gc.OwnCheckPosition(agent, curPosition);
 			}
 			numOwnChecks++;
 			yield return new WaitForSeconds(0.4f);
