@@ -1352,7 +1352,7 @@ public class FireSpewer : ObjectReal
                             break;
                     }
                     //HORRIBLY UGLY CODE END
-                    tr.Translate(myMove * Time.deltaTime * 3f * 1, Space.World);
+                    tr.Translate(myMove * Time.deltaTime * 3f * 1, Space.Self);
                     // Depth follows y so lower objects draw in front. For example, y = 10 gives z
                     // = -2 + 0.01 = -1.99.
                     tr.position = new Vector3(tr.position.x, tr.position.y, -2f + tr.position.y * 100 / 100000f);
