@@ -136,6 +136,7 @@ public class FlameGrate : ObjectReal
 		// parallel one.
 		base.Trap(myAgent);
 		this.TurnOff();
+		this.StopFire();
 		this.TurnOn();
 	}
 
