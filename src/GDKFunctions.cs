@@ -242,6 +242,7 @@ public class GDKFunctions : MonoBehaviour {
 	public void LoadDataGDK (string loadFileName, string loadFileContainer) {
 		Debug.LogError ("LoadDataGDK: "+loadFileName+" - "+loadFileContainer);
 		XboxSdk.OnGameSaveLoadedHandler m_OnGameSaveLoadedHandler = new XboxSdk.OnGameSaveLoadedHandler (OnGameSaveLoaded);
+		Microsoft.Xbox.XboxSdk.Helpers.OnGameSaveLoaded -= m_OnGameSaveLoadedHandler;
 		Microsoft.Xbox.XboxSdk.Helpers.OnGameSaveLoaded += m_OnGameSaveLoadedHandler;
 
 		Microsoft.Xbox.XboxSdk.Helpers.LoadSaveData (loadFileName, loadFileContainer);
