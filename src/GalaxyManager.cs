@@ -76,6 +76,8 @@ public class GalaxyManager : MonoBehaviour {
 
     private void OnDestroy()
     {
+        if (Instance != this)
+            return;
         GalaxyInstance.Shutdown(true);
         Instance = null;
 
