@@ -187,6 +187,8 @@ public class GoalDetails : MonoBehaviour
                 goalTimer = 9999;
                 goalTimer2 = 5;
                 agent.SayDialogue("CantPath");
+                agent.isOperating = false;
+                gc.audioHandler.StopOnClients(agent, "Operating");
             }
         }
     }
