@@ -419,7 +419,7 @@ namespace Google2u
 				// order of rowIds, e.g. Actor (1) reads the second row added.
 				GIR = Rows[(int)in_RowID];
 			}
-			catch (System.Collections.Generic.KeyNotFoundException err)
+			catch (System.ArgumentOutOfRangeException err)
 			{
 				Debug.LogError(in_RowID + " not found: " + err.Message);
 			}
@@ -435,7 +435,7 @@ namespace Google2u
 				// must stay in step.
 				ANDBR = Rows[(int)in_RowID];
 			}
-			catch (System.Collections.Generic.KeyNotFoundException err)
+			catch (System.ArgumentOutOfRangeException err)
 			{
 				Debug.LogError(in_RowID + " not found: " + err.Message);
 			}

@@ -699,8 +699,7 @@ namespace Google2u
 
         /// <summary>
         /// Precondition: Rows must already hold a row at (int)in_RowID, meaning Rows.Count is
-        /// greater than that value; otherwise the List indexer throws ArgumentOutOfRangeException
-        /// to the caller.
+        /// greater than that value; otherwise the lookup is logged and null is returned.
         /// </summary>
         public IGoogle2uRow GetGenRow(rowIds in_RowID)
         {
@@ -709,7 +708,7 @@ namespace Google2u
             {
                 returnRow = Rows[(int)in_RowID];
             }
-            catch (System.Collections.Generic.KeyNotFoundException err)
+            catch (System.ArgumentOutOfRangeException err)
             {
                 Debug.LogError(in_RowID +  " not found: " + err.Message);
             }
@@ -727,7 +726,7 @@ namespace Google2u
             {
                 returnRow = Rows[(int)in_RowID];
             }
-            catch (System.Collections.Generic.KeyNotFoundException err)
+            catch (System.ArgumentOutOfRangeException err)
             {
                 Debug.LogError(in_RowID +  " not found: " + err.Message);
             }

@@ -145,7 +145,7 @@ public class ObjectNameDB : Google2uComponentBase, IGoogle2uDB
 		{
 			_Return = Rows[(int)in_RowID];
 		}
-		catch (KeyNotFoundException _e)
+		catch (ArgumentOutOfRangeException _e)
 		{
 			Debug.LogError(in_RowID + " not found: " + _e.Message);
 		}
@@ -163,7 +163,7 @@ public class ObjectNameDB : Google2uComponentBase, IGoogle2uDB
 		{
 			_Return = Rows[(int)in_RowID];
 		}
-		catch (KeyNotFoundException _e)
+		catch (ArgumentOutOfRangeException _e)
 		{
 			Debug.LogError(in_RowID + " not found: " + _e.Message);
 		}
