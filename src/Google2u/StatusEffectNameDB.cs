@@ -850,7 +850,7 @@ public class StatusEffectNameDB : Google2uComponentBase, IGoogle2uDB {
 			IGoogle2uRow ret = Rows[(int)in_RowID];
 			return ret;
 		}
-		catch(KeyNotFoundException ex){
+		catch(ArgumentOutOfRangeException ex){
 			Debug.LogError(in_RowID + " not found: " + ex.Message);
 		}
 		return null;
@@ -864,7 +864,7 @@ public class StatusEffectNameDB : Google2uComponentBase, IGoogle2uDB {
 			StatusEffectNameDBRow ret = Rows[(int)in_RowID];
 			return ret;
 		}
-		catch(KeyNotFoundException ex){
+		catch(ArgumentOutOfRangeException ex){
 			Debug.LogError(in_RowID + " not found: " + ex.Message);
 		}
 		return null;
