@@ -65,7 +65,7 @@ namespace Google2u
                 // Rows, so the result depends on rows having been added in rowIds order.
                 result = this.Rows[(int)in_RowID];
             }
-            catch (KeyNotFoundException e)
+            catch (System.ArgumentOutOfRangeException e)
             {
                 Debug.LogError(in_RowID + " not found: " + e.Message);
             }
@@ -84,7 +84,7 @@ namespace Google2u
                 // return.
                 result = this.Rows[(int)in_RowID];
             }
-            catch (KeyNotFoundException e)
+            catch (System.ArgumentOutOfRangeException e)
             {
                 Debug.LogError(in_RowID + " not found: " + e.Message);
             }
