@@ -411,7 +411,7 @@ public class ItemFunctions
                             setSomethingOnFire = true;
                         }
 
-                        if (agent.movement.HasLOSPosition360(new Vector3(agent.tr.position.x, agent.tr.position.y + yChange, 0)) && gc.tileInfo.FireSpreadOil(gc.tileInfo.GetTileData(new Vector3(agent.tr.position.x, agent.tr.position.y + yChange, 0)), agent))
+                        if (agent.movement.HasLOSPosition360(new Vector3(agent.tr.position.x, agent.tr.position.y - yChange, 0)) && gc.tileInfo.FireSpreadOil(gc.tileInfo.GetTileData(new Vector3(agent.tr.position.x, agent.tr.position.y - yChange, 0)), agent))
                         {
                             setSomethingOnFire = true;
                         }
@@ -1745,12 +1745,16 @@ public class ItemFunctions
             case "Teleporter":
                 Vector3 newLocation3 = Vector3.zero;
 
-
+                numLoops = 0;
                 do
                 {
                     newLocation3 = gc.tileInfo.FindRandLocation(agent);
-
-                } while (Vector2.Distance(newLocation3, agent.tr.position) < 20);
+                    numLoops++;
+                } while (Vector2.Distance(newLocation3, agent.tr.position) < 20 && numLoops < 10);
+                if (newLocation3 == Vector3.zero)
+                {
+                    newLocation3 = agent.tr.position;
+                }
                 agent.Teleport(newLocation3);
                 agent.agentCamera.fastLerpTime = 1;
                 item.database.SubtractFromItemCount(item, 1);
@@ -2770,7 +2774,7 @@ public class ItemFunctions
 
         // RemoteControl needs the target to carry an ObjectReal component. It operates whatever is
         // linked to that object and shows the object's name.
-        if (item.invItemName == "RemoteControl" && otherObject.hackable == true && otherObject.functional == true)
+        if (item.invItemName == "RemoteControl" && otherObject.hackable == true && otherObject.functional == true && otherObject.isObjectReal == true)
         {
             if (combineType == "Combine")
             {
