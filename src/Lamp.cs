@@ -148,10 +148,10 @@ public class Lamp : ObjectReal
 			canSpill = true;
 			if (!objectInvDatabase.isEmpty())
 			{
-				InvItem invItem2 = lastHitByAgent.inventory.FindItem("CubeOfLampey");
+				InvItem invItem2 = tossedBy.inventory.FindItem("CubeOfLampey");
 				if (invItem2 != null && !flag)
 				{
-					lastHitByAgent.inventory.SubtractFromItemCount(invItem2, 1);
+					tossedBy.inventory.SubtractFromItemCount(invItem2, 1);
 				}
 			}
 		}
