@@ -539,8 +539,12 @@ public class LaserEmitter : ObjectReal
 					{
 						UnityEngine.Random.InitState(gc.loadLevel.randomSeedNum + gc.sessionDataBig.curLevelEndless + objectRealID);
 					}
-					// Needs at least one candidate. The int overload of Range returns an index in
-					// [0, Count).
+					// With no candidate it falls back to MetalDetector. The int overload of Range
+					// returns an index in [0, Count).
+					if (possibleSecurityTypes.Count == 0)
+					{
+						possibleSecurityTypes.Add("MetalDetector");
+					}
 					securityType = possibleSecurityTypes[UnityEngine.Random.Range(0, possibleSecurityTypes.Count)];
 				}
 
