@@ -1055,6 +1055,15 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
 
         List<string> dataList = new List<string>();
 
+        foreach (FileInfo file in info)
+        {
+            string myFileName = file.Name.ToString();
+            if (myFileName.Contains("Backup") == false)
+            {
+                dataList.Add(myFileName.Replace(".dat", ""));
+            }
+        }
+
         StartCoroutine(SetScrollBarPlacement());
 
         if (dataList.Count <= 16)
