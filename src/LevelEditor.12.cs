@@ -115,7 +115,16 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 						if (chunkTile.tileName == "Empty11" || chunkTile.tileName == "Randomized11" || chunkTile.tileName == "Empty12" || chunkTile.tileName == "Randomized12" || chunkTile.tileName == "Empty22" || chunkTile.tileName == "Randomized22")
 						{
 							Debug.Log("LOAD: " + chunkTile.tileName + " - " + chunkTile.posX.ToString() + " - " + chunkTile.posY.ToString());
+							string savedRotation = rotationChunk.text;
+							string savedDirectionX = directionXChunk.text;
+							string savedDirectionY = directionYChunk.text;
+							rotationChunk.text = chunkTile.rotation.ToString();
+							directionXChunk.text = chunkTile.directionX.ToString();
+							directionYChunk.text = chunkTile.directionY.ToString();
 							CreateRandomizedChunk(chunkTile.tileName, chunkTile.chunkShape, (int)chunkTile.posX, (int)chunkTile.posY, false);
+							rotationChunk.text = savedRotation;
+							directionXChunk.text = savedDirectionX;
+							directionYChunk.text = savedDirectionY;
 						}
 						else
 						{
