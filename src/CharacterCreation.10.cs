@@ -647,6 +647,7 @@ public partial class CharacterCreation : MonoBehaviour
 					try
 					{
 						BinaryFormatter binFormat = new BinaryFormatter();
+						binFormat.Binder = new LevelEditor.SaveDataBinder();
 						FileStream fileStream = File.Open(playerFileName + "/" + "CloudData/Characters" + "/" + characterName + "/" + characterName + ".dat", FileMode.Open);
 						theCharactersLoaded.Add((SaveCharacterData)binFormat.Deserialize(fileStream));
 						fileStream.Close();

@@ -358,6 +358,7 @@ public partial class CharacterCreation : MonoBehaviour
                     try
                     {
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new LevelEditor.SaveDataBinder();
                         FileStream file = File.Open(myDataPath2 + "/CloudData/Characters/" + buttonData.scrollingButtonType + "/" + (buttonData.scrollingButtonType + ".dat"), FileMode.Open);
                         testData = (SaveCharacterData)bf.Deserialize(file);
                         file.Close();
@@ -411,6 +412,7 @@ public partial class CharacterCreation : MonoBehaviour
             else
             {
                 BinaryFormatter bf2 = new BinaryFormatter();
+                bf2.Binder = new LevelEditor.SaveDataBinder();
                 FileStream file2 = File.Open(myDataPath2 + "/CloudData/Characters/" + buttonData.scrollingButtonType + "/" + buttonData.scrollingButtonType + ".dat", FileMode.Open);
                 testData = (SaveCharacterData)bf2.Deserialize(file2);
                 file2.Close();

@@ -291,6 +291,7 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 		{
 			ChunkPackData chunkPackData = null;
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
+			binaryFormatter.Binder = new SaveDataBinder();
 			FileStream fileStream = File.Open(text + text2 + myFileName + "/" + myFileName + ".dat", FileMode.Open);
 			chunkPackData = (ChunkPackData)binaryFormatter.Deserialize(fileStream);
 			fileStream.Close();

@@ -241,6 +241,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                 try
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new SaveDataBinder();
                     FileStream fileStream = File.Open(text + "/CloudData/Characters/" + text2 + "/" + text2 + ".dat", FileMode.Open);
                     list3.Add((SaveCharacterData)binaryFormatter.Deserialize(fileStream));
                     fileStream.Close();

@@ -627,6 +627,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
                 if (System.IO.File.Exists(mydocpath + "/CloudData/Characters/" + dirName + "/" + dirName + ".dat")) {
                     try {
                         BinaryFormatter characterBF = new BinaryFormatter();
+                        characterBF.Binder = new SaveDataBinder();
                         FileStream characterFile = File.Open(mydocpath + "/CloudData/Characters/" + dirName + "/" + dirName + ".dat", FileMode.Open);
                         CDChunkDataList.Add((SaveCharacterData)characterBF.Deserialize(characterFile));
                         characterFile.Close();

@@ -306,6 +306,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                 try
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new SaveDataBinder();
                     FileStream serializationStream = File.Open(text2 + text + name + "/" + name + ".dat", FileMode.Open);
                     ChunkPackData chunkPackData = (ChunkPackData)binaryFormatter.Deserialize(serializationStream);
                     for (int i = 0; i < chunkPackData.chunkList.Count; i++)

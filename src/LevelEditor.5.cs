@@ -9,6 +9,7 @@ using System;
 using Rewired;
 using Rewired.Data;
 using UnityEngine.Networking;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 
@@ -34,6 +35,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
             if (!tempDirectoryName.Contains("Backup") && File.Exists(applicationDataPath + "/ChunkPacks/" + tempDirectoryName + "/" + tempDirectoryName + ".dat")) {
                 try {
                     BinaryFormatter bf = new BinaryFormatter();
+                    bf.Binder = new SaveDataBinder();
                     FileStream file = File.Open(applicationDataPath + "/ChunkPacks/" + tempDirectoryName + "/" + tempDirectoryName + ".dat", FileMode.Open);
                     loadedChunkPacks.Add((ChunkPackData)bf.Deserialize(file));
                     file.Close();
@@ -91,6 +93,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
             if (!tempDirectoryName.Contains("Backup") && File.Exists(applicationDataPath + "/CloudData/Characters/" + tempDirectoryName + "/" + tempDirectoryName + ".dat")) {
                 try {
                     BinaryFormatter bf = new BinaryFormatter();
+                    bf.Binder = new SaveDataBinder();
                     FileStream file = File.Open(applicationDataPath + "/CloudData/Characters/" + tempDirectoryName + "/" + tempDirectoryName + ".dat", FileMode.Open);
                     loadedCustomCharacterData.Add((SaveCharacterData)bf.Deserialize(file));
                     file.Close();
@@ -525,6 +528,34 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
         if(myLevelName == "None" || myLevelName == "Random") {
             return true;
         } else {
+            return false;
+        }
+    }
+
+    public class SaveDataBinder : SerializationBinder {
+        public override Type BindToType(string assemblyName, string typeName) {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || !IsAllowed(type)) {
+                throw new SerializationException("Unexpected type in data: " + typeName);
+            }
+            return type;
+        }
+
+        private static bool IsAllowed(Type type) {
+            if (type.IsArray) {
+                return IsAllowed(type.GetElementType());
+            }
+            if (type.Assembly == typeof(LevelEditor).Assembly || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(Steamworks.PublishedFileId_t)) {
+                return true;
+            }
+            if (type.IsGenericType && type.Assembly == typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(type) && (type.Namespace == "System" || type.Namespace == "System.Collections.Generic")) {
+                foreach (Type arg in type.GetGenericArguments()) {
+                    if (!IsAllowed(arg)) {
+                        return false;
+                    }
+                }
+                return true;
+            }
             return false;
         }
     }

@@ -182,6 +182,7 @@ public partial class MenuGUI : MonoBehaviour
               }
               Directory.Exists(text + directoryName + "/" + fileName + "/");
               System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+              binaryFormatter.Binder = new LevelEditor.SaveDataBinder();
               FileStream fileStream = File.Open(text + directoryName + "/" + fileName + "/" + fileName + ".dat", FileMode.Open);
               ChunkPackData result = (ChunkPackData)binaryFormatter.Deserialize(fileStream);
               fileStream.Close();

@@ -2416,6 +2416,7 @@ public class SaveGame : MonoBehaviour
                             {
                                 ChunkPackData mySaveData = null;
                                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                                binaryFormatter.Binder = new LevelEditor.SaveDataBinder();
                                 file = File.Open(path, FileMode.Open);
                                 mySaveData = (ChunkPackData)binaryFormatter.Deserialize(file);
                                 file.Close();
