@@ -639,7 +639,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
 					// last one is used.
 					for (int i = 0; i < chunkDataLevelList.Count; i++)
 					{
-						if (chunkDataLevelList[i].chunkName == selectedTiles[0].tileName)
+						if (selectedTiles.Count > 0 && chunkDataLevelList[i].chunkName == selectedTiles[0].tileName)
 						{
 							chunkRef = chunkDataLevelList[i];
 						}
