@@ -779,9 +779,9 @@ public class LevelTransition : MonoBehaviour
         }
 
         // CLEAN UP MESSAGES
-        for (int i = 0; i < gc.statusTextList.Count; i++)
+        for (int i = gc.statusTextList.Count - 1; i >= 0; i--)
         {
-            StatusText myStatusText = gc.statusTextList[0];
+            StatusText myStatusText = gc.statusTextList[i];
             try
             {
                 myStatusText.DestroyMe();
