@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Xml;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 public class MailingList : MonoBehaviour
 {
@@ -104,6 +105,10 @@ public class MailingList : MonoBehaviour
 										{
 											isDrawn = false;
 											form.SetActive(false);
+										}
+										else
+										{
+											SceneManager.LoadScene(loadLevelOnSuccess);
 										}
 
 								   })
