@@ -750,7 +750,7 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 			invInterface.Slots[i].slotTypeNPCChest = false;
 			invInterface.Slots[i].slotTypeChest = false;
 			invInterface.Slots[i].slotTypeCharacterSelect = false;
-			invInterface.Slots[i].slotTypeUseOn = false;
+			invInterface.Slots[i].slotTypeUseOn = true;
 			invInterface.Slots[i].objectReal = go.GetComponent<ObjectReal>();
 		}
 		agent.worldSpaceGUI.openedUseOn = true;
