@@ -90,7 +90,7 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 		else
 		{
 			lastUseObject.GetComponent<PlayfieldObject>().interactingAgent = null;
-			lastUseObject.GetComponent<PlayfieldObject>().someoneInteracting = true;
+			lastUseObject.GetComponent<PlayfieldObject>().someoneInteracting = false;
 			agent.interactionHelper.interactionObject = null;
 			agent.interactionHelper.interactionAgent = null;
 			agent.interactionHelper.interactionObjectReal = null;
