@@ -163,7 +163,7 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 					myRectTransform.anchoredPosition = Vector3.Lerp (originalPosition, finalPosition, t);
 					// The edge decoration is moved by this frame's change in the panel's position
 					// so that it travels with the panel.
-					panelEdgesK.localPosition += myRectTransform.localPosition - lastPosition;
+					panelEdgesK.localPosition += (Vector3)myRectTransform.anchoredPosition - lastPosition;
 
 					myCanvasGroup.alpha = 1;
 					yield return null;

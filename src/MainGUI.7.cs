@@ -227,7 +227,7 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 
 					// Moves panelEdgesK by the same step as the inventory, so it follows the
 					// slide.
-					panelEdgesK.localPosition += (myRectTransform.localPosition - initialPosition);
+					panelEdgesK.localPosition += ((Vector3)myRectTransform.anchoredPosition - initialPosition);
 
 					myCanvasGroup.alpha = 1;
 
