@@ -43,9 +43,9 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 								otherAgent.mainGUI.openedStatsScreen ||
 								otherAgent.worldSpaceGUI.openedUseOn || 
 								otherAgent.worldSpaceGUI.openedObjectButtons ||
-								(otherAgent.mainGUI.invInterface.draggedInvItem != null &&
-								otherAgent.mainGUI.invInterface.thrownItem != null &&
-								!otherAgent.mainGUI.showingTarget)) {
+								(otherAgent.mainGUI.invInterface.draggedInvItem != null ||
+								otherAgent.mainGUI.invInterface.thrownItem != null ||
+								otherAgent.mainGUI.showingTarget)) {
 								activeMenus = false;
 							}
 						}
