@@ -89,13 +89,13 @@ public class MenuButtonHelper : MonoBehaviour, IPointerEnterHandler, IEventSyste
 		}
 		else if (this.gc.menuGUI.multFilter == "Friends")
 		{
-			// Reads console lobby IDs on every build. Returns 0 when this lobby has more friends
-			// than the other and 1 otherwise, never a negative value.
-			if (this.gc.consoleFunctions.LobbyHasFriends(this.myMatchConsoleID) > this.gc.consoleFunctions.LobbyHasFriends(otherMenuButtonHelper.myMatchConsoleID))
+			// Friend counts are read from console lobby IDs on console builds only, and lobbies
+			// with more friends sort first. Other builds leave every pair equal.
+			if (!this.gc.consoleVersion)
 			{
 				return 0;
 			}
-			return 1;
+			return this.gc.consoleFunctions.LobbyHasFriends(otherMenuButtonHelper.myMatchConsoleID).CompareTo(this.gc.consoleFunctions.LobbyHasFriends(this.myMatchConsoleID));
 		}
 		else if (this.gc.menuGUI.multFilter == "NumPlayers")
 		{
