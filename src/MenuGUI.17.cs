@@ -151,7 +151,7 @@ public partial class MenuGUI : MonoBehaviour {
 
 		} else {
 			player1Controller = "Gamepad";
-			gc.sessionDataBig.player2Gamepad = gc.playerControl.TransferToMyScheme (gc.playerControl.xbox1);
+			gc.sessionDataBig.player1Gamepad = gc.playerControl.TransferToMyScheme (gc.playerControl.xbox1);
 
 
 			gc.sessionDataBig.player1Controller = "Gamepad";
