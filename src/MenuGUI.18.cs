@@ -9,6 +9,7 @@ using Pathfinding;
 
 public partial class MenuGUI : MonoBehaviour
 {
+    private int splitScreenPromptNumPlayers = 2;
     /// <summary>
     /// Starts an offline game for 1 to 4 local players, or loads the saved game when numPlayers is
     /// -1. The method stops early with a prompt when split screen can't fit. Later steps are spread
@@ -22,6 +23,7 @@ public partial class MenuGUI : MonoBehaviour
             gc.audioHandler.PlayMust(gc.playerAgent, "OpenMenu");
         }
         // Check if split screen will work on this monitor/window
+        splitScreenPromptNumPlayers = numPlayers;
         if (numPlayers == 2)
         {
             // Split screen is only allowed near a 16:9 aspect ratio (16/9 ≈ 1.78). For example,
@@ -313,6 +315,7 @@ public partial class MenuGUI : MonoBehaviour
             gc.sessionDataBig.nextLevelType = "Normal";
             gc.sessionData.gotData = true;
             // numPlayers is -1 here, so the player mode comes from the loaded save.
+            coopMode = gc.sessionDataBig.coopMode;
             fourPlayerMode = gc.sessionDataBig.fourPlayerMode;
             gc.loadLevel.IncreaseLevel();
             gc.proTip.myText.text = gc.nameDB.GetName("GeneratingFloor", "Interface");
@@ -950,7 +953,7 @@ public partial class MenuGUI : MonoBehaviour
             okWithNoSplitScreen = true;
             gc.sessionDataBig.splitScreenMode = "Full";
             gc.sessionDataBig.splitScreenModeFourPlayer = "Full";
-            PressedStartGame(2);
+            PressedStartGame(splitScreenPromptNumPlayers);
         }
         else if (yesNoType == "DeleteSaveDataWarning")
         {
