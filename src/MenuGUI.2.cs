@@ -223,7 +223,7 @@ public partial class MenuGUI : MonoBehaviour
 		}
 		// Store-app builds drop the Forums link and restack the rest 20 units apart (-6, -26, -46,
 		// -66), with the DLC banner above them at 54.
-		if (this.gc.usingUWP || this.gc.usingUWPFake || this.gc.usingGDK)
+		if ((this.gc.usingUWP || this.gc.usingUWPFake || this.gc.usingGDK) && !this.gc.demoMode)
 		{
 			this.followButtons.transform.Find("Forums").gameObject.SetActive(false);
 			this.followButtons.transform.Find("TwitterButton").transform.localPosition = new Vector2(0.1087799f, -6f);
@@ -463,15 +463,18 @@ public partial class MenuGUI : MonoBehaviour
 					}
 				}
 			}
-			this.multiplayerMenuContent.transform.Find("MultiplayerLANButton").gameObject.SetActive(false);
-			this.multiplayerMenuContent.transform.Find("MultCustomContentMenuButton").gameObject.SetActive(false);
-			// LAN and custom content are hidden, so Host and Join drop 80 and Back rises 80.
-			Transform movedButton = this.multiplayerMenuContent.transform.Find("MultiplayerHostButton").transform;
-			movedButton.localPosition = new Vector2(movedButton.localPosition.x, movedButton.localPosition.y - 80f);
-			movedButton = this.multiplayerMenuContent.transform.Find("MultiplayerJoinButton").transform;
-			movedButton.localPosition = new Vector2(movedButton.localPosition.x, movedButton.localPosition.y - 80f);
-			movedButton = this.multiplayerMenuContent.transform.Find("GoBackButtonMultiplayerMenu").transform;
-			movedButton.localPosition = new Vector2(movedButton.localPosition.x, movedButton.localPosition.y + 80f);
+			if (!this.gc.demoMode)
+			{
+				this.multiplayerMenuContent.transform.Find("MultiplayerLANButton").gameObject.SetActive(false);
+				this.multiplayerMenuContent.transform.Find("MultCustomContentMenuButton").gameObject.SetActive(false);
+				// LAN and custom content are hidden, so Host and Join drop 80 and Back rises 80.
+				Transform movedButton = this.multiplayerMenuContent.transform.Find("MultiplayerHostButton").transform;
+				movedButton.localPosition = new Vector2(movedButton.localPosition.x, movedButton.localPosition.y - 80f);
+				movedButton = this.multiplayerMenuContent.transform.Find("MultiplayerJoinButton").transform;
+				movedButton.localPosition = new Vector2(movedButton.localPosition.x, movedButton.localPosition.y - 80f);
+				movedButton = this.multiplayerMenuContent.transform.Find("GoBackButtonMultiplayerMenu").transform;
+				movedButton.localPosition = new Vector2(movedButton.localPosition.x, movedButton.localPosition.y + 80f);
+			}
 			this.controlSetupContent.transform.Find("ControllerTypeButton").gameObject.SetActive(false);
 			this.controlSetupContent.transform.Find("ControlSetup2Button").gameObject.SetActive(false);
 			this.controlSetupContent.transform.Find("TrackpadModeButton").gameObject.SetActive(false);
