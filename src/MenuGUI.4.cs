@@ -850,22 +850,29 @@ public partial class MenuGUI : MonoBehaviour
                     gc.mainGUI.toolbar.GetComponent<CanvasGroup>().alpha = 1;
                 }
 
-                if (gc.coopMode || gc.fourPlayerMode)
+                if ((gc.coopMode || gc.fourPlayerMode) && gc.nonClickableGUI2 != null)
                 {
-                    gc.nonClickableGUI2.GetComponent<CanvasGroup>().alpha = 1;
-                    gc.mainGUI2.toolbar.GetComponent<CanvasGroup>().alpha = 1;
-                    gc.coopMinimapSpot.GetComponent<CanvasGroup>().alpha = 1;
-
-                    if (gc.fourPlayerMode)
+                    try
                     {
-                        gc.nonClickableGUI3.GetComponent<CanvasGroup>().alpha = 1;
-                        gc.mainGUI3.toolbar.GetComponent<CanvasGroup>().alpha = 1;
+                        gc.nonClickableGUI2.GetComponent<CanvasGroup>().alpha = 1;
+                        gc.mainGUI2.toolbar.GetComponent<CanvasGroup>().alpha = 1;
+                        gc.coopMinimapSpot.GetComponent<CanvasGroup>().alpha = 1;
 
-                        if (!gc.sessionDataBig.threePlayer)
+                        if (gc.fourPlayerMode)
                         {
-                            gc.nonClickableGUI4.GetComponent<CanvasGroup>().alpha = 1;
-                            gc.mainGUI4.toolbar.GetComponent<CanvasGroup>().alpha = 1;
+                            gc.nonClickableGUI3.GetComponent<CanvasGroup>().alpha = 1;
+                            gc.mainGUI3.toolbar.GetComponent<CanvasGroup>().alpha = 1;
+
+                            if (!gc.sessionDataBig.threePlayer)
+                            {
+                                gc.nonClickableGUI4.GetComponent<CanvasGroup>().alpha = 1;
+                                gc.mainGUI4.toolbar.GetComponent<CanvasGroup>().alpha = 1;
+                            }
                         }
+                    }
+                    catch
+                    {
+
                     }
                 }
             }
