@@ -151,6 +151,12 @@ public partial class MenuGUI : MonoBehaviour
                     GameObject.Find("PasswordEntryField").GetComponent<InputField>().text = returnedText;
                     PressedSubmitPasswordButtonA();
                     break;
+                case "CharacterName":
+                    GameObject.Find("CharacterNameField").GetComponent<InputField>().text = returnedText;
+                    break;
+                case "CharacterDescription":
+                    GameObject.Find("CharacterDescriptionField").GetComponent<InputField>().text = returnedText;
+                    break;
                 case "SetSeed":
                     gc.mainGUI.setSeedScript.setSeedInputField.text = returnedText;
                     break;
