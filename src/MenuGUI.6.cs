@@ -113,7 +113,7 @@ public partial class MenuGUI : MonoBehaviour
               StartCoroutine(SetChunkPackListingScrolling(doYield: true));
               if (customContentFromMultiplayer && gc.sessionDataBig.multChunkPackData != null)
               {
-                     selectedChunkPacksReal = gc.sessionDataBig.multChunkPackData;
+                     selectedChunkPacksReal = new List<ChunkPackData>(gc.sessionDataBig.multChunkPackData);
               }
        }
 
