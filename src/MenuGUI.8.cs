@@ -882,6 +882,9 @@ public partial class MenuGUI : MonoBehaviour
         gc.sessionDataBig.twitchName = "";
         gc.sessionDataBig.twitchChannel = "";
         gc.sessionDataBig.twitchOAuth = "";
+        GameObject.Find("TwitchNameField").GetComponent<InputField>().text = "";
+        GameObject.Find("TwitchChannelField").GetComponent<InputField>().text = "";
+        GameObject.Find("TwitchOAuthField").GetComponent<InputField>().text = "";
 
         // The vote duration default of 30 is a plain number stored in session data.
         gc.sessionDataBig.twitchVoteDuration = 30;
