@@ -80,6 +80,10 @@ public class MoneySlot : MonoBehaviour
 		// Writing only on change avoids building a new string every frame.
 		if (database.money != null)
 		{
+			if (!itemImage.enabled)
+			{
+				itemImage.enabled = true;
+			}
 			if (database.money.invItemCount != previousMoneyCount)
 			{
 				moneyText.text = database.money.invItemCount.ToString();
