@@ -868,7 +868,7 @@ public class Movement : MonoBehaviour
         }
         else if (towardObject != null)
         {
-            RotateToObjectOffset(towardObject);
+            RotateToObjectOffsetTr(towardObject);
             MoveForwardTransform(0.16f);
         }
         else if (awayObject != null)
