@@ -945,8 +945,8 @@ public class NetworkManagerUWP : NetworkManager
 				{
 					everyoneExited = false;
 				}
-				myTimer += Time.deltaTime;
 			}
+			myTimer += Time.deltaTime;
 			yield return null;
 		}
 		while (!everyoneExited && myTimer < 10f);
