@@ -48,6 +48,7 @@ public class NetworkVisibilityPlayer : NetworkBehaviour
 	{
 		gc = GameController.gameController;
 		agent = GetComponent <Agent> ();
+		myCollider = GetComponent <CircleCollider2D> ();
 
 		doRefresh = true;
 	}
@@ -271,7 +272,7 @@ public class NetworkVisibilityPlayer : NetworkBehaviour
 
 			// The test runs on each observer, but the connection removed is always netConnection.
 			// Every player agent is then rebuilt from what remains of the shared list.
-			foreach (NetworkConnection item in agent.networkIdentity.observers) {
+			foreach (NetworkConnection item in new List <NetworkConnection> (agent.networkIdentity.observers)) {
 				try {
 					if (item.playerControllers.Count == 0 || item.clientOwnedObjects.Count == 0) {
 						if (net2 != null && netConnection != null) {

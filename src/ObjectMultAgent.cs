@@ -456,7 +456,7 @@ public class ObjectMultAgent : ObjectMult
             checkingBadConnectionAgain = true;
             yield return new WaitForSeconds(1f);
 
-            foreach (NetworkConnection connection in netAgent.networkIdentity.observers)
+            foreach (NetworkConnection connection in new List<NetworkConnection>(netAgent.networkIdentity.observers))
             {
                 try
                 {
