@@ -376,9 +376,7 @@ public class Noise : PlayfieldObject
 			if (hasWindowHelper) {
 				// hasWindow holds this agent for 0.5 s so other window noises pick someone else.
 				windowHelperAgent.hasWindow = true;
-				if (gameObject.activeSelf) {
-					StartCoroutine (HasWindowFalse (windowHelperAgent));
-				}
+				gc.StartCoroutine (HasWindowFalse (windowHelperAgent));
 				windowHelperAgent.brainUpdate.slowAIWait = 0;
 			}
 		}
