@@ -478,6 +478,7 @@ public class ObjectInfo : MonoBehaviour {
 			}
 		} else if (objectReal != null) {
 			myText.text = objectReal.objectRealRealName;
+			myBackgroundRect = backgroundRect;
 			
 		}
 		
