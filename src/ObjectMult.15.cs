@@ -557,7 +557,7 @@ public partial class ObjectMult : ObjectMultPlayfield
                 {
                     for (int j = 0; j < gc.playerAgentList.Count; j++)
                     {
-                        float dist = Vector2.Distance(gc.agentList[j].tr.position, gc.objectRealList[i].tr.position);
+                        float dist = Vector2.Distance(gc.playerAgentList[j].tr.position, gc.objectRealList[i].tr.position);
                         if (dist < closestPodiumDist)
                         {
                             closestPodiumDist = dist;
