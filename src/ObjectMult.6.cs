@@ -80,7 +80,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 			case "Enslave":
 			{
 				Agent victimAgent = (Agent)playfieldObject;
-				if (agent.arrestingAgent != null || victimAgent.slaveOwners.Count != 0)
+				if (agent.arrestingAgent != null)
 				{
 					return;
 				}
