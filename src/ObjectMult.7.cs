@@ -301,9 +301,12 @@ public partial class ObjectMult : ObjectMultPlayfield
                 ObjectReal myObjectReal2 = (ObjectReal)myObjectReal;
                 myObjectReal2.lastHitByAgent = agent;
             }
-            myExplosion.ExplosionHit(myObjectReal.objectSprite.go, true);
+            if (myExplosion != null)
+            {
+                myExplosion.ExplosionHit(myObjectReal.objectSprite.go, true);
+            }
         }
-        else if (myObject != null)
+        else if (myObject != null && myExplosion != null)
         {
             myExplosion.ExplosionHit(myObject, true);
         }
@@ -379,9 +382,12 @@ public partial class ObjectMult : ObjectMultPlayfield
 
                 myItemReal.movement.KnockbackSpecificVelocity(myVelocity, knockBackStrength, agent);
             }
-            myExplosion.ExplosionHit(myObjectReal.objectSprite.go, true);
+            if (myExplosion != null)
+            {
+                myExplosion.ExplosionHit(myObjectReal.objectSprite.go, true);
+            }
         }
-        else if (myObject != null)
+        else if (myObject != null && myExplosion != null)
         {
             myExplosion.ExplosionHit(myObject, true);
         }
@@ -457,10 +463,10 @@ public partial class ObjectMult : ObjectMultPlayfield
                                     gc.playerAgent.objectMult.CallCmdSpawnFireSimple(myObject.tr.position, tempOilFireInt);
                                 }
                             }
-                            if (foundSimpleObject == false)
-                            {
-                                CallCmdSpawnFire(firePos, myObjectID, noObject, tempOilFireInt, oilFire, neverGoOut);
-                            }
+                        }
+                        if (foundSimpleObject == false)
+                        {
+                            CallCmdSpawnFire(firePos, myObjectID, noObject, tempOilFireInt, oilFire, neverGoOut);
                         }
                     }
                 }
