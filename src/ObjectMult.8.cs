@@ -109,7 +109,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 			invItem.invItemCount = stoleItemCount;
 			invItem.ShowPickingUpText(component);
 			component.inventory.AddItem(invItem);
-			agent.inventory.SubtractFromItemCount(agent.inventory.FindItem(itemName), itemCount);
+			agent.inventory.SubtractFromItemCount(agent.inventory.FindItem(itemName), stoleItemCount);
 			if (component.isPlayer == 0)
 			{
 				component.SetStealingFromAgent(agent);
@@ -153,7 +153,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 				invItem.invItemCount = stoleItemCount;
 				invItem.ShowPickingUpText(component);
 				component.inventory.AddItem(invItem);
-				agent.inventory.SubtractFromItemCount(agent.inventory.FindItem(itemName), itemCount);
+				agent.inventory.SubtractFromItemCount(agent.inventory.FindItem(itemName), stoleItemCount);
 				if (component.isPlayer == 0)
 				{
 					component.SetStealingFromAgent(agent);
