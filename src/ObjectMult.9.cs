@@ -520,10 +520,12 @@ public partial class ObjectMult : ObjectMultPlayfield
 			if (!component2.damageAccumulates)
 			{
 				component2.DamagedObject(agent, damageVal);
-				return;
 			}
-			component2.damageTotal += damageVal;
-			component2.DamagedObject(agent, component2.damageTotal);
+			else
+			{
+				component2.damageTotal += damageVal;
+				component2.DamagedObject(agent, component2.damageTotal);
+			}
 			CallRpcDamageSimpleObject(objectPos, damageVal);
 			gc.OwnCheck(agent, gameObject, "Normal");
 		}
