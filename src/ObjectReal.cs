@@ -1462,7 +1462,7 @@ public class ObjectReal : PlayfieldObject
                         }
                         if (damageImmediateOnClient == true)
                         {
-                            DamagedObject(damagerObject, damageTotal);
+                            DamagedObject(damagerObject, damageAmount);
                         }
                         // Local destruction ahead of the server, unless
                         // dontDestroyImmediateOnClient or cantBeDestroyed is set.
@@ -1520,7 +1520,7 @@ public class ObjectReal : PlayfieldObject
                             {
                                 DamagedObject(damagerObject, damageAmount);
                             }
-                            if (damageAmount + damageTotal >= damageThreshold && dontDestroyImmediateOnClient == false)
+                            if (damageAmount + damageTotal >= damageThreshold && dontDestroyImmediateOnClient == false && cantBeDestroyed == false)
                             {
                                 DestroyMe(damagerObject);
                             }
@@ -2886,6 +2886,7 @@ public class ObjectReal : PlayfieldObject
         gc.objectRealListAnimator.Remove(this);
         gc.objectRealListAnimatedSprite.Remove(this);
         gc.objectRealListUpdate.Remove(this);
+        gc.objectRealListLateUpdate.Remove(this);
         gc.objectRealListWithDestroyed.Remove(this);
         gc.quests.RemoveObjectFromQuestLists(this);
         gc.quests.bigQuestObjectList.Remove(this);
@@ -3724,6 +3725,7 @@ public class ObjectReal : PlayfieldObject
                 string itemName = objectInvDatabase.InvItemList[i].invItemName;
                 int itemCount = objectInvDatabase.InvItemList[i].invItemCount;
                 worldData.invItemList[i][elementPosition] = itemName;
+                worldData.invItemCountList[i][elementPosition] = itemCount;
             }
         }
     }
