@@ -54,10 +54,10 @@ public class ParticleEffect : MonoBehaviour
 		// particles are dead.
 		if (!this.ps.IsAlive() && base.name != "P_Fire" && base.name != "P_Gas")
 		{
-			if (this.hasAttachedToObject)
+			if (this.hasAttachedToObject && this.attachedToObjectTr != null && this.attachedToObject != null)
 			{
-				// If the attached object is gone, the reparenting throws. The effect is then
-				// recycled instead.
+				// If the attached object is gone, the effect is recycled in the else branch
+				// instead, as it is if the reparenting throws.
 				try
 				{
 					this.tr.SetParent(this.attachedToObjectTr);
