@@ -267,18 +267,17 @@ public class PathfindingAI : MonoBehaviour
 						if ((this.gc.multiplayerMode && this.gc.serverPlayer) || this.gc.coopMode || this.gc.fourPlayerMode)
 						{
 							GraphMask navGraphMask2 = this.GetNavGraphStreaming();
-							// Object targets path from myPosition, the position recorded in the
-							// last FixedUpdatePathfindingAI step, not from the live transform.
-							this.seeker.StartPath(this.myPosition, this.targetPosition, new OnPathDelegate(this.OnPathComplete), navGraphMask2);
+							// Object targets path from the live transform position.
+							this.seeker.StartPath(this.tr.position, this.targetPosition, new OnPathDelegate(this.OnPathComplete), navGraphMask2);
 						}
 						else
 						{
-							this.seeker.StartPath(this.myPosition, this.targetPosition, new OnPathDelegate(this.OnPathComplete));
+							this.seeker.StartPath(this.tr.position, this.targetPosition, new OnPathDelegate(this.OnPathComplete));
 						}
 					}
 					else
 					{
-						this.seeker.StartPath(this.myPosition, this.targetPosition, new OnPathDelegate(this.OnPathComplete));
+						this.seeker.StartPath(this.tr.position, this.targetPosition, new OnPathDelegate(this.OnPathComplete));
 					}
 				}
 				this.agent.newTargetPosition = false;
