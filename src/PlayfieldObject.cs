@@ -7533,7 +7533,7 @@ public class PlayfieldObject : MonoBehaviour
                     objectSprite.Flash();
                     objectScript.damageTotal += tickEndDamage;
                     objectScript.DamagedObject(tickEndObject, objectScript.damageTotal);
-                    if (tickEndDamage + objectScript.damageTotal >= objectScript.damageThreshold && objectScript.dontDestroyImmediateOnClient == false)
+                    if (objectScript.damageTotal >= objectScript.damageThreshold && objectScript.dontDestroyImmediateOnClient == false)
                     {
                         DestroyMe();
                     }
