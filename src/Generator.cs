@@ -197,7 +197,7 @@ public class Generator : ObjectReal
 		{
 			if (myAction == "UseWrenchToDetonate") 
 			{ 
-				UseWrenchToDetonate ();
+				UseWrenchToDetonate (causerAgent);
 			}
 		}
 
@@ -218,12 +218,17 @@ public class Generator : ObjectReal
 
 	public void UseWrenchToDetonate ()
 	{
+		UseWrenchToDetonate (interactingAgent);
+	}
+
+	private void UseWrenchToDetonate (Agent agent)
+	{
 		if (gc.serverPlayer == true) 
 		{
-			MakeNonFunctional (interactingAgent);
-			interactingAgent.inventory.SubtractFromItemCount (interactingAgent.inventory.FindItem ("Wrench"), 30);
+			MakeNonFunctional (agent);
+			agent.inventory.SubtractFromItemCount (agent.inventory.FindItem ("Wrench"), 30);
 
-			interactingAgent.skillPoints.AddPoints ("TamperGeneratorPoints");
+			agent.skillPoints.AddPoints ("TamperGeneratorPoints");
 
 			gc.playerAgent.SetCheckUseWithItemsAgain (this);
 		}
@@ -235,7 +240,7 @@ public class Generator : ObjectReal
 
 			gc.playerAgent.SetCheckUseWithItemsAgain (this);
 
-			interactingAgent.objectMult.ObjectAction (objectNetID, "UseWrenchToDetonate");
+			agent.objectMult.ObjectAction (objectNetID, "UseWrenchToDetonate");
 		}
 	}
 

@@ -171,7 +171,7 @@ public class Generator2 : ObjectReal
 		base.ObjectAction(myAction, extraString, extraFloat, causerAgent, extraObject);
 		if (!this.noMoreObjectActions && myAction == "UseWrenchToDetonate")
 		{
-			this.UseWrenchToDetonate();
+			this.UseWrenchToDetonate(causerAgent);
 		}
 		this.noMoreObjectActions = false;
 	}
@@ -192,19 +192,24 @@ public class Generator2 : ObjectReal
 	/// </summary>
 	public void UseWrenchToDetonate()
 	{
+		this.UseWrenchToDetonate(this.interactingAgent);
+	}
+
+	private void UseWrenchToDetonate(Agent agent)
+	{
 		if (this.gc.serverPlayer)
 		{
 			this.timer = 10f;
-			this.MakeNonFunctional(this.interactingAgent);
-			this.interactingAgent.inventory.SubtractFromItemCount(this.interactingAgent.inventory.FindItem("Wrench"), 30);
-			this.interactingAgent.skillPoints.AddPoints("TamperGeneratorPoints");
+			this.MakeNonFunctional(agent);
+			agent.inventory.SubtractFromItemCount(agent.inventory.FindItem("Wrench"), 30);
+			agent.skillPoints.AddPoints("TamperGeneratorPoints");
 			this.gc.playerAgent.SetCheckUseWithItemsAgain(this);
 		}
 		else
 		{
 			this.functional = false;
 			this.gc.playerAgent.SetCheckUseWithItemsAgain(this);
-			this.interactingAgent.objectMult.ObjectAction(this.objectNetID, "UseWrenchToDetonate");
+			agent.objectMult.ObjectAction(this.objectNetID, "UseWrenchToDetonate");
 		}
 	}
 

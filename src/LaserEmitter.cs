@@ -399,7 +399,7 @@ public class LaserEmitter : ObjectReal
 		{
 			if (myAction == "UseWrenchToDeactivate")
 			{
-				UseWrenchToDeactivate();
+				UseWrenchToDeactivate(causerAgent);
 			}
 			else if (myAction == "TripLaser")
 			{
@@ -427,11 +427,16 @@ public class LaserEmitter : ObjectReal
 	/// </summary>
 	public void UseWrenchToDeactivate()
 	{
+		UseWrenchToDeactivate(interactingAgent);
+	}
+
+	private void UseWrenchToDeactivate(Agent agent)
+	{
 		if (gc.serverPlayer)
 		{
-			MakeNonFunctional(interactingAgent);
-			interactingAgent.inventory.SubtractFromItemCount(interactingAgent.inventory.FindItem("Wrench"), 30);
-			interactingAgent.skillPoints.AddPoints("TamperLaserEmitterPoints");
+			MakeNonFunctional(agent);
+			agent.inventory.SubtractFromItemCount(agent.inventory.FindItem("Wrench"), 30);
+			agent.skillPoints.AddPoints("TamperLaserEmitterPoints");
 			gc.playerAgent.SetCheckUseWithItemsAgain(this); //Player check Operating with wrench again
 		}
 		else
@@ -440,7 +445,7 @@ public class LaserEmitter : ObjectReal
 			interactable = false;
 			hackable = false;
 			gc.playerAgent.SetCheckUseWithItemsAgain(this); //Player check Operating with wrench again
-			interactingAgent.objectMult.ObjectAction(objectNetID, "UseWrenchToDeactivate");
+			agent.objectMult.ObjectAction(objectNetID, "UseWrenchToDeactivate");
 		}
 	}
 

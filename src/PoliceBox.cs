@@ -161,7 +161,7 @@ public class PoliceBox : ObjectReal
             switch (myAction)
             {
                 case"UseWrenchToDeactivate":
-                    UseWrenchToDeactivate();
+                    UseWrenchToDeactivate(causerAgent);
                     break;
                 case"HackTeleporterParameters":
                     HackTeleporterParameters(causerAgent);
@@ -192,13 +192,18 @@ public class PoliceBox : ObjectReal
 
     public void UseWrenchToDeactivate()
     {
+        UseWrenchToDeactivate(interactingAgent);
+    }
+
+    private void UseWrenchToDeactivate(Agent agent)
+    {
         // The server applies the breakage, the wrench cost and the skill points. A client only
         // marks the box nonfunctional for immediate feedback and forwards the action.
         if (gc.serverPlayer)
         {
-            MakeNonFunctional(interactingAgent);
-            interactingAgent.inventory.SubtractFromItemCount(interactingAgent.inventory.FindItem("Wrench"), 20);
-            interactingAgent.skillPoints.AddPoints("TamperPoliceBoxPoints");
+            MakeNonFunctional(agent);
+            agent.inventory.SubtractFromItemCount(agent.inventory.FindItem("Wrench"), 20);
+            agent.skillPoints.AddPoints("TamperPoliceBoxPoints");
             gc.playerAgent.SetCheckUseWithItemsAgain(this); //Causes this object to appear when using items
         }
         else
@@ -206,7 +211,7 @@ public class PoliceBox : ObjectReal
             functional = false;
             gc.playerAgent.SetCheckUseWithItemsAgain(this); //Causes this object to appear when using items
             //Inform server
-            interactingAgent.objectMult.ObjectAction(objectNetID, "UseWrenchToDeactivate");
+            agent.objectMult.ObjectAction(objectNetID, "UseWrenchToDeactivate");
         }
     }
 

@@ -240,7 +240,7 @@ public class SatelliteDish : ObjectReal
         {
             if (myAction == "UseWrenchToAdjustSatellite")
             {
-                UseWrenchToAdjustSatellite();
+                UseWrenchToAdjustSatellite(causerAgent);
             }
             else if (myAction == "AdjustSatellite")
             {
@@ -282,19 +282,24 @@ public class SatelliteDish : ObjectReal
     /// </summary>
     public void UseWrenchToAdjustSatellite()
     {
+        UseWrenchToAdjustSatellite(interactingAgent);
+    }
+
+    private void UseWrenchToAdjustSatellite(Agent agent)
+    {
 
         if (gc.serverPlayer)
         {
-            AdjustSatellite(interactingAgent);
-            interactingAgent.inventory.SubtractFromItemCount(interactingAgent.inventory.FindItem("Wrench"), 30);
+            AdjustSatellite(agent);
+            agent.inventory.SubtractFromItemCount(agent.inventory.FindItem("Wrench"), 30);
 
-            interactingAgent.skillPoints.AddPoints("TamperSatelliteDishPoints");
+            agent.skillPoints.AddPoints("TamperSatelliteDishPoints");
             gc.playerAgent.SetCheckUseWithItemsAgain(this);
         }
         else
         {
             gc.playerAgent.SetCheckUseWithItemsAgain(this);
-            interactingAgent.objectMult.ObjectAction(objectNetID, "UseWrenchToAdjustSatellite");
+            agent.objectMult.ObjectAction(objectNetID, "UseWrenchToAdjustSatellite");
         }
     }
 
