@@ -3230,12 +3230,11 @@ public class PoolsScene : MonoBehaviour
                 agentGo = objectAgentListGo[objectAgentIterator];
                 if (agentGo == null)
                 {
-                    agentGo = Instantiate(gc.spawnerMain.agentPrefab, spawnPosition, Quaternion.Euler(0, 0, 270));
-                    agentLocalListGo.Add(agentGo);
+                    agentGo = Instantiate(gc.spawnerMain.objectAgentPrefab, spawnPosition, Quaternion.Euler(0, 0, 0));
+                    objectAgentListGo[objectAgentIterator] = agentGo;
                     Agent agentTemp = agentGo.GetComponent<Agent>();
                     agentTemp.dirtyObject = true;
-                    agentLocalList.Add(agentTemp);
-                    agentLocalCount++;
+                    objectAgentList[objectAgentIterator] = agentTemp;
                     needToInstantiate = true;
                     if (gc.loadComplete && gc.streamingWorld)
                     {
