@@ -299,10 +299,9 @@ public partial class QuestMarkerSmall : NetworkBehaviour, IPointerEnterHandler, 
 		if (data.button == PointerEventData.InputButton.Left) {
 			if (minimapBig == true && gc.mainGUI.questSheetScript.lastOpenedByPlayer.controllerType == "Keyboard") {
 				if (gc.mainGUI.questSheetScript.teleportMessage == "Yes") {
-					// Tests with the player who opened the sheet, but the teleport itself moves
-					// gc.playerAgent.
+					// Tests and moves the player who opened the sheet.
 					if (TeleportToMarker (gc.mainGUI.questSheetScript.lastOpenedByPlayer, true) == "Yes") {
-						TeleportToMarker (gc.playerAgent, false);
+						TeleportToMarker (gc.mainGUI.questSheetScript.lastOpenedByPlayer, false);
 					} else {
 						gc.audioHandler.Play (gc.playerAgent, "CantDo");
 					}
@@ -447,11 +446,13 @@ public partial class QuestMarkerSmall : NetworkBehaviour, IPointerEnterHandler, 
                 questSlot.questLineObjects.Add(myLineObject);
             } else {
                 questColorIndicatorTr = questSlotBig.questColorIndicatorTr;
-                myLineObject = Instantiate(gc.spawnerMain.lineObjectPrefab, questSlot.questSheet.lineObjectNest);
+                myLineObject = Instantiate(gc.spawnerMain.lineObjectPrefab, questSlotBig.questSheet.lineObjectNest);
                 myLineObjectTr = myLineObject.transform;
                 myLineObjectRectTr = myLineObject.GetComponent<RectTransform>();
                 myLineObjectImage = myLineObject.GetComponent<Image>();
-                questSlot.questLineObjects.Add(myLineObject);
+                if (questSlot != null) {
+                    questSlot.questLineObjects.Add(myLineObject);
+                }
             }
 
             lineExists = true;
