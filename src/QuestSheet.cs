@@ -502,7 +502,7 @@ public class QuestSheet : MonoBehaviour
 									}
 									else
 									{
-										quests.CompleteQuest (quest.player, questSlot[3].quest);
+										quests.CompleteQuest (lastOpenedByPlayer, questSlot[3].quest);
 									}
 									
 									gc.audioHandler.Play (gc.playerAgent, "OpenMenu");
