@@ -851,10 +851,13 @@ public partial class Quests : MonoBehaviour {
             whichSlot = 3;
         }
 
-        // AddQuest returns -1 when it finds no free slot. The log call does not stop the method,
-        // and the slot index below is still read.
+        // AddQuest returns -1 when it finds no free slot. The quest is then taken off both lists
+        // and the method stops before the slot index below is read.
         if (whichSlot == -1) {
             Debug.LogError("Couldn't find quest slot");
+            mainQuestList.Remove(myQuest);
+            unchangingQuestList.Remove(myQuest);
+            return;
         }
         // The slot number is copied to the giver, the ender and each Agent or ObjectReal target,
         // so all of them share one index into questSheet.questSlot.
