@@ -509,7 +509,7 @@ public partial class Quests : MonoBehaviour
 				targetObject.objectInvDatabase.InvItemList[0] = new InvItem();
 			}
 			targetObject.objectInvDatabase.AddItem(invItem);
-			targetObject.objectInvDatabase.InvItemList[0].stealable = true;
+			targetObject.objectInvDatabase.FindItem(invItem.invItemName).stealable = true;
 		}
 		else if (targetObject.CompareTag("Agent"))
 		{
