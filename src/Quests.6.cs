@@ -574,10 +574,7 @@ public partial class Quests : MonoBehaviour
 			if (chooseQuestButton5.quest == myQuest)
 			{
 				Object.Destroy(chooseQuestButton5.gameObject);
-				if ((bool)myAgent)
-				{
-					myAgent.mainGUI.questSheetScript.chooseQuestButtonList.Remove(chooseQuestButton5);
-				}
+				gc.playerAgent.mainGUI.questSheetScript.chooseQuestButtonList.Remove(chooseQuestButton5);
 				// The remaining buttons from this index onward move up 32 units to close the gap.
 				for (int j = num2; j < gc.playerAgent.mainGUI.questSheetScript.chooseQuestButtonList.Count; j++)
 				{
