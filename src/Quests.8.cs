@@ -457,7 +457,7 @@ public partial class Quests : MonoBehaviour
                                         foundVampire = true;
                                     }
                                 }
-                                if (!foundVampire)
+                                if (!foundVampire && array.Count > 0)
                                 {
                                     // Same seed formula as the other picks, so a given level and
                                     // player always get the same werewolf.
