@@ -337,10 +337,6 @@ public partial class Quests : MonoBehaviour
                                     if (gc.playerAgentList[holderIndex].inventory.HasItem(quest.questTargetName1))
                                     {
                                         itemLost = false;
-                                        // A player holding the item resets triggerPoint to 0. The
-                                        // next frame then runs this search branch again rather
-                                        // than the pickup checks.
-                                        quest.triggerPoint = 0;
                                     }
                                     holderIndex++;
                                 }
@@ -892,7 +888,7 @@ public partial class Quests : MonoBehaviour
                         // same objectReal, so the list only decides whether the test runs.
                         for (int listIndex = 0; listIndex < quest.questObjectList.Count; listIndex++)
                         {
-                            if (!objectReal.usedObject)
+                            if (objectReal.usedObject)
                             {
                                 questsScript.SetQuestProgress(quest, "Completed");
                                 // Credit goes to the agent recorded in usedQuestObject, not to the
@@ -1504,7 +1500,7 @@ public partial class Quests : MonoBehaviour
                         while (listIndex < quest.questObjectList.Count)
                         {
                             locationExists = true;
-                            if (!objectReal.usedObject)
+                            if (objectReal.usedObject)
                             {
                                 questsScript.SetQuestProgress(quest, "Completed");
                                 quest.player = objectReal.usedQuestObject;
