@@ -206,6 +206,7 @@ public class Refrigerator : ObjectReal
                 noBrokenSprite = true;
                 running = true;
                 collidersDontDisappear = true;
+                SimulateRb(true, true);
                 // Clients apply the same setup through RefrigeratorRunClients, which also enables
                 // the rigidbodies.
                 causerAgent.objectMult.ObjectAction(objectNetID, "RefrigeratorRunClients");
