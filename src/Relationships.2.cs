@@ -180,13 +180,13 @@ public partial class Relationships : MonoBehaviour
 				// player. An entry toward the agent itself stays as copied.
 				if (agent.isPlayer > 0 && agent != n.agent && (n.agent.isPlayer != 0 || n.agent.employer != null))
 				{
-					RelList.Remove(n);
+					RelList.Remove(relationship);
 					if (!gc.multiplayerMode)
 					{
 						if (agent.isPlayer == 0)
 						{
 							// If this lookup or copy throws, the catch below skips the rest of
-							// this entry, and the copy taken from otherAgent stays in place.
+							// this entry, and the copy taken from otherAgent is left only in RelList2.
 							relationship = a.relationships.GetRelationship(n.agent).CopyRelationship();
 							RelList.Add(relationship);
 							RelList2[n.agent.agentID] = relationship;
