@@ -117,7 +117,7 @@ public partial class Relationships : MonoBehaviour
 					{
 						if (relationship.agent == this.agent)
 						{
-							relationship.agent.objectMult.SetRel(this.agent, newRel);
+							rel.agent.objectMult.SetRel(this.agent, newRel);
 							relationship.SetRelType(newRel);
 							relationship.SetInitialRelType(newRel);
 							this.CancelJob(relationship.agent, newRel);
@@ -358,8 +358,11 @@ public partial class Relationships : MonoBehaviour
 			{
 				foreach (Relationship relationship in rel.agent.relationships.RelList)
 				{
-					relationship.relHate = (float)newHate;
-					this.DetermineRel(rel.agent, rel);
+					if (relationship.agent == this.agent)
+					{
+						relationship.relHate = (float)newHate;
+						rel.agent.relationships.DetermineRel(this.agent, relationship);
+					}
 				}
 			}
 		}
