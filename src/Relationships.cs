@@ -692,7 +692,7 @@ public partial class Relationships : MonoBehaviour
 								{
 									if (relationship.agent.relationships.RelList[j].agent.UID == this.agent.UID)
 									{
-										if (relationship.agent.agentID == this.agent.agentID)
+										if (relationship.agent.relationships.RelList[j].agent.agentID == this.agent.agentID)
 										{
 											flag = false;
 											break;
