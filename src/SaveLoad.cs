@@ -2,6 +2,7 @@ using UnityEngine;
 using Rewired;
 using System.Collections;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Policy;
 using System.Collections.Generic;
@@ -33,6 +34,32 @@ public class SaveLoad : MonoBehaviour
 	private void Awake()
 	{
 		gc = GameController.gameController;
+	}
+
+	private sealed class SettingsDataBinder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = Type.GetType(typeName + ", " + assemblyName);
+			if (type == null || !IsAllowed(type))
+			{
+				throw new SerializationException("Unexpected type in settings data: " + typeName);
+			}
+			return type;
+		}
+
+		private static bool IsAllowed(Type t)
+		{
+			if (t == typeof(SettingsSaveData) || t == typeof(string) || t.IsPrimitive || t.IsEnum)
+			{
+				return true;
+			}
+			if (t.IsArray)
+			{
+				return IsAllowed(t.GetElementType());
+			}
+			return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsAllowed(t.GetGenericArguments()[0]);
+		}
 	}
 
 	public void SetBuildsToBeCleared()
@@ -502,6 +529,7 @@ public class SaveLoad : MonoBehaviour
 						text2 = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
 					}
 					BinaryFormatter binaryFormatter = new BinaryFormatter();
+					binaryFormatter.Binder = new SettingsDataBinder();
 					fileStream = File.Open(text2 + text, FileMode.Open);
 					settingsSaveData = (SettingsSaveData)binaryFormatter.Deserialize(fileStream);
 					fileStream.Close();
