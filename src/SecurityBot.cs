@@ -9,7 +9,7 @@ public class SecurityBot : ObjectReal
     {
         get
         {
-            return ora.bool1;
+            return ora.bool2;
         }
         set
         {
