@@ -1115,7 +1115,7 @@ public class SecurityCam : ObjectReal
 			{
 				if (gc.tileInfo.tileArray[m, n].prison == prisonObject && gc.tileInfo.tileArray[m, n].chunkID == startingChunk)
 				{
-					gc.tileInfo.tileArray[m, n].prisonOpened = true;
+					gc.tileInfo.tileArray[m, n].prisonOpened = false;
 				}
 			}
 		}
