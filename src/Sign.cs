@@ -100,11 +100,11 @@ public class Sign : ObjectReal
 			{
 				signLocation = 2;
 			}
-			else if (startingChunkReal.shape == 10)
+			else if (startingChunkReal != null && startingChunkReal.shape == 10)
 			{
 				signLocation = 0;
 			}
-			else if (startingChunkReal.shape == 11)
+			else if (startingChunkReal != null && startingChunkReal.shape == 11)
 			{
 				signLocation = 1;
 			}
@@ -115,7 +115,7 @@ public class Sign : ObjectReal
 				signTextOnline = extraVarString;
 			}
 			// Elevator signs are removed on every level except the first.
-			if (gc.sessionDataBig.curLevelEndless != 1 && startingChunkReal.shape == 11)
+			if (gc.sessionDataBig.curLevelEndless != 1 && startingChunkReal != null && startingChunkReal.shape == 11)
 			{
 				StartCoroutine(RemoveAtStartOfLevel());
 			}
