@@ -100,7 +100,6 @@ public class SlotMachine : ObjectReal
 	protected override void Start()
 	{
 		base.Start();
-		numPlays = 0;
 		StartCoroutine(StartLate());
 	}
 
