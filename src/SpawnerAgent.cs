@@ -217,9 +217,9 @@ public class SpawnerAgent : Spawner {
 			skipRotations = true;
 			int tileX = 0, tileY = 0;
 			tilemapWalls.GetTileAtPosition(new Vector2(this.transform.position.x, this.transform.position.y), out tileX, out tileY);
-			// The probes below read up to two tiles past this one, so positions past 157 are
-			// abandoned, and the agent with them.
-			if(tileX > 157 || tileY > 157) {
+			// The probes below read up to two tiles on each side of this one, so positions below 2
+			// or past 157 are abandoned, and the agent with them.
+			if(tileX > 157 || tileY > 157 || tileX < 2 || tileY < 2) {
 				Debug.LogError(agent + " out of bounds in " + agent.startingChunkReal);
 				spawned = true;
 				Destroy(this.gameObject);
