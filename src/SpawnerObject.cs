@@ -550,7 +550,10 @@ public class SpawnerObject : Spawner
 			if (objectReal2.spr != null && objectReal2.objectName != "Door" && objectReal2.objectName != "Window" && (int)(objectReal2.spr.GetBounds().size.y * 100f) == 79)
 			{
 				objectReal2.tr.position = new Vector3(objectReal2.tr.position.x, objectReal2.tr.position.y + 0.08f, objectReal2.tr.position.z);
-				boxCollider2D.offset = new Vector2(boxCollider2D.offset.x, boxCollider2D.offset.y - 0.08f);
+				if (boxCollider2D != null)
+				{
+					boxCollider2D.offset = new Vector2(boxCollider2D.offset.x, boxCollider2D.offset.y - 0.08f);
+				}
 			}
 			if (objectReal2.blocksView)
 			{
