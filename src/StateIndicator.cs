@@ -213,6 +213,11 @@ public class StateIndicator : MonoBehaviour
         useDizzyStars = false;
         useElectrocuted = false;
         particleEffect = null;
+        if (myAnim.StartsWith("Dizzy") && dizzyStars1 != null)
+        {
+            Destroy(dizzyStars1);
+            Destroy(dizzyStars2);
+        }
         switch (myAnim)
         {
             case "NoAnim":
@@ -401,7 +406,10 @@ public class StateIndicator : MonoBehaviour
     {
         image.enabled = false;
         animator.Play("NoAnim", -1, 0f);
-        playfieldObject.stateIndicator = null;
+        if (playfieldObject != null)
+        {
+            playfieldObject.stateIndicator = null;
+        }
         prevAnim = curAnim;
         curAnim = "NoAnim";
         if (particleEffect != null)
