@@ -826,8 +826,12 @@ public class SteamGog : MonoBehaviour
 				ulong punSizeOnDisk;
 				string installFolder;
 				uint punTimeStamp;
-				SteamUGC.GetItemInstallInfo(itemId, out punSizeOnDisk, out installFolder, 1024u, out punTimeStamp);
+				bool itemInstalled = SteamUGC.GetItemInstallInfo(itemId, out punSizeOnDisk, out installFolder, 1024u, out punTimeStamp);
 				Debug.Log("Workshop File Info 2: " + punSizeOnDisk + " - " + installFolder + " - " + punTimeStamp);
+				if (!itemInstalled || string.IsNullOrEmpty(installFolder) || !Directory.Exists(installFolder))
+				{
+					continue;
+				}
 				FileInfo[] files = new DirectoryInfo(installFolder).GetFiles();
 				FileInfo datFile = null;
 				if (files.Length == 0)
