@@ -1852,25 +1852,27 @@ public class StreamingGen : MonoBehaviour
                                         }
                                         else if (longChunkType == 4)
                                         {
+                                            int partnerY = (tempChunk.customLevelChunk || tempChunk.randomTile) ? chunkY - 1 : chunkY + 1;
+                                            bool partnersNorth = partnerY < chunkY;
                                             worldChunks[chunkX + 1, chunkY].chunkName = worldChunks[chunkX, chunkY].chunkName;
-                                            worldChunks[chunkX, chunkY + 1].chunkName = worldChunks[chunkX, chunkY].chunkName;
-                                            worldChunks[chunkX + 1, chunkY + 1].chunkName = worldChunks[chunkX, chunkY].chunkName;
+                                            worldChunks[chunkX, partnerY].chunkName = worldChunks[chunkX, chunkY].chunkName;
+                                            worldChunks[chunkX + 1, partnerY].chunkName = worldChunks[chunkX, chunkY].chunkName;
                                             worldChunks[chunkX + 1, chunkY].chunkShape = worldChunks[chunkX, chunkY].chunkShape;
-                                            worldChunks[chunkX, chunkY + 1].chunkShape = worldChunks[chunkX, chunkY].chunkShape;
-                                            worldChunks[chunkX + 1, chunkY + 1].chunkShape = worldChunks[chunkX, chunkY].chunkShape;
+                                            worldChunks[chunkX, partnerY].chunkShape = worldChunks[chunkX, chunkY].chunkShape;
+                                            worldChunks[chunkX + 1, partnerY].chunkShape = worldChunks[chunkX, chunkY].chunkShape;
                                             worldChunks[chunkX + 1, chunkY].chunkDirX = worldChunks[chunkX, chunkY].chunkDirX;
-                                            worldChunks[chunkX, chunkY + 1].chunkDirX = worldChunks[chunkX, chunkY].chunkDirX;
-                                            worldChunks[chunkX + 1, chunkY + 1].chunkDirX = worldChunks[chunkX, chunkY].chunkDirX;
+                                            worldChunks[chunkX, partnerY].chunkDirX = worldChunks[chunkX, chunkY].chunkDirX;
+                                            worldChunks[chunkX + 1, partnerY].chunkDirX = worldChunks[chunkX, chunkY].chunkDirX;
                                             worldChunks[chunkX + 1, chunkY].chunkDirY = worldChunks[chunkX, chunkY].chunkDirY;
-                                            worldChunks[chunkX, chunkY + 1].chunkDirY = worldChunks[chunkX, chunkY].chunkDirY;
-                                            worldChunks[chunkX + 1, chunkY + 1].chunkDirY = worldChunks[chunkX, chunkY].chunkDirY;
+                                            worldChunks[chunkX, partnerY].chunkDirY = worldChunks[chunkX, chunkY].chunkDirY;
+                                            worldChunks[chunkX + 1, partnerY].chunkDirY = worldChunks[chunkX, chunkY].chunkDirY;
                                             worldChunks[chunkX + 1, chunkY].chunkRotate = worldChunks[chunkX, chunkY].chunkRotate;
-                                            worldChunks[chunkX, chunkY + 1].chunkRotate = worldChunks[chunkX, chunkY].chunkRotate;
-                                            worldChunks[chunkX + 1, chunkY + 1].chunkRotate = worldChunks[chunkX, chunkY].chunkRotate;
-                                            worldChunks[chunkX, chunkY].chunkCorner = 2;
-                                            worldChunks[chunkX + 1, chunkY].chunkCorner = 3;
-                                            worldChunks[chunkX, chunkY + 1].chunkCorner = 0;
-                                            worldChunks[chunkX + 1, chunkY + 1].chunkCorner = 1;
+                                            worldChunks[chunkX, partnerY].chunkRotate = worldChunks[chunkX, chunkY].chunkRotate;
+                                            worldChunks[chunkX + 1, partnerY].chunkRotate = worldChunks[chunkX, chunkY].chunkRotate;
+                                            worldChunks[chunkX, chunkY].chunkCorner = partnersNorth ? 0 : 2;
+                                            worldChunks[chunkX + 1, chunkY].chunkCorner = partnersNorth ? 1 : 3;
+                                            worldChunks[chunkX, partnerY].chunkCorner = partnersNorth ? 2 : 0;
+                                            worldChunks[chunkX + 1, partnerY].chunkCorner = partnersNorth ? 3 : 1;
                                         }
                                     }
                                 }
