@@ -895,6 +895,8 @@ public partial class StreamingWorld : MonoBehaviour
                 myPlayfieldChunkReal.chunkLeash1.SetActive(true);
                 leashIterator++;
             }
+            myPlayfieldChunkReal.chunkPos = chunkObject.transform.position;
+            myPlayfieldChunkReal.chunkRotate = chunkRotate;
             myPlayfieldChunkReal.chunkEdgeN = myPlayfieldChunkReal.chunkPos.y;
             myPlayfieldChunkReal.chunkEdgeS = myPlayfieldChunkReal.chunkPos.y;
             myPlayfieldChunkReal.chunkEdgeE = myPlayfieldChunkReal.chunkPos.x;
@@ -915,10 +917,10 @@ public partial class StreamingWorld : MonoBehaviour
             }
             else if (myPlayfieldChunkReal.shape == 5 && myPlayfieldChunkReal.chunkRotate == 1)
             {
-                myPlayfieldChunkReal.chunkEdgeN += 5.12f * 2;
-                myPlayfieldChunkReal.chunkEdgeS -= 5.12f * 2;
-                myPlayfieldChunkReal.chunkEdgeE += 5.12f;
-                myPlayfieldChunkReal.chunkEdgeW -= 5.12f;
+                myPlayfieldChunkReal.chunkEdgeN += 5.12f;
+                myPlayfieldChunkReal.chunkEdgeS -= 5.12f;
+                myPlayfieldChunkReal.chunkEdgeE += 5.12f * 2;
+                myPlayfieldChunkReal.chunkEdgeW -= 5.12f * 2;
             }
             else if (myPlayfieldChunkReal.shape == 6)
             {
