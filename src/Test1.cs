@@ -31,6 +31,7 @@ public class Test1 : MonoBehaviour
 
     private void Update()
     {
+        if (gc.playerAgent == null) return;
         for(int i = 0; i < 10000; i++)
         {
             bool testB = gc.playerAgent.frozen;
