@@ -52,7 +52,7 @@ public class Testing : MonoBehaviour
 
     void OnEncryptedAppTicketResponse(Steamworks.EncryptedAppTicketResponse_t pCallback, bool bIOFailure)
     {
-        Steamworks.SteamFriends.GetPersonaName();
+        string personaName = Steamworks.SteamFriends.GetPersonaName();
 
         var encryptedAppTicket = new byte[1024];
         // A failed result or a failed ticket copy returns without attempting Galaxy sign-in.
@@ -63,7 +63,7 @@ public class Testing : MonoBehaviour
             return;
         }
 
-        GalaxyInstance.User().SignInGalaxy();
+        GalaxyInstance.User().SignInSteam(encryptedAppTicket, encryptedAppTicketSize, personaName);
         Debug.LogError("RESPONSE: " + GalaxyInstance.User().IsLoggedOn() + " -  - " + pCallback.m_eResult + " - " + 154);
 
         StartCoroutine(TestGalaxySignedIn());
