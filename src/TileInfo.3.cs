@@ -15,13 +15,18 @@ public partial class TileInfo : MonoBehaviour
 		bool flag = false;
 		bool flag2 = false;
 		bool flag3 = false;
-		if (doorLightObstacles.Contains(x.ToString() + y.ToString()) && !settingDoorFirstTime)
+		string text = x.ToString() + "," + y.ToString();
+		if (gc.streamingWorld)
+		{
+			text = myTileArray.pos.x.ToString() + "," + myTileArray.pos.y.ToString() + ":" + text;
+		}
+		if (doorLightObstacles.Contains(text) && !settingDoorFirstTime)
 		{
 			return;
 		}
 		if (!settingDoorFirstTime)
 		{
-			doorLightObstacles.Add(x.ToString() + y.ToString());
+			doorLightObstacles.Add(text);
 		}
 		float num = 0f;
 		float num2 = 0f;
@@ -472,6 +477,7 @@ public partial class TileInfo : MonoBehaviour
 								if (gc.streamingWorld && tileData8.wallColliderUnreachable != null)
 								{
 									tileData8.wallColliderUnreachable.gameObject.SetActive(true);
+									tileData8.wallCollider = tileData8.wallColliderUnreachable;
 									tileData8.wallColliderUnreachable = null;
 								}
 								if (tileData8.wallSize != tileData8.wallCollider.size)
