@@ -34,8 +34,8 @@ public partial class TileInfo : MonoBehaviour
 			curStreamingTileArray = null;
 		}
 		TileData tileData = GetTileData(new Vector2(x, y));
-		tilemapFloors.SetTile(tileData.posX, tileData.posY, 0, 0);
-		tileArray[tileData.posX, tileData.posY].floorMaterialOffset = 0;
+		tilemap.SetTile(tileData.posX, tileData.posY, 0, 0);
+		array[tileData.posX, tileData.posY].floorMaterialOffset = 0;
 		tileData.floorMaterial = floorMaterialType.None;
 		tileArray = array;
 		// The flag is held only around the nine neighbour setups and cleared right after them.
