@@ -553,7 +553,7 @@ public partial class TileInfo : MonoBehaviour
 			if (gc.streamingWorld)
 			{
 				vector = StreamingBoundariesTest(num, num2, num3, num4);
-				if (vector != Vector2.zero)
+				if (vector == Vector2.zero)
 				{
 					flag = true;
 				}

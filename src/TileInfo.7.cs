@@ -464,7 +464,7 @@ public partial class TileInfo : MonoBehaviour {
                     if (gc.streamingWorld)
                     {
                         tilePos = StreamingBoundariesTest(extraXmin, extraXmax, extraYmin, extraYmax);
-                        if (tilePos != Vector2.zero)
+                        if (tilePos == Vector2.zero)
                         {
                             badDest = true;
                         }
@@ -483,7 +483,7 @@ public partial class TileInfo : MonoBehaviour {
                     if (gc.streamingWorld)
                     {
                         tilePos = StreamingBoundariesTest(extraXmin, extraXmax, extraYmin, extraYmax);
-                        if (tilePos != Vector2.zero)
+                        if (tilePos == Vector2.zero)
                         {
                             badDest = true;
                         }
