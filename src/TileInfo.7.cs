@@ -835,7 +835,7 @@ public partial class TileInfo : MonoBehaviour {
                 {
                     // A water tile is an edge if any of its four side neighbours is dry; diagonals
                     // don't count.
-                    if (tileArray[i + 1, j].water == false || tileArray[i - 1, j].water == false || tileArray[i, j + 1].water == false || tileArray[i, j - 1].water == false)
+                    if (tileArray[i + 1, j].water == false || (i > 0 && tileArray[i - 1, j].water == false) || tileArray[i, j + 1].water == false || (j > 0 && tileArray[i, j - 1].water == false))
                     {
                        tileArray[i, j].waterEdge = true;
                     }
