@@ -923,7 +923,7 @@ public partial class TileInfo : UnityEngine.MonoBehaviour
         for (int j = 0; j < num; j++)
         {
             int num4 = 0;
-            bool flag2 = true;
+            bool flag2 = false;
             foreach (int verticalNum in list)
             {
                 // The first num2 passes place the rows forced by "TracksN" features. Within each
