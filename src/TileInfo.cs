@@ -354,7 +354,7 @@ public partial class TileInfo : MonoBehaviour
 				{
 					return false;
 				}
-				if (tk2dTileMap.GetTile(x, y, 0) != -1 && tileData2.wallMaterial != myTileArrayOrig[origX, origY].wallMaterial)
+				if (tk2dTileMap.GetTile(num, num2, 0) != -1 && tileData2.wallMaterial != myTileArrayOrig[origX, origY].wallMaterial)
 				{
 					return true;
 				}
@@ -540,7 +540,7 @@ public partial class TileInfo : MonoBehaviour
 		}
 		// This is read before wallTileBeforeOffset is overwritten at the end, so the check sees
 		// the previous shape.
-		int wallTileBeforeOffset = array[x, y].wallTileBeforeOffset;
+		int wallTileBeforeOffset = array[tileX, tileY].wallTileBeforeOffset;
 		if (wallTileBeforeOffset == 13 || wallTileBeforeOffset == 14 || wallTileBeforeOffset == 15 || wallTileBeforeOffset == 22 || wallTileBeforeOffset == 23 || wallTileBeforeOffset == 26 || wallTileBeforeOffset == 27)
 		{
 			setWallTopSameY(x, y, -1);
