@@ -244,15 +244,15 @@ public class Tube : ObjectReal
         }
         else if (direction == "E")
         {
-            if (gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y + 0.64f)).conveyorBelt == true)
+            if (gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f, tr.position.y)).conveyorBelt == true)
             {
                 conveyorBeltDist = 1f;
             }
-            else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y + 0.64f * 2)).conveyorBelt == true)
+            else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f * 2, tr.position.y)).conveyorBelt == true)
             {
                 conveyorBeltDist = 2f;
             }
-            else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y + 0.64f * 3)).conveyorBelt == true)
+            else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x + 0.64f * 3, tr.position.y)).conveyorBelt == true)
             {
                 conveyorBeltDist = 3f;
             }
@@ -261,15 +261,15 @@ public class Tube : ObjectReal
         }
         else if (direction == "W")
         {
-            if (gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y - 0.64f)).conveyorBelt == true)
+            if (gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f, tr.position.y)).conveyorBelt == true)
             {
                 conveyorBeltDist = 1f;
             }
-            else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y - 0.64f * 2)).conveyorBelt == true)
+            else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f * 2, tr.position.y)).conveyorBelt == true)
             {
                 conveyorBeltDist = 2f;
             }
-            else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x, tr.position.y - 0.64f * 3)).conveyorBelt == true)
+            else if (gc.tileInfo.GetTileData(new Vector2(tr.position.x - 0.64f * 3, tr.position.y)).conveyorBelt == true)
             {
                 conveyorBeltDist = 3f;
             }
