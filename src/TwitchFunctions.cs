@@ -40,6 +40,7 @@ public class TwitchFunctions : MonoBehaviour
     public List<string> voterList3 = new List<string>();
     public List<string> voterList4 = new List<string>();
     private bool justPostedMessage;
+    private Coroutine countdownRoutine;
 
     void Start()
 	{
@@ -124,7 +125,11 @@ public class TwitchFunctions : MonoBehaviour
             }
             twitchVote.SetActive(true);
             twitchBackground.gameObject.SetActive(true);
-            StartCoroutine(ChangeTimer2());
+            if (countdownRoutine != null)
+            {
+                StopCoroutine(countdownRoutine);
+            }
+            countdownRoutine = StartCoroutine(ChangeTimer2());
             voterList1.Clear();
             voterList2.Clear();
             voterList3.Clear();
