@@ -75,6 +75,10 @@ public class WasteBasket : ObjectReal
                 {
                     Quest thisQuest = gc.quests.unchangingQuestList[i];
                     myItem = interactingAgent.inventory.FindItem(thisQuest.startingItem1.invItemName);
+                    if (myItem != null)
+                    {
+                        break;
+                    }
                 }
             }
         }
