@@ -28,6 +28,7 @@ public class Water : PlayfieldObject
     public WaterPump waterPump;
     public Chunk factory;
     public bool poisonedWholeLevel;
+    private Dictionary<string, Coroutine> effectCountdowns = new Dictionary<string, Coroutine>();
     protected override void Awake()
     {
         base.Awake();
@@ -48,7 +49,12 @@ public class Water : PlayfieldObject
 
     public void EffectCountdown(string effectName, string effectType)
     {
-        StartCoroutine(EffectCountdown2(effectName, effectType));
+        string key = (effectType == "Syringe" ? "S:" : "E:") + effectName;
+        Coroutine running;
+        if (effectCountdowns.TryGetValue(key, out running) && running != null)
+            StopCoroutine(running);
+
+        effectCountdowns[key] = StartCoroutine(EffectCountdown2(effectName, effectType));
     }
 
     /// <summary>
