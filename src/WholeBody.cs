@@ -50,9 +50,9 @@ public class WholeBody : MonoBehaviour
 
         if (agent.isPlayer > 0 && agent.localPlayer)
         {
-            // isPlayer is 1-based here; the locks are released again one frame later.
-            gc.playerControl.SetCantPressGameplayButtons("Trip", 0, agent.isPlayer - 1);
-            gc.playerControl.SetCantPressGameplayButtons("Charge", 0, agent.isPlayer - 1);
+            // isPlayer is 1-based here; the locks are released one frame later.
+            gc.playerControl.SetCantPressGameplayButtons("Trip", 1, agent.isPlayer - 1);
+            gc.playerControl.SetCantPressGameplayButtons("Charge", 1, agent.isPlayer - 1);
 
             StartCoroutine(GetUpFromGround2());
         }
