@@ -1401,7 +1401,7 @@ public class WorldSpaceGUI : MonoBehaviour
 		}
 		else if (gc.fourPlayerMode)
 		{
-			if (Input.GetMouseButtonUp(0) || !gc.playerControl.rewiredPlayer[1].GetButtonDown("UISubmit") || !gc.playerControl.rewiredPlayer[2].GetButtonDown("UISubmit") || !gc.playerControl.rewiredPlayer[3].GetButtonDown("UISubmit"))
+			if (Input.GetMouseButtonUp(0) || (!gc.playerControl.rewiredPlayer[1].GetButtonDown("UISubmit") && !gc.playerControl.rewiredPlayer[2].GetButtonDown("UISubmit") && !gc.playerControl.rewiredPlayer[3].GetButtonDown("UISubmit")))
 			{
 				PressedButton(buttonNum);
 			}
