@@ -46,6 +46,7 @@ public partial class TileInfo : MonoBehaviour
                         }
                     }
                 }
+                tilemap = streamingTilemap;
                 // In a streaming world the wall-top position is moved one column right and one row
                 // down before CorrectTile2. The tile data uses CorrectTile on the unshifted
                 // position.
@@ -1299,16 +1300,16 @@ public partial class TileInfo : MonoBehaviour
             {
                 return;
             }
-            myTileArray = this.curMyTileArray;
+            myTileArray = streamingTileArray.tileArray;
             // Row 16 is past the top of a chunk, so it maps to row 0 of the array that GetEdgeMaps
             // returned for y + 1.
             if (y + 1 == 16)
             {
-                tileData = myTileArray[x, 0];
+                tileData = this.curMyTileArray[x, 0];
             }
             else
             {
-                tileData = myTileArray[x, y + 1];
+                tileData = this.curMyTileArray[x, y + 1];
             }
         }
         else
