@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,28 @@ public class InventoryTests
 		Level.Hold(ItemDataTests.ToolbarKey(player, fud), 0.05f);
 		Assert.Equal(hurt, player.health);
 		Assert.Equal(1, fud.invItemCount);
+	}
+
+	// A teleporter used with its toolbar key in the middle of the home base (the main menu's Home Base start), where
+	// no spot lies 20 or more away, is used up and takes the player somewhere on the level. The key is pressed on a
+	// task waited on for a minute, so a use that never ends fails.
+	[Fact]
+	public async Task ATeleporterUsedInTheSmallHomeBaseIsUsedUpAndLeavesThePlayerOnTheLevel()
+	{
+		Agent player = Level.HomeBase(SaveFiles.FirstStart());
+		Engine.Run(30);
+		Level.WalkTo(player, new Vector2(55f, 53f));
+		InvItem teleporter = player.inventory.AddItem("Teleporter", 2);
+		Engine.Run(2);
+		string key = ItemDataTests.ToolbarKey(player, teleporter);
+		Task use = Task.Run(() => Level.Hold(key, 0.05f));
+		Assert.True(await Task.WhenAny(use, Task.Delay(60000)) == use, "the teleporter's use never ended");
+		Level.Seconds(1f);
+		Assert.Equal(1, teleporter.invItemCount);
+		Vector2 at = player.tr.position;
+		float size = Level.gc.loadLevel.levelSizePixels;
+		Assert.True(at.x > 0f && at.y > 0f && at.x < size && at.y < size, "the player is off the level at " + at);
+		Assert.False(Level.gc.tileInfo.WallExist(Level.gc.tileInfo.GetTileData(at)));
 	}
 
 	// In the open inventory a right click on the silencer takes it up to fit, and a click on the pistol fits it;
