@@ -242,4 +242,20 @@ public class LevelTests
 		Assert.Equal(gc.loadLevel.levelSize, gc.loadLevel.levelChunks.Count);
 		Assert.True(Vector2.Distance(player.tr.position, gc.startingPoint.transform.position) < 1f);
 	}
+
+	// Each pile of money taken from the floor shows a status text over the player; none of them stays on the next level.
+	[Fact]
+	public void TheStatusTextsOfALevelAreGoneOnTheNextLevel()
+	{
+		Agent player = Level.Playable("Hobo", "ITEMS");
+		GameController gc = Level.gc;
+		foreach (Item pile in gc.itemList.Where(i => i.itemName == "Money").OrderBy(i => Vector2.Distance(i.tr.position, player.tr.position)).Take(3).ToArray())
+		{
+			Level.WalkTo(player, pile.tr.position, 0.8f);
+			LevelItemsAndCopsTests.Use();
+		}
+		Assert.Equal(3, gc.statusTextList.Count(t => t.fakeActive && t.playfieldObject == player));
+		Level.Next();
+		Assert.Empty(gc.statusTextList);
+	}
 }
