@@ -94,35 +94,35 @@ public class BasicSpawn : MonoBehaviour
                     if (chunk.giveQuest > 0)
                     {
                         questChunksCreated++;
-                        int num = 0;
-                        int num2 = 0;
+                        int scenarioDifficulty = 0;
+                        int themeBonus = 0;
                         // Debug runs on levels 3 and below add levelTheme * 3, e.g. theme 2 on
                         // level 1 gives 1 + 6 = 7 before extra players.
                         if (gc.debugMode && levelDifficulty <= 3)
                         {
                             if (gc.levelTheme > 0)
                             {
-                                num2 = gc.levelTheme * 3;
+                                themeBonus = gc.levelTheme * 3;
                             }
                         }
                         // The host sums difficulty and extra players, caps it at 10 and stores it;
                         // other players read the stored value instead of computing it.
                         if (gc.serverPlayer)
                         {
-                            num = levelDifficulty + num2 + gc.loadLevel.FindExtraPlayers();
-                            if (num > 10)
+                            scenarioDifficulty = levelDifficulty + themeBonus + gc.loadLevel.FindExtraPlayers();
+                            if (scenarioDifficulty > 10)
                             {
-                                num = 10;
+                                scenarioDifficulty = 10;
                             }
-                            gc.loadLevel.clientDifficulty = num;
+                            gc.loadLevel.clientDifficulty = scenarioDifficulty;
                         }
                         else
                         {
-                            num = gc.loadLevel.clientDifficulty;
+                            scenarioDifficulty = gc.loadLevel.clientDifficulty;
                         }
                         // Builds a key such as "ScenarioDifficultyLevel5Quest_2"; unlike the
                         // branch below, a difficulty of 0 is used as it is.
-                        chooseScenario = rnd.RandomSelect("ScenarioDifficultyLevel" + num + "Quest_" + chunk.giveQuest, "Scenarios");
+                        chooseScenario = rnd.RandomSelect("ScenarioDifficultyLevel" + scenarioDifficulty + "Quest_" + chunk.giveQuest, "Scenarios");
                         // ScenarioDifficulty4 and 5 are folded into 3, so spawnChance2 and
                         // spawnChance3 cover every difficulty result.
                         if (chooseScenario == "ScenarioDifficulty4" || chooseScenario == "ScenarioDifficulty5")
@@ -137,34 +137,34 @@ public class BasicSpawn : MonoBehaviour
                     }
                     else
                     {
-                        int num3 = 0;
-                        int num4 = 0;
+                        int scenarioDifficulty = 0;
+                        int themeBonus = 0;
                         if (gc.debugMode && levelDifficulty <= 3)
                         {
                             if (gc.levelTheme > 0)
                             {
-                                num4 = gc.levelTheme * 3;
+                                themeBonus = gc.levelTheme * 3;
                             }
                         }
                         if (gc.serverPlayer)
                         {
-                            num3 = levelDifficulty + num4 + gc.loadLevel.FindExtraPlayers();
-                            if (num3 > 10)
+                            scenarioDifficulty = levelDifficulty + themeBonus + gc.loadLevel.FindExtraPlayers();
+                            if (scenarioDifficulty > 10)
                             {
-                                num3 = 10;
+                                scenarioDifficulty = 10;
                             }
-                            gc.loadLevel.clientDifficulty = num3;
+                            gc.loadLevel.clientDifficulty = scenarioDifficulty;
                         }
                         else
                         {
-                            num3 = gc.loadLevel.clientDifficulty;
+                            scenarioDifficulty = gc.loadLevel.clientDifficulty;
                         }
                         // A difficulty of 0 is raised to 1 before the key is built.
-                        if (num3 == 0)
+                        if (scenarioDifficulty == 0)
                         {
-                            num3 = 1;
+                            scenarioDifficulty = 1;
                         }
-                        chooseScenario = rnd.RandomSelect("ScenarioDifficultyLevel" + num3, "Scenarios");
+                        chooseScenario = rnd.RandomSelect("ScenarioDifficultyLevel" + scenarioDifficulty, "Scenarios");
                         if (chooseScenario == "ScenarioDifficulty4" || chooseScenario == "ScenarioDifficulty5")
                         {
                             chooseScenario = "ScenarioDifficulty3";
@@ -325,14 +325,14 @@ public class BasicSpawn : MonoBehaviour
 
         // Random.Range with ints excludes the maximum, so the roll is 0 to 100; a chance of 100
         // always passes and a chance of 0 passes 1 time in 101.
-        int num5 = UnityEngine.Random.Range(0, 101);
-        if (num5 <= spawnerBasic.spawnChance && spawnerBasic.allOrNothingYes != 2 && spawnerBasic.allOrNothingYes2 != 2 && spawnerBasic.scenarioYes != 2 && spawnerBasic.scenarioYes2 != 2)
+        int spawnRoll = UnityEngine.Random.Range(0, 101);
+        if (spawnRoll <= spawnerBasic.spawnChance && spawnerBasic.allOrNothingYes != 2 && spawnerBasic.allOrNothingYes2 != 2 && spawnerBasic.scenarioYes != 2 && spawnerBasic.scenarioYes2 != 2)
         {
             doSpawner = true;
         }
 
         // A failed roll on a scenario-excluded spawner leaves its all-or-nothing groups undecided.
-        if (num5 > spawnerBasic.spawnChance)
+        if (spawnRoll > spawnerBasic.spawnChance)
         {
             if (spawnerBasic.scenarioYes == 2 || spawnerBasic.scenarioYes2 == 2)
             {
@@ -500,9 +500,9 @@ public class BasicSpawn : MonoBehaviour
                 bool success2 = false;
                 // Up to 100 draws look for a type not yet recorded for this chunk key or scene
                 // key; the scene rule is ignored in streaming worlds.
-                int num6 = 100;
-                int num7;
-                for (num7 = 0; !success2 && num7 < num6; num7++)
+                int maxDraws = 100;
+                int drawCount;
+                for (drawCount = 0; !success2 && drawCount < maxDraws; drawCount++)
                 {
                     try
                     {
@@ -548,7 +548,7 @@ public class BasicSpawn : MonoBehaviour
                 }
                 // A counter of 100 sets success3, which stops this spawner from placing anything;
                 // otherwise the type is recorded so later spawners with the same key avoid it.
-                if (num7 == num6)
+                if (drawCount == maxDraws)
                 {
                     success3 = true;
                 }
