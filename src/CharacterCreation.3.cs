@@ -461,9 +461,9 @@ public partial class CharacterCreation : MonoBehaviour
     /// </summary>
     public void SortUnlocks(List<Unlock> myUnlockList, string unlockType)
     {
-        List<Unlock> list = new List<Unlock>();
-        List<Unlock> list2 = new List<Unlock>();
-        List<Unlock> list3 = new List<Unlock>();
+        List<Unlock> unlockedList = new List<Unlock>();
+        List<Unlock> availableList = new List<Unlock>();
+        List<Unlock> lockedList = new List<Unlock>();
         // This compares references, so only the session's own agent list loses these three
         // entries, and the removal changes that shared list itself. Each loop breaks right after
         // RemoveAt, so the shifted indices are never read, and only the first match of each name
@@ -495,172 +495,172 @@ public partial class CharacterCreation : MonoBehaviour
                 }
             }
         }
-        foreach (Unlock item in myUnlockList)
+        foreach (Unlock unlock in myUnlockList)
         {
-            bool flag = true;
-            bool flag2 = true;
-            if (item.unlocked)
+            bool agentPrereqsUnlocked = true;
+            bool allPrereqsUnlocked = true;
+            if (unlock.unlocked)
             {
                 continue;
             }
-            bool flag3 = false;
-            // An empty prerequisite list leaves flag2 true, so such an entry becomes available but
+            bool hasAgentPrereq = false;
+            // An empty prerequisite list leaves allPrereqsUnlocked true, so such an entry becomes available but
             // is not unlocked.
-            foreach (string prerequisite in item.prerequisites)
+            foreach (string prerequisite in unlock.prerequisites)
             {
                 if (!gc.unlocks.IsUnlocked(prerequisite, unlockType))
                 {
-                    flag2 = false;
+                    allPrereqsUnlocked = false;
                 }
-                // flag3 records that at least one prerequisite is an agent, and flag becomes false
+                // hasAgentPrereq records that at least one prerequisite is an agent, and agentPrereqsUnlocked becomes false
                 // if any such agent is still locked. An agent prerequisite that is unlocked as an
-                // agent but not under unlockType still clears flag2.
+                // agent but not under unlockType still clears allPrereqsUnlocked.
                 if (gc.unlocks.HasUnlock(prerequisite, "Agent"))
                 {
-                    flag3 = true;
+                    hasAgentPrereq = true;
                     if (!gc.unlocks.IsUnlocked(prerequisite, "Agent"))
                     {
-                        flag = false;
-                        flag2 = false;
+                        agentPrereqsUnlocked = false;
+                        allPrereqsUnlocked = false;
                     }
                 }
             }
             // If there is at least one agent prerequisite and all of them are unlocked, the entry
             // is unlocked outright, even if its other prerequisites are still locked.
-            if (flag && flag3)
+            if (agentPrereqsUnlocked && hasAgentPrereq)
             {
-                item.nowAvailable = true;
-                item.unlocked = true;
+                unlock.nowAvailable = true;
+                unlock.unlocked = true;
             }
-            else if (flag2)
+            else if (allPrereqsUnlocked)
             {
-                item.nowAvailable = true;
+                unlock.nowAvailable = true;
             }
             // nowAvailable is only ever set here, never cleared, so an entry that was available
             // before stays in the available group.
-            if (item.nowAvailable && !item.unlocked)
+            if (unlock.nowAvailable && !unlock.unlocked)
             {
-                list2.Add(item);
+                availableList.Add(unlock);
             }
         }
-        foreach (Unlock item2 in myUnlockList)
+        foreach (Unlock unlock in myUnlockList)
         {
-            if (item2.unlocked)
+            if (unlock.unlocked)
             {
-                list.Add(item2);
+                unlockedList.Add(unlock);
             }
         }
-        foreach (Unlock item3 in myUnlockList)
+        foreach (Unlock unlock in myUnlockList)
         {
-            if (!item3.nowAvailable && !item3.unlocked)
+            if (!unlock.nowAvailable && !unlock.unlocked)
             {
-                list3.Add(item3);
+                lockedList.Add(unlock);
             }
         }
         // List.Sort with no comparer relies on Unlock's own ordering. It throws if Unlock provides
         // none.
-        list.Sort();
-        list2.Sort();
-        list3.Sort();
+        unlockedList.Sort();
+        availableList.Sort();
+        lockedList.Sort();
         if (unlockType == "Item")
         {
-            foreach (Unlock item4 in list)
+            foreach (Unlock unlock in unlockedList)
             {
-                listUnlocksItems.Add(item4);
+                listUnlocksItems.Add(unlock);
             }
-            foreach (Unlock item5 in list2)
+            foreach (Unlock unlock in availableList)
             {
-                listUnlocksItems.Add(item5);
+                listUnlocksItems.Add(unlock);
             }
-            foreach (Unlock item6 in list3)
+            foreach (Unlock unlock in lockedList)
             {
-                listUnlocksItems.Add(item6);
+                listUnlocksItems.Add(unlock);
             }
             foreach (Unlock myUnlock in myUnlockList)
             {
                 if (!listUnlocksItems.Contains(myUnlock)) listUnlocksItems.Add(myUnlock);
             }
-            Unlock item = new Unlock("ClearAllItems", "Item", true);
+            Unlock clearAllItems = new Unlock("ClearAllItems", "Item", true);
             // The clear-all entry is inserted last at index 0, so it always heads the list. Only
             // items and traits get one.
-            listUnlocksItems.Insert(0, item);
+            listUnlocksItems.Insert(0, clearAllItems);
         }
         else if (unlockType == "Trait")
         {
-            foreach (Unlock item7 in list)
+            foreach (Unlock unlock in unlockedList)
             {
-                listUnlocksTraits.Add(item7);
+                listUnlocksTraits.Add(unlock);
             }
-            foreach (Unlock item8 in list2)
+            foreach (Unlock unlock in availableList)
             {
-                listUnlocksTraits.Add(item8);
+                listUnlocksTraits.Add(unlock);
             }
-            foreach (Unlock item9 in list3)
+            foreach (Unlock unlock in lockedList)
             {
-                listUnlocksTraits.Add(item9);
+                listUnlocksTraits.Add(unlock);
             }
-            foreach (Unlock myUnlock2 in myUnlockList)
+            foreach (Unlock myUnlock in myUnlockList)
             {
-                if (!listUnlocksTraits.Contains(myUnlock2)) listUnlocksTraits.Add(myUnlock2);
+                if (!listUnlocksTraits.Contains(myUnlock)) listUnlocksTraits.Add(myUnlock);
             }
-            Unlock item = new Unlock("ClearAllTraits", "Trait", true);
-            listUnlocksTraits.Insert(0, item);
+            Unlock clearAllTraits = new Unlock("ClearAllTraits", "Trait", true);
+            listUnlocksTraits.Insert(0, clearAllTraits);
         }
         else if (unlockType == "Ability")
         {
-            foreach (Unlock item10 in list)
+            foreach (Unlock unlock in unlockedList)
             {
-                listUnlocksAbilities.Add(item10);
+                listUnlocksAbilities.Add(unlock);
             }
-            foreach (Unlock item11 in list2)
+            foreach (Unlock unlock in availableList)
             {
-                listUnlocksAbilities.Add(item11);
+                listUnlocksAbilities.Add(unlock);
             }
-            foreach (Unlock item12 in list3)
+            foreach (Unlock unlock in lockedList)
             {
-                listUnlocksAbilities.Add(item12);
+                listUnlocksAbilities.Add(unlock);
             }
-            foreach (Unlock myUnlock3 in myUnlockList)
+            foreach (Unlock myUnlock in myUnlockList)
             {
-                if (!listUnlocksAbilities.Contains(myUnlock3)) listUnlocksAbilities.Add(myUnlock3);
+                if (!listUnlocksAbilities.Contains(myUnlock)) listUnlocksAbilities.Add(myUnlock);
             }
         }
         else if (unlockType == "Agent")
         {
-            foreach (Unlock item13 in list)
+            foreach (Unlock unlock in unlockedList)
             {
-                listUnlocksBigQuests.Add(item13);
+                listUnlocksBigQuests.Add(unlock);
             }
-            foreach (Unlock item14 in list2)
+            foreach (Unlock unlock in availableList)
             {
-                listUnlocksBigQuests.Add(item14);
+                listUnlocksBigQuests.Add(unlock);
             }
-            foreach (Unlock item15 in list3)
+            foreach (Unlock unlock in lockedList)
             {
-                listUnlocksBigQuests.Add(item15);
+                listUnlocksBigQuests.Add(unlock);
             }
-            foreach (Unlock myUnlock4 in myUnlockList)
+            foreach (Unlock myUnlock in myUnlockList)
             {
-                if (!listUnlocksBigQuests.Contains(myUnlock4)) listUnlocksBigQuests.Add(myUnlock4);
+                if (!listUnlocksBigQuests.Contains(myUnlock)) listUnlocksBigQuests.Add(myUnlock);
             }
         }
         else if (unlockType == "BigQuest")
         {
-            foreach (Unlock item16 in list)
+            foreach (Unlock unlock in unlockedList)
             {
-                listUnlocksBigQuests.Add(item16);
+                listUnlocksBigQuests.Add(unlock);
             }
-            foreach (Unlock item17 in list2)
+            foreach (Unlock unlock in availableList)
             {
-                listUnlocksBigQuests.Add(item17);
+                listUnlocksBigQuests.Add(unlock);
             }
-            foreach (Unlock item18 in list3)
+            foreach (Unlock unlock in lockedList)
             {
-                listUnlocksBigQuests.Add(item18);
+                listUnlocksBigQuests.Add(unlock);
             }
-            foreach (Unlock myUnlock5 in myUnlockList)
+            foreach (Unlock myUnlock in myUnlockList)
             {
-                if (!listUnlocksBigQuests.Contains(myUnlock5)) listUnlocksBigQuests.Add(myUnlock5);
+                if (!listUnlocksBigQuests.Contains(myUnlock)) listUnlocksBigQuests.Add(myUnlock);
             }
         }
     }
