@@ -324,8 +324,8 @@ public class EventTriggerFloor : ObjectReal
 		{
 			
 			myAgent.objectMult.ObjectAction(objectNetID, "SetArenaWallsHard");
-			List<Agent> list = new List<Agent>();
-			List<Agent> list2 = new List<Agent>();
+			List<Agent> arenaAgentList = new List<Agent>();
+			List<Agent> playerTeamList = new List<Agent>();
 			for (int j = 0; j < gc.agentList.Count; j++)
 			{
 				Agent agent = gc.agentList[j];
@@ -339,7 +339,7 @@ public class EventTriggerFloor : ObjectReal
 						myAgent.relationships.SetRelHate(agent, 5);
 						agent.wontFlee = true;
 						agent.oma.mustBeGuilty = true;
-						list.Add(agent);
+						arenaAgentList.Add(agent);
 					}
 					// Battlers from other chunks are also flagged as fighting, but only this
 					// chunk's battlers become opponents.
@@ -347,23 +347,23 @@ public class EventTriggerFloor : ObjectReal
 				}
 				else if (agent.curTileData.arenaFloor)
 				{
-					list2.Add(agent);
+					playerTeamList.Add(agent);
 					agent.arenaFighting = true;
 				}
 			}
 			
 			// The entering agent is always on the player team, even when its tile data doesn't yet
 			// read as arena floor.
-			if (!list2.Contains(myAgent))
+			if (!playerTeamList.Contains(myAgent))
 			{
-				list2.Add(myAgent);
+				playerTeamList.Add(myAgent);
 			}
 			
 			gc.spawnerMain.SpawnNoise(tr.position, 1f, myAgent, "Normal", myAgent);
 			triggerState = "FightStarted";
 			// triggerCount holds the number of opponents the fight started with.
-			triggerCount = list.Count;
-			StartCoroutine(ArenaCoroutine(myAgent, list, list2, door));
+			triggerCount = arenaAgentList.Count;
+			StartCoroutine(ArenaCoroutine(myAgent, arenaAgentList, playerTeamList, door));
 			return;
 		}
 		// A client forwards the entry to the server, which runs this method again through
@@ -382,27 +382,26 @@ public class EventTriggerFloor : ObjectReal
 		{
 			allDead = true;
 			playerTeamDead = true;
-			int num;
-			for (num = 0; num < arenaAgentList.Count; num++)
+			int opponentIndex;
+			for (opponentIndex = 0; opponentIndex < arenaAgentList.Count; opponentIndex++)
 			{
 				// A zombified opponent counts as beaten; the player team only counts death.
-				if (!arenaAgentList[num].dead && !arenaAgentList[num].zombified)
+				if (!arenaAgentList[opponentIndex].dead && !arenaAgentList[opponentIndex].zombified)
 				{
 					allDead = false;
 					break;
 				}
 			}
-			int num2;
-			for (num2 = 0; num2 < playerTeamList.Count; num2++)
+			int teammateIndex;
+			for (teammateIndex = 0; teammateIndex < playerTeamList.Count; teammateIndex++)
 			{
-				if (!playerTeamList[num2].dead)
+				if (!playerTeamList[teammateIndex].dead)
 				{
 					playerTeamDead = false;
 					break;
 				}
 			}
-			int num3 = testCount;
-			testCount = num3 + 1;
+			testCount++;
 			// On the 20th pass, about 20 frames in, the player team is rebuilt from every
 			// non-battler then on the arena floor, so anyone who walked in after the door closed
 			// also counts.
@@ -426,20 +425,20 @@ public class EventTriggerFloor : ObjectReal
 				// Random.Range with int arguments excludes the maximum, so the next cheer comes 3,
 				// 4 or 5 seconds later.
 				timeToCheer = Random.Range(3, 6);
-				List<Agent> list = new List<Agent>();
+				List<Agent> cheerers = new List<Agent>();
 				for (int j = 0; j < gc.agentList.Count; j++)
 				{
-					Agent agent2 = gc.agentList[j];
-					if (!(agent2.startingChunk != startingChunk) && agent2.ownerID == 0 && (agent2.mostRecentGoalCode == goalType.NoiseReact || agent2.mostRecentGoalCode == goalType.Idle))
+					Agent candidate = gc.agentList[j];
+					if (!(candidate.startingChunk != startingChunk) && candidate.ownerID == 0 && (candidate.mostRecentGoalCode == goalType.NoiseReact || candidate.mostRecentGoalCode == goalType.Idle))
 					{
-						list.Add(agent2);
+						cheerers.Add(candidate);
 					}
 				}
-				if (list.Count > 0)
+				if (cheerers.Count > 0)
 				{
-					Agent agent3 = list[Random.Range(0, list.Count)];
-					int num4 = gc.Choose(1, 2, 3, 4);
-					agent3.SayDialogue("CheerFight_" + num4);
+					Agent cheerer = cheerers[Random.Range(0, cheerers.Count)];
+					int cheerLine = gc.Choose(1, 2, 3, 4);
+					cheerer.SayDialogue("CheerFight_" + cheerLine);
 				}
 			}
 			// The end check runs after the yield, so the cheer and team refresh still happen on
@@ -459,15 +458,15 @@ public class EventTriggerFloor : ObjectReal
 		myAgent.objectMult.ObjectAction(objectNetID, "SetArenaWallsNormal");
 		for (int k = 0; k < gc.agentList.Count; k++)
 		{
-			Agent agent4 = gc.agentList[k];
-			if (!(agent4.startingChunk != startingChunk) && agent4.ownerID == 0 && (agent4.mostRecentGoalCode == goalType.NoiseReact || agent4.mostRecentGoalCode == goalType.Idle))
+			Agent bystander = gc.agentList[k];
+			if (!(bystander.startingChunk != startingChunk) && bystander.ownerID == 0 && (bystander.mostRecentGoalCode == goalType.NoiseReact || bystander.mostRecentGoalCode == goalType.Idle))
 			{
-				int num5 = gc.Choose(1, 2, 3, 4);
-				agent4.SayDialogue("CheerFightOver_" + num5);
+				int cheerOverLine = gc.Choose(1, 2, 3, 4);
+				bystander.SayDialogue("CheerFightOver_" + cheerOverLine);
 				// Only neutral onlookers become Friendly; existing relationships are kept.
-				if (agent4.relationships.GetRelCode(myAgent) == relStatus.Neutral)
+				if (bystander.relationships.GetRelCode(myAgent) == relStatus.Neutral)
 				{
-					agent4.relationships.SetRel(myAgent, "Friendly");
+					bystander.relationships.SetRel(myAgent, "Friendly");
 				}
 			}
 		}
@@ -490,16 +489,16 @@ public class EventTriggerFloor : ObjectReal
 		if (allDead && !wallsBroken)
 		{
 			triggerState = "NeedToPayOut";
-			for (int n = 0; n < playerTeamList.Count; n++)
+			for (int teamIndex = 0; teamIndex < playerTeamList.Count; teamIndex++)
 			{
-				Agent agent5 = playerTeamList[n];
-				if (agent5.localPlayer)
+				Agent teammate = playerTeamList[teamIndex];
+				if (teammate.localPlayer)
 				{
 					gc.unlocks.DoUnlockEarly("WinArenaFight", "Extra");
 				}
 				else if (gc.multiplayerMode)
 				{
-					agent5.objectMult.CallRpcUnlockEarly("WinArenaFight", "Extra");
+					teammate.objectMult.CallRpcUnlockEarly("WinArenaFight", "Extra");
 				}
 			}
 			yield break;
@@ -513,19 +512,19 @@ public class EventTriggerFloor : ObjectReal
 		// A lost fight ends hostility between surviving opponents and everyone, both ways, with
 		// hate reset to 0.
 		triggerState = "NoPayout";
-		for (int num6 = 0; num6 < arenaAgentList.Count; num6++)
+		for (int opponentIndex = 0; opponentIndex < arenaAgentList.Count; opponentIndex++)
 		{
-			if (!arenaAgentList[num6].dead)
+			if (!arenaAgentList[opponentIndex].dead)
 			{
-				for (int num7 = 0; num7 < gc.agentList.Count; num7++)
+				for (int agentIndex = 0; agentIndex < gc.agentList.Count; agentIndex++)
 				{
-					Agent agent6 = gc.agentList[num7];
-					if (arenaAgentList[num6].relationships.GetRelCode(agent6) == relStatus.Hostile)
+					Agent otherAgent = gc.agentList[agentIndex];
+					if (arenaAgentList[opponentIndex].relationships.GetRelCode(otherAgent) == relStatus.Hostile)
 					{
-						arenaAgentList[num6].relationships.SetRel(agent6, "Neutral");
-						arenaAgentList[num6].relationships.SetRelHate(agent6, 0);
-						agent6.relationships.SetRel(arenaAgentList[num6], "Neutral");
-						agent6.relationships.SetRelHate(arenaAgentList[num6], 0);
+						arenaAgentList[opponentIndex].relationships.SetRel(otherAgent, "Neutral");
+						arenaAgentList[opponentIndex].relationships.SetRelHate(otherAgent, 0);
+						otherAgent.relationships.SetRel(arenaAgentList[opponentIndex], "Neutral");
+						otherAgent.relationships.SetRelHate(arenaAgentList[opponentIndex], 0);
 					}
 				}
 			}
