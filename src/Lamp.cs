@@ -116,7 +116,7 @@ public class Lamp : ObjectReal
 			return;
 		}
 		// Set once a cube is spent, so the thrown branch below does not take a second one.
-		bool flag = false;
+		bool cubeSpent = false;
 		if (lastHitByAgent != null && lastHitByAgent.inventory.HasItem("CubeOfLampey"))
 		{
 			canSpill = true;
@@ -125,11 +125,11 @@ public class Lamp : ObjectReal
 			{
 				if (lastHitByAgent.localPlayer)
 				{
-					InvItem invItem = lastHitByAgent.inventory.FindItem("CubeOfLampey");
-					if (invItem != null)
+					InvItem hitterCube = lastHitByAgent.inventory.FindItem("CubeOfLampey");
+					if (hitterCube != null)
 					{
-						flag = true;
-						lastHitByAgent.inventory.SubtractFromItemCount(invItem, 1);
+						cubeSpent = true;
+						lastHitByAgent.inventory.SubtractFromItemCount(hitterCube, 1);
 						if (!lastHitByAgent.inventory.HasItem("CubeOfLampey"))
 						{
 							gc.spawnerMain.SpawnStatusText(lastHitByAgent, "UseItem", "CubeOfLampey", "Item");
@@ -148,10 +148,10 @@ public class Lamp : ObjectReal
 			canSpill = true;
 			if (!objectInvDatabase.isEmpty())
 			{
-				InvItem invItem2 = tossedBy.inventory.FindItem("CubeOfLampey");
-				if (invItem2 != null && !flag)
+				InvItem throwerCube = tossedBy.inventory.FindItem("CubeOfLampey");
+				if (throwerCube != null && !cubeSpent)
 				{
-					tossedBy.inventory.SubtractFromItemCount(invItem2, 1);
+					tossedBy.inventory.SubtractFromItemCount(throwerCube, 1);
 				}
 			}
 		}
