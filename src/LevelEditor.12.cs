@@ -14,41 +14,41 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
 
 public void LoadLevelData(string myFileName, bool lightLoad)
 	{
-		string text = Application.persistentDataPath;
+		string dataPath = Application.persistentDataPath;
 		if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
 		{
-			text = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
+			dataPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
 		}
-		if (!File.Exists(text + "/Levels/" + myFileName + ".dat"))
+		if (!File.Exists(dataPath + "/Levels/" + myFileName + ".dat"))
 		{
 			myFileName = myFileName.Replace("_", " ");
-			if (!File.Exists(text + "/Levels/" + myFileName + ".dat"))
+			if (!File.Exists(dataPath + "/Levels/" + myFileName + ".dat"))
 			{
 				myFileName = myFileName.Replace(" ", "_");
 			}
 		}
-		if (File.Exists(text + "/Levels/" + myFileName + ".dat"))
+		if (File.Exists(dataPath + "/Levels/" + myFileName + ".dat"))
 		{
 			LevelData levelData = null;
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
-			FileStream fileStream = File.Open(text + "/Levels/" + myFileName + ".dat", FileMode.Open);
+			FileStream fileStream = File.Open(dataPath + "/Levels/" + myFileName + ".dat", FileMode.Open);
 			levelData = (LevelData)binaryFormatter.Deserialize(fileStream);
 			fileStream.Close();
 			if (lightLoad)
 			{
-				bool flag = true;
-				using (List<LevelData>.Enumerator enumerator = curLevelList.GetEnumerator())
+				bool notYetListed = true;
+				using (List<LevelData>.Enumerator levelEnumerator = curLevelList.GetEnumerator())
 				{
-					while (enumerator.MoveNext())
+					while (levelEnumerator.MoveNext())
 					{
-						if (enumerator.Current.levelName == levelData.levelName)
+						if (levelEnumerator.Current.levelName == levelData.levelName)
 						{
-							flag = false;
+							notYetListed = false;
 							break;
 						}
 					}
 				}
-				if (flag)
+				if (notYetListed)
 				{
 					curLevelList.Add(levelData);
 				}
@@ -66,7 +66,7 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 				chunkTiles.Clear();
 				foreach (LevelEditorTileChunk levelEditorTileChunk in levelData.chunkTiles)
 				{
-					LevelEditorTile item = new LevelEditorTile
+					LevelEditorTile editorTile = new LevelEditorTile
 					{
 						tileName = levelEditorTileChunk.tileName,
 						chunkID = levelEditorTileChunk.chunkID,
@@ -78,16 +78,16 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 					};
 					try
 					{
-						item.chunkShape = levelEditorTileChunk.chunkShape;
+						editorTile.chunkShape = levelEditorTileChunk.chunkShape;
 					}
 					catch
 					{
 					}
-					item.description = levelEditorTileChunk.description;
-					item.posX = levelEditorTileChunk.posX;
-					item.posY = levelEditorTileChunk.posY;
-					item.tileFilled = levelEditorTileChunk.tileFilled;
-					chunkTiles.Add(item);
+					editorTile.description = levelEditorTileChunk.description;
+					editorTile.posX = levelEditorTileChunk.posX;
+					editorTile.posY = levelEditorTileChunk.posY;
+					editorTile.tileFilled = levelEditorTileChunk.tileFilled;
+					chunkTiles.Add(editorTile);
 				}
 				SetQuests();
 				chunkDataLevelList = levelData.chunkList;
@@ -107,11 +107,11 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 				}
 				curLevelTheme = levelData.levelTheme;
 				chunkIDCount = 0;
-				using (List<LevelEditorTile>.Enumerator enumerator3 = chunkTiles.GetEnumerator())
+				using (List<LevelEditorTile>.Enumerator tileEnumerator = chunkTiles.GetEnumerator())
 				{
-					while (enumerator3.MoveNext())
+					while (tileEnumerator.MoveNext())
 					{
-						LevelEditorTile chunkTile = enumerator3.Current;
+						LevelEditorTile chunkTile = tileEnumerator.Current;
 						if (chunkTile.tileName == "Empty11" || chunkTile.tileName == "Randomized11" || chunkTile.tileName == "Empty12" || chunkTile.tileName == "Randomized12" || chunkTile.tileName == "Empty22" || chunkTile.tileName == "Randomized22")
 						{
 							Debug.Log("LOAD: " + chunkTile.tileName + " - " + chunkTile.posX.ToString() + " - " + chunkTile.posY.ToString());
@@ -128,31 +128,31 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 						}
 						else
 						{
-							bool flag2 = false;
+							bool chunkFound = false;
 							for (int i = 0; i < chunkLoadBasic.chunkListBasic.Count; i++)
 							{
 								if (chunkLoadBasic.chunkListBasic[i].chunkName == chunkTile.tileName && chunkTile.chunkMainTile)
 								{
 									LoadChunkData(chunkLoadBasic.chunkListBasic[i], (int)chunkTile.posX, (int)chunkTile.posY, false, chunkTile);
-									flag2 = true;
+									chunkFound = true;
 									chunkDataLevelList.Add(chunkLoadBasic.chunkListBasic[i]);
 									break;
 								}
 							}
-							if (!flag2)
+							if (!chunkFound)
 							{
 								for (int j = 0; j < chunkLoadBasic.chunkListBasic2.Count; j++)
 								{
 									if (chunkLoadBasic.chunkListBasic2[j].chunkName == chunkTile.tileName && chunkTile.chunkMainTile)
 									{
 										LoadChunkData(chunkLoadBasic.chunkListBasic2[j], (int)chunkTile.posX, (int)chunkTile.posY, false, chunkTile);
-										flag2 = true;
+										chunkFound = true;
 										chunkDataLevelList.Add(chunkLoadBasic.chunkListBasic2[j]);
 										break;
 									}
 								}
 							}
-							if (!flag2)
+							if (!chunkFound)
 							{
 								foreach (ChunkData chunkData in chunkDataLevelList)
 								{
@@ -170,11 +170,11 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 						}
 					}
 				}
-				using (List<LevelEditorTile>.Enumerator enumerator3 = chunkTiles.GetEnumerator())
+				using (List<LevelEditorTile>.Enumerator tileEnumerator = chunkTiles.GetEnumerator())
 				{
-					while (enumerator3.MoveNext())
+					while (tileEnumerator.MoveNext())
 					{
-						LevelEditorTile levelEditorTile = enumerator3.Current;
+						LevelEditorTile levelEditorTile = tileEnumerator.Current;
 						if (levelEditorTile.chunkID > chunkIDCount)
 						{
 							chunkIDCount = levelEditorTile.chunkID;
@@ -266,33 +266,33 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 
 	public void LoadChunkPack(string myFileName, bool lightLoad)
 	{
-		string text = Application.persistentDataPath;
-		string text2 = "/ChunkPacks/";
-		bool flag = false;
+		string dataPath = Application.persistentDataPath;
+		string packFolder = "/ChunkPacks/";
+		bool fromDownloads = false;
 		if (scrollingMenuType == "LoadChunkPackDownloads")
 		{
-			text2 = "/ChunkPackDownloads/";
-			flag = true;
+			packFolder = "/ChunkPackDownloads/";
+			fromDownloads = true;
 		}
 		if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
 		{
-			text = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
+			dataPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
 		}
-		if (!File.Exists(text + text2 + myFileName + "/" + myFileName + ".dat"))
+		if (!File.Exists(dataPath + packFolder + myFileName + "/" + myFileName + ".dat"))
 		{
 			myFileName = myFileName.Replace("_", " ");
-			if (!File.Exists(text + text2 + myFileName + "/" + myFileName + ".dat"))
+			if (!File.Exists(dataPath + packFolder + myFileName + "/" + myFileName + ".dat"))
 			{
 				myFileName = myFileName.Replace(" ", "_");
 			}
 		}
-		Debug.Log(text + text2 + myFileName + "/" + myFileName + ".dat");
-		if (File.Exists(text + text2 + myFileName + "/" + myFileName + ".dat"))
+		Debug.Log(dataPath + packFolder + myFileName + "/" + myFileName + ".dat");
+		if (File.Exists(dataPath + packFolder + myFileName + "/" + myFileName + ".dat"))
 		{
 			ChunkPackData chunkPackData = null;
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
 			binaryFormatter.Binder = new SaveDataBinder();
-			FileStream fileStream = File.Open(text + text2 + myFileName + "/" + myFileName + ".dat", FileMode.Open);
+			FileStream fileStream = File.Open(dataPath + packFolder + myFileName + "/" + myFileName + ".dat", FileMode.Open);
 			chunkPackData = (ChunkPackData)binaryFormatter.Deserialize(fileStream);
 			fileStream.Close();
 			if (lightLoad)
@@ -303,7 +303,7 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 			chunkNameField.text = chunkPackData.chunkPackName;
 			curChunkPackList = chunkPackData.chunkList;
 			curVersionNum = chunkPackData.versionNum;
-			if (flag)
+			if (fromDownloads)
 			{
 				curPublishedFileID = PublishedFileId_t.Invalid;
 				curPublishedFileName = "";
