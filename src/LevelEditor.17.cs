@@ -180,90 +180,90 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
 
     public void CreateCharacterList()
     {
-        List<string> list = new List<string>();
-        List<string> list2 = new List<string>();
+        List<string> builtInCharacterNames = new List<string>();
+        List<string> customCharacterNames = new List<string>();
         if (scrollingMenuType != "LoadCharactersTesting")
         {
-            list.Add("PlayerChooses");
+            builtInCharacterNames.Add("PlayerChooses");
         }
-        list.Add("Hobo");
-        list.Add("Soldier");
-        list.Add("Gangbanger");
-        list.Add("Thief");
-        list.Add("Shopkeeper");
-        list.Add("GangbangerB");
-        list.Add("Bartender");
-        list.Add("Hacker");
-        list.Add("Doctor");
-        list.Add("Scientist");
-        list.Add("Gorilla");
-        list.Add("Cop");
-        list.Add("Vampire");
-        list.Add("Wrestler");
-        list.Add("Assassin");
-        list.Add("Comedian");
-        list.Add("Athlete");
-        list.Add("ShapeShifter");
-        list.Add("Businessman");
-        list.Add("Werewolf");
-        list.Add("Cannibal");
-        list.Add("Slavemaster");
-        list.Add("Zombie");
-        list.Add("Firefighter");
-        list.Add("Mafia");
-        list.Add("RobotPlayer");
+        builtInCharacterNames.Add("Hobo");
+        builtInCharacterNames.Add("Soldier");
+        builtInCharacterNames.Add("Gangbanger");
+        builtInCharacterNames.Add("Thief");
+        builtInCharacterNames.Add("Shopkeeper");
+        builtInCharacterNames.Add("GangbangerB");
+        builtInCharacterNames.Add("Bartender");
+        builtInCharacterNames.Add("Hacker");
+        builtInCharacterNames.Add("Doctor");
+        builtInCharacterNames.Add("Scientist");
+        builtInCharacterNames.Add("Gorilla");
+        builtInCharacterNames.Add("Cop");
+        builtInCharacterNames.Add("Vampire");
+        builtInCharacterNames.Add("Wrestler");
+        builtInCharacterNames.Add("Assassin");
+        builtInCharacterNames.Add("Comedian");
+        builtInCharacterNames.Add("Athlete");
+        builtInCharacterNames.Add("ShapeShifter");
+        builtInCharacterNames.Add("Businessman");
+        builtInCharacterNames.Add("Werewolf");
+        builtInCharacterNames.Add("Cannibal");
+        builtInCharacterNames.Add("Slavemaster");
+        builtInCharacterNames.Add("Zombie");
+        builtInCharacterNames.Add("Firefighter");
+        builtInCharacterNames.Add("Mafia");
+        builtInCharacterNames.Add("RobotPlayer");
         if (gc.dcContent)
         {
-            list.Add("Guard");
-            list.Add("Bouncer");
-            list.Add("Alien");
-            list.Add("Courier");
-            list.Add("MechPilot");
-            list.Add("Demolitionist");
+            builtInCharacterNames.Add("Guard");
+            builtInCharacterNames.Add("Bouncer");
+            builtInCharacterNames.Add("Alien");
+            builtInCharacterNames.Add("Courier");
+            builtInCharacterNames.Add("MechPilot");
+            builtInCharacterNames.Add("Demolitionist");
         }
-        string text = Application.persistentDataPath;
+        string dataPath = Application.persistentDataPath;
         if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
         {
-            text = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
+            dataPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
         }
-        if (!Directory.Exists(text + "/CloudData/Characters/"))
+        if (!Directory.Exists(dataPath + "/CloudData/Characters/"))
         {
-            Directory.CreateDirectory(text + "/CloudData/Characters/");
+            Directory.CreateDirectory(dataPath + "/CloudData/Characters/");
         }
-        DirectoryInfo[] directories = new DirectoryInfo(text + "/CloudData/Characters/").GetDirectories();
+        DirectoryInfo[] directories = new DirectoryInfo(dataPath + "/CloudData/Characters/").GetDirectories();
         numButtonsLoad = directories.Length;
-        List<SaveCharacterData> list3 = new List<SaveCharacterData>();
+        List<SaveCharacterData> customCharacters = new List<SaveCharacterData>();
         for (int i = 0; i < numButtonsLoad; i++)
         {
-            string text2 = directories[i].Name.ToString();
-            if (!text2.Contains("Backup") && File.Exists(text + "/CloudData/Characters/" + text2 + "/" + text2 + ".dat"))
+            string folderName = directories[i].Name.ToString();
+            if (!folderName.Contains("Backup") && File.Exists(dataPath + "/CloudData/Characters/" + folderName + "/" + folderName + ".dat"))
             {
                 try
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
                     binaryFormatter.Binder = new SaveDataBinder();
-                    FileStream fileStream = File.Open(text + "/CloudData/Characters/" + text2 + "/" + text2 + ".dat", FileMode.Open);
-                    list3.Add((SaveCharacterData)binaryFormatter.Deserialize(fileStream));
+                    FileStream fileStream = File.Open(dataPath + "/CloudData/Characters/" + folderName + "/" + folderName + ".dat", FileMode.Open);
+                    customCharacters.Add((SaveCharacterData)binaryFormatter.Deserialize(fileStream));
                     fileStream.Close();
                 }
                 catch
                 {
-                    Debug.LogError("Couldn't load chunks data: " + text2);
+                    Debug.LogError("Couldn't load chunks data: " + folderName);
                 }
             }
         }
-        if (list3.Count > 0)
+        if (customCharacters.Count > 0)
         {
-            list2.Add("------------------------");
+            customCharacterNames.Add("------------------------");
         }
-        for (int j = 0; j < list3.Count; j++)
+        for (int j = 0; j < customCharacters.Count; j++)
         {
-            list2.Add(list3[j].characterName);
+            customCharacterNames.Add(customCharacters[j].characterName);
         }
-        customCharacterList = list3;
+        customCharacterList = customCharacters;
         ActivateLoadMenu();
-        numButtonsLoad = list.Count + list2.Count;
-        OpenObjectLoad(list, list2);
+        numButtonsLoad = builtInCharacterNames.Count + customCharacterNames.Count;
+        OpenObjectLoad(builtInCharacterNames, customCharacterNames);
         StartCoroutine(SetScrollBarPlacement());
     }
 
