@@ -279,27 +279,26 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
         if (CheckCanSave())
         {
             ChunkData newChunk = SaveChunkData(saveToFile: false, saveToPrefab: false);
-            new List<ChunkPackData>();
             List<string> foundFilePaths = new List<string>();
             List<string> foundChunkPackNames = new List<string>();
             List<ChunkPackData> foundChunkPackList = new List<ChunkPackData>();
-            string text = "/ChunkPacks/";
-            string text2 = Application.persistentDataPath;
+            string packFolder = "/ChunkPacks/";
+            string dataPath = Application.persistentDataPath;
             if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
             {
-                text2 = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
+                dataPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
             }
-            if (!Directory.Exists(text2 + text))
+            if (!Directory.Exists(dataPath + packFolder))
             {
-                Directory.CreateDirectory(text2 + text);
+                Directory.CreateDirectory(dataPath + packFolder);
             }
-            DirectoryInfo[] directories = new DirectoryInfo(text2 + text).GetDirectories();
+            DirectoryInfo[] directories = new DirectoryInfo(dataPath + packFolder).GetDirectories();
             numButtonsLoad = directories.Length;
-            List<string> list = new List<string>();
-            for (int num = 0; (float)num < numButtonsLoad; num++)
+            List<string> loadedPackNames = new List<string>();
+            for (int dirIndex = 0; dirIndex < numButtonsLoad; dirIndex++)
             {
-                string name = directories[num].Name.ToString();
-                if (name.Contains("Backup") || !Directory.Exists(text2 + text + name) || !File.Exists(text2 + text + name + "/" + name + ".dat"))
+                string name = directories[dirIndex].Name.ToString();
+                if (name.Contains("Backup") || !Directory.Exists(dataPath + packFolder + name) || !File.Exists(dataPath + packFolder + name + "/" + name + ".dat"))
                 {
                     continue;
                 }
@@ -307,19 +306,19 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
                     binaryFormatter.Binder = new SaveDataBinder();
-                    FileStream serializationStream = File.Open(text2 + text + name + "/" + name + ".dat", FileMode.Open);
+                    FileStream serializationStream = File.Open(dataPath + packFolder + name + "/" + name + ".dat", FileMode.Open);
                     ChunkPackData chunkPackData = (ChunkPackData)binaryFormatter.Deserialize(serializationStream);
                     for (int i = 0; i < chunkPackData.chunkList.Count; i++)
                     {
                         if (chunkPackData.chunkList[i].chunkName == chunkNameField.text)
                         {
-                            foundFilePaths.Add(text2 + text + name + "/" + name + ".dat");
+                            foundFilePaths.Add(dataPath + packFolder + name + "/" + name + ".dat");
                             foundChunkPackList.Add(chunkPackData);
                             break;
                         }
                     }
                     serializationStream.Close();
-                    list.Add(name);
+                    loadedPackNames.Add(name);
                 }
                 catch
                 {
@@ -330,9 +329,9 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
             {
                 try
                 {
-                    BinaryFormatter binaryFormatter2 = new BinaryFormatter();
+                    BinaryFormatter binaryFormatter = new BinaryFormatter();
                     Debug.LogError(foundFilePaths[j]);
-                    FileStream serializationStream2 = File.Create(foundFilePaths[j]);
+                    FileStream serializationStream = File.Create(foundFilePaths[j]);
                     for (int k = 0; k < foundChunkPackList[j].chunkList.Count; k++)
                     {
                         if (foundChunkPackList[j].chunkList[k].chunkName == chunkNameField.text)
@@ -340,8 +339,8 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                             foundChunkPackList[j].chunkList[k] = newChunk;
                         }
                     }
-                    binaryFormatter2.Serialize(serializationStream2, foundChunkPackList[j]);
-                    serializationStream2.Close();
+                    binaryFormatter.Serialize(serializationStream, foundChunkPackList[j]);
+                    serializationStream.Close();
                     Debug.Log("SET: " + foundChunkPackList[j].chunkPackName);
                     if (!foundChunkPackNames.Contains(foundChunkPackList[j].chunkPackName))
                     {
@@ -357,8 +356,8 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
             content += "\n";
             for (int l = 0; l < foundChunkPackNames.Count; l++)
             {
-                string text3 = foundChunkPackNames[l];
-                content = content + text3 + ".dat";
+                string packName = foundChunkPackNames[l];
+                content = content + packName + ".dat";
                 if (l != foundChunkPackNames.Count - 1)
                 {
                     content += ", ";
