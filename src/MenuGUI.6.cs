@@ -49,35 +49,35 @@ public partial class MenuGUI : MonoBehaviour
                      UnityEngine.Object.Destroy(matchesGo[i]);
               }
               matchesGo.Clear();
-              RectTransform component = chunkPackBrowserContent.GetComponent<RectTransform>();
-              string text = Application.persistentDataPath;
+              RectTransform browserContentRect = chunkPackBrowserContent.GetComponent<RectTransform>();
+              string dataPath = Application.persistentDataPath;
               if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
               {
-                     text = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
+                     dataPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
               }
               List<string> fullChunkPackFileList = gc.menuGUI.GetFullChunkPackFileList();
               for (int j = 0; j < fullChunkPackFileList.Count; j++)
               {
-                     GameObject gameObject = UnityEngine.Object.Instantiate(chunkPackListingPrefab, Vector3.zero, Quaternion.Euler(0f, 0f, 0f), chunkPackBrowserContent.transform);
-                     gameObject.GetComponent<RectTransform>().localScale = Vector3.one;
-                     gameObject.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 1f);
-                     gameObject.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 1f);
-                     gameObject.GetComponent<RectTransform>().localPosition = new Vector2(-20f, (float)(j * -60 + matchListingYOffset));
-                     gameObject.name = "ChunkPackListing" + j;
-                     gameObject.GetComponent<MenuButtonHelper>().isChunkPack = true;
+                     GameObject chunkPackListing = UnityEngine.Object.Instantiate(chunkPackListingPrefab, Vector3.zero, Quaternion.Euler(0f, 0f, 0f), chunkPackBrowserContent.transform);
+                     chunkPackListing.GetComponent<RectTransform>().localScale = Vector3.one;
+                     chunkPackListing.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 1f);
+                     chunkPackListing.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 1f);
+                     chunkPackListing.GetComponent<RectTransform>().localPosition = new Vector2(-20f, (float)(j * -60 + matchListingYOffset));
+                     chunkPackListing.name = "ChunkPackListing" + j;
+                     chunkPackListing.GetComponent<MenuButtonHelper>().isChunkPack = true;
                      if (fullChunkPackFileList[j].Contains("_xxD"))
                      {
                             fullChunkPackFileList[j] = fullChunkPackFileList[j].Replace("_xxD", "");
-                            gameObject.GetComponent<MenuButtonHelper>().downloadsDir = true;
+                            chunkPackListing.GetComponent<MenuButtonHelper>().downloadsDir = true;
                      }
                      else
                      {
-                            gameObject.GetComponent<MenuButtonHelper>().downloadsDir = false;
+                            chunkPackListing.GetComponent<MenuButtonHelper>().downloadsDir = false;
                      }
-                     gameObject.transform.Find("ChunkPackName").GetComponent<Text>().text = fullChunkPackFileList[j];
-                     matchesGo.Add(gameObject);
-                     chunkPackHelpers.Add(gameObject.GetComponent<MenuButtonHelper>());
-                     component.sizeDelta = new Vector2(component.rect.width, (j + 1) * 60 + 10);
+                     chunkPackListing.transform.Find("ChunkPackName").GetComponent<Text>().text = fullChunkPackFileList[j];
+                     matchesGo.Add(chunkPackListing);
+                     chunkPackHelpers.Add(chunkPackListing.GetComponent<MenuButtonHelper>());
+                     browserContentRect.sizeDelta = new Vector2(browserContentRect.rect.width, (j + 1) * 60 + 10);
               }
               if (customContentFromMultiplayer)
               {
@@ -93,11 +93,11 @@ public partial class MenuGUI : MonoBehaviour
               }
               if (gc.usingUWP || gc.usingUWPFake || gc.usingGDK)
               {
-                     chunkPackMenu.transform.Find("ChunkPackMenuInstructions").GetComponent<Text>().text = gc.nameDB.GetName("ChunkPackMenuInstructions", "Interface") + " " + text + "/ChunkPacks/";
+                     chunkPackMenu.transform.Find("ChunkPackMenuInstructions").GetComponent<Text>().text = gc.nameDB.GetName("ChunkPackMenuInstructions", "Interface") + " " + dataPath + "/ChunkPacks/";
               }
               else
               {
-                     chunkPackMenu.transform.Find("ChunkPackMenuInstructions").GetComponent<Text>().text = gc.nameDB.GetName("ChunkPackMenuInstructions", "Interface") + " " + text + "/ChunkPacks/ + " + text + "/ChunkPackDownloads/";
+                     chunkPackMenu.transform.Find("ChunkPackMenuInstructions").GetComponent<Text>().text = gc.nameDB.GetName("ChunkPackMenuInstructions", "Interface") + " " + dataPath + "/ChunkPacks/ + " + dataPath + "/ChunkPackDownloads/";
               }
               if (fullChunkPackFileList.Count > 0)
               {
@@ -175,15 +175,15 @@ public partial class MenuGUI : MonoBehaviour
               {
                      directoryName = "/ChunkPackDownloads/";
               }
-              string text = Application.persistentDataPath;
+              string dataPath = Application.persistentDataPath;
               if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
               {
-                     text = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
+                     dataPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
               }
-              Directory.Exists(text + directoryName + "/" + fileName + "/");
+              Directory.Exists(dataPath + directoryName + "/" + fileName + "/");
               System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
               binaryFormatter.Binder = new LevelEditor.SaveDataBinder();
-              FileStream fileStream = File.Open(text + directoryName + "/" + fileName + "/" + fileName + ".dat", FileMode.Open);
+              FileStream fileStream = File.Open(dataPath + directoryName + "/" + fileName + "/" + fileName + ".dat", FileMode.Open);
               ChunkPackData result = (ChunkPackData)binaryFormatter.Deserialize(fileStream);
               fileStream.Close();
               return result;
