@@ -8,13 +8,13 @@ public partial class ObjectMult : ObjectMultPlayfield
 	[Command(channel = 0)]
 	public void CmdSpecialAbility(string myAction, NetworkInstanceId affectedObjectID)
 	{
-		PlayfieldObject playfieldObject = null;
+		PlayfieldObject affectedObject = null;
 		if (affectedObjectID != NetworkInstanceId.Invalid)
 		{
-			GameObject gameObject = ClientScene.FindLocalObject(affectedObjectID);
-			if (gameObject != null)
+			GameObject affectedGameObject = ClientScene.FindLocalObject(affectedObjectID);
+			if (affectedGameObject != null)
 			{
-				playfieldObject = gameObject.GetComponent<PlayfieldObject>();
+				affectedObject = affectedGameObject.GetComponent<PlayfieldObject>();
 			}
 			else
 			{
@@ -25,7 +25,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 		{
 			case "Bite":
 			{
-				Agent victimAgent = (Agent)playfieldObject;
+				Agent victimAgent = (Agent)affectedObject;
 				if (agent.bitingAgent != null)
 				{
 					return;
@@ -41,7 +41,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 			}
 			case "Cannibalize":
 			{
-				Agent victimAgent = (Agent)playfieldObject;
+				Agent victimAgent = (Agent)affectedObject;
 				if (agent.bitingAgent != null)
 				{
 					return;
@@ -63,7 +63,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 				return;
 			case "Arrest":
 			{
-				Agent victimAgent = (Agent)playfieldObject;
+				Agent victimAgent = (Agent)affectedObject;
 				if (agent.arrestingAgent != null)
 				{
 					return;
@@ -79,7 +79,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 			}
 			case "Enslave":
 			{
-				Agent victimAgent = (Agent)playfieldObject;
+				Agent victimAgent = (Agent)affectedObject;
 				if (agent.arrestingAgent != null)
 				{
 					return;
@@ -102,7 +102,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 			case "Toss":
 				if (agent.hoistingObject == null)
 				{
-					agent.statusEffects.Toss((ObjectReal)playfieldObject);
+					agent.statusEffects.Toss((ObjectReal)affectedObject);
 				}
 				return;
 			case "WerewolfTransform":
@@ -133,14 +133,14 @@ public partial class ObjectMult : ObjectMultPlayfield
 				return;
 			case "MechTransform":
 			{
-				Agent factBuilderAgent = (Agent)playfieldObject;
+				Agent factBuilderAgent = (Agent)affectedObject;
 				agent.statusEffects.MechTransform(factBuilderAgent);
 				SpecialAbility("MechTransform", null);
 				return;
 			}
 			case "MechTransformStart":
 			{
-				Agent targetAgent = (Agent)playfieldObject;
+				Agent targetAgent = (Agent)affectedObject;
 				if (!agent.transforming)
 				{
 					agent.statusEffects.MechTransformStart(targetAgent);
@@ -170,7 +170,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 				return;
 			case "PossessStart":
 			{
-				Agent targetAgent = (Agent)playfieldObject;
+				Agent targetAgent = (Agent)affectedObject;
 				if (!agent.possessing)
 				{
 					agent.statusEffects.PossessStart(targetAgent);
@@ -179,19 +179,19 @@ public partial class ObjectMult : ObjectMultPlayfield
 			}
 			case "DepossessStart":
 				agent.statusEffects.DepossessStart(null, false);
-				SpecialAbility("Depossess", playfieldObject);
+				SpecialAbility("Depossess", affectedObject);
 				return;
 			case "DepossessStartDead":
 				agent.statusEffects.DepossessStart(null, true);
-				SpecialAbility("DepossessDead", playfieldObject);
+				SpecialAbility("DepossessDead", affectedObject);
 				return;
 			case "DepossessDead":
 				agent.statusEffects.Depossess(null, true);
-				SpecialAbility("DepossessDead", playfieldObject);
+				SpecialAbility("DepossessDead", affectedObject);
 				return;
 			case "ZombieSwitchStart":
 			{
-				Agent targetAgent = (Agent)playfieldObject;
+				Agent targetAgent = (Agent)affectedObject;
 				agent.statusEffects.ZombieSwitchStart(targetAgent);
 				return;
 			}
