@@ -267,10 +267,10 @@ public partial class ObjectMult : ObjectMultPlayfield
     public void CmdExplosionHitObject(NetworkInstanceId objectID, int explosionNetID)
     {
         GameObject myObject = NetworkServer.FindLocalObject(objectID);
-        PlayfieldObject myObjectReal = null;
+        PlayfieldObject hitObject = null;
         if (myObject != null)
         {
-            myObjectReal = myObject.GetComponent<PlayfieldObject>();
+            hitObject = myObject.GetComponent<PlayfieldObject>();
         }
         Explosion myExplosion = null;
         for (int i = 0; i < gc.explosionList.Count; i++)
@@ -286,24 +286,24 @@ public partial class ObjectMult : ObjectMultPlayfield
             }
             catch { Debug.LogError("CmdExplosionHitObject Error: " + gc.explosionList[i]); }
         }
-        Debug.Log("CmdExplosionHitObject " + explosionNetID + " - " + myExplosion + " - " + myObjectReal + " - " + gc.explosionList.Count);
-        if (myObjectReal != null)
+        Debug.Log("CmdExplosionHitObject " + explosionNetID + " - " + myExplosion + " - " + hitObject + " - " + gc.explosionList.Count);
+        if (hitObject != null)
         {
-            if (myObjectReal.playfieldObjectType == "Agent")
+            if (hitObject.playfieldObjectType == "Agent")
             {
-                Agent myAgentReal = (Agent)myObjectReal;
+                Agent myAgentReal = (Agent)hitObject;
                 myAgentReal.SetJustHitByAgent(agent);
                 myAgentReal.justHitByAgent2 = agent;
                 myAgentReal.lastHitByAgent = agent;
             }
-            else if (myObjectReal.playfieldObjectType == "ObjectReal")
+            else if (hitObject.playfieldObjectType == "ObjectReal")
             {
-                ObjectReal myObjectReal2 = (ObjectReal)myObjectReal;
-                myObjectReal2.lastHitByAgent = agent;
+                ObjectReal hitObjectReal = (ObjectReal)hitObject;
+                hitObjectReal.lastHitByAgent = agent;
             }
             if (myExplosion != null)
             {
-                myExplosion.ExplosionHit(myObjectReal.objectSprite.go, true);
+                myExplosion.ExplosionHit(hitObject.objectSprite.go, true);
             }
         }
         else if (myObject != null && myExplosion != null)
@@ -351,8 +351,8 @@ public partial class ObjectMult : ObjectMultPlayfield
 
                 Vector3 target = knockToPosition - myAgentReal.tr.position;
                 target.Normalize();
-                float num = Mathf.Atan2(target.y, target.x) * 57.29578f;
-                Quaternion myRot = Quaternion.Euler(0f, 0f, num);
+                float angle = Mathf.Atan2(target.y, target.x) * Mathf.Rad2Deg;
+                Quaternion myRot = Quaternion.Euler(0f, 0f, angle);
                 Debug.Log("Agent KnockToPosition: " + knockToPosition + " - " + myAgentReal.tr.position + " - " + myAgentReal);
 
                 bool knockForward = true;
@@ -376,8 +376,8 @@ public partial class ObjectMult : ObjectMultPlayfield
 
                 Vector3 target = knockToPosition - myItemReal.tr.position;
                 target.Normalize();
-                float num = Mathf.Atan2(target.y, target.x) * 57.29578f;
-                Quaternion myRot = Quaternion.Euler(0f, 0f, num);
+                float angle = Mathf.Atan2(target.y, target.x) * Mathf.Rad2Deg;
+                Quaternion myRot = Quaternion.Euler(0f, 0f, angle);
                 Debug.Log("Item KnockToPosition: " + knockToPosition + " - " + myItemReal.tr.position + " - " + myRot);
 
                 myItemReal.movement.KnockbackSpecificVelocity(myVelocity, knockBackStrength, agent);
