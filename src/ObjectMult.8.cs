@@ -101,22 +101,22 @@ public partial class ObjectMult : ObjectMultPlayfield
 	[Command]
 	public void CmdTakeItemFromPlayer(int amountAfterDrop, int itemNetID, string itemName, int itemCount, string[] contentsArray, int[] chunksArray, int[] sectorsArray, int slotNumber, bool notNew, bool puttingBack, string itemType, bool isWeapon, int tiedToItemCode, bool identifiedContents, int specificChunk, int specificSector, NetworkInstanceId otherAgentID, int stoleItemCount, bool canHaveExtraAmmo)
 	{
-		GameObject gameObject = NetworkServer.FindLocalObject(otherAgentID);
-		if ((bool)gameObject)
+		GameObject otherAgentObject = NetworkServer.FindLocalObject(otherAgentID);
+		if ((bool)otherAgentObject)
 		{
-			Agent component = gameObject.GetComponent<Agent>();
-			InvItem invItem = ReCreateItem(itemNetID, itemName, itemCount, contentsArray, chunksArray, sectorsArray, slotNumber, notNew, puttingBack, itemType, isWeapon, tiedToItemCode, identifiedContents, specificChunk, specificSector, canHaveExtraAmmo);
-			invItem.invItemCount = stoleItemCount;
-			invItem.ShowPickingUpText(component);
-			component.inventory.AddItem(invItem);
+			Agent otherAgent = otherAgentObject.GetComponent<Agent>();
+			InvItem stolenItem = ReCreateItem(itemNetID, itemName, itemCount, contentsArray, chunksArray, sectorsArray, slotNumber, notNew, puttingBack, itemType, isWeapon, tiedToItemCode, identifiedContents, specificChunk, specificSector, canHaveExtraAmmo);
+			stolenItem.invItemCount = stoleItemCount;
+			stolenItem.ShowPickingUpText(otherAgent);
+			otherAgent.inventory.AddItem(stolenItem);
 			agent.inventory.SubtractFromItemCount(agent.inventory.FindItem(itemName), stoleItemCount);
-			if (component.isPlayer == 0)
+			if (otherAgent.isPlayer == 0)
 			{
-				component.SetStealingFromAgent(agent);
-				if (component.relationships.GetRel(agent) != "Hateful")
+				otherAgent.SetStealingFromAgent(agent);
+				if (otherAgent.relationships.GetRel(agent) != "Hateful")
 				{
-					component.relationships.SetRel(agent, "Hateful");
-					component.relationships.AddRelHate(agent, 5);
+					otherAgent.relationships.SetRel(agent, "Hateful");
+					otherAgent.relationships.AddRelHate(agent, 5);
 				}
 			}
 		}
@@ -145,35 +145,35 @@ public partial class ObjectMult : ObjectMultPlayfield
 	{
 		if (!gc.serverPlayer)
 		{
-			GameObject gameObject = NetworkServer.FindLocalObject(otherAgentID);
-			if ((bool)gameObject)
+			GameObject otherAgentObject = NetworkServer.FindLocalObject(otherAgentID);
+			if ((bool)otherAgentObject)
 			{
-				Agent component = gameObject.GetComponent<Agent>();
-				InvItem invItem = ReCreateItem(itemNetID, itemName, itemCount, contentsArray, chunksArray, sectorsArray, slotNumber, notNew, puttingBack, itemType, isWeapon, tiedToItemCode, identifiedContents, specificChunk, specificSector, canHaveExtraAmmo);
-				invItem.invItemCount = stoleItemCount;
-				invItem.ShowPickingUpText(component);
-				component.inventory.AddItem(invItem);
+				Agent otherAgent = otherAgentObject.GetComponent<Agent>();
+				InvItem stolenItem = ReCreateItem(itemNetID, itemName, itemCount, contentsArray, chunksArray, sectorsArray, slotNumber, notNew, puttingBack, itemType, isWeapon, tiedToItemCode, identifiedContents, specificChunk, specificSector, canHaveExtraAmmo);
+				stolenItem.invItemCount = stoleItemCount;
+				stolenItem.ShowPickingUpText(otherAgent);
+				otherAgent.inventory.AddItem(stolenItem);
 				agent.inventory.SubtractFromItemCount(agent.inventory.FindItem(itemName), stoleItemCount);
-				if (component.isPlayer == 0)
+				if (otherAgent.isPlayer == 0)
 				{
-					component.SetStealingFromAgent(agent);
-					if (component.relationships.GetRel(agent) != "Hateful")
+					otherAgent.SetStealingFromAgent(agent);
+					if (otherAgent.relationships.GetRel(agent) != "Hateful")
 					{
-						component.relationships.SetRel(agent, "Hateful");
-						component.relationships.AddRelHate(agent, 5);
+						otherAgent.relationships.SetRel(agent, "Hateful");
+						otherAgent.relationships.AddRelHate(agent, 5);
 					}
 				}
 			}
 		}
 		else
 		{
-			GameObject gameObject2 = NetworkServer.FindLocalObject(otherAgentID);
-			if ((bool)gameObject2)
+			GameObject otherAgentObject = NetworkServer.FindLocalObject(otherAgentID);
+			if ((bool)otherAgentObject)
 			{
-				Agent component2 = gameObject2.GetComponent<Agent>();
-				InvItem invItem2 = ReCreateItem(itemNetID, itemName, itemCount, contentsArray, chunksArray, sectorsArray, slotNumber, notNew, puttingBack, itemType, isWeapon, tiedToItemCode, identifiedContents, specificChunk, specificSector, canHaveExtraAmmo);
-				invItem2.invItemCount = stoleItemCount;
-				invItem2.ShowPickingUpText(component2);
+				Agent otherAgent = otherAgentObject.GetComponent<Agent>();
+				InvItem stolenItem = ReCreateItem(itemNetID, itemName, itemCount, contentsArray, chunksArray, sectorsArray, slotNumber, notNew, puttingBack, itemType, isWeapon, tiedToItemCode, identifiedContents, specificChunk, specificSector, canHaveExtraAmmo);
+				stolenItem.invItemCount = stoleItemCount;
+				stolenItem.ShowPickingUpText(otherAgent);
 			}
 		}
 	}
