@@ -500,34 +500,34 @@ public partial class ObjectMult : ObjectMultPlayfield
 	[Command]
 	public void CmdDamageSimpleObject(Vector2 objectPos, int damageVal)
 	{
-		GameObject gameObject = gc.tileInfo.IsOverlapping(objectPos, "ObjectReal");
-		if (gameObject == null)
+		GameObject hitObject = gc.tileInfo.IsOverlapping(objectPos, "ObjectReal");
+		if (hitObject == null)
 		{
-			GameObject gameObject2 = gc.tileInfo.IsOverlapping(objectPos, "ObjectRealSprite");
-			if (gameObject2 != null)
+			GameObject hitSprite = gc.tileInfo.IsOverlapping(objectPos, "ObjectRealSprite");
+			if (hitSprite != null)
 			{
-				ObjectSprite component = gameObject2.GetComponent<ObjectSprite>();
-				if (component != null)
+				ObjectSprite hitObjectSprite = hitSprite.GetComponent<ObjectSprite>();
+				if (hitObjectSprite != null)
 				{
-					gameObject = component.playFieldObject.go;
+					hitObject = hitObjectSprite.playFieldObject.go;
 				}
 			}
 		}
-		if (gameObject != null)
+		if (hitObject != null)
 		{
-			ObjectReal component2 = gameObject.GetComponent<ObjectReal>();
-			component2.lastHitByAgent = agent;
-			if (!component2.damageAccumulates)
+			ObjectReal hitObjectReal = hitObject.GetComponent<ObjectReal>();
+			hitObjectReal.lastHitByAgent = agent;
+			if (!hitObjectReal.damageAccumulates)
 			{
-				component2.DamagedObject(agent, damageVal);
+				hitObjectReal.DamagedObject(agent, damageVal);
 			}
 			else
 			{
-				component2.damageTotal += damageVal;
-				component2.DamagedObject(agent, component2.damageTotal);
+				hitObjectReal.damageTotal += damageVal;
+				hitObjectReal.DamagedObject(agent, hitObjectReal.damageTotal);
 			}
 			CallRpcDamageSimpleObject(objectPos, damageVal);
-			gc.OwnCheck(agent, gameObject, "Normal");
+			gc.OwnCheck(agent, hitObject, "Normal");
 		}
 	}
 
