@@ -472,32 +472,32 @@ public partial class Quests : MonoBehaviour
     /// </summary>
     public InvItem GetQuestRetrieveItem(Quest newQuest, PlayfieldObject targetObject, string specificItem)
     {
-        InvItem invItem = new InvItem();
-        bool flag = false;
+        InvItem questItem = new InvItem();
+        bool aPlayerHasIt = false;
         if (specificItem == null)
         {
             do
             {
-                flag = false;
-                invItem.invItemName = this.rnd.RandomSelect("QuestRetrieveItem", "Items");
+                aPlayerHasIt = false;
+                questItem.invItemName = this.rnd.RandomSelect("QuestRetrieveItem", "Items");
                 for (int i = 0; i < this.gc.playerAgentList.Count; i++)
                 {
-                    if (this.gc.playerAgentList[i].inventory.HasItem(invItem.invItemName))
+                    if (this.gc.playerAgentList[i].inventory.HasItem(questItem.invItemName))
                     {
-                        flag = true;
+                        aPlayerHasIt = true;
                     }
                 }
             }
-            while (this.questRetrieveItemsGiven.Contains(invItem.invItemName) | flag);
+            while (this.questRetrieveItemsGiven.Contains(questItem.invItemName) | aPlayerHasIt);
         }
         else
 		{
-			invItem.invItemName = specificItem;
+			questItem.invItemName = specificItem;
 		}
-		invItem.invItemCount = 1;
-		invItem.SetupDetails(false);
+		questItem.invItemCount = 1;
+		questItem.SetupDetails(false);
 		// The name is recorded even for a given specificItem, so later random draws avoid it.
-		this.questRetrieveItemsGiven.Add(invItem.invItemName);
+		this.questRetrieveItemsGiven.Add(questItem.invItemName);
 		// Targets tagged neither ObjectReal nor Agent receive no item, but the name is still
 		// recorded.
 		if (targetObject.CompareTag("ObjectReal"))
@@ -508,16 +508,16 @@ public partial class Quests : MonoBehaviour
 			{
 				targetObject.objectInvDatabase.InvItemList[0] = new InvItem();
 			}
-			targetObject.objectInvDatabase.AddItem(invItem);
-			targetObject.objectInvDatabase.FindItem(invItem.invItemName).stealable = true;
+			targetObject.objectInvDatabase.AddItem(questItem);
+			targetObject.objectInvDatabase.FindItem(questItem.invItemName).stealable = true;
 		}
 		else if (targetObject.CompareTag("Agent"))
 		{
 			Agent agent = (Agent)targetObject;
-			agent.inventory.AddItem(invItem);
+			agent.inventory.AddItem(questItem);
 			agent.oma.hasQuestItem = true;
 		}
-		return invItem;
+		return questItem;
 	}
 
     /// <summary>
