@@ -508,12 +508,12 @@ public partial class Quests : MonoBehaviour
 		{
 			gc.playerAgentList[i].ResetTeleportQuest();
 		}
-		int num = 0;
+		int ownerQuestCount = 0;
 		if ((bool)myAgent)
 		{
-			num = myAgent.myQuests.Count;
+			ownerQuestCount = myAgent.myQuests.Count;
 		}
-		if (num > 0)
+		if (ownerQuestCount > 0)
 		{
 			// After removing an accepted quest, each player's sheet selects the owner's first
 			// remaining quest.
@@ -568,7 +568,7 @@ public partial class Quests : MonoBehaviour
 				}
 			}
 		}
-		int num2 = 0;
+		int buttonIndex = 0;
 		foreach (ChooseQuestButton chooseQuestButton5 in gc.playerAgent.mainGUI.questSheetScript.chooseQuestButtonList)
 		{
 			if (chooseQuestButton5.quest == myQuest)
@@ -576,7 +576,7 @@ public partial class Quests : MonoBehaviour
 				Object.Destroy(chooseQuestButton5.gameObject);
 				gc.playerAgent.mainGUI.questSheetScript.chooseQuestButtonList.Remove(chooseQuestButton5);
 				// The remaining buttons from this index onward move up 32 units to close the gap.
-				for (int j = num2; j < gc.playerAgent.mainGUI.questSheetScript.chooseQuestButtonList.Count; j++)
+				for (int j = buttonIndex; j < gc.playerAgent.mainGUI.questSheetScript.chooseQuestButtonList.Count; j++)
 				{
 					ChooseQuestButton chooseQuestButton6 = gc.playerAgent.mainGUI.questSheetScript.chooseQuestButtonList[j];
 					chooseQuestButton6.transform.localPosition = new Vector3(chooseQuestButton6.transform.localPosition.x, chooseQuestButton6.transform.localPosition.y + 32f, chooseQuestButton6.transform.localPosition.z);
@@ -585,7 +585,7 @@ public partial class Quests : MonoBehaviour
 				// would throw.
 				break;
 			}
-			num2++;
+			buttonIndex++;
 		}
 		if (gc.coopMode || gc.fourPlayerMode)
 		{
@@ -597,35 +597,35 @@ public partial class Quests : MonoBehaviour
 				{
 					continue;
 				}
-				num2 = 0;
+				buttonIndex = 0;
 				foreach (ChooseQuestButton chooseQuestButton7 in agent.mainGUI.questSheetScript.chooseQuestButtonList)
 				{
 					if (chooseQuestButton7.quest == myQuest)
 					{
 						Object.Destroy(chooseQuestButton7.gameObject);
 						agent.mainGUI.questSheetScript.chooseQuestButtonList.Remove(chooseQuestButton7);
-						for (int l = num2; l < agent.mainGUI.questSheetScript.chooseQuestButtonList.Count; l++)
+						for (int l = buttonIndex; l < agent.mainGUI.questSheetScript.chooseQuestButtonList.Count; l++)
 						{
 							ChooseQuestButton chooseQuestButton8 = agent.mainGUI.questSheetScript.chooseQuestButtonList[l];
 							chooseQuestButton8.transform.localPosition = new Vector3(chooseQuestButton8.transform.localPosition.x, chooseQuestButton8.transform.localPosition.y + 32f, chooseQuestButton8.transform.localPosition.z);
 						}
 						break;
 					}
-					num2++;
+					buttonIndex++;
 				}
 			}
 		}
 		// The floor counts as complete when every remaining quest has a quest giver. This includes
 		// the case where the list is empty.
-		bool flag = true;
+		bool allHaveGivers = true;
 		foreach (Quest mainQuest in mainQuestList)
 		{
 			if (!mainQuest.questGiver)
 			{
-				flag = false;
+				allHaveGivers = false;
 			}
 		}
-		if (flag)
+		if (allHaveGivers)
 		{
 			floorComplete = true;
 			if (gc.multiplayerMode)
