@@ -248,28 +248,28 @@ public partial class Quests : MonoBehaviour
                         #region Athlete
                         if (player.oma.bigQuestTarget1 == "" && gc.serverPlayer)
                         {
-                            List<string> array = new List<string> { };
-                            List<int> array2 = new List<int> { };
-                            // Builds parallel lists. array holds each distinct name of a breakable
-                            // object without an optional quest, and array2 holds that name's count
+                            List<string> objectNames = new List<string> { };
+                            List<int> objectCounts = new List<int> { };
+                            // Builds parallel lists. objectNames holds each distinct name of a breakable
+                            // object without an optional quest, and objectCounts holds that name's count
                             // at the same index.
                             for (int j = 0; j < gc.objectRealList.Count; j++)
                             {
                                 ObjectReal objectObject = gc.objectRealList[j];
                                 if (objectObject.breakForAthleteQuest && !objectObject.hasOptionalQuest)
                                 {
-                                    if (!array.Contains(objectObject.objectName))
+                                    if (!objectNames.Contains(objectObject.objectName))
                                     {
-                                        array.Add(objectObject.objectName);
-                                        array2.Add(1);
+                                        objectNames.Add(objectObject.objectName);
+                                        objectCounts.Add(1);
                                     }
                                     else
                                     {
-                                        for (int k = 0; k < array.Count; k++)
+                                        for (int k = 0; k < objectNames.Count; k++)
                                         {
-                                            if (array[k] == objectObject.objectName)
+                                            if (objectNames[k] == objectObject.objectName)
                                             {
-                                                array2[k]++;
+                                                objectCounts[k]++;
                                             }
                                         }
                                     }
@@ -277,7 +277,7 @@ public partial class Quests : MonoBehaviour
                             }
                             // With no breakable objects, the target stays empty and the name check
                             // below never matches.
-                            if (array.Count > 0)
+                            if (objectNames.Count > 0)
                             {
                                 // The seed combines the level seed, the endless-level index and
                                 // the player number. The same player on the same level gets the
@@ -286,7 +286,7 @@ public partial class Quests : MonoBehaviour
                                 // from this seed as well.
                                 UnityEngine.Random.InitState(gc.loadLevel.randomSeedNum + gc.sessionDataBig.curLevelEndless + player.isPlayer);
                                 bool foundThing = false;
-                                int num6 = 0;
+                                int tries = 0;
                                 // Up to 100 draws for a name with 3 to 12 copies, then up to 100
                                 // for 2 to 16 copies, then any name. Every draw writes the target,
                                 // so if no draw fits, the last one stands. Example: with Window
@@ -294,45 +294,45 @@ public partial class Quests : MonoBehaviour
                                 // lands on Toilet.
                                 do
                                 {
-                                    int num7 = UnityEngine.Random.Range(0, array.Count);
-                                    player.oma.NetworkbigQuestTarget1 = array[num7];
-                                    if (array2[num7] >= 3 && array2[num7] <= 12)
+                                    int pick = UnityEngine.Random.Range(0, objectNames.Count);
+                                    player.oma.NetworkbigQuestTarget1 = objectNames[pick];
+                                    if (objectCounts[pick] >= 3 && objectCounts[pick] <= 12)
                                     {
                                         foundThing = true;
                                     }
-                                    num6++;
+                                    tries++;
                                 }
-                                while (!foundThing && num6 < 100);
+                                while (!foundThing && tries < 100);
                                 if (!foundThing)
                                 {
-                                    num6 = 0;
+                                    tries = 0;
                                     do
                                     {
-                                        int num8 = UnityEngine.Random.Range(0, array.Count);
-                                        player.oma.NetworkbigQuestTarget1 = array[num8];
-                                        if (array2[num8] >= 2 && array2[num8] <= 16)
+                                        int pick = UnityEngine.Random.Range(0, objectNames.Count);
+                                        player.oma.NetworkbigQuestTarget1 = objectNames[pick];
+                                        if (objectCounts[pick] >= 2 && objectCounts[pick] <= 16)
                                         {
                                             foundThing = true;
                                         }
-                                        num6++;
+                                        tries++;
                                     }
-                                    while (!foundThing && num6 < 100);
+                                    while (!foundThing && tries < 100);
                                     if (!foundThing)
                                     {
-                                        num6 = 0;
+                                        tries = 0;
                                         do
                                         {
-                                            int num9 = UnityEngine.Random.Range(0, array.Count);
-                                            player.oma.NetworkbigQuestTarget1 = array[num9];
+                                            int pick = UnityEngine.Random.Range(0, objectNames.Count);
+                                            player.oma.NetworkbigQuestTarget1 = objectNames[pick];
                                             // Every counted name has at least one copy, so this
                                             // last loop always takes its first draw.
-                                            if (array2[num9] >= 1)
+                                            if (objectCounts[pick] >= 1)
                                             {
                                                 foundThing = true;
                                             }
-                                            num6++;
+                                            tries++;
                                         }
-                                        while (!foundThing && num6 < 100);
+                                        while (!foundThing && tries < 100);
                                     }
                                 }
                             }
@@ -417,7 +417,7 @@ public partial class Quests : MonoBehaviour
                     case "Vampire":
                     {
                         #region Vampire
-                        List<Agent> array = new List<Agent> { };
+                        List<Agent> werewolfCandidates = new List<Agent> { };
                         bool foundVampire = false;
                         // Runs once per level, on the server, and only while this player has no
                         // target yet. setSecretWerewolf guards the repeat.
@@ -434,7 +434,7 @@ public partial class Quests : MonoBehaviour
                                     {
                                         if (!agent.QuestInvolvementFull())
                                         {
-                                            array.Add(agent);
+                                            werewolfCandidates.Add(agent);
                                         }
                                     }
                                     else if (agent.oma.secretWerewolf)
@@ -457,27 +457,27 @@ public partial class Quests : MonoBehaviour
                                         foundVampire = true;
                                     }
                                 }
-                                if (!foundVampire && array.Count > 0)
+                                if (!foundVampire && werewolfCandidates.Count > 0)
                                 {
                                     // Same seed formula as the other picks, so a given level and
                                     // player always get the same werewolf.
                                     UnityEngine.Random.InitState(gc.loadLevel.randomSeedNum + gc.sessionDataBig.curLevelEndless + player.isPlayer);
-                                    int num4 = UnityEngine.Random.Range(0, array.Count);
-                                    Agent agent2 = array[num4];
-                                    agent2.oma.secretWerewolf = true;
+                                    int pick = UnityEngine.Random.Range(0, werewolfCandidates.Count);
+                                    Agent werewolf = werewolfCandidates[pick];
+                                    werewolf.oma.secretWerewolf = true;
                                     player.oma.NetworkbigQuestTarget1 = "x";
-                                    if (!bigQuestObjectList.Contains(agent2))
+                                    if (!bigQuestObjectList.Contains(werewolf))
                                     {
-                                        bigQuestObjectList.Add(agent2);
+                                        bigQuestObjectList.Add(werewolf);
                                     }
                                     if (!player.localPlayer)
                                     {
-                                        agent2.noBigQuestMarker = true;
+                                        werewolf.noBigQuestMarker = true;
                                     }
-                                    agent2.isBigQuestObject = true;
-                                    agent2.bigQuestType = player.bigQuest;
-                                    agent2.noBigQuestMarker = true;
-                                    Debug.Log("Secret Werewolf: " + agent2);
+                                    werewolf.isBigQuestObject = true;
+                                    werewolf.bigQuestType = player.bigQuest;
+                                    werewolf.noBigQuestMarker = true;
+                                    Debug.Log("Secret Werewolf: " + werewolf);
                                 }
                             }
                             Debug.Log("Set Secret Werewolf");
@@ -527,8 +527,8 @@ public partial class Quests : MonoBehaviour
                             return true;
                         }
                         #region Guard target selection
-                        List<Agent> array = new List<Agent> { };
-                        List<int> array3 = new List<int> { };
+                        List<Agent> guardCandidates = new List<Agent> { };
+                        List<int> guardChunks = new List<int> { };
                         bool guardTargetCheckDone = false;
                         // Up to three passes, each looser than the last. A pass is skipped once a
                         // guard target exists, once any candidate has been collected, or on a
@@ -537,7 +537,7 @@ public partial class Quests : MonoBehaviour
                         // not retried with looser rules.
                         for (int j = 0; j < 3; j++)
                         {
-                            if (guardTargetCheckDone || array.Count != 0 || player.oma.bigQuestTarget1 != "" || !gc.serverPlayer)
+                            if (guardTargetCheckDone || guardCandidates.Count != 0 || player.oma.bigQuestTarget1 != "" || !gc.serverPlayer)
                             {
                                 continue;
                             }
@@ -587,10 +587,10 @@ public partial class Quests : MonoBehaviour
                                             {
                                                 continue;
                                             }
-                                            array.Add(agent);
-                                            if (!array3.Contains(agent.startingChunk))
+                                            guardCandidates.Add(agent);
+                                            if (!guardChunks.Contains(agent.startingChunk))
                                             {
-                                                array3.Add(agent.startingChunk);
+                                                guardChunks.Add(agent.startingChunk);
                                             }
                                         }
                                     }
@@ -642,13 +642,13 @@ public partial class Quests : MonoBehaviour
                                 // clear, any non-empty set passes. Example: candidates in chunks
                                 // 4, 4 and 9 give 2 distinct chunks, which is enough only on a
                                 // theme 2 level.
-                                if (!guardTargetCheckDone && array3.Count > 0 && (array3.Count >= 3 || !guardTargetCheck || gc.levelTheme == 2) && (array3.Count >= 2 || !guardTargetCheck || gc.levelTheme != 2))
+                                if (!guardTargetCheckDone && guardChunks.Count > 0 && (guardChunks.Count >= 3 || !guardTargetCheck || gc.levelTheme == 2) && (guardChunks.Count >= 2 || !guardTargetCheck || gc.levelTheme != 2))
                                 {
                                     UnityEngine.Random.InitState(gc.loadLevel.randomSeedNum + gc.sessionDataBig.curLevelEndless + player.isPlayer);
                                     // The draw is over agents, not chunks, so a chunk holding more
                                     // candidates is more likely to hold the target.
-                                    int randomAgent = UnityEngine.Random.Range(0, array.Count);
-                                    Agent agent = array[randomAgent];
+                                    int randomAgent = UnityEngine.Random.Range(0, guardCandidates.Count);
+                                    Agent agent = guardCandidates[randomAgent];
                                     agent.oma.guardTarget = true;
                                     player.oma.NetworkbigQuestTarget1 = "x";
                                     agent.isBigQuestObject = true;
@@ -850,7 +850,7 @@ public partial class Quests : MonoBehaviour
                     case "Firefighter":
                     {
                         #region Firefighter
-                        List<Agent> array = new List<Agent> { };
+                        List<Agent> arsonistCandidates = new List<Agent> { };
                         bool foundArsonist = false;
                         // Runs once per level, on the server, and only while this player has no
                         // target. setArsonist guards the repeat.
@@ -867,7 +867,7 @@ public partial class Quests : MonoBehaviour
                                     {
                                         if (!agent.QuestInvolvementFull())
                                         {
-                                            array.Add(agent);
+                                            arsonistCandidates.Add(agent);
                                         }
                                     }
                                     else if (agent.arsonist)
