@@ -77,9 +77,9 @@ public partial class Relationships : MonoBehaviour
 
 						foreach (Relationship m in RelList)
 						{
-							Relationship s = m.CopyRelationship();
-							gc.backupAgent4.relationships.RelList.Add(s);
-							gc.backupAgent4.relationships.RelList2[m.agent.agentID] = s;
+							Relationship savedRel = m.CopyRelationship();
+							gc.backupAgent4.relationships.RelList.Add(savedRel);
+							gc.backupAgent4.relationships.RelList2[m.agent.agentID] = savedRel;
 						}
 					}
 				}
@@ -91,9 +91,9 @@ public partial class Relationships : MonoBehaviour
 
 						foreach (Relationship m in RelList)
 						{
-							Relationship s = m.CopyRelationship();
-							a.relationships.RelList.Add(s);
-							a.relationships.RelList2[m.agent.agentID] = s;
+							Relationship savedRel = m.CopyRelationship();
+							a.relationships.RelList.Add(savedRel);
+							a.relationships.RelList2[m.agent.agentID] = savedRel;
 						}
 					}
 					else if (agent.playerColor == 1)
@@ -135,9 +135,9 @@ public partial class Relationships : MonoBehaviour
 
 						foreach (Relationship m in RelList)
 						{
-							Relationship s = m.CopyRelationship();
-							gc.backupAgent4.relationships.RelList.Add(s);
-							gc.backupAgent4.relationships.RelList2[m.agent.agentID] = s;
+							Relationship savedRel = m.CopyRelationship();
+							gc.backupAgent4.relationships.RelList.Add(savedRel);
+							gc.backupAgent4.relationships.RelList2[m.agent.agentID] = savedRel;
 						}
 					}
 				}
@@ -153,32 +153,32 @@ public partial class Relationships : MonoBehaviour
 		// When this agent is itself a backup (its name contains "Backup"), the source entries get
 		// otherAgent as owner; otherwise ownership moves to agent. The assignment changes
 		// otherAgent's own entries before CopyRelationship reads them.
-		bool flag = false;
+		bool selfIsBackup = false;
 		if (agent.name.Contains("Backup"))
 		{
-			flag = true;
+			selfIsBackup = true;
 		}
 
-		foreach (Relationship n in otherAgent.relationships.RelList)
+		foreach (Relationship sourceRel in otherAgent.relationships.RelList)
 		{
 			try
 			{
-				if (flag)
+				if (selfIsBackup)
 				{
-					n.thisAgent = otherAgent;
+					sourceRel.thisAgent = otherAgent;
 				}
 				else
 				{
-					n.thisAgent = agent;
+					sourceRel.thisAgent = agent;
 				}
-				Relationship relationship = n.CopyRelationship();
+				Relationship relationship = sourceRel.CopyRelationship();
 				RelList.Add(relationship);
-				RelList2[n.agent.agentID] = relationship;
+				RelList2[sourceRel.agent.agentID] = relationship;
 				// For a player, entries toward other players and toward agents with an employer
 				// are not taken from the new body. They are replaced with this player's saved
 				// backup entries, so allies and other players keep the standing they had with the
 				// player. An entry toward the agent itself stays as copied.
-				if (agent.isPlayer > 0 && agent != n.agent && (n.agent.isPlayer != 0 || n.agent.employer != null))
+				if (agent.isPlayer > 0 && agent != sourceRel.agent && (sourceRel.agent.isPlayer != 0 || sourceRel.agent.employer != null))
 				{
 					RelList.Remove(relationship);
 					if (!gc.multiplayerMode)
@@ -187,64 +187,64 @@ public partial class Relationships : MonoBehaviour
 						{
 							// If this lookup or copy throws, the catch below skips the rest of
 							// this entry, and the copy taken from otherAgent is left only in RelList2.
-							relationship = a.relationships.GetRelationship(n.agent).CopyRelationship();
+							relationship = a.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 							RelList.Add(relationship);
-							RelList2[n.agent.agentID] = relationship;
+							RelList2[sourceRel.agent.agentID] = relationship;
 						}
 						else if (agent.isPlayer == 1)
 						{
-							relationship = gc.backupAgent1.relationships.GetRelationship(n.agent).CopyRelationship();
+							relationship = gc.backupAgent1.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 							RelList.Add(relationship);
-							RelList2[n.agent.agentID] = relationship;
+							RelList2[sourceRel.agent.agentID] = relationship;
 						}
 						else if (agent.isPlayer == 2)
 						{
-							relationship = gc.backupAgent2.relationships.GetRelationship(n.agent).CopyRelationship();
+							relationship = gc.backupAgent2.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 							RelList.Add(relationship);
-							RelList2[n.agent.agentID] = relationship;
+							RelList2[sourceRel.agent.agentID] = relationship;
 						}
 						else if (agent.isPlayer == 3)
 						{
-							relationship = gc.backupAgent3.relationships.GetRelationship(n.agent).CopyRelationship();
+							relationship = gc.backupAgent3.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 							RelList.Add(relationship);
-							RelList2[n.agent.agentID] = relationship;
+							RelList2[sourceRel.agent.agentID] = relationship;
 						}
 						else if (agent.isPlayer == 4)
 						{
-							relationship = gc.backupAgent4.relationships.GetRelationship(n.agent).CopyRelationship();
+							relationship = gc.backupAgent4.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 							RelList.Add(relationship);
-							RelList2[n.agent.agentID] = relationship;
+							RelList2[sourceRel.agent.agentID] = relationship;
 						}
 					}
 					else if (agent.isPlayer == 0)
 					{
-						relationship = a.relationships.GetRelationship(n.agent).CopyRelationship();
+						relationship = a.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 						RelList.Add(relationship);
-						RelList2[n.agent.agentID] = relationship;
+						RelList2[sourceRel.agent.agentID] = relationship;
 					}
 					else if (agent.playerColor == 1)
 					{
-						relationship = gc.backupAgent1.relationships.GetRelationship(n.agent).CopyRelationship();
+						relationship = gc.backupAgent1.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 						RelList.Add(relationship);
-						RelList2[n.agent.agentID] = relationship;
+						RelList2[sourceRel.agent.agentID] = relationship;
 					}
 					else if (agent.playerColor == 2)
 					{
-						relationship = gc.backupAgent2.relationships.GetRelationship(n.agent).CopyRelationship();
+						relationship = gc.backupAgent2.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 						RelList.Add(relationship);
-						RelList2[n.agent.agentID] = relationship;
+						RelList2[sourceRel.agent.agentID] = relationship;
 					}
 					else if (agent.playerColor == 3)
 					{
-						relationship = gc.backupAgent3.relationships.GetRelationship(n.agent).CopyRelationship();
+						relationship = gc.backupAgent3.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 						RelList.Add(relationship);
-						RelList2[n.agent.agentID] = relationship;
+						RelList2[sourceRel.agent.agentID] = relationship;
 					}
 					else if (agent.playerColor == 4)
 					{
-						relationship = gc.backupAgent4.relationships.GetRelationship(n.agent).CopyRelationship();
+						relationship = gc.backupAgent4.relationships.GetRelationship(sourceRel.agent).CopyRelationship();
 						RelList.Add(relationship);
-						RelList2[n.agent.agentID] = relationship;
+						RelList2[sourceRel.agent.agentID] = relationship;
 					}
 				}
 			}
@@ -254,171 +254,171 @@ public partial class Relationships : MonoBehaviour
 		}
 
 		// Every agent, backups included, now treats this agent the way it treated otherAgent.
-		foreach (Agent item in gc.agentListWithBackups)
+		foreach (Agent observer in gc.agentListWithBackups)
 		{
 			try
 			{
-				// flag2 decides whether item's view is rewritten below. For a player, its
+				// rewriteView decides whether observer's view is rewritten below. For a player, its
 				// followers and other players are skipped so they keep their own view. For an NPC,
 				// only unemployed non-players are rewritten.
-				bool flag2 = true;
+				bool rewriteView = true;
 				if (agent.isPlayer > 0)
 				{
-					if (item.employer == agent || item.isPlayer > 0)
+					if (observer.employer == agent || observer.isPlayer > 0)
 					{
-						flag2 = false;
+						rewriteView = false;
 					}
 					else
 					{
-						flag2 = true;
+						rewriteView = true;
 					}
 				}
-				else if (item.isPlayer == 0 && !item.hasEmployer)
+				else if (observer.isPlayer == 0 && !observer.hasEmployer)
 				{
-					flag2 = true;
+					rewriteView = true;
 				}
 				else
 				{
-					flag2 = false;
+					rewriteView = false;
 					// This is the case of an NPC taking a body while a player or an employed agent
-					// is near. If item is closer than LOSRange divided by hardToSeeFromDistance
+					// is near. If observer is closer than LOSRange divided by hardToSeeFromDistance
 					// and has 360-degree line of sight, both sides turn Hateful and gain 5 hate,
 					// unless either has the NoPossessHate trait. For example, LOSRange 12 and
-					// hardToSeeFromDistance 2 means closer than 6 units. If item is not in sight,
+					// hardToSeeFromDistance 2 means closer than 6 units. If observer is not in sight,
 					// both sides are reset to Neutral with hate 0. Backups, a, agents that
 					// finished the level and those with superSpecialAbility are left alone.
-					if (agent != gc.backupAgent1 && agent != gc.backupAgent2 && agent != gc.backupAgent3 && agent != gc.backupAgent4 && agent != a && !item.finishedLevel && !item.finishedLevelImmediate && !item.oma.superSpecialAbility)
+					if (agent != gc.backupAgent1 && agent != gc.backupAgent2 && agent != gc.backupAgent3 && agent != gc.backupAgent4 && agent != a && !observer.finishedLevel && !observer.finishedLevelImmediate && !observer.oma.superSpecialAbility)
 					{
-						bool flag3 = false;
-						if (Vector2.Distance(agent.tr.position, item.tr.position) < agent.LOSRange / item.hardToSeeFromDistance && agent.movement.HasLOSPosition360(item.tr.position))
+						bool inSight = false;
+						if (Vector2.Distance(agent.tr.position, observer.tr.position) < agent.LOSRange / observer.hardToSeeFromDistance && agent.movement.HasLOSPosition360(observer.tr.position))
 						{
-							flag3 = true;
-							if (!item.statusEffects.hasTrait("NoPossessHate") && !otherAgent.statusEffects.hasTrait("NoPossessHate"))
+							inSight = true;
+							if (!observer.statusEffects.hasTrait("NoPossessHate") && !otherAgent.statusEffects.hasTrait("NoPossessHate"))
 							{
-								agent.relationships.SetRel(item, "Hateful");
-								agent.relationships.AddRelHate(item, 5);
-								item.relationships.SetRel(agent, "Hateful");
-								item.relationships.AddRelHate(agent, 5);
+								agent.relationships.SetRel(observer, "Hateful");
+								agent.relationships.AddRelHate(observer, 5);
+								observer.relationships.SetRel(agent, "Hateful");
+								observer.relationships.AddRelHate(agent, 5);
 							}
 							else
 							{
-								agent.relationships.SetRel(item, "Neutral");
-								agent.relationships.SetRelHate(item, 0);
-								item.relationships.SetRel(agent, "Neutral");
-								item.relationships.SetRelHate(agent, 0);
+								agent.relationships.SetRel(observer, "Neutral");
+								agent.relationships.SetRelHate(observer, 0);
+								observer.relationships.SetRel(agent, "Neutral");
+								observer.relationships.SetRelHate(agent, 0);
 							}
 						}
-						if (!flag3)
+						if (!inSight)
 						{
-							agent.relationships.SetRel(item, "Neutral");
-							agent.relationships.SetRelHate(item, 0);
-							item.relationships.SetRel(agent, "Neutral");
-							item.relationships.SetRelHate(agent, 0);
+							agent.relationships.SetRel(observer, "Neutral");
+							agent.relationships.SetRelHate(observer, 0);
+							observer.relationships.SetRel(agent, "Neutral");
+							observer.relationships.SetRelHate(agent, 0);
 						}
 					}
 				}
 				// Backups, a and quest-rescue targets are never rewritten, so saved states stay as
 				// they were.
-				if (item != agent && item != otherAgent && flag2 && item != gc.backupAgent1 && item != gc.backupAgent2 && item != gc.backupAgent3 && item != gc.backupAgent4 && item != a && item.rescueForQuest == null)
+				if (observer != agent && observer != otherAgent && rewriteView && observer != gc.backupAgent1 && observer != gc.backupAgent2 && observer != gc.backupAgent3 && observer != gc.backupAgent4 && observer != a && observer.rescueForQuest == null)
 				{
-					Relationship relationship2 = item.relationships.GetRelationship(agent);
-					Relationship relationship3 = item.relationships.GetRelationship(otherAgent);
+					Relationship observerRelToAgent = observer.relationships.GetRelationship(agent);
+					Relationship observerRelToOtherAgent = observer.relationships.GetRelationship(otherAgent);
 					// objectMult receives the new type as well as the local entry. The type is set
 					// before the lists below, which are rebuilt from the new relTypeCode.
-					item.objectMult.SetRel(agent, relationship3.relType);
-					relationship2.relType = relationship3.relType;
-					relationship2.relTypeCode = relationship3.relTypeCode;
+					observer.objectMult.SetRel(agent, observerRelToOtherAgent.relType);
+					observerRelToAgent.relType = observerRelToOtherAgent.relType;
+					observerRelToAgent.relTypeCode = observerRelToOtherAgent.relTypeCode;
 					// hateList, alignedList and loyalList must agree with relTypeCode.
 					// alignedLoyalList holds agents that are in either of the last two. It gains
 					// an entry only when alignedList or loyalList does, and loses one only when
 					// they do. The Contains checks keep duplicates out.
-					if (relationship2.relTypeCode == relStatus.Hostile)
+					if (observerRelToAgent.relTypeCode == relStatus.Hostile)
 					{
-						if (!item.relationships.hateList.Contains(agent))
+						if (!observer.relationships.hateList.Contains(agent))
 						{
-							item.relationships.hateList.Add(agent);
+							observer.relationships.hateList.Add(agent);
 						}
 					}
-					else if (item.relationships.hateList.Contains(agent))
+					else if (observer.relationships.hateList.Contains(agent))
 					{
-						item.relationships.hateList.Remove(agent);
+						observer.relationships.hateList.Remove(agent);
 					}
-					if (relationship2.relTypeCode == relStatus.Aligned)
+					if (observerRelToAgent.relTypeCode == relStatus.Aligned)
 					{
-						if (!item.relationships.alignedList.Contains(agent))
+						if (!observer.relationships.alignedList.Contains(agent))
 						{
-							item.relationships.alignedList.Add(agent);
-							item.relationships.alignedLoyalList.Add(agent);
+							observer.relationships.alignedList.Add(agent);
+							observer.relationships.alignedLoyalList.Add(agent);
 						}
 					}
-					else if (item.relationships.alignedList.Contains(agent))
+					else if (observer.relationships.alignedList.Contains(agent))
 					{
-						item.relationships.alignedList.Remove(agent);
-						item.relationships.alignedLoyalList.Remove(agent);
+						observer.relationships.alignedList.Remove(agent);
+						observer.relationships.alignedLoyalList.Remove(agent);
 					}
-					if (relationship2.relTypeCode == relStatus.Loyal)
+					if (observerRelToAgent.relTypeCode == relStatus.Loyal)
 					{
-						if (!item.relationships.loyalList.Contains(agent))
+						if (!observer.relationships.loyalList.Contains(agent))
 						{
-							item.relationships.loyalList.Add(agent);
-							item.relationships.alignedLoyalList.Add(agent);
+							observer.relationships.loyalList.Add(agent);
+							observer.relationships.alignedLoyalList.Add(agent);
 						}
 					}
-					else if (item.relationships.loyalList.Contains(agent))
+					else if (observer.relationships.loyalList.Contains(agent))
 					{
-						item.relationships.loyalList.Remove(agent);
-						item.relationships.alignedLoyalList.Remove(agent);
+						observer.relationships.loyalList.Remove(agent);
+						observer.relationships.alignedLoyalList.Remove(agent);
 					}
 					// The remaining state is copied field by field onto the existing object
 					// instead of replacing it, so anything already holding relationship2 sees the
 					// new values. A new Relationship field needs a line here and in
 					// RestoreBackupRelationships.
-					relationship2.initialRelType = relationship3.initialRelType;
-					relationship2.initialRelTypeCode = relationship3.initialRelTypeCode;
-					relationship2.relBeforeRage = relationship3.relBeforeRage;
-					relationship2.relBeforeRageCode = relationship3.relBeforeRageCode;
-					relationship2.relHate = relationship3.relHate;
-					relationship2.relHateBeforeRage = relationship3.relHateBeforeRage;
-					relationship2.relBeforeRageOtherAgent = relationship3.relBeforeRageOtherAgent;
-					relationship2.relBeforeRageOtherAgentCode = relationship3.relBeforeRageOtherAgentCode;
-					relationship2.relStrikes = relationship3.relStrikes;
-					relationship2.lastSawPosition = relationship3.lastSawPosition;
-					relationship2.lastSawAngle = relationship3.lastSawAngle;
-					relationship2.annoyedCountdown = relationship3.annoyedCountdown;
-					relationship2.distance = relationship3.distance;
-					relationship2.hasLOS = relationship3.hasLOS;
-					relationship2.hasLOS360 = relationship3.hasLOS360;
-					relationship2.checkedLOS = relationship3.checkedLOS;
-					relationship2.checkedLOS360 = relationship3.checkedLOS360;
-					relationship2.didLOS360Check = relationship3.didLOS360Check;
-					relationship2.LOS360CheckResult = relationship3.LOS360CheckResult;
-					relationship2.didDeadBodySearch = relationship3.didDeadBodySearch;
-					relationship2.sawProjectileWeapon = relationship3.sawProjectileWeapon;
-					relationship2.saidStrike1 = relationship3.saidStrike1;
-					relationship2.saidStrike2 = relationship3.saidStrike2;
-					relationship2.didAnger = relationship3.didAnger;
-					relationship2.didHostile = relationship3.didHostile;
-					relationship2.sawUnderBox = relationship3.sawUnderBox;
-					relationship2.sawBecomeHidden = relationship3.sawBecomeHidden;
-					relationship2.secretHate = relationship3.secretHate;
-					relationship2.mechHate = relationship3.mechHate;
-					relationship2.didCologne = relationship3.didCologne;
-					relationship2.hitNumberOfTimes = relationship3.hitNumberOfTimes;
-					relationship2.hitNumberOfTimesInCombat = relationship3.hitNumberOfTimesInCombat;
-					relationship2.waterHitNumberOfTimes = relationship3.waterHitNumberOfTimes;
-					relationship2.damageDone = relationship3.damageDone;
-					relationship2.canBeSetBack = relationship3.canBeSetBack;
-					relationship2.toldJoke = relationship3.toldJoke;
-					relationship2.randomPeopleAligned = relationship3.randomPeopleAligned;
-					relationship2.lastSawTimer = relationship3.lastSawTimer;
-					relationship2.brainCyclesSinceLastHomeCheck = relationship3.brainCyclesSinceLastHomeCheck;
-					relationship2.lastHomeCheckDistance = relationship3.lastHomeCheckDistance;
+					observerRelToAgent.initialRelType = observerRelToOtherAgent.initialRelType;
+					observerRelToAgent.initialRelTypeCode = observerRelToOtherAgent.initialRelTypeCode;
+					observerRelToAgent.relBeforeRage = observerRelToOtherAgent.relBeforeRage;
+					observerRelToAgent.relBeforeRageCode = observerRelToOtherAgent.relBeforeRageCode;
+					observerRelToAgent.relHate = observerRelToOtherAgent.relHate;
+					observerRelToAgent.relHateBeforeRage = observerRelToOtherAgent.relHateBeforeRage;
+					observerRelToAgent.relBeforeRageOtherAgent = observerRelToOtherAgent.relBeforeRageOtherAgent;
+					observerRelToAgent.relBeforeRageOtherAgentCode = observerRelToOtherAgent.relBeforeRageOtherAgentCode;
+					observerRelToAgent.relStrikes = observerRelToOtherAgent.relStrikes;
+					observerRelToAgent.lastSawPosition = observerRelToOtherAgent.lastSawPosition;
+					observerRelToAgent.lastSawAngle = observerRelToOtherAgent.lastSawAngle;
+					observerRelToAgent.annoyedCountdown = observerRelToOtherAgent.annoyedCountdown;
+					observerRelToAgent.distance = observerRelToOtherAgent.distance;
+					observerRelToAgent.hasLOS = observerRelToOtherAgent.hasLOS;
+					observerRelToAgent.hasLOS360 = observerRelToOtherAgent.hasLOS360;
+					observerRelToAgent.checkedLOS = observerRelToOtherAgent.checkedLOS;
+					observerRelToAgent.checkedLOS360 = observerRelToOtherAgent.checkedLOS360;
+					observerRelToAgent.didLOS360Check = observerRelToOtherAgent.didLOS360Check;
+					observerRelToAgent.LOS360CheckResult = observerRelToOtherAgent.LOS360CheckResult;
+					observerRelToAgent.didDeadBodySearch = observerRelToOtherAgent.didDeadBodySearch;
+					observerRelToAgent.sawProjectileWeapon = observerRelToOtherAgent.sawProjectileWeapon;
+					observerRelToAgent.saidStrike1 = observerRelToOtherAgent.saidStrike1;
+					observerRelToAgent.saidStrike2 = observerRelToOtherAgent.saidStrike2;
+					observerRelToAgent.didAnger = observerRelToOtherAgent.didAnger;
+					observerRelToAgent.didHostile = observerRelToOtherAgent.didHostile;
+					observerRelToAgent.sawUnderBox = observerRelToOtherAgent.sawUnderBox;
+					observerRelToAgent.sawBecomeHidden = observerRelToOtherAgent.sawBecomeHidden;
+					observerRelToAgent.secretHate = observerRelToOtherAgent.secretHate;
+					observerRelToAgent.mechHate = observerRelToOtherAgent.mechHate;
+					observerRelToAgent.didCologne = observerRelToOtherAgent.didCologne;
+					observerRelToAgent.hitNumberOfTimes = observerRelToOtherAgent.hitNumberOfTimes;
+					observerRelToAgent.hitNumberOfTimesInCombat = observerRelToOtherAgent.hitNumberOfTimesInCombat;
+					observerRelToAgent.waterHitNumberOfTimes = observerRelToOtherAgent.waterHitNumberOfTimes;
+					observerRelToAgent.damageDone = observerRelToOtherAgent.damageDone;
+					observerRelToAgent.canBeSetBack = observerRelToOtherAgent.canBeSetBack;
+					observerRelToAgent.toldJoke = observerRelToOtherAgent.toldJoke;
+					observerRelToAgent.randomPeopleAligned = observerRelToOtherAgent.randomPeopleAligned;
+					observerRelToAgent.lastSawTimer = observerRelToOtherAgent.lastSawTimer;
+					observerRelToAgent.brainCyclesSinceLastHomeCheck = observerRelToOtherAgent.brainCyclesSinceLastHomeCheck;
+					observerRelToAgent.lastHomeCheckDistance = observerRelToOtherAgent.lastHomeCheckDistance;
 				}
 			}
 			catch
 			{
 				// A failing agent is logged and the loop goes on with the next.
-				Debug.LogError("CopyRelationships Error 3: " + item);
+				Debug.LogError("CopyRelationships Error 3: " + observer);
 			}
 		}
 	}
