@@ -678,9 +678,9 @@ public partial class Relationships : MonoBehaviour
 			{
 				if (relationship.agent.agentID != this.agent.agentID)
 				{
-					bool flag = true;
-					Relationship relationship2 = null;
-					bool flag2 = false;
+					bool reverseMissing = true;
+					Relationship staleReverse = null;
+					bool foundByUID = false;
 					if (!this.agent.objectAgent)
 					{
 						int j = 0;
@@ -694,17 +694,17 @@ public partial class Relationships : MonoBehaviour
 									{
 										if (relationship.agent.relationships.RelList[j].agent.agentID == this.agent.agentID)
 										{
-											flag = false;
+											reverseMissing = false;
 											break;
 										}
-										relationship2 = relationship.agent.relationships.RelList[j];
-										flag2 = true;
+										staleReverse = relationship.agent.relationships.RelList[j];
+										foundByUID = true;
 										break;
 									}
 								}
 								else if (relationship.agent.relationships.RelList[j].agent.agentID == this.agent.agentID)
 								{
-									flag = false;
+									reverseMissing = false;
 									break;
 								}
 							}
@@ -715,35 +715,35 @@ public partial class Relationships : MonoBehaviour
 							j++;
 						}
 					}
-					if (flag)
+					if (reverseMissing)
 					{
-						Relationship relationship3 = null;
-						if (flag2)
+						Relationship reverseRel = null;
+						if (foundByUID)
 						{
-							relationship3 = relationship2;
-							relationship3.RevertRelationship(false);
+							reverseRel = staleReverse;
+							reverseRel.RevertRelationship(false);
 						}
 						else
 						{
-							relationship3 = new Relationship();
+							reverseRel = new Relationship();
 						}
-						relationship3.agent = this.agent;
-						relationship3.thisAgent = relationship.agent;
+						reverseRel.agent = this.agent;
+						reverseRel.thisAgent = relationship.agent;
 						if (!this.agent.objectAgent)
 						{
 							if (this.gc.loadComplete && !this.gc.serverPlayer)
 							{
 								if (this.agent.playerColor == 0 && relationship.agent.playerColor == 0)
 								{
-									relationship3.SetRelType("Neutral");
-									relationship3.SetInitialRelType("Neutral");
-									relationship3.relHate = 0f;
+									reverseRel.SetRelType("Neutral");
+									reverseRel.SetInitialRelType("Neutral");
+									reverseRel.relHate = 0f;
 								}
 								else if (this.agent.playerColor != 0 && relationship.agent.playerColor != 0)
 								{
-									relationship3.SetRelType("Aligned");
-									relationship3.SetInitialRelType("Aligned");
-									relationship3.relHate = 0f;
+									reverseRel.SetRelType("Aligned");
+									reverseRel.SetInitialRelType("Aligned");
+									reverseRel.relHate = 0f;
 								}
 								else
 								{
@@ -756,41 +756,41 @@ public partial class Relationships : MonoBehaviour
 									}
 									if (agent.playerColor == 2)
 									{
-										relationship3.SetRelType(agent2.objectMult.GetRelFromInt(agent2.oma.relPlayer2));
+										reverseRel.SetRelType(agent2.objectMult.GetRelFromInt(agent2.oma.relPlayer2));
 									}
 									if (agent.playerColor == 3)
 									{
-										relationship3.SetRelType(agent2.objectMult.GetRelFromInt(agent2.oma.relPlayer3));
+										reverseRel.SetRelType(agent2.objectMult.GetRelFromInt(agent2.oma.relPlayer3));
 									}
 									if (agent.playerColor == 4)
 									{
-										relationship3.SetRelType(agent2.objectMult.GetRelFromInt(agent2.oma.relPlayer4));
+										reverseRel.SetRelType(agent2.objectMult.GetRelFromInt(agent2.oma.relPlayer4));
 									}
-									relationship3.SetInitialRelType(relationship3.relType);
-									if (relationship3.relType == "Hateful")
+									reverseRel.SetInitialRelType(reverseRel.relType);
+									if (reverseRel.relType == "Hateful")
 									{
-										relationship3.relHate = 5f;
+										reverseRel.relHate = 5f;
 									}
 									else
 									{
-										relationship3.relHate = 0f;
+										reverseRel.relHate = 0f;
 									}
 								}
 							}
 							else
 							{
-								relationship3.SetRelType("Neutral");
-								relationship3.SetInitialRelType("Neutral");
-								relationship3.relHate = 0f;
+								reverseRel.SetRelType("Neutral");
+								reverseRel.SetInitialRelType("Neutral");
+								reverseRel.relHate = 0f;
 							}
 						}
 						// Each write to the other agent sits in its own try, so a failure in one
 						// still lets the RelList2 and objectMult updates run.
 						try
 						{
-							if (!flag2)
+							if (!foundByUID)
 							{
-								relationship.agent.relationships.RelList.Add(relationship3);
+								relationship.agent.relationships.RelList.Add(reverseRel);
 							}
 						}
 						catch
@@ -799,7 +799,7 @@ public partial class Relationships : MonoBehaviour
 						}
 						try
 						{
-							relationship.agent.relationships.AddToRelList2(this.agent, relationship3);
+							relationship.agent.relationships.AddToRelList2(this.agent, reverseRel);
 						}
 						catch
 						{
@@ -809,7 +809,7 @@ public partial class Relationships : MonoBehaviour
 						{
 							try
 							{
-								relationship.agent.objectMult.SetRel(this.agent, relationship3.relType);
+								relationship.agent.objectMult.SetRel(this.agent, reverseRel.relType);
 							}
 							catch
 							{
