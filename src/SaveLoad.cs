@@ -499,10 +499,10 @@ public class SaveLoad : MonoBehaviour
 	{
 		gc = GameController.gameController;
 		string myStr = gc.sessionDataBig.GetSaveSlotText();
-		string text = "/CloudData/" + myStr + "GameSettings.dat";
+		string settingsFile = "/CloudData/" + myStr + "GameSettings.dat";
 		if (secondTry)
 		{
-			text = "/BackupData/" + myStr + "BackupGameSettings2.dat";
+			settingsFile = "/BackupData/" + myStr + "BackupGameSettings2.dat";
 		}
 		Debug.Log("LOADSETTINGS2: " + foundFile);
 		if (foundFile || (!gc.usingUWP && !gc.usingGDK))
@@ -523,14 +523,14 @@ public class SaveLoad : MonoBehaviour
                 }
 				else
                 {
-					string text2 = Application.persistentDataPath;
+					string dataPath = Application.persistentDataPath;
 					if (gc.usingMyDocuments && !gc.macVersion && !gc.linuxVersion && !gc.usingUWP)
 					{
-						text2 = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
+						dataPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/" + gc.dataFolder;
 					}
 					BinaryFormatter binaryFormatter = new BinaryFormatter();
 					binaryFormatter.Binder = new SettingsDataBinder();
-					fileStream = File.Open(text2 + text, FileMode.Open);
+					fileStream = File.Open(dataPath + settingsFile, FileMode.Open);
 					settingsSaveData = (SettingsSaveData)binaryFormatter.Deserialize(fileStream);
 					fileStream.Close();
 				}
@@ -651,7 +651,7 @@ public class SaveLoad : MonoBehaviour
 						}
 					}
 					catch { }
-					gc.unlocks.CopyToCorrupted(text, "GameSettings.dat", "");
+					gc.unlocks.CopyToCorrupted(settingsFile, "GameSettings.dat", "");
 					LoadSettings(true);
 				}
                 else if (!gc.consoleVersion && !gc.fakeConsole)
@@ -665,7 +665,7 @@ public class SaveLoad : MonoBehaviour
 						}
 					}
 					catch { }
-					gc.unlocks.CopyToCorrupted(text, "BackupGameSettings2.dat", "");
+					gc.unlocks.CopyToCorrupted(settingsFile, "BackupGameSettings2.dat", "");
 					CreateSettingsFile();
 				}
 				else
