@@ -1055,7 +1055,7 @@ public class SecurityCam : ObjectReal
 
 	public void ChangeDoorTags()
 	{
-		bool flag = false;
+		bool aDoorLocked = false;
 		Door door = null;
 		for (int i = 0; i < gc.objectRealList.Count; i++)
 		{
@@ -1074,17 +1074,17 @@ public class SecurityCam : ObjectReal
 					door.graphUpdateScene.setTag = 4;
 					door.graphUpdateScene.Apply();
 				}
-				flag = true;
+				aDoorLocked = true;
 			}
 		}
 		// Tiles are left alone unless at least one matching door is locked.
-		if (!flag)
+		if (!aDoorLocked)
 		{
 			return;
 		}
 		if (gc.streamingWorld)
 		{
-			TileData[,] array = null;
+			TileData[,] chunkTiles = null;
 			for (int j = 0; j < gc.streamingWorldController.tileArrays.Count; j++)
 			{
 				StreamingTileArray streamingTileArray = gc.streamingWorldController.tileArrays[j];
@@ -1092,16 +1092,15 @@ public class SecurityCam : ObjectReal
 				{
 					continue;
 				}
-				_ = streamingTileArray.chunk;
-				array = streamingTileArray.tileArray;
+				chunkTiles = streamingTileArray.tileArray;
 				// A streaming chunk is 16 × 16 tiles.
 				for (int k = 0; k < 16; k++)
 				{
 					for (int l = 0; l < 16; l++)
 					{
-						if (array[k, l].prison == prisonObject && array[k, l].chunkID == startingChunk)
+						if (chunkTiles[k, l].prison == prisonObject && chunkTiles[k, l].chunkID == startingChunk)
 						{
-							array[k, l].prisonOpened = false;
+							chunkTiles[k, l].prisonOpened = false;
 						}
 					}
 				}
