@@ -123,15 +123,15 @@ public class SpawnerAgent : Spawner {
 		{
 			if(chunk.userCreated == false)
 			{
-				int num = 0;
+				int dealerCount = 0;
 				for(int i = 0; i < gc.agentList.Count; i ++)
 				{
 					if(gc.agentList[i].agentName == "DrugDealer" && gc.agentList[i].isPlayer == 0)
 					{
-						num ++;
+						dealerCount ++;
 					}
 				}
-				if(num >= 2)
+				if(dealerCount >= 2)
 				{
 					if(ownerID == 0 || chunk.description != "DrugDen")
 					{
@@ -207,8 +207,8 @@ public class SpawnerAgent : Spawner {
 		{
 			agent.tr.localScale = new Vector3(0.66f, 0.66f, 1f);	
 		}
-		int num1 = 0;
-		string text = "";
+		int startAngle = 0;
+		string startDir = "";
 		// An empty direction means the facing comes from the tiles around the spawner.
 		// skipRotations is set because those tiles are already in world space, so the chunk flips
 		// and rotation below must not be applied.
@@ -272,31 +272,31 @@ public class SpawnerAgent : Spawner {
 		switch(direction)
 		{
 		case "N":
-			text = "N";
+			startDir = "N";
 			break;
 		case "S":
-			text = "S";
+			startDir = "S";
 			break;
 		case "E":
-			text = "E";
+			startDir = "E";
 			break;
 		case "W":
-			text = "W";
+			startDir = "W";
 			break;
 		case "NSE":
 			switch(UnityEngine.Random.Range(0, 3))
 			{
 			case 0:
-				text = "N";
+				startDir = "N";
 				break;
 			case 1:
-				text = "S";
+				startDir = "S";
 				break;
 			case 2:
-				text = "E";
+				startDir = "E";
 				break;
 			default:
-				text = "N";
+				startDir = "N";
 				break;
 			}
 			break;
@@ -304,16 +304,16 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 3))
 			{
 			case 0:
-				text = "N";
+				startDir = "N";
 				break;
 			case 1:
-				text = "S";
+				startDir = "S";
 				break;
 			case 2:
-				text = "W";
+				startDir = "W";
 				break;
 			default:
-				text = "N";
+				startDir = "N";
 				break;
 			}
 			break;
@@ -321,16 +321,16 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 3))
 			{
 			case 0:
-				text = "N";
+				startDir = "N";
 				break;
 			case 1:
-				text = "E";
+				startDir = "E";
 				break;
 			case 2:
-				text = "W";
+				startDir = "W";
 				break;
 			default:
-				text = "N";
+				startDir = "N";
 				break;
 			}
 			break;
@@ -338,16 +338,16 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 3))
 			{
 			case 0:
-				text = "S";
+				startDir = "S";
 				break;
 			case 1:
-				text = "E";
+				startDir = "E";
 				break;
 			case 2:
-				text = "W";
+				startDir = "W";
 				break;
 			default:
-				text = "S";
+				startDir = "S";
 				break;
 			}
 			break;
@@ -355,13 +355,13 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 2))
 			{
 			case 0:
-				text = "N";
+				startDir = "N";
 				break;
 			case 1:
-				text = "E";
+				startDir = "E";
 				break;
 			default:
-				text = "N";
+				startDir = "N";
 				break;
 			}
 			break;
@@ -369,13 +369,13 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 2))
 			{
 			case 0:
-				text = "N";
+				startDir = "N";
 				break;
 			case 1:
-				text = "W";
+				startDir = "W";
 				break;
 			default:
-				text = "N";
+				startDir = "N";
 				break;
 			}
 			break;
@@ -383,13 +383,13 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 2))
 			{
 			case 0:
-				text = "S";
+				startDir = "S";
 				break;
 			case 1:
-				text = "E";
+				startDir = "E";
 				break;
 			default:
-				text = "S";
+				startDir = "S";
 				break;
 			}
 			break;
@@ -397,13 +397,13 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 2))
 			{
 			case 0:
-				text = "S";
+				startDir = "S";
 				break;
 			case 1:
-				text = "W";
+				startDir = "W";
 				break;
 			default:
-				text = "S";
+				startDir = "S";
 				break;
 			}
 			break;
@@ -411,13 +411,13 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 2))
 			{
 			case 0:
-				text = "N";
+				startDir = "N";
 				break;
 			case 1:
-				text = "S";
+				startDir = "S";
 				break;
 			default:
-				text = "N";
+				startDir = "N";
 				break;
 			}
 			break;
@@ -425,13 +425,13 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 2))
 			{
 			case 0:
-				text = "E";
+				startDir = "E";
 				break;
 			case 1:
-				text = "W";
+				startDir = "W";
 				break;
 			default:
-				text = "E";
+				startDir = "E";
 				break;
 			}
 			break;
@@ -439,19 +439,19 @@ public class SpawnerAgent : Spawner {
 			switch(UnityEngine.Random.Range(0, 4))
 			{
 			case 0:
-				text = "N";
+				startDir = "N";
 				break;
 			case 1:
-				text = "S";
+				startDir = "S";
 				break;
 			case 2:
-				text = "E";
+				startDir = "E";
 				break;
 			case 3:
-				text = "W";
+				startDir = "W";
 				break;
 			default:
-				text = "N";
+				startDir = "N";
 				break;
 			}
 			break;
@@ -460,77 +460,77 @@ public class SpawnerAgent : Spawner {
 		// of 1 map them into the world. Changing this order changes the result.
 		if(chunk.chunkDirX == "Reverse" && skipRotations == false)
 		{
-			switch(text)
+			switch(startDir)
 			{
 			case "N":
-				text = "N";
+				startDir = "N";
 				break;
 			case "S":
-				text = "S";
+				startDir = "S";
 				break;
 			case "E":
-				text = "W";
+				startDir = "W";
 				break;
 			case "W":
-				text = "E";
+				startDir = "E";
 				break;
 			}
 		}
 		if(chunk.chunkDirY == "Reverse" && skipRotations == false)
 		{
-			switch(text)
+			switch(startDir)
 			{
 			case "N":
-				text = "S";
+				startDir = "S";
 				break;
 			case "S":
-				text = "N";
+				startDir = "N";
 				break;
 			case "E":
-				text = "E";
+				startDir = "E";
 				break;
 			case "W":
-				text = "W";
+				startDir = "W";
 				break;
 			}
 		}
 		if(chunk.chunkRotate == 1 && skipRotations == false)
 		{
-			switch(text)
+			switch(startDir)
 			{
 			case "N":
-				text = "W";
+				startDir = "W";
 				break;
 			case "S":
-				text = "E";
+				startDir = "E";
 				break;
 			case "E":
-				text = "N";
+				startDir = "N";
 				break;
 			case "W":
-				text = "S";
+				startDir = "S";
 				break;
 			}
 		}
 		// E is 0 degrees, N 90, W 180 and S 270.
-		switch(text)
+		switch(startDir)
 		{
 		case "N":
-			num1 = 90;
+			startAngle = 90;
 			break;
 		case "S":
-			num1 = 270;
+			startAngle = 270;
 			break;
 		case "E":
-			num1 = 0;
+			startAngle = 0;
 			break;
 		case "W":
-			num1 = 180;
+			startAngle = 180;
 			break;
 		}
-		agent.startingDir = text;
-		agent.transform.GetComponent<Movement>().RotateToAngleTransform(num1);
-		agent.startingAngle = num1;
+		agent.startingDir = startDir;
+		agent.transform.GetComponent<Movement>().RotateToAngleTransform(startAngle);
+		agent.startingAngle = startAngle;
 		
 		// Each relation for players 2 to 4 is set only when it was not set already, so earlier
 		// settings are kept.
