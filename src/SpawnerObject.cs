@@ -42,15 +42,15 @@ public class SpawnerObject : Spawner
 		// no Generator2 exists yet.
 		if (gc.levelTheme == 1 && objectRealName == "Generator" && (chunk.description == "Hideout" || chunk.description == "Factory"))
 		{
-			bool flag = true;
+			bool noGenerator2Yet = true;
 			foreach (ObjectReal objectReal in gc.objectRealList)
 			{
 				if (objectReal.objectName == "Generator2")
 				{
-					flag = false;
+					noGenerator2Yet = false;
 				}
 			}
-			if (flag)
+			if (noGenerator2Yet)
 			{
 				objectRealName = "Generator2";
 			}
@@ -75,154 +75,154 @@ public class SpawnerObject : Spawner
 			}
 		}
 		// Counts already placed objects with the final, possibly substituted name. With maxCount 3
-		// and three placed, num is 3 and the marker is discarded before anything is instantiated.
-		int num = 0;
+		// and three placed, placedCount is 3 and the marker is discarded before anything is instantiated.
+		int placedCount = 0;
 		for (int i = 0; i < gc.objectRealList.Count; i++)
 		{
 			if (gc.objectRealList[i].objectName == objectRealName)
 			{
-				num++;
+				placedCount++;
 			}
 		}
 		// objectRealName must be a key of objectPrefabDic.
 		objectRealPrefab = gr.objectPrefabDic[objectRealName];
-		if (num >= objectRealPrefab.GetComponent<ObjectReal>().maxCount)
+		if (placedCount >= objectRealPrefab.GetComponent<ObjectReal>().maxCount)
 		{
 			spawned = true;
 			Object.Destroy(base.gameObject);
 			return;
 		}
 		Vector3 position = new Vector3(base.transform.position.x, base.transform.position.y, -0.7f);
-		GameObject gameObject = null;
+		GameObject spawnedObject = null;
 		if (gc.objectPools)
 		{
-			gameObject = gc.poolsScene.SpawnObjectReal(objectRealName, objectRealPrefab, position);
+			spawnedObject = gc.poolsScene.SpawnObjectReal(objectRealName, objectRealPrefab, position);
 		}
 		else
 		{
-			gameObject = Object.Instantiate(objectRealPrefab, position, Quaternion.Euler(0f, 0f, 0f));
+			spawnedObject = Object.Instantiate(objectRealPrefab, position, Quaternion.Euler(0f, 0f, 0f));
 		}
-		ObjectReal objectReal2 = gameObject.GetComponent<ObjectReal>();
-		gameObject.name = objectRealName + " (" + objectReal2.UID + ")";
-		objectReal2.objectName = objectRealName;
-		objectReal2.scenarioChoice = scenarioChoice;
-		objectReal2.wasSwitch = wasSwitch;
+		ObjectReal spawnedObjectReal = spawnedObject.GetComponent<ObjectReal>();
+		spawnedObject.name = objectRealName + " (" + spawnedObjectReal.UID + ")";
+		spawnedObjectReal.objectName = objectRealName;
+		spawnedObjectReal.scenarioChoice = scenarioChoice;
+		spawnedObjectReal.wasSwitch = wasSwitch;
 		// "Yes" keeps the object and "No" undoes it. The spawnChanceSpecial pick overrides
 		// dontSpawn, and the generator and between-walls checks below can still turn the result to
 		// "No".
-		string text = "Yes";
-		if (objectReal2.dontSpawn)
+		string spawnChoice = "Yes";
+		if (spawnedObjectReal.dontSpawn)
 		{
-			text = "No";
+			spawnChoice = "No";
 		}
-		if (objectReal2.spawnChanceSpecial)
+		if (spawnedObjectReal.spawnChanceSpecial)
 		{
-			text = rnd.RandomSelect(objectReal2.objectName + "SpawnChance" + gc.FindScenarioDifficulty(objectReal2), "Others");
+			spawnChoice = rnd.RandomSelect(spawnedObjectReal.objectName + "SpawnChance" + gc.FindScenarioDifficulty(spawnedObjectReal), "Others");
 		}
 		if (objectRealName == "Generator" || objectRealName == "Generator2")
 		{
-			// num counts generators of this name already placed, so with four in place a fifth is
+			// placedCount counts generators of this name already placed, so with four in place a fifth is
 			// instantiated and then removed.
-			if (num >= 4)
+			if (placedCount >= 4)
 			{
-				text = "No";
+				spawnChoice = "No";
 			}
 		}
-		if (objectReal2.destroyIfBetweenWalls)
+		if (spawnedObjectReal.destroyIfBetweenWalls)
 		{
-			gc.tileInfo.tilemapWalls.GetTileAtPosition(new Vector2(objectReal2.transform.position.x, objectReal2.transform.position.y), out var posX, out var posY);
+			gc.tileInfo.tilemapWalls.GetTileAtPosition(new Vector2(spawnedObjectReal.transform.position.x, spawnedObjectReal.transform.position.y), out var posX, out var posY);
 			// Only for destroyIfBetweenWalls objects: a wall tile index above 157 ends spawn,
 			// destroying both the marker and the new object.
 			if (posX > 157 || posY > 157)
 			{
-				Debug.LogError(string.Concat(objectReal2, " out of bounds in ", chunk));
+				Debug.LogError(string.Concat(spawnedObjectReal, " out of bounds in ", chunk));
 				spawned = true;
 				Object.Destroy(base.gameObject);
-				objectReal2.DestroyMe();
+				spawnedObjectReal.DestroyMe();
 				return;
 			}
-			if (gc.tileInfo.DestroyIfBetweenWalls(objectReal2.transform.position))
+			if (gc.tileInfo.DestroyIfBetweenWalls(spawnedObjectReal.transform.position))
 			{
-				text = "No";
+				spawnChoice = "No";
 			}
 		}
-		if (text == "No")
+		if (spawnChoice == "No")
 		{
 			// Undoes every registration the new object may already hold, so a rejected object
 			// leaves no trace in lists or quests.
-			gc.playfieldObjectDic.Remove(objectReal2.UID);
-			gc.objectRealList.Remove(objectReal2);
-			gc.objectRealListActive.Remove(objectReal2);
-			gc.objectRealListAnimator.Remove(objectReal2);
-			gc.objectRealListAnimatedSprite.Remove(objectReal2);
-			gc.objectRealListUpdate.Remove(objectReal2);
-			gc.objectRealListWithDestroyed.Remove(objectReal2);
-			gc.quests.RemoveObjectFromQuestLists(objectReal2);
-			gc.quests.bigQuestObjectList.Remove(objectReal2);
+			gc.playfieldObjectDic.Remove(spawnedObjectReal.UID);
+			gc.objectRealList.Remove(spawnedObjectReal);
+			gc.objectRealListActive.Remove(spawnedObjectReal);
+			gc.objectRealListAnimator.Remove(spawnedObjectReal);
+			gc.objectRealListAnimatedSprite.Remove(spawnedObjectReal);
+			gc.objectRealListUpdate.Remove(spawnedObjectReal);
+			gc.objectRealListWithDestroyed.Remove(spawnedObjectReal);
+			gc.quests.RemoveObjectFromQuestLists(spawnedObjectReal);
+			gc.quests.bigQuestObjectList.Remove(spawnedObjectReal);
 			// Refreshes the pathfinding graph over the object's area before it is pooled or
 			// destroyed.
-			objectReal2.graphUpdateScene.Apply();
+			spawnedObjectReal.graphUpdateScene.Apply();
 			if (gc.objectPools)
 			{
-				gameObject.SetActive(value: false);
+				spawnedObject.SetActive(value: false);
 			}
 			else
 			{
-				Object.Destroy(gameObject);
+				Object.Destroy(spawnedObject);
 			}
 		}
-		else if (text == "Yes")
+		else if (spawnChoice == "Yes")
 		{
 			// A nonzero ownerID is used only when ownedByID is 0. Otherwise ownedByID wins, and
 			// levelShape 2 forces owner 1 regardless.
 			if (ownerID != 0 && ownedByID == 0)
 			{
-				objectReal2.owner = ownerID;
+				spawnedObjectReal.owner = ownerID;
 			}
 			else
 			{
-				objectReal2.owner = ownedByID;
+				spawnedObjectReal.owner = ownedByID;
 			}
 			if (gc.levelShape == 2)
 			{
-				objectReal2.owner = 1;
+				spawnedObjectReal.owner = 1;
 			}
-			objectReal2.startingChunk = startingChunk;
-			objectReal2.startingChunkReal = chunk;
+			spawnedObjectReal.startingChunk = startingChunk;
+			spawnedObjectReal.startingChunkReal = chunk;
 			if (chunk != null)
 			{
-				objectReal2.hasStartingChunkReal = true;
+				spawnedObjectReal.hasStartingChunkReal = true;
 			}
-			objectReal2.startingChunkRealDescription = chunk.description;
-			objectReal2.startingSector = chunk.sector;
-			objectReal2.chunkFunctionType = chunk.functionType;
-			objectReal2.startingPosition = base.transform.position;
-			objectReal2.transform.SetParent(gc.objectRealsNest.transform);
-			objectReal2.extraVar = extraVar;
+			spawnedObjectReal.startingChunkRealDescription = chunk.description;
+			spawnedObjectReal.startingSector = chunk.sector;
+			spawnedObjectReal.chunkFunctionType = chunk.functionType;
+			spawnedObjectReal.startingPosition = base.transform.position;
+			spawnedObjectReal.transform.SetParent(gc.objectRealsNest.transform);
+			spawnedObjectReal.extraVar = extraVar;
 			try
 			{
-				objectReal2.extraVarString = extraVarString;
-				objectReal2.extraVarString2 = extraVarString2;
-				objectReal2.extraVarString3 = extraVarString3;
-				objectReal2.extraVarString4 = extraVarString4;
+				spawnedObjectReal.extraVarString = extraVarString;
+				spawnedObjectReal.extraVarString2 = extraVarString2;
+				spawnedObjectReal.extraVarString3 = extraVarString3;
+				spawnedObjectReal.extraVarString4 = extraVarString4;
 			}
 			catch
 			{
 			}
-			objectReal2.important = important;
-			if (!objectReal2.movingObject)
+			spawnedObjectReal.important = important;
+			if (!spawnedObjectReal.movingObject)
 			{
-				objectReal2.gameObject.isStatic = true;
+				spawnedObjectReal.gameObject.isStatic = true;
 			}
-			objectReal2.AdjustZ();
+			spawnedObjectReal.AdjustZ();
 			// Holds the final facing after mirroring and rotation. An empty or unknown direction
 			// falls back to "S".
-			string text2 = "N";
-			if (direction == "" && (objectReal2.objectName == "Door" || objectReal2.objectName == "Window"))
+			string spawnDir = "N";
+			if (direction == "" && (spawnedObjectReal.objectName == "Door" || spawnedObjectReal.objectName == "Window"))
 			{
-				Debug.LogError("Direction Missing for " + objectReal2 + " in " + chunk);
+				Debug.LogError("Direction Missing for " + spawnedObjectReal + " in " + chunk);
 			}
-			else if (direction == "" && objectReal2.faceAwayFromWalls)
+			else if (direction == "" && spawnedObjectReal.faceAwayFromWalls)
 			{
 				// Faces away from the first wall found. A wall at posY+1 gives S, posY-1 gives N,
 				// posX-1 gives E and posX+1 gives W. skipRotations keeps chunk transforms from
@@ -246,7 +246,7 @@ public class SpawnerObject : Spawner
 					direction = "W";
 				}
 			}
-			else if (direction == "" && objectReal2.faceAwayFromWallsFlipEW)
+			else if (direction == "" && spawnedObjectReal.faceAwayFromWallsFlipEW)
 			{
 				// Faces only E or W. W is produced by mirroring the x scale, and with no side wall
 				// the choice is random, 50/50.
@@ -259,7 +259,7 @@ public class SpawnerObject : Spawner
 				else if (tileInfo.tileArray[posX3 + 1, posY3].wallMaterial != 0)
 				{
 					direction = "W";
-					objectReal2.transform.localScale = new Vector3(0f - objectReal2.transform.localScale.x, objectReal2.transform.localScale.y, objectReal2.transform.localScale.z);
+					spawnedObjectReal.transform.localScale = new Vector3(0f - spawnedObjectReal.transform.localScale.x, spawnedObjectReal.transform.localScale.y, spawnedObjectReal.transform.localScale.z);
 				}
 				else if (Random.Range(0, 2) == 0)
 				{
@@ -268,7 +268,7 @@ public class SpawnerObject : Spawner
 				else
 				{
 					direction = "W";
-					objectReal2.transform.localScale = new Vector3(0f - objectReal2.transform.localScale.x, objectReal2.transform.localScale.y, objectReal2.transform.localScale.z);
+					spawnedObjectReal.transform.localScale = new Vector3(0f - spawnedObjectReal.transform.localScale.x, spawnedObjectReal.transform.localScale.y, spawnedObjectReal.transform.localScale.z);
 				}
 			}
 			else if (direction == "")
@@ -279,91 +279,91 @@ public class SpawnerObject : Spawner
 			switch (direction)
 			{
 			case "N":
-				text2 = "N";
+				spawnDir = "N";
 				break;
 			case "S":
-				text2 = "S";
+				spawnDir = "S";
 				break;
 			case "E":
-				text2 = "E";
+				spawnDir = "E";
 				break;
 			case "W":
-				text2 = "W";
+				spawnDir = "W";
 				break;
 			default:
-				text2 = "S";
+				spawnDir = "S";
 				break;
 			}
 			// Mirroring comes before rotation. For example, "E" in a piece reversed in X and
 			// rotated becomes W and then S.
 			if (chunk.chunkDirX == "Reverse" && !skipRotations)
 			{
-				switch (text2)
+				switch (spawnDir)
 				{
 				case "N":
-					text2 = "N";
+					spawnDir = "N";
 					break;
 				case "S":
-					text2 = "S";
+					spawnDir = "S";
 					break;
 				case "E":
-					text2 = "W";
+					spawnDir = "W";
 					break;
 				case "W":
-					text2 = "E";
+					spawnDir = "E";
 					break;
 				}
 			}
 			if (chunk.chunkDirY == "Reverse" && !skipRotations)
 			{
-				switch (text2)
+				switch (spawnDir)
 				{
 				case "N":
-					text2 = "S";
+					spawnDir = "S";
 					break;
 				case "S":
-					text2 = "N";
+					spawnDir = "N";
 					break;
 				case "E":
-					text2 = "E";
+					spawnDir = "E";
 					break;
 				case "W":
-					text2 = "W";
+					spawnDir = "W";
 					break;
 				}
 			}
 			if (chunk.chunkRotate == 1 && !skipRotations)
 			{
-				switch (text2)
+				switch (spawnDir)
 				{
 				case "N":
-					text2 = "W";
+					spawnDir = "W";
 					break;
 				case "S":
-					text2 = "E";
+					spawnDir = "E";
 					break;
 				case "E":
-					text2 = "N";
+					spawnDir = "N";
 					break;
 				case "W":
-					text2 = "S";
+					spawnDir = "S";
 					break;
 				}
 			}
 			// Two-direction objects show W by mirroring their east art. The FlipEW path has
 			// already mirrored itself, and fourDirection objects switch sprites instead.
-			if (direction != "" && !skipRotations && !objectReal2.fourDirection && text2 == "W")
+			if (direction != "" && !skipRotations && !spawnedObjectReal.fourDirection && spawnDir == "W")
 			{
-				objectReal2.transform.localScale = new Vector3(0f - objectReal2.transform.localScale.x, objectReal2.transform.localScale.y, objectReal2.transform.localScale.z);
+				spawnedObjectReal.transform.localScale = new Vector3(0f - spawnedObjectReal.transform.localScale.x, spawnedObjectReal.transform.localScale.y, spawnedObjectReal.transform.localScale.z);
 			}
 			// The outer collider is on the object or on ObjectColliderChild. It may stay null, so
 			// later uses check it.
-			BoxCollider2D boxCollider2D = objectReal2.GetComponent<BoxCollider2D>();
+			BoxCollider2D boxCollider2D = spawnedObjectReal.GetComponent<BoxCollider2D>();
 			try
 			{
 				if (boxCollider2D == null)
 				{
-					boxCollider2D = objectReal2.transform.Find("ObjectColliderChild").GetComponent<BoxCollider2D>();
+					boxCollider2D = spawnedObjectReal.transform.Find("ObjectColliderChild").GetComponent<BoxCollider2D>();
 				}
 			}
 			catch
@@ -373,8 +373,8 @@ public class SpawnerObject : Spawner
 			{
 				// Child 0 holds the sprite collider. Any exception, including a missing child,
 				// skips all sizing. Unknown colliderSize values use Normal.
-				BoxCollider2D component = objectReal2.transform.GetChild(0).GetComponent<BoxCollider2D>();
-				switch (objectReal2.colliderSize)
+				BoxCollider2D childCollider = spawnedObjectReal.transform.GetChild(0).GetComponent<BoxCollider2D>();
+				switch (spawnedObjectReal.colliderSize)
 				{
 				case "Normal":
 				default:
@@ -383,8 +383,8 @@ public class SpawnerObject : Spawner
 						boxCollider2D.size = new Vector2(0.4f, 0.28f);
 						boxCollider2D.offset = new Vector2(0f, 0.06f);
 					}
-					component.size = new Vector2(0.56f, 0.56f);
-					component.offset = new Vector2(0f, 0f);
+					childCollider.size = new Vector2(0.56f, 0.56f);
+					childCollider.offset = new Vector2(0f, 0f);
 					break;
 				case "Wide":
 					if (boxCollider2D != null)
@@ -392,8 +392,8 @@ public class SpawnerObject : Spawner
 						boxCollider2D.size = new Vector2(0.64f, 0.24f);
 						boxCollider2D.offset = new Vector2(0f, 0.04f);
 					}
-					component.size = new Vector2(0.56f, 0.64f);
-					component.offset = new Vector2(0f, 0f);
+					childCollider.size = new Vector2(0.56f, 0.64f);
+					childCollider.offset = new Vector2(0f, 0f);
 					break;
 				case "Long":
 					if (boxCollider2D != null)
@@ -401,8 +401,8 @@ public class SpawnerObject : Spawner
 						boxCollider2D.size = new Vector2(0.4f, 0.28f);
 						boxCollider2D.offset = new Vector2(0f, -0.18f);
 					}
-					component.size = new Vector2(0.56f, 1f);
-					component.offset = new Vector2(0f, -0.08f);
+					childCollider.size = new Vector2(0.56f, 1f);
+					childCollider.offset = new Vector2(0f, -0.08f);
 					break;
 				case "Huge":
 				{
@@ -411,13 +411,13 @@ public class SpawnerObject : Spawner
 						boxCollider2D.size = new Vector2(1.04f, 0.68f);
 						boxCollider2D.offset = new Vector2(0f, 0.02f);
 					}
-					component.size = new Vector2(1.12f, 1.12f);
-					component.offset = new Vector2(0f, 0f);
+					childCollider.size = new Vector2(1.12f, 1.12f);
+					childCollider.offset = new Vector2(0f, 0f);
 					// Huge objects take depth from y. For y = 10, z = -2 + 10.4 * 100 / 100000 =
 					// -1.9896.
-					Vector3 position2 = new Vector3(objectReal2.transform.position.x, objectReal2.transform.position.y, -2f + (objectReal2.transform.position.y + 0.4f) * 100f / 100000f);
-					objectReal2.transform.position = position2;
-					objectReal2.transform.GetChild(0).transform.localPosition = new Vector3(0f, 0f, -1E-06f);
+					Vector3 position2 = new Vector3(spawnedObjectReal.transform.position.x, spawnedObjectReal.transform.position.y, -2f + (spawnedObjectReal.transform.position.y + 0.4f) * 100f / 100000f);
+					spawnedObjectReal.transform.position = position2;
+					spawnedObjectReal.transform.GetChild(0).transform.localPosition = new Vector3(0f, 0f, -1E-06f);
 					break;
 				}
 				}
@@ -425,139 +425,139 @@ public class SpawnerObject : Spawner
 			catch
 			{
 			}
-			if (objectReal2.attachedToWall)
+			if (spawnedObjectReal.attachedToWall)
 			{
 				// Marks the tile and two more beyond it. For example, W marks posX+1 and posX+2.
-				TileData tileData = gc.tileInfo.GetTileData(objectReal2.tr.position);
+				TileData tileData = gc.tileInfo.GetTileData(spawnedObjectReal.tr.position);
 				gc.tileInfo.tileArray[tileData.posX, tileData.posY].isNearAttachedObject = true;
-				if (text2 == "W")
+				if (spawnDir == "W")
 				{
 					gc.tileInfo.tileArray[tileData.posX + 1, tileData.posY].isNearAttachedObject = true;
 					gc.tileInfo.tileArray[tileData.posX + 2, tileData.posY].isNearAttachedObject = true;
 				}
-				else if (text2 == "E")
+				else if (spawnDir == "E")
 				{
 					gc.tileInfo.tileArray[tileData.posX - 1, tileData.posY].isNearAttachedObject = true;
 					gc.tileInfo.tileArray[tileData.posX - 2, tileData.posY].isNearAttachedObject = true;
 				}
-				else if (text2 == "S")
+				else if (spawnDir == "S")
 				{
 					gc.tileInfo.tileArray[tileData.posX, tileData.posY + 1].isNearAttachedObject = true;
 					gc.tileInfo.tileArray[tileData.posX, tileData.posY + 2].isNearAttachedObject = true;
 				}
-				else if (text2 == "N")
+				else if (spawnDir == "N")
 				{
 					gc.tileInfo.tileArray[tileData.posX, tileData.posY - 1].isNearAttachedObject = true;
 					gc.tileInfo.tileArray[tileData.posX, tileData.posY - 2].isNearAttachedObject = true;
 				}
 			}
-			if (objectReal2.shiftTowardWalls)
+			if (spawnedObjectReal.shiftTowardWalls)
 			{
-				objectReal2.ShiftTowardWalls();
+				spawnedObjectReal.ShiftTowardWalls();
 			}
-			else if (objectReal2.shiftTowardWallsExclusive)
+			else if (spawnedObjectReal.shiftTowardWallsExclusive)
 			{
-				objectReal2.ShiftTowardWallsExclusive(text2);
+				spawnedObjectReal.ShiftTowardWallsExclusive(spawnDir);
 			}
-			else if (objectReal2.objectName != "Door" && objectReal2.objectName != "Window" && objectReal2.objectName != "DoorHelper" && objectReal2.objectName != "DoorHelper2" && objectReal2.objectName != "WindowHelper" && objectReal2.objectName != "Counter" && objectReal2.objectName != "Bars")
+			else if (spawnedObjectReal.objectName != "Door" && spawnedObjectReal.objectName != "Window" && spawnedObjectReal.objectName != "DoorHelper" && spawnedObjectReal.objectName != "DoorHelper2" && spawnedObjectReal.objectName != "WindowHelper" && spawnedObjectReal.objectName != "Counter" && spawnedObjectReal.objectName != "Bars")
 			{
 				// Everything except doors, windows, their helpers, counters and bars gets
 				// shiftAmountS. The object moves up by 0.16 only if a wall is at posY-1.
-				objectReal2.shiftAmountS = -0.16f;
+				spawnedObjectReal.shiftAmountS = -0.16f;
 				tilemapWalls.GetTileAtPosition(new Vector2(base.transform.position.x, base.transform.position.y), out var posX4, out var posY4);
 				if (tileInfo.tileArray[posX4, posY4 - 1].wallMaterial != 0)
 				{
-					objectReal2.transform.position = new Vector3(objectReal2.transform.position.x, objectReal2.transform.position.y - objectReal2.shiftAmountS, objectReal2.transform.position.z);
+					spawnedObjectReal.transform.position = new Vector3(spawnedObjectReal.transform.position.x, spawnedObjectReal.transform.position.y - spawnedObjectReal.shiftAmountS, spawnedObjectReal.transform.position.z);
 				}
 			}
-			if (objectReal2.fourDirection)
+			if (spawnedObjectReal.fourDirection)
 			{
 				// E, W and N use sprites named with that suffix and S uses the base name. E and W
 				// also narrow both colliders.
-				BoxCollider2D component2 = objectReal2.transform.GetChild(0).GetComponent<BoxCollider2D>();
-				if (text2 == "E")
+				BoxCollider2D childCollider = spawnedObjectReal.transform.GetChild(0).GetComponent<BoxCollider2D>();
+				if (spawnDir == "E")
 				{
-					objectReal2.ChangeSprite(objectReal2.objectName + "E");
-					objectReal2.startingObjectSprite = objectReal2.objectName + "E";
+					spawnedObjectReal.ChangeSprite(spawnedObjectReal.objectName + "E");
+					spawnedObjectReal.startingObjectSprite = spawnedObjectReal.objectName + "E";
 					if (boxCollider2D != null)
 					{
 						boxCollider2D.size = new Vector2(0.32f, 0.28f);
 						boxCollider2D.offset = new Vector2(0f, 0.06f);
 					}
-					component2.size = new Vector2(0.4f, 0.56f);
-					component2.offset = new Vector2(0f, 0f);
+					childCollider.size = new Vector2(0.4f, 0.56f);
+					childCollider.offset = new Vector2(0f, 0f);
 				}
-				else if (text2 == "W")
+				else if (spawnDir == "W")
 				{
-					objectReal2.ChangeSprite(objectReal2.objectName + "W");
-					objectReal2.startingObjectSprite = objectReal2.objectName + "W";
+					spawnedObjectReal.ChangeSprite(spawnedObjectReal.objectName + "W");
+					spawnedObjectReal.startingObjectSprite = spawnedObjectReal.objectName + "W";
 					if (boxCollider2D != null)
 					{
 						boxCollider2D.size = new Vector2(0.32f, 0.28f);
 						boxCollider2D.offset = new Vector2(0f, 0.06f);
 					}
-					component2.size = new Vector2(0.4f, 0.56f);
-					component2.offset = new Vector2(0f, 0f);
+					childCollider.size = new Vector2(0.4f, 0.56f);
+					childCollider.offset = new Vector2(0f, 0f);
 				}
-				else if (text2 == "N")
+				else if (spawnDir == "N")
 				{
-					objectReal2.ChangeSprite(objectReal2.objectName + "N");
-					objectReal2.startingObjectSprite = objectReal2.objectName + "N";
+					spawnedObjectReal.ChangeSprite(spawnedObjectReal.objectName + "N");
+					spawnedObjectReal.startingObjectSprite = spawnedObjectReal.objectName + "N";
 				}
-				else if (text2 == "S")
+				else if (spawnDir == "S")
 				{
-					objectReal2.ChangeSprite(objectReal2.objectName);
-					objectReal2.startingObjectSprite = objectReal2.objectName;
+					spawnedObjectReal.ChangeSprite(spawnedObjectReal.objectName);
+					spawnedObjectReal.startingObjectSprite = spawnedObjectReal.objectName;
 				}
 			}
 			// Used only by doors and windows. Both points lie on the facing side, one 0.64 out and
 			// one at a smaller inset.
 			Vector3 position3 = Vector3.zero;
 			Vector3 position4 = Vector3.zero;
-			if (objectReal2.objectName == "Door" || objectReal2.objectName == "Window")
+			if (spawnedObjectReal.objectName == "Door" || spawnedObjectReal.objectName == "Window")
 			{
-				switch (text2)
+				switch (spawnDir)
 				{
 				case "N":
-					position3 = new Vector3(base.transform.position.x, base.transform.position.y + 0.64f, objectReal2.transform.position.z);
-					position4 = new Vector3(base.transform.position.x, base.transform.position.y + 0.26f, objectReal2.transform.position.z);
+					position3 = new Vector3(base.transform.position.x, base.transform.position.y + 0.64f, spawnedObjectReal.transform.position.z);
+					position4 = new Vector3(base.transform.position.x, base.transform.position.y + 0.26f, spawnedObjectReal.transform.position.z);
 					break;
 				case "S":
-					position3 = new Vector3(base.transform.position.x, base.transform.position.y - 0.64f, objectReal2.transform.position.z);
-					position4 = new Vector3(base.transform.position.x, base.transform.position.y + 0f, objectReal2.transform.position.z);
+					position3 = new Vector3(base.transform.position.x, base.transform.position.y - 0.64f, spawnedObjectReal.transform.position.z);
+					position4 = new Vector3(base.transform.position.x, base.transform.position.y + 0f, spawnedObjectReal.transform.position.z);
 					break;
 				case "E":
-					position3 = new Vector3(base.transform.position.x + 0.64f, base.transform.position.y, objectReal2.transform.position.z);
-					position4 = new Vector3(base.transform.position.x + 0.14f, base.transform.position.y, objectReal2.transform.position.z);
+					position3 = new Vector3(base.transform.position.x + 0.64f, base.transform.position.y, spawnedObjectReal.transform.position.z);
+					position4 = new Vector3(base.transform.position.x + 0.14f, base.transform.position.y, spawnedObjectReal.transform.position.z);
 					break;
 				default:
-					position3 = new Vector3(base.transform.position.x - 0.64f, base.transform.position.y, objectReal2.transform.position.z);
-					position4 = new Vector3(base.transform.position.x - 0.14f, base.transform.position.y, objectReal2.transform.position.z);
+					position3 = new Vector3(base.transform.position.x - 0.64f, base.transform.position.y, spawnedObjectReal.transform.position.z);
+					position4 = new Vector3(base.transform.position.x - 0.14f, base.transform.position.y, spawnedObjectReal.transform.position.z);
 					break;
 				}
 			}
-			objectReal2.direction = text2;
-			if (objectReal2.objectName == "Door")
+			spawnedObjectReal.direction = spawnDir;
+			if (spawnedObjectReal.objectName == "Door")
 			{
-				((Door)objectReal2).SpawnActions(position3, position4, ownedByID, startingChunk, text2, extraVar, boxCollider2D, tilemapWalls);
+				((Door)spawnedObjectReal).SpawnActions(position3, position4, ownedByID, startingChunk, spawnDir, extraVar, boxCollider2D, tilemapWalls);
 			}
-			if (objectReal2.objectName == "Window")
+			if (spawnedObjectReal.objectName == "Window")
 			{
-				((Window)objectReal2).SpawnActions(position3, position4, ownedByID, startingChunk, text2, extraVar, boxCollider2D, tilemapWalls);
+				((Window)spawnedObjectReal).SpawnActions(position3, position4, ownedByID, startingChunk, spawnDir, extraVar, boxCollider2D, tilemapWalls);
 			}
 			// Heights that truncate to 79 hundredths, such as 0.795, raise the object by 0.08. The
 			// collider offset drops by 0.08 so the collider keeps its world place.
-			if (objectReal2.spr != null && objectReal2.objectName != "Door" && objectReal2.objectName != "Window" && (int)(objectReal2.spr.GetBounds().size.y * 100f) == 79)
+			if (spawnedObjectReal.spr != null && spawnedObjectReal.objectName != "Door" && spawnedObjectReal.objectName != "Window" && (int)(spawnedObjectReal.spr.GetBounds().size.y * 100f) == 79)
 			{
-				objectReal2.tr.position = new Vector3(objectReal2.tr.position.x, objectReal2.tr.position.y + 0.08f, objectReal2.tr.position.z);
+				spawnedObjectReal.tr.position = new Vector3(spawnedObjectReal.tr.position.x, spawnedObjectReal.tr.position.y + 0.08f, spawnedObjectReal.tr.position.z);
 				if (boxCollider2D != null)
 				{
 					boxCollider2D.offset = new Vector2(boxCollider2D.offset.x, boxCollider2D.offset.y - 0.08f);
 				}
 			}
-			if (objectReal2.blocksView)
+			if (spawnedObjectReal.blocksView)
 			{
-				objectReal2.gameObject.layer = 8;
+				spawnedObjectReal.gameObject.layer = 8;
 			}
 			if (gc.multiplayerMode)
 			{
@@ -565,39 +565,39 @@ public class SpawnerObject : Spawner
 				// after all sizing above.
 				if (boxCollider2D != null)
 				{
-					objectReal2.startingBoxColliderSize = boxCollider2D.size;
-					objectReal2.startingBoxColliderOffset = boxCollider2D.offset;
+					spawnedObjectReal.startingBoxColliderSize = boxCollider2D.size;
+					spawnedObjectReal.startingBoxColliderOffset = boxCollider2D.offset;
 				}
-				if (objectReal2.transform.childCount > 0)
+				if (spawnedObjectReal.transform.childCount > 0)
 				{
-					objectReal2.startingObjectSpritePosition = objectReal2.transform.GetChild(0).transform.localPosition;
-					if (objectReal2.transform.GetChild(0).GetComponent<BoxCollider2D>() != null)
+					spawnedObjectReal.startingObjectSpritePosition = spawnedObjectReal.transform.GetChild(0).transform.localPosition;
+					if (spawnedObjectReal.transform.GetChild(0).GetComponent<BoxCollider2D>() != null)
 					{
-						objectReal2.startingSpriteBoxColliderSize = objectReal2.transform.GetChild(0).GetComponent<BoxCollider2D>().size;
-						objectReal2.startingSpriteBoxColliderOffset = objectReal2.transform.GetChild(0).GetComponent<BoxCollider2D>().offset;
+						spawnedObjectReal.startingSpriteBoxColliderSize = spawnedObjectReal.transform.GetChild(0).GetComponent<BoxCollider2D>().size;
+						spawnedObjectReal.startingSpriteBoxColliderOffset = spawnedObjectReal.transform.GetChild(0).GetComponent<BoxCollider2D>().offset;
 					}
 				}
 				// The server network-spawns everything except simpleObject or HomeBase objects,
 				// passing assetId when pooled. Non-controlling clients instead flag the object and
 				// queue it in objectRealListTemp.
-				if (gc.serverPlayer && !objectReal2.simpleObject)
+				if (gc.serverPlayer && !spawnedObjectReal.simpleObject)
 				{
 					if (gc.levelType != "HomeBase")
 					{
 						if (gc.objectPools)
 						{
-							NetworkServer.Spawn(gameObject, gameObject.GetComponent<NetworkIdentity>().assetId);
+							NetworkServer.Spawn(spawnedObject, spawnedObject.GetComponent<NetworkIdentity>().assetId);
 						}
 						else
 						{
-							NetworkServer.Spawn(gameObject);
+							NetworkServer.Spawn(spawnedObject);
 						}
 					}
 				}
 				else if (!gc.clientControlling)
 				{
-					objectReal2.removeClientVersion = true;
-					gc.objectRealListTemp.Add(objectReal2);
+					spawnedObjectReal.removeClientVersion = true;
+					gc.objectRealListTemp.Add(spawnedObjectReal);
 				}
 			}
 		}
