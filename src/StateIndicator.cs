@@ -351,8 +351,8 @@ public class StateIndicator : MonoBehaviour
                     useElectrocuted = true;
                     // Requires the owner to have an Agent. The effect spawns 0.1 above it and is
                     // then moved every frame in LateUpdate.
-                    Agent component = playfieldObject.GetComponent<Agent>();
-                    particleEffect = component.SpawnParticleEffect("Electrocution", new Vector3(component.tr.position.x, component.tr.position.y + 0.1f, component.tr.position.z)).GetComponent<ParticleEffect>();
+                    Agent shockedAgent = playfieldObject.GetComponent<Agent>();
+                    particleEffect = shockedAgent.SpawnParticleEffect("Electrocution", new Vector3(shockedAgent.tr.position.x, shockedAgent.tr.position.y + 0.1f, shockedAgent.tr.position.z)).GetComponent<ParticleEffect>();
                     break;
                 }
         }
