@@ -231,10 +231,10 @@ public partial class TileInfo : MonoBehaviour
 	/// </summary>
 	public bool WallExist(int x, int y, tileExistType type)
 	{
-		int num = x;
-		int num2 = y;
-		TileData[,] array = tileArray;
-		TileData[,] array2 = tileArray;
+		int tileX = x;
+		int tileY = y;
+		TileData[,] tiles = tileArray;
+		TileData[,] shadowTiles = tileArray;
 		tk2dTileMap tk2dTileMap = tilemapWalls;
 		if (gc.streamingWorld && gc.loadComplete)
 		{
@@ -268,16 +268,16 @@ public partial class TileInfo : MonoBehaviour
 						streamingTilemaps = lastStreamingTileArray.streamingTileMaps;
 					}
 					tk2dTileMap = streamingTilemaps.tilemapWalls;
-					num = CorrectTile(x);
-					num2 = CorrectTile(y);
+					tileX = CorrectTile(x);
+					tileY = CorrectTile(y);
 					GetEdgeMaps(x, y, streamingTilemaps, streamingTileArray);
 					if (curNoArray)
 					{
 						return false;
 					}
 				}
-				array = curMyTileArray;
-				array2 = curMyTileArrayShadowSpecial;
+				tiles = curMyTileArray;
+				shadowTiles = curMyTileArrayShadowSpecial;
 				tk2dTileMap = curMyTilemapWalls;
 				// In a streaming world myTileArrayOrig is filled here only when null, so it keeps
 				// any array set by an earlier call.
@@ -297,7 +297,7 @@ public partial class TileInfo : MonoBehaviour
 		if (type == tileExistType.None)
 		{
 			// GetTile returning -1 marks an empty cell.
-			if (tk2dTileMap.GetTile(num, num2, 0) != -1)
+			if (tk2dTileMap.GetTile(tileX, tileY, 0) != -1)
 			{
 				return true;
 			}
@@ -307,7 +307,7 @@ public partial class TileInfo : MonoBehaviour
 		{
 			try
 			{
-				if (tk2dTileMap.GetTile(num, num2, 0) != -1 && array[num, num2].wallMaterial == myTileArrayOrig[origX, origY].wallMaterial)
+				if (tk2dTileMap.GetTile(tileX, tileY, 0) != -1 && tiles[tileX, tileY].wallMaterial == myTileArrayOrig[origX, origY].wallMaterial)
 				{
 					return true;
 				}
@@ -317,19 +317,19 @@ public partial class TileInfo : MonoBehaviour
 			{
 				// After a logged failure, control falls through the later type checks, none of
 				// which match, and returns false.
-				Debug.LogError("Streaming ERR WallExist 1: " + x + ", " + y + " - " + num + ", " + num2 + " - " + origX + ", " + origY + " - " + lastStreamingTileArray2.chunkID);
+				Debug.LogError("Streaming ERR WallExist 1: " + x + ", " + y + " - " + tileX + ", " + tileY + " - " + origX + ", " + origY + " - " + lastStreamingTileArray2.chunkID);
 			}
 		}
 		if (type == tileExistType.Shadow)
 		{
 			try
 			{
-				if (tk2dTileMap.GetTile(num, num2, 0) != -1)
+				if (tk2dTileMap.GetTile(tileX, tileY, 0) != -1)
 				{
 					return true;
 				}
-				TileData tileData = array[num, num2];
-				if (tileData.wallMaterial == wallMaterialType.Door || tileData.wallMaterial == wallMaterialType.Window)
+				TileData tile = tiles[tileX, tileY];
+				if (tile.wallMaterial == wallMaterialType.Door || tile.wallMaterial == wallMaterialType.Window)
 				{
 					return true;
 				}
@@ -337,24 +337,24 @@ public partial class TileInfo : MonoBehaviour
 			}
 			catch
 			{
-				Debug.LogError("Streaming ERR WallExist 2: " + x + ", " + y + " - " + num + ", " + num2 + " - " + origX + ", " + origY);
+				Debug.LogError("Streaming ERR WallExist 2: " + x + ", " + y + " - " + tileX + ", " + tileY + " - " + origX + ", " + origY);
 			}
 		}
 		if (type == tileExistType.ShadowOtherWall)
 		{
 			try
 			{
-				TileData tileData2 = array[num, num2];
-				if (tileData2.wallMaterial == wallMaterialType.Door || tileData2.wallMaterial == wallMaterialType.Window)
+				TileData tile = tiles[tileX, tileY];
+				if (tile.wallMaterial == wallMaterialType.Door || tile.wallMaterial == wallMaterialType.Window)
 				{
 					return false;
 				}
-				TileData tileData3 = array2[num - 1, num2];
-				if (tileData3.wallMaterial == wallMaterialType.Door || tileData3.wallMaterial == wallMaterialType.Window)
+				TileData leftTile = shadowTiles[tileX - 1, tileY];
+				if (leftTile.wallMaterial == wallMaterialType.Door || leftTile.wallMaterial == wallMaterialType.Window)
 				{
 					return false;
 				}
-				if (tk2dTileMap.GetTile(num, num2, 0) != -1 && tileData2.wallMaterial != myTileArrayOrig[origX, origY].wallMaterial)
+				if (tk2dTileMap.GetTile(tileX, tileY, 0) != -1 && tile.wallMaterial != myTileArrayOrig[origX, origY].wallMaterial)
 				{
 					return true;
 				}
@@ -491,8 +491,8 @@ public partial class TileInfo : MonoBehaviour
 	{
 		int tileX = x;
 		int tileY = y;
-		TileData tileData = tileArray[x, y];
-		TileData[,] array = tileArray;
+		TileData tile = tileArray[x, y];
+		TileData[,] tiles = tileArray;
 		tk2dTileMap tk2dTileMap = tilemapWalls;
 		if (gc.streamingWorld && gc.loadComplete)
 		{
@@ -515,19 +515,19 @@ public partial class TileInfo : MonoBehaviour
 			// Passing true also points edgeMapsWallTops at the neighbour chunk's wall tops when
 			// the point spills over an edge.
 			GetEdgeMaps(x, y, streamingTilemaps, streamingTilemaps.streamingTileArray, true);
-			array = curMyTileArray;
-			tileData = array[tileX, tileY];
+			tiles = curMyTileArray;
+			tile = tiles[tileX, tileY];
 		}
 		if (tileNum == 1)
 		{
 			if (gc.streamingWorld)
 			{
-				tk2dTileMap.SetTile(tileX, tileY, 0, tileNum + tileData.wallMaterialOffset + gc.Choose(0, 3, 4, 5, 6));
+				tk2dTileMap.SetTile(tileX, tileY, 0, tileNum + tile.wallMaterialOffset + gc.Choose(0, 3, 4, 5, 6));
 			}
 			else
 			{
 				// The selected entry must parse as an integer, or int.Parse throws.
-				tk2dTileMap.SetTile(tileX, tileY, 0, tileNum + tileData.wallMaterialOffset + int.Parse(gc.rnd.RandomSelect("WallTiles", "RandomFloorsWalls")));
+				tk2dTileMap.SetTile(tileX, tileY, 0, tileNum + tile.wallMaterialOffset + int.Parse(gc.rnd.RandomSelect("WallTiles", "RandomFloorsWalls")));
 			}
 		}
 		else if (tileNum > 3)
@@ -536,18 +536,18 @@ public partial class TileInfo : MonoBehaviour
 		}
 		else
 		{
-			tk2dTileMap.SetTile(tileX, tileY, 0, tileNum + tileData.wallMaterialOffset);
+			tk2dTileMap.SetTile(tileX, tileY, 0, tileNum + tile.wallMaterialOffset);
 		}
 		// This is read before wallTileBeforeOffset is overwritten at the end, so the check sees
 		// the previous shape.
-		int wallTileBeforeOffset = array[tileX, tileY].wallTileBeforeOffset;
+		int wallTileBeforeOffset = tiles[tileX, tileY].wallTileBeforeOffset;
 		if (wallTileBeforeOffset == 13 || wallTileBeforeOffset == 14 || wallTileBeforeOffset == 15 || wallTileBeforeOffset == 22 || wallTileBeforeOffset == 23 || wallTileBeforeOffset == 26 || wallTileBeforeOffset == 27)
 		{
 			setWallTopSameY(x, y, -1);
 		}
 		// This stores the shape before the material offset, and the check above reads it on the
 		// next call.
-		tileData.wallTileBeforeOffset = tileNum;
+		tile.wallTileBeforeOffset = tileNum;
 	}
 
 	/// <summary>
