@@ -12,74 +12,74 @@ public partial class TileInfo : MonoBehaviour
 	/// </summary>
 	public void DetermineDoorLightObstacle(int x, int y, StreamingTileArray myTileArray)
 	{
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
-		string text = x.ToString() + "," + y.ToString();
+		bool wallAbove = false;
+		bool wallRight = false;
+		bool wallLeft = false;
+		string cellKey = x.ToString() + "," + y.ToString();
 		if (gc.streamingWorld)
 		{
-			text = myTileArray.pos.x.ToString() + "," + myTileArray.pos.y.ToString() + ":" + text;
+			cellKey = myTileArray.pos.x.ToString() + "," + myTileArray.pos.y.ToString() + ":" + cellKey;
 		}
-		if (doorLightObstacles.Contains(text) && !settingDoorFirstTime)
+		if (doorLightObstacles.Contains(cellKey) && !settingDoorFirstTime)
 		{
 			return;
 		}
 		if (!settingDoorFirstTime)
 		{
-			doorLightObstacles.Add(text);
+			doorLightObstacles.Add(cellKey);
 		}
-		float num = 0f;
-		float num2 = 0f;
+		float chunkOriginX = 0f;
+		float chunkOriginY = 0f;
 		if (gc.streamingWorld)
 		{
 			// Chunks are 16 tiles of 0.64 each, so a chunk spans 10.24 units; chunk pos (2, 1)
 			// puts its tile (0, 0) at world (20.48, 10.24).
-			num = myTileArray.pos.x * 10.24f;
-			num2 = myTileArray.pos.y * 10.24f;
+			chunkOriginX = myTileArray.pos.x * 10.24f;
+			chunkOriginY = myTileArray.pos.y * 10.24f;
 		}
-		int num3 = Physics2D.OverlapPointNonAlloc(new Vector2((float)x * 0.64f + num, (float)(y + 1) * 0.64f + num2), hitsAlloc);
-		for (int i = 0; i < num3; i++)
+		int hitCount = Physics2D.OverlapPointNonAlloc(new Vector2((float)x * 0.64f + chunkOriginX, (float)(y + 1) * 0.64f + chunkOriginY), hitsAlloc);
+		for (int i = 0; i < hitCount; i++)
 		{
 			if (hitsAlloc[i].CompareTag("Wall"))
 			{
-				flag = true;
+				wallAbove = true;
 			}
 		}
-		if (GetTileData(new Vector3((float)x * 0.64f + num, (float)(y + 1) * 0.64f + num2, 0f)).wallMaterial != wallMaterialType.None)
+		if (GetTileData(new Vector3((float)x * 0.64f + chunkOriginX, (float)(y + 1) * 0.64f + chunkOriginY, 0f)).wallMaterial != wallMaterialType.None)
 		{
-			flag = true;
+			wallAbove = true;
 		}
-		num3 = Physics2D.OverlapPointNonAlloc(new Vector2((float)(x + 1) * 0.64f + num, (float)y * 0.64f + num2), hitsAlloc);
-		for (int j = 0; j < num3; j++)
+		hitCount = Physics2D.OverlapPointNonAlloc(new Vector2((float)(x + 1) * 0.64f + chunkOriginX, (float)y * 0.64f + chunkOriginY), hitsAlloc);
+		for (int j = 0; j < hitCount; j++)
 		{
 			if (hitsAlloc[j].CompareTag("Wall"))
 			{
-				flag2 = true;
+				wallRight = true;
 			}
 		}
-		if (GetTileData(new Vector3((float)(x + 1) * 0.64f + num, (float)y * 0.64f + num2, 0f)).wallMaterial != wallMaterialType.None)
+		if (GetTileData(new Vector3((float)(x + 1) * 0.64f + chunkOriginX, (float)y * 0.64f + chunkOriginY, 0f)).wallMaterial != wallMaterialType.None)
 		{
-			flag2 = true;
+			wallRight = true;
 		}
-		num3 = Physics2D.OverlapPointNonAlloc(new Vector2((float)(x - 1) * 0.64f + num, (float)y * 0.64f + num2), hitsAlloc);
-		for (int k = 0; k < num3; k++)
+		hitCount = Physics2D.OverlapPointNonAlloc(new Vector2((float)(x - 1) * 0.64f + chunkOriginX, (float)y * 0.64f + chunkOriginY), hitsAlloc);
+		for (int k = 0; k < hitCount; k++)
 		{
 			if (hitsAlloc[k].CompareTag("Wall"))
 			{
-				flag3 = true;
+				wallLeft = true;
 			}
 		}
-		if (GetTileData(new Vector3((float)(x - 1) * 0.64f + num, (float)y * 0.64f + num2, 0f)).wallMaterial != wallMaterialType.None)
+		if (GetTileData(new Vector3((float)(x - 1) * 0.64f + chunkOriginX, (float)y * 0.64f + chunkOriginY, 0f)).wallMaterial != wallMaterialType.None)
 		{
-			flag3 = true;
+			wallLeft = true;
 		}
-		if (flag && !flag2 && !flag3)
+		if (wallAbove && !wallRight && !wallLeft)
 		{
-			num3 = Physics2D.OverlapPointNonAlloc(new Vector2((float)x * 0.64f + num, (float)y * 0.64f + num2), hitsAlloc);
-			for (int l = 0; l < num3; l++)
+			hitCount = Physics2D.OverlapPointNonAlloc(new Vector2((float)x * 0.64f + chunkOriginX, (float)y * 0.64f + chunkOriginY), hitsAlloc);
+			for (int l = 0; l < hitCount; l++)
 			{
-				Collider2D obj = hitsAlloc[l];
-				if (!obj.CompareTag("Wall"))
+				Collider2D hit = hitsAlloc[l];
+				if (!hit.CompareTag("Wall"))
 				{
 					continue;
 				}
@@ -87,13 +87,13 @@ public partial class TileInfo : MonoBehaviour
 				// swallowed and that wall is skipped.
 				try
 				{
-					SpriteRenderer component = obj.transform.Find("LightObstacle").GetComponent<SpriteRenderer>();
-					component.sprite = LightObstacleNearDoor;
-					component.transform.localPosition = new Vector3(component.transform.localPosition.x, 0.4f, component.transform.localPosition.z);
+					SpriteRenderer lightObstacle = hit.transform.Find("LightObstacle").GetComponent<SpriteRenderer>();
+					lightObstacle.sprite = LightObstacleNearDoor;
+					lightObstacle.transform.localPosition = new Vector3(lightObstacle.transform.localPosition.x, 0.4f, lightObstacle.transform.localPosition.z);
 					// Turning the object off and on again makes it run its disable and enable
 					// handling with the new sprite and position.
-					component.gameObject.SetActive(false);
-					component.gameObject.SetActive(true);
+					lightObstacle.gameObject.SetActive(false);
+					lightObstacle.gameObject.SetActive(true);
 				}
 				catch
 				{
@@ -106,56 +106,56 @@ public partial class TileInfo : MonoBehaviour
 	{
 		origX = x;
 		origY = y;
-		int num = x;
-		int num2 = y;
-		TileData[,] array = tileArray;
+		int tileX = x;
+		int tileY = y;
+		TileData[,] tiles = tileArray;
 		myTileArrayOrig = tileArray;
-		TileData tileData = null;
+		TileData tileAbove = null;
 		StreamingTileArray streamingTileArray = null;
-		StreamingTileArray streamingTileArray2 = null;
-		bool flag = false;
-		StreamingTilemaps streamingTilemaps2 = default(StreamingTilemaps);
+		StreamingTileArray savedCurStreamingTileArray = null;
+		bool noArrayAbove = false;
+		StreamingTilemaps lastChunkTilemaps = default(StreamingTilemaps);
 		if (gc.streamingWorld)
 		{
-			streamingTileArray2 = gc.streamingWorldController.curStreamingTilemaps.streamingTileArray;
+			savedCurStreamingTileArray = gc.streamingWorldController.curStreamingTilemaps.streamingTileArray;
 			if (lastStreamingTileArray != null)
 			{
-				array = lastStreamingTileArray.tileArray;
+				tiles = lastStreamingTileArray.tileArray;
 				myTileArrayOrig = lastStreamingTileArray.tileArray;
-				num = CorrectTile(x);
-				num2 = CorrectTile(y);
-				streamingTilemaps2 = lastStreamingTileArray.streamingTileMaps;
-				GetEdgeMaps(x, y, streamingTilemaps2, lastStreamingTileArray);
+				tileX = CorrectTile(x);
+				tileY = CorrectTile(y);
+				lastChunkTilemaps = lastStreamingTileArray.streamingTileMaps;
+				GetEdgeMaps(x, y, lastChunkTilemaps, lastStreamingTileArray);
 				// GetEdgeMaps reports through curNoArray and curMyTileArray; with no array there
 				// is nothing to set up.
 				if (curNoArray)
 				{
 					return;
 				}
-				array = curMyTileArray;
+				tiles = curMyTileArray;
 				myTileArrayOrig = curMyTileArray;
 				streamingTileArray = curMyStreamingTileArray;
-				origX = num;
-				origY = num2;
+				origX = tileX;
+				origY = tileY;
 			}
 		}
 		// Finds the loaded chunk that owns this array so it can be queued for the end-of-frame
 		// build.
 		for (int i = 0; i < gc.streamingWorldController.tileArrays.Count; i++)
 		{
-			if (gc.streamingWorldController.tileArrays[i].tileArray == array)
+			if (gc.streamingWorldController.tileArrays[i].tileArray == tiles)
 			{
 				lastStreamingTileArray2 = gc.streamingWorldController.tileArrays[i];
 			}
 		}
-		TileData tileData2 = array[num, num2];
+		TileData tile = tiles[tileX, tileY];
 		// Deferred build: the tile and the touched chunks are queued once each instead of being
 		// built now.
 		if (doChange && (endOfFrameBuild || buildNow))
 		{
-			if (!endOfFrameSetupTiles.Contains(tileData2))
+			if (!endOfFrameSetupTiles.Contains(tile))
 			{
-				endOfFrameSetupTiles.Add(tileData2);
+				endOfFrameSetupTiles.Add(tile);
 			}
 			if (gc.streamingWorld)
 			{
@@ -177,43 +177,43 @@ public partial class TileInfo : MonoBehaviour
 		// switched back afterwards; the calls must stay between the two.
 		if (gc.streamingWorld)
 		{
-			streamingTileArray2 = curStreamingTileArray;
+			savedCurStreamingTileArray = curStreamingTileArray;
 			curStreamingTileArray = curMyStreamingTileArray;
-			array = curStreamingTileArray.tileArray;
+			tiles = curStreamingTileArray.tileArray;
 		}
-		if (!doChange || WallExist(num, num2, tileExistType.Shadow))
+		if (!doChange || WallExist(tileX, tileY, tileExistType.Shadow))
 		{
-			wallMaterialType wallMaterial = tileData2.wallMaterial;
+			wallMaterialType wallMaterial = tile.wallMaterial;
 			switch (wallMaterial)
 			{
 			// Doors and windows get no wall shape, but they still get the near-door and shadow
 			// setup.
 			default:
-				tileLogic.SetupWalls(num, num2);
+				tileLogic.SetupWalls(tileX, tileY);
 				break;
 			case wallMaterialType.Door:
 			case wallMaterialType.Window:
 				break;
 			}
-			if (tileData2.isNearDoor > 0)
+			if (tile.isNearDoor > 0)
 			{
-				tileLogic.setupWallNearDoor(num, num2, tileData2.isNearDoor);
+				tileLogic.setupWallNearDoor(tileX, tileY, tile.isNearDoor);
 			}
 			// SetupShadows reads the tileArray field, so it must point at this chunk's array
 			// first.
-			tileArray = array;
-			tileLogic.SetupShadows(num, num2);
+			tileArray = tiles;
+			tileLogic.SetupShadows(tileX, tileY);
 			if (wallMaterial == wallMaterialType.Door || wallMaterial == wallMaterialType.Window)
 			{
-				float num3 = 0f;
-				float num4 = 0f;
+				float chunkOriginX = 0f;
+				float chunkOriginY = 0f;
 				if (gc.streamingWorld)
 				{
-					num3 = curMyStreamingTileArray.pos.x * 10.24f;
-					num4 = curMyStreamingTileArray.pos.y * 10.24f;
+					chunkOriginX = curMyStreamingTileArray.pos.x * 10.24f;
+					chunkOriginY = curMyStreamingTileArray.pos.y * 10.24f;
 				}
-				int num5 = Physics2D.OverlapPointNonAlloc(new Vector2((float)num * 0.64f + num3, (float)num2 * 0.64f + num4), hitsAlloc);
-				for (int j = 0; j < num5; j++)
+				int hitCount = Physics2D.OverlapPointNonAlloc(new Vector2((float)tileX * 0.64f + chunkOriginX, (float)tileY * 0.64f + chunkOriginY), hitsAlloc);
+				for (int j = 0; j < hitCount; j++)
 				{
 					Collider2D collider2D = hitsAlloc[j];
 					if (!collider2D.CompareTag("ObjectReal"))
@@ -222,109 +222,109 @@ public partial class TileInfo : MonoBehaviour
 					}
 					if (collider2D.GetComponent<ObjectReal>().direction == "W")
 					{
-						setShadow(num, num2, 26);
+						setShadow(tileX, tileY, 26);
 					}
 					else if (collider2D.GetComponent<ObjectReal>().direction == "E")
 					{
-						setShadow(num, num2, 26);
+						setShadow(tileX, tileY, 26);
 					}
 				}
 			}
 		}
 		if (gc.streamingWorld)
 		{
-			curStreamingTileArray = streamingTileArray2;
-			array = myTileArrayOrig;
+			curStreamingTileArray = savedCurStreamingTileArray;
+			tiles = myTileArrayOrig;
 		}
-		int num6 = tileData2.wallMaterialOffset;
-		bool flag2 = false;
-		bool flag3 = false;
-		tk2dTileMap tk2dTileMap2 = tilemapWalls;
+		int wallMaterialOffset = tile.wallMaterialOffset;
+		bool wallUnreachable = false;
+		bool chunkFullyLoaded = false;
+		tk2dTileMap wallTilemap = tilemapWalls;
 		if (gc.streamingWorld && gc.loadComplete)
 		{
 			if (lastStreamingTileArray != null)
 			{
-				array = lastStreamingTileArray.tileArray;
+				tiles = lastStreamingTileArray.tileArray;
 			}
 			else
 			{
-				array = gc.streamingWorldController.curStreamingTilemaps.streamingTileArray.tileArray;
+				tiles = gc.streamingWorldController.curStreamingTilemaps.streamingTileArray.tileArray;
 			}
 			StreamingTilemaps streamingTilemaps = gc.streamingWorldController.curStreamingTilemaps;
-			StreamingTileArray streamingTileArray3 = streamingTilemaps.streamingTileArray;
+			StreamingTileArray chunkTileArray = streamingTilemaps.streamingTileArray;
 			if (curStreamingTileArray != null)
 			{
-				streamingTileArray3 = curStreamingTileArray;
+				chunkTileArray = curStreamingTileArray;
 				streamingTilemaps = curStreamingTileArray.streamingTileMaps;
 			}
 			else if (lastStreamingTileArray3 != null)
 			{
-				streamingTileArray3 = lastStreamingTileArray3;
+				chunkTileArray = lastStreamingTileArray3;
 				streamingTilemaps = lastStreamingTileArray3.streamingTileMaps;
 			}
 			else if (lastStreamingTileArray2 != null)
 			{
-				streamingTileArray3 = lastStreamingTileArray2;
+				chunkTileArray = lastStreamingTileArray2;
 				streamingTilemaps = lastStreamingTileArray2.streamingTileMaps;
 			}
 			else if (lastStreamingTileArray != null)
 			{
-				streamingTileArray3 = lastStreamingTileArray;
+				chunkTileArray = lastStreamingTileArray;
 				streamingTilemaps = lastStreamingTileArray.streamingTileMaps;
 			}
-			num = CorrectTile(x);
-			num2 = CorrectTile(y);
-			GetEdgeMaps(x, y, streamingTilemaps, streamingTileArray3);
+			tileX = CorrectTile(x);
+			tileY = CorrectTile(y);
+			GetEdgeMaps(x, y, streamingTilemaps, chunkTileArray);
 			if (!curNoArray)
 			{
-				array = curMyTileArray;
+				tiles = curMyTileArray;
 			}
-			tk2dTileMap2 = curMyStreamingTileArray.streamingTileMaps.tilemapWalls;
-			GetEdgeMaps(x, y + 1, streamingTilemaps, streamingTileArray3);
+			wallTilemap = curMyStreamingTileArray.streamingTileMaps.tilemapWalls;
+			GetEdgeMaps(x, y + 1, streamingTilemaps, chunkTileArray);
 			if (!curNoArray)
 			{
 				try
 				{
 					// Row 16 is row 0 of the chunk above. If the lookup throws, the raw world
 					// coordinates are tried on the current array instead.
-					tileData = ((num2 + 1 != 16) ? curTileArrayUnreachable[num, num2 + 1] : curTileArrayUnreachable[num, 0]);
+					tileAbove = ((tileY + 1 != 16) ? curTileArrayUnreachable[tileX, tileY + 1] : curTileArrayUnreachable[tileX, 0]);
 				}
 				catch
 				{
-					tileData = array[x, y + 1];
+					tileAbove = tiles[x, y + 1];
 				}
 			}
 			else
 			{
-				flag = true;
+				noArrayAbove = true;
 			}
-			flag3 = streamingTilemaps.chunk.streamingLoaded2;
+			chunkFullyLoaded = streamingTilemaps.chunk.streamingLoaded2;
 		}
 		else if (y != 159)
 		{
-			tileData = array[x, y + 1];
+			tileAbove = tiles[x, y + 1];
 		}
-		int num7 = tk2dTileMap2.GetTile(num, num2, 0);
+		int wallTileId = wallTilemap.GetTile(tileX, tileY, 0);
 		if (!gc.streamingWorld)
 		{
-			flag3 = true;
+			chunkFullyLoaded = true;
 		}
-		// flag is set when the chunk above has no array, and then no tile above is read.
-		if ((y != 159 || gc.streamingWorld) && !flag)
+		// noArrayAbove is set when the chunk above has no array, and then no tile above is read.
+		if ((y != 159 || gc.streamingWorld) && !noArrayAbove)
 		{
-			TileData tileData3;
+			TileData unreachableTile;
 			// A tile above with top shape 29 makes this wall unreachable; its collider is handed
 			// back further down.
-			if (tileData.wallTileBeforeOffsetTop == 29 && x != -1 && y != -1)
+			if (tileAbove.wallTileBeforeOffsetTop == 29 && x != -1 && y != -1)
 			{
-				flag2 = true;
+				wallUnreachable = true;
 				try
 				{
-					tileData3 = myTileArrayOrig[x, y];
+					unreachableTile = myTileArrayOrig[x, y];
 				}
 				catch
 				{
-					flag2 = false;
+					wallUnreachable = false;
 				}
 			}
 		}
@@ -336,163 +336,163 @@ public partial class TileInfo : MonoBehaviour
 		}
 		// These tile ids are front faces: front tiles keep their collider, any other tile is
 		// turned into a front.
-		if ((num7 <= 7 + num6 && num7 >= num6) || num7 == 20 || num7 == 21 || num7 == 24 || num7 == 25 || num7 == 28)
+		if ((wallTileId <= 7 + wallMaterialOffset && wallTileId >= wallMaterialOffset) || wallTileId == 20 || wallTileId == 21 || wallTileId == 24 || wallTileId == 25 || wallTileId == 28)
 		{
-			if (tileData2.wallSide == wallSideType.Front)
+			if (tile.wallSide == wallSideType.Front)
 			{
 				if (justSetWallTop)
 				{
-					TileData tileData4 = array[num, num2];
-					if (WallExist(tileData4) && tileData4.wallSize.x != 0f)
+					TileData wallTile = tiles[tileX, tileY];
+					if (WallExist(wallTile) && wallTile.wallSize.x != 0f)
 					{
-						Vector2 wallSize = tileData4.wallSize;
-						Vector2 wallOffset = tileData4.wallOffset;
-						if (tileData2.isNearWindowS > 0)
+						Vector2 wallSize = wallTile.wallSize;
+						Vector2 wallOffset = wallTile.wallOffset;
+						if (tile.isNearWindowS > 0)
 						{
 							// Next to a window on the south, the collider shrinks to 0.4 wide and
 							// covers 0.08 to 0.56 above the tile centre.
 							wallSize = new Vector2(0.4f, 0.48f);
 							wallOffset = new Vector2(0f, 0.32f);
 						}
-						tileData4.wallSize = wallSize;
-						tileData4.wallOffset = wallOffset;
+						wallTile.wallSize = wallSize;
+						wallTile.wallOffset = wallOffset;
 						if (gc.streamingWorld)
 						{
 							try
 							{
 								// The pool is only asked to resize when the size really changes; a
 								// tile with no collider throws here and is skipped.
-								if (tileData4.wallSize != tileData4.wallCollider.size)
+								if (wallTile.wallSize != wallTile.wallCollider.size)
 								{
-									gc.poolsScene.ChangeWallSize(tileData4.wallCollider, wallSize, wallOffset);
+									gc.poolsScene.ChangeWallSize(wallTile.wallCollider, wallSize, wallOffset);
 								}
 							}
 							catch
 							{
 							}
 						}
-						SetWallNearFrontY(num, num2);
+						SetWallNearFrontY(tileX, tileY);
 					}
 				}
 			}
 			else
 			{
-				if (tileData2.wallSide == wallSideType.Top)
+				if (tile.wallSide == wallSideType.Top)
 				{
-					TileData tileData5 = array[num, num2];
-					if (WallExist(tileData5) && tileData5.wallSize.x != 0f)
+					TileData wallTile = tiles[tileX, tileY];
+					if (WallExist(wallTile) && wallTile.wallSize.x != 0f)
 					{
-						tileData5.wallSize = Vector2.zero;
-						tileData5.wallOffset = Vector2.zero;
+						wallTile.wallSize = Vector2.zero;
+						wallTile.wallOffset = Vector2.zero;
 					}
 				}
 				// Front collider: 0.44 tall centred 0.1 up, so it covers -0.12 to 0.32 about the
 				// tile centre, reaching the tile's top edge. Width 0.641 is a hair over the 0.64
 				// tile so neighbouring colliders overlap.
-				tileData2.wallSize = new Vector2(0.641f, 0.44f);
-				tileData2.wallOffset = new Vector2(0f, 0.1f);
-				tileData2.posX = num;
-				tileData2.posY = num2;
-				tileData2.wallSide = wallSideType.Front;
+				tile.wallSize = new Vector2(0.641f, 0.44f);
+				tile.wallOffset = new Vector2(0f, 0.1f);
+				tile.posX = tileX;
+				tile.posY = tileY;
+				tile.wallSide = wallSideType.Front;
 				if (justSetWallTop)
 				{
-					TileData tileData6 = array[num, num2];
-					Vector2 wallSize2 = tileData6.wallSize;
-					Vector2 wallOffset2 = tileData6.wallOffset;
-					if (tileData2.isNearWindowS > 0)
+					TileData wallTile = tiles[tileX, tileY];
+					Vector2 wallSize = wallTile.wallSize;
+					Vector2 wallOffset = wallTile.wallOffset;
+					if (tile.isNearWindowS > 0)
 					{
-						wallSize2 = new Vector2(0.4f, 0.48f);
-						wallOffset2 = new Vector2(0f, 0.32f);
+						wallSize = new Vector2(0.4f, 0.48f);
+						wallOffset = new Vector2(0f, 0.32f);
 					}
-					tileData6.wallSize = wallSize2;
-					tileData6.wallOffset = wallOffset2;
+					wallTile.wallSize = wallSize;
+					wallTile.wallOffset = wallOffset;
 					if (gc.streamingWorld)
 					{
 						try
 						{
-							if (tileData6.wallSize != tileData6.wallCollider.size)
+							if (wallTile.wallSize != wallTile.wallCollider.size)
 							{
-								gc.poolsScene.ChangeWallSize(tileData6.wallCollider, wallSize2, wallOffset2);
+								gc.poolsScene.ChangeWallSize(wallTile.wallCollider, wallSize, wallOffset);
 							}
 						}
 						catch
 						{
 						}
 					}
-					SetWallNearFrontY(num, num2);
+					SetWallNearFrontY(tileX, tileY);
 				}
 			}
 		}
-		else if (flag2)
+		else if (wallUnreachable)
 		{
 			if (gc.streamingWorld)
 			{
-				TileData tileData7 = myTileArrayOrig[x, y];
-				if (tileData7.wallCollider != null)
+				TileData unreachableTile = myTileArrayOrig[x, y];
+				if (unreachableTile.wallCollider != null)
 				{
 					for (int k = 0; k < gc.streamingWorldController.chunksLoaded.Count; k++)
 					{
-						if (gc.streamingWorldController.chunksLoaded[k].chunkID == tileData2.chunkID)
+						if (gc.streamingWorldController.chunksLoaded[k].chunkID == tile.chunkID)
 						{
-							gc.streamingWorldController.chunksLoaded[k].wallsListReal.Remove(tileData7.wallCollider.gameObject);
+							gc.streamingWorldController.chunksLoaded[k].wallsListReal.Remove(unreachableTile.wallCollider.gameObject);
 						}
 					}
-					gc.poolsScene.ResetWall(tileData7.wallCollider.gameObject, tileData7);
-					tileData7.wallColliderUnreachable = tileData7.wallCollider;
-					tileData7.wallCollider = null;
+					gc.poolsScene.ResetWall(unreachableTile.wallCollider.gameObject, unreachableTile);
+					unreachableTile.wallColliderUnreachable = unreachableTile.wallCollider;
+					unreachableTile.wallCollider = null;
 				}
 			}
 		}
-		else if (tk2dTileMap2.GetTile(num, num2, 0) != -1)
+		else if (wallTilemap.GetTile(tileX, tileY, 0) != -1)
 		{
-			if (tileData2.wallSide == wallSideType.Top)
+			if (tile.wallSide == wallSideType.Top)
 			{
 				if (justSetWallTop)
 				{
-					TileData tileData8 = array[num, num2];
-					float num8 = 0f;
-					float num9 = 0f;
+					TileData wallTile = tiles[tileX, tileY];
+					float chunkOriginX = 0f;
+					float chunkOriginY = 0f;
 					if (gc.streamingWorld)
 					{
-						num8 = curMyStreamingTileArray.pos.x * 10.24f;
-						num9 = curMyStreamingTileArray.pos.y * 10.24f;
+						chunkOriginX = curMyStreamingTileArray.pos.x * 10.24f;
+						chunkOriginY = curMyStreamingTileArray.pos.y * 10.24f;
 					}
-					Physics2D.OverlapPointNonAlloc(new Vector2((float)num * 0.64f + num8, (float)num2 * 0.64f + num9), hitsAlloc);
-					if (WallExist(tileData8) && tileData8.wallSize.x != 0f)
+					Physics2D.OverlapPointNonAlloc(new Vector2((float)tileX * 0.64f + chunkOriginX, (float)tileY * 0.64f + chunkOriginY), hitsAlloc);
+					if (WallExist(wallTile) && wallTile.wallSize.x != 0f)
 					{
-						Vector2 wallSize3 = tileData8.wallSize;
-						Vector2 wallOffset3 = tileData8.wallOffset;
+						Vector2 wallSize = wallTile.wallSize;
+						Vector2 wallOffset = wallTile.wallOffset;
 						// Top collider: 0.72 tall centred 0.04 up covers -0.32 to 0.40, so it
 						// reaches 0.08 past the tile's upper edge.
-						wallSize3 = new Vector2(0.641f, 0.72f);
-						wallOffset3 = new Vector2(0f, 0.04f);
-						tileData8.wallSize = wallSize3;
-						tileData8.wallOffset = wallOffset3;
+						wallSize = new Vector2(0.641f, 0.72f);
+						wallOffset = new Vector2(0f, 0.04f);
+						wallTile.wallSize = wallSize;
+						wallTile.wallOffset = wallOffset;
 						if (gc.streamingWorld)
 						{
 							try
 							{
 								// This reactivates a collider parked earlier by the unreachable
 								// branch.
-								if (gc.streamingWorld && tileData8.wallColliderUnreachable != null)
+								if (gc.streamingWorld && wallTile.wallColliderUnreachable != null)
 								{
-									tileData8.wallColliderUnreachable.gameObject.SetActive(true);
-									tileData8.wallCollider = tileData8.wallColliderUnreachable;
-									tileData8.wallColliderUnreachable = null;
+									wallTile.wallColliderUnreachable.gameObject.SetActive(true);
+									wallTile.wallCollider = wallTile.wallColliderUnreachable;
+									wallTile.wallColliderUnreachable = null;
 								}
-								if (tileData8.wallSize != tileData8.wallCollider.size)
+								if (wallTile.wallSize != wallTile.wallCollider.size)
 								{
-									gc.poolsScene.ChangeWallSize(tileData8.wallCollider, wallSize3, wallOffset3);
+									gc.poolsScene.ChangeWallSize(wallTile.wallCollider, wallSize, wallOffset);
 								}
 							}
 							catch
 							{
 							}
 						}
-						SetWallNearFrontY2(num, num2);
+						SetWallNearFrontY2(tileX, tileY);
 						// Light obstacles are only placed while loading, while the chunk is not
 						// fully loaded, or on the first door setup.
-						if (!gc.loadComplete || !flag3 || settingDoorFirstTime)
+						if (!gc.loadComplete || !chunkFullyLoaded || settingDoorFirstTime)
 						{
 							DetermineDoorLightObstacle(origX, origY, streamingTileArray);
 						}
@@ -501,85 +501,85 @@ public partial class TileInfo : MonoBehaviour
 			}
 			else
 			{
-				if (tileData2.wallSide == wallSideType.Front)
+				if (tile.wallSide == wallSideType.Front)
 				{
-					TileData tileData9 = array[num, num2];
-					if (WallExist(tileData9) && tileData9.wallSize.x != 0f)
+					TileData wallTile = tiles[tileX, tileY];
+					if (WallExist(wallTile) && wallTile.wallSize.x != 0f)
 					{
-						tileData9.wallSize = Vector2.zero;
-						tileData9.wallOffset = Vector2.zero;
+						wallTile.wallSize = Vector2.zero;
+						wallTile.wallOffset = Vector2.zero;
 					}
 				}
-				tileData2.wallSize = new Vector2(0.641f, 0.64f);
-				tileData2.wallOffset = Vector2.zero;
-				tileData2.posX = num;
-				tileData2.posY = num2;
-				tileData2.wallSide = wallSideType.Top;
+				tile.wallSize = new Vector2(0.641f, 0.64f);
+				tile.wallOffset = Vector2.zero;
+				tile.posX = tileX;
+				tile.posY = tileY;
+				tile.wallSide = wallSideType.Top;
 				if (justSetWallTop)
 				{
-					TileData tileData10 = array[num, num2];
-					Vector2 wallSize4 = tileData10.wallSize;
-					Vector2 wallOffset4 = tileData10.wallOffset;
-					wallSize4 = new Vector2(0.641f, 0.72f);
-					wallOffset4 = new Vector2(0f, 0.04f);
-					tileData10.wallSize = wallSize4;
-					tileData10.wallOffset = wallOffset4;
+					TileData wallTile = tiles[tileX, tileY];
+					Vector2 wallSize = wallTile.wallSize;
+					Vector2 wallOffset = wallTile.wallOffset;
+					wallSize = new Vector2(0.641f, 0.72f);
+					wallOffset = new Vector2(0f, 0.04f);
+					wallTile.wallSize = wallSize;
+					wallTile.wallOffset = wallOffset;
 					if (gc.streamingWorld)
 					{
 						try
 						{
-							if (tileData10.wallSize != tileData10.wallCollider.size)
+							if (wallTile.wallSize != wallTile.wallCollider.size)
 							{
-								gc.poolsScene.ChangeWallSize(tileData10.wallCollider, wallSize4, wallOffset4);
+								gc.poolsScene.ChangeWallSize(wallTile.wallCollider, wallSize, wallOffset);
 							}
 						}
 						catch
 						{
 						}
 					}
-					SetWallNearFrontY2(num, num2);
+					SetWallNearFrontY2(tileX, tileY);
 				}
 			}
 		}
 		// Width is set after height, and only for walls whose collider has not been shrunk to
 		// zero.
-		TileData tileData11 = array[num, num2];
-		if (WallExist(tileData11) && tileData11.wallSize.x != 0f)
+		TileData currentWallTile = tiles[tileX, tileY];
+		if (WallExist(currentWallTile) && currentWallTile.wallSize.x != 0f)
 		{
-			SetWallSizeX(num, num2, array);
+			SetWallSizeX(tileX, tileY, tiles);
 		}
-		int num10 = array[num, num2].wallTileBeforeOffset;
-		if (!WallExist(num, num2))
+		int wallTileBeforeOffset = tiles[tileX, tileY].wallTileBeforeOffset;
+		if (!WallExist(tileX, tileY))
 		{
-			num10 = 0;
+			wallTileBeforeOffset = 0;
 		}
-		if (num10 == 13)
+		if (wallTileBeforeOffset == 13)
 		{
-			setWallTopSameY(num, num2, 8);
+			setWallTopSameY(tileX, tileY, 8);
 		}
-		else if (num10 == 14)
+		else if (wallTileBeforeOffset == 14)
 		{
-			setWallTopSameY(num, num2, 10);
+			setWallTopSameY(tileX, tileY, 10);
 		}
-		else if (num10 == 15)
+		else if (wallTileBeforeOffset == 15)
 		{
-			setWallTopSameY(num, num2, 11);
+			setWallTopSameY(tileX, tileY, 11);
 		}
-		else if (num10 == 22)
+		else if (wallTileBeforeOffset == 22)
 		{
-			setWallTopSameY(num, num2, 10);
+			setWallTopSameY(tileX, tileY, 10);
 		}
-		else if (num10 == 23)
+		else if (wallTileBeforeOffset == 23)
 		{
-			setWallTopSameY(num, num2, 11);
+			setWallTopSameY(tileX, tileY, 11);
 		}
-		else if (num10 == 26)
+		else if (wallTileBeforeOffset == 26)
 		{
-			setWallTopSameY(num, num2, 11);
+			setWallTopSameY(tileX, tileY, 11);
 		}
-		else if (num10 == 27)
+		else if (wallTileBeforeOffset == 27)
 		{
-			setWallTopSameY(num, num2, 10);
+			setWallTopSameY(tileX, tileY, 10);
 		}
 		// Per-call state; cleared so the next tile does not pick up this chunk or top flag.
 		lastStreamingTileArray2 = null;
