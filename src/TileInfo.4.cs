@@ -7,9 +7,9 @@ public partial class TileInfo : MonoBehaviour
 	{
 		// Converts world units to a tile index: tiles are 0.64 wide and the 0.32 shift rounds to
 		// the nearest tile centre. Example: x = 1.0 gives 1.32 / 0.64 = 2.06, so tile 2.
-		int num = (int)((x + 0.32f) / 0.64f);
-		int num2 = (int)((y + 0.32f) / 0.64f);
-		TileData[,] array = tileArray;
+		int tileX = (int)((x + 0.32f) / 0.64f);
+		int tileY = (int)((y + 0.32f) / 0.64f);
+		TileData[,] tiles = tileArray;
 		tk2dTileMap tilemap = tilemapFloors;
 		// The int cast truncates toward zero, so in the streaming world any negative coordinate is
 		// stepped down by one. Example: x = -0.5 gives -0.28, which truncates to 0 and becomes -1.
@@ -19,36 +19,36 @@ public partial class TileInfo : MonoBehaviour
 		{
 			if (x < 0f)
 			{
-				num--;
+				tileX--;
 			}
 			if (y < 0f)
 			{
-				num2--;
+				tileY--;
 			}
-			array = GetTileArray(num, num2);
+			tiles = GetTileArray(tileX, tileY);
 			// The chunk's tile maps are read from lastStreamingTileArray, which is only valid
 			// straight after the GetTileArray call above.
 			tilemap = lastStreamingTileArray.streamingTileMaps.tilemapFloors;
-			num = CorrectTile(num);
-			num2 = CorrectTile(num2);
+			tileX = CorrectTile(tileX);
+			tileY = CorrectTile(tileY);
 			curStreamingTileArray = null;
 		}
-		TileData tileData = GetTileData(new Vector2(x, y));
-		tilemap.SetTile(tileData.posX, tileData.posY, 0, 0);
-		array[tileData.posX, tileData.posY].floorMaterialOffset = 0;
-		tileData.floorMaterial = floorMaterialType.None;
-		tileArray = array;
+		TileData tile = GetTileData(new Vector2(x, y));
+		tilemap.SetTile(tile.posX, tile.posY, 0, 0);
+		tiles[tile.posX, tile.posY].floorMaterialOffset = 0;
+		tile.floorMaterial = floorMaterialType.None;
+		tileArray = tiles;
 		// The flag is held only around the nine neighbour setups and cleared right after them.
 		playerBuildingFloor = true;
-		SetupFloorTile(num, num2, 0);
-		SetupFloorTile(num + 1, num2 + 1, 0);
-		SetupFloorTile(num + 1, num2, 0);
-		SetupFloorTile(num + 1, num2 - 1, 0);
-		SetupFloorTile(num, num2 + 1, 0);
-		SetupFloorTile(num, num2 - 1, 0);
-		SetupFloorTile(num - 1, num2 + 1, 0);
-		SetupFloorTile(num - 1, num2, 0);
-		SetupFloorTile(num - 1, num2 - 1, 0);
+		SetupFloorTile(tileX, tileY, 0);
+		SetupFloorTile(tileX + 1, tileY + 1, 0);
+		SetupFloorTile(tileX + 1, tileY, 0);
+		SetupFloorTile(tileX + 1, tileY - 1, 0);
+		SetupFloorTile(tileX, tileY + 1, 0);
+		SetupFloorTile(tileX, tileY - 1, 0);
+		SetupFloorTile(tileX - 1, tileY + 1, 0);
+		SetupFloorTile(tileX - 1, tileY, 0);
+		SetupFloorTile(tileX - 1, tileY - 1, 0);
 		playerBuildingFloor = false;
 		if (gc.streamingWorld)
 		{
@@ -63,7 +63,7 @@ public partial class TileInfo : MonoBehaviour
 		}
 		if (gc.streamingWorld)
 		{
-			gc.saveLoadStreaming.UpdateTileFloor(x, y, num, num2, true, floorMaterialType.None);
+			gc.saveLoadStreaming.UpdateTileFloor(x, y, tileX, tileY, true, floorMaterialType.None);
 		}
 		// The queued floor maps have already been built above, so the queue is emptied for the
 		// next call.
