@@ -532,123 +532,123 @@ public partial class TileInfo : MonoBehaviour
 
 	public Vector2 FindRandLocation(Agent searcher, bool includeOwned, bool canDoDifferentLockdownZones)
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = 0f;
+		float searchXMin = 0f;
+		float searchXMax = 0f;
+		float searchYMin = 0f;
+		float searchYMax = 0f;
 		// Up to 50 samples. The searcher's own position is returned when all of them fail.
 		searcher.SetFinalDestObject(null);
 		if (gc.streamingWorld)
 		{
-			float num5 = 60f;
-			num = searcher.startingPosition.x - num5;
-			num2 = searcher.startingPosition.x + num5;
-			num3 = searcher.startingPosition.y - num5;
-			num4 = searcher.startingPosition.y + num5;
+			float searchRadius = 60f;
+			searchXMin = searcher.startingPosition.x - searchRadius;
+			searchXMax = searcher.startingPosition.x + searchRadius;
+			searchYMin = searcher.startingPosition.y - searchRadius;
+			searchYMax = searcher.startingPosition.y + searchRadius;
 		}
 		for (int i = 0; i < 50; i++)
 		{
-			Vector2 vector = Vector2.zero;
-			bool flag = false;
+			Vector2 location = Vector2.zero;
+			bool badLocation = false;
 			if (gc.streamingWorld)
 			{
-				vector = StreamingBoundariesTest(num, num2, num3, num4);
-				if (vector == Vector2.zero)
+				location = StreamingBoundariesTest(searchXMin, searchXMax, searchYMin, searchYMax);
+				if (location == Vector2.zero)
 				{
-					flag = true;
+					badLocation = true;
 				}
 			}
 			else
 			{
 				// Samples stay two tiles (1.28) inside the level edges.
-				float num6 = 1.28f;
-				float num7 = (float)gc.loadLevel.levelSizePixels - 1.28f;
-				float num8 = 1.28f;
-				float num9 = (float)gc.loadLevel.levelSizePixels - 1.28f;
+				float levelXMin = 1.28f;
+				float levelXMax = (float)gc.loadLevel.levelSizePixels - 1.28f;
+				float levelYMin = 1.28f;
+				float levelYMax = (float)gc.loadLevel.levelSizePixels - 1.28f;
 				if (gc.levelType == "HomeBase")
 				{
-					num6 = 42f;
-					num7 = 69f;
-					num8 = 39.5f;
-					num9 = 67f;
+					levelXMin = 42f;
+					levelXMax = 69f;
+					levelYMin = 39.5f;
+					levelYMax = 67f;
 				}
-				vector = new Vector2((int)(UnityEngine.Random.Range(num6, num7) / 0.64f) * 0.64f, (int)(UnityEngine.Random.Range(num8, num9) / 0.64f) * 0.64f);
+				location = new Vector2((int)(UnityEngine.Random.Range(levelXMin, levelXMax) / 0.64f) * 0.64f, (int)(UnityEngine.Random.Range(levelYMin, levelYMax) / 0.64f) * 0.64f);
 			}
-			TileData tileData = GetTileData(vector);
-			if (!flag)
+			TileData tile = GetTileData(location);
+			if (!badLocation)
 			{
-				if (tileData.hole)
+				if (tile.hole)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.water)
+				else if (tile.water)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.spillOil)
+				else if (tile.spillOil)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.conveyorBelt)
+				else if (tile.conveyorBelt)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.dangerousToWalk && (!tileData.spillOoze || !searcher.preventStatusEffects))
+				else if (tile.dangerousToWalk && (!tile.spillOoze || !searcher.preventStatusEffects))
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.solidObject)
+				else if (tile.solidObject)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.owner == 88 && searcher.ownerID == 0)
+				else if (tile.owner == 88 && searcher.ownerID == 0)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.owner == 88 && searcher.ownerID != 0 && tileData.chunkID != searcher.startingChunk)
+				else if (tile.owner == 88 && searcher.ownerID != 0 && tile.chunkID != searcher.startingChunk)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.owner > 0 && tileData.owner != 88 && tileData.owner != searcher.ownerID)
+				else if (tile.owner > 0 && tile.owner != 88 && tile.owner != searcher.ownerID)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.owner > 0 && tileData.owner != 88 && tileData.owner == searcher.ownerID && tileData.chunkID != searcher.startingChunk)
+				else if (tile.owner > 0 && tile.owner != 88 && tile.owner == searcher.ownerID && tile.chunkID != searcher.startingChunk)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.owner != 0 && tileData.owner != 88 && searcher.haunted)
+				else if (tile.owner != 0 && tile.owner != 88 && searcher.haunted)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (DifferentLockdownZones(tileData, searcher.curTileData) && !canDoDifferentLockdownZones)
+				else if (DifferentLockdownZones(tile, searcher.curTileData) && !canDoDifferentLockdownZones)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.prison > 0 && tileData.prison != searcher.prisoner)
+				else if (tile.prison > 0 && tile.prison != searcher.prisoner)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (tileData.prison > 0 && tileData.prison == searcher.prisoner && tileData.chunkID != searcher.startingChunk)
+				else if (tile.prison > 0 && tile.prison == searcher.prisoner && tile.chunkID != searcher.startingChunk)
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (WallExist(tileData))
+				else if (WallExist(tile))
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (IsOverlapping(vector, "Anything", 0.32f))
+				else if (IsOverlapping(location, "Anything", 0.32f))
 				{
-					flag = true;
+					badLocation = true;
 				}
-				else if (IsOverlapping(vector, "Danger2"))
+				else if (IsOverlapping(location, "Danger2"))
 				{
-					flag = true;
+					badLocation = true;
 				}
 			}
-			if (!flag)
+			if (!badLocation)
 			{
-				return vector;
+				return location;
 			}
 		}
 		return searcher.tr.position;
