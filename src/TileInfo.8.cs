@@ -826,179 +826,179 @@ public partial class TileInfo : UnityEngine.MonoBehaviour
     /// </summary>
     public void PlaceTracks()
     {
-        System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
-        list.Add(79);
-        list.Add(80);
-        list.Add(63);
-        list.Add(64);
-        list.Add(95);
-        list.Add(96);
-        list.Add(47);
-        list.Add(48);
-        list.Add(111);
-        list.Add(112);
-        list.Add(31);
-        list.Add(32);
-        list.Add(127);
-        list.Add(128);
-        list.Add(15);
-        list.Add(16);
-        list.Add(143);
-        list.Add(144);
+        System.Collections.Generic.List<int> candidateRows = new System.Collections.Generic.List<int>();
+        candidateRows.Add(79);
+        candidateRows.Add(80);
+        candidateRows.Add(63);
+        candidateRows.Add(64);
+        candidateRows.Add(95);
+        candidateRows.Add(96);
+        candidateRows.Add(47);
+        candidateRows.Add(48);
+        candidateRows.Add(111);
+        candidateRows.Add(112);
+        candidateRows.Add(31);
+        candidateRows.Add(32);
+        candidateRows.Add(127);
+        candidateRows.Add(128);
+        candidateRows.Add(15);
+        candidateRows.Add(16);
+        candidateRows.Add(143);
+        candidateRows.Add(144);
         // In-place shuffle: each slot swaps with a random slot at or after it. Range is
         // max-exclusive for ints, so index stays in range.
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < candidateRows.Count; i++)
         {
-            int item = list[i];
-            int index = UnityEngine.Random.Range(i, list.Count);
-            list[i] = list[index];
-            list[index] = item;
+            int heldRow = candidateRows[i];
+            int index = UnityEngine.Random.Range(i, candidateRows.Count);
+            candidateRows[i] = candidateRows[index];
+            candidateRows[index] = heldRow;
         }
-        int num = 2;
-        int num2 = 0;
-        bool flag = true;
-        System.Collections.Generic.List<int> list2 = new System.Collections.Generic.List<int>();
+        int trackCount = 2;
+        int forcedTrackCount = 0;
+        bool pickRandomRows = true;
+        System.Collections.Generic.List<int> forcedRows = new System.Collections.Generic.List<int>();
         // Custom levels get no tracks unless they list "Tracks" (two random rows) or one or more
         // "TracksN" features.
         if (this.gc.customLevel)
         {
-            num = 0;
-            flag = false;
+            trackCount = 0;
+            pickRandomRows = false;
             if (this.gc.loadLevel.customLevel.levelFeatures.Contains("Tracks"))
             {
-                num = 2;
-                flag = true;
+                trackCount = 2;
+                pickRandomRows = true;
             }
             for (int j = 0; j < this.gc.loadLevel.customLevel.levelFeatures.Count; j++)
             {
                 // Any feature containing "Tracks" other than plain "Tracks" adds one track, up to
                 // 9. Only "Tracks1" to "Tracks9" also force a row, at 16 times the digit. Any
-                // other such name still raises num and num2.
+                // other such name still raises trackCount and forcedTrackCount.
                 if (this.gc.loadLevel.customLevel.levelFeatures[j].Contains("Tracks") && (this.gc.loadLevel.customLevel.levelFeatures[j] != "Tracks"))
                 {
-                    string s = this.gc.loadLevel.customLevel.levelFeatures[j];
-                    if (s != null)
+                    string feature = this.gc.loadLevel.customLevel.levelFeatures[j];
+                    if (feature != null)
                     {
-                        int num3 = s == "Tracks1" ? 0 : s == "Tracks2" ? 1 : s == "Tracks3" ? 2 : s == "Tracks4" ? 3 : s == "Tracks5" ? 4 : s == "Tracks6" ? 5 : s == "Tracks7" ? 6 : s == "Tracks8" ? 7 : s == "Tracks9" ? 8 : -1;
-                        switch (num3)
+                        int forcedRowIndex = feature == "Tracks1" ? 0 : feature == "Tracks2" ? 1 : feature == "Tracks3" ? 2 : feature == "Tracks4" ? 3 : feature == "Tracks5" ? 4 : feature == "Tracks6" ? 5 : feature == "Tracks7" ? 6 : feature == "Tracks8" ? 7 : feature == "Tracks9" ? 8 : -1;
+                        switch (forcedRowIndex)
                         {
                             case 0:
-                                list2.Add(16);
+                                forcedRows.Add(16);
                                 break;
                             case 1:
-                                list2.Add(32);
+                                forcedRows.Add(32);
                                 break;
                             case 2:
-                                list2.Add(48);
+                                forcedRows.Add(48);
                                 break;
                             case 3:
-                                list2.Add(64);
+                                forcedRows.Add(64);
                                 break;
                             case 4:
-                                list2.Add(80);
+                                forcedRows.Add(80);
                                 break;
                             case 5:
-                                list2.Add(96);
+                                forcedRows.Add(96);
                                 break;
                             case 6:
-                                list2.Add(112);
+                                forcedRows.Add(112);
                                 break;
                             case 7:
-                                list2.Add(128);
+                                forcedRows.Add(128);
                                 break;
                             case 8:
-                                list2.Add(144);
+                                forcedRows.Add(144);
                                 break;
                         }
                     }
-                    num++;
-                    if (num > 9)
+                    trackCount++;
+                    if (trackCount > 9)
                     {
-                        num = 9;
+                        trackCount = 9;
                     }
-                    num2++;
+                    forcedTrackCount++;
                 }
             }
         }
-        for (int j = 0; j < num; j++)
+        for (int j = 0; j < trackCount; j++)
         {
-            int num4 = 0;
-            bool flag2 = false;
-            foreach (int verticalNum in list)
+            int chosenRow = 0;
+            bool rowFound = false;
+            foreach (int verticalNum in candidateRows)
             {
-                // The first num2 passes place the rows forced by "TracksN" features. Within each
-                // pass, the forced row that comes first in the shuffled order wins. Only when flag
-                // is set do the later passes pick free rows at random.
-                if ((j > (num2 - 1)) && flag)
+                // The first forcedTrackCount passes place the rows forced by "TracksN" features.
+                // Within each pass, the forced row that comes first in the shuffled order wins. Only
+                // when pickRandomRows is set do the later passes pick free rows at random.
+                if ((j > (forcedTrackCount - 1)) && pickRandomRows)
                 {
-                    flag2 = true;
-                    int num5 = 0;
+                    rowFound = true;
+                    int borderCount = 0;
                     // A row qualifies only if none of its 160 tiles holds a wall other than
                     // Border.
                     for (int i = 0; i < 160; i++)
                     {
-                        TileData tileData = this.tileArray[i, verticalNum];
-                        if ((tileData.wallMaterial != wallMaterialType.None) && (tileData.wallMaterial != wallMaterialType.Border))
+                        TileData tile = this.tileArray[i, verticalNum];
+                        if ((tile.wallMaterial != wallMaterialType.None) && (tile.wallMaterial != wallMaterialType.Border))
                         {
-                            flag2 = false;
+                            rowFound = false;
                             break;
                         }
-                        if (tileData.wallMaterial == wallMaterialType.Border)
+                        if (tile.wallMaterial == wallMaterialType.Border)
                         {
-                            num5++;
+                            borderCount++;
                         }
                     }
                     // A row of border along nearly its whole width is rejected. Up to 157 border
                     // tiles pass.
-                    if (num5 >= (160 - 2))
+                    if (borderCount >= (160 - 2))
                     {
-                        flag2 = false;
+                        rowFound = false;
                     }
-                    if (!flag2)
+                    if (!rowFound)
                     {
                         continue;
                     }
-                    num4 = verticalNum;
+                    chosenRow = verticalNum;
                     break;
                 }
                 else
                 {
-                    if (list2.Contains(verticalNum))
+                    if (forcedRows.Contains(verticalNum))
                     {
-                        flag2 = true;
-                        num4 = verticalNum;
+                        rowFound = true;
+                        chosenRow = verticalNum;
                         break;
                     }
                 }
             }
-            if (flag2)
+            if (rowFound)
             {
                 // Drop the chosen row and both neighbours from the candidates, so no later track
                 // lands on or next to it. Example: picking 79 also removes 80.
-                list.Remove(num4);
-                list.Remove(num4 + 1);
-                list.Remove(num4 - 1);
+                candidateRows.Remove(chosenRow);
+                candidateRows.Remove(chosenRow + 1);
+                candidateRows.Remove(chosenRow - 1);
                 if (this.gc.serverPlayer)
                 {
                     // Only the server spawns the cart. Every peer draws the track floor.
-                    base.StartCoroutine(this.SpawnMineCart(num4));
+                    base.StartCoroutine(this.SpawnMineCart(chosenRow));
                 }
-                base.StartCoroutine(this.SetTracksLate(num4));
+                base.StartCoroutine(this.SetTracksLate(chosenRow));
                 // Every column 0 to 159 of the row loses its wall and becomes track. The rows
                 // directly above and below are marked dangerous too.
                 for (int i = 0; i < 160; i++)
                 {
                     int.Parse(this.gc.rnd.RandomSelect("FloorTilesIndustrial", "RandomFloorsWalls"));
-                    this.tilemapWalls.ClearTile(i, num4, 0);
-                    this.tileArray[i, num4].wallMaterialOffset = 0;
-                    this.tileArray[i, num4].wallMaterialOffsetTop = 0;
-                    this.tileArray[i, num4].wallMaterial = wallMaterialType.None;
-                    this.tileArray[i, num4].dangerousToWalk = true;
-                    this.tileArray[i, num4 + 1].dangerousToWalk = true;
-                    this.tileArray[i, num4 - 1].dangerousToWalk = true;
-                    this.tileArray[i, num4].tracks = true;
-                    this.tilemapOutsideE.SetTile(i, num4, 0, 669);
-                    this.tilemapOutsideW.SetTile(i, num4, 0, 669);
+                    this.tilemapWalls.ClearTile(i, chosenRow, 0);
+                    this.tileArray[i, chosenRow].wallMaterialOffset = 0;
+                    this.tileArray[i, chosenRow].wallMaterialOffsetTop = 0;
+                    this.tileArray[i, chosenRow].wallMaterial = wallMaterialType.None;
+                    this.tileArray[i, chosenRow].dangerousToWalk = true;
+                    this.tileArray[i, chosenRow + 1].dangerousToWalk = true;
+                    this.tileArray[i, chosenRow - 1].dangerousToWalk = true;
+                    this.tileArray[i, chosenRow].tracks = true;
+                    this.tilemapOutsideE.SetTile(i, chosenRow, 0, 669);
+                    this.tilemapOutsideW.SetTile(i, chosenRow, 0, 669);
                 }
             }
         }
