@@ -633,42 +633,42 @@ public class Door : ObjectReal
 			}
 			// This chain runs before damageAccumulates is recomputed below, so it sees the value
 			// SetVars gave it. Hard states are tested first, so their order matters.
-			string str = "";
+			string doorSprite = "";
 			if (!this.damageAccumulates && this.locked)
 			{
-				str = "DoorHardLocked";
+				doorSprite = "DoorHardLocked";
 			}
 			else if (!this.damageAccumulates && !this.locked)
 			{
-				str = "DoorHard";
+				doorSprite = "DoorHard";
 			}
 			else if (this.damageAccumulates && this.locked)
 			{
-				str = "DoorLocked";
+				doorSprite = "DoorLocked";
 			}
 			else if (this.doorType == "DoorNoEntry")
 			{
-				str = "DoorNoEntry";
+				doorSprite = "DoorNoEntry";
 			}
 			else if (this.doorType == "DoorAutomatic")
 			{
-				str = "DoorHardLocked";
+				doorSprite = "DoorHardLocked";
 			}
 			else if (this.doorType == "DoorPanicRoom")
 			{
-				str = "DoorHardLocked";
+				doorSprite = "DoorHardLocked";
 			}
 			else if (this.damageAccumulates && !this.locked)
 			{
-				str = "Door";
+				doorSprite = "Door";
 			}
 			if (this.direction == "E" || this.direction == "W")
 			{
-				str += "NS";
+				doorSprite += "NS";
 			}
 			if (!this.destroyed)
 			{
-				this.SetObjectSprite(str);
+				this.SetObjectSprite(doorSprite);
 			}
 		}
 		if ((!gc.serverPlayer && !gc.clientControlling) || gc.streamingWorld)
@@ -710,14 +710,14 @@ public class Door : ObjectReal
 		// outposts become no-entry.
 		if (this.doorType == "Normal" && this.outsideDoor && ((this.startingChunkRealDescription == "Hideout" || this.startingChunkRealDescription == "Factory") || this.startingChunkRealDescription == "Greenhouse" || this.startingChunkRealDescription == "MilitaryOutpost") && !this.locked && !this.hasDetonator)
 		{
-			string str2 = "";
+			string spriteSuffix = "";
 			if (this.direction == "E" || this.direction == "W")
 			{
-				str2 = "NS";
+				spriteSuffix = "NS";
 			}
 			if (!this.destroyed)
 			{
-				this.SetObjectSprite("DoorNoEntry" + str2);
+				this.SetObjectSprite("DoorNoEntry" + spriteSuffix);
 			}
 			this.doorType = "DoorNoEntry";
 		}
@@ -754,10 +754,10 @@ public class Door : ObjectReal
 						{
 							for (int k = 0; k < 16; k++)
 							{
-								TileData tileData = streamingTileArray.tileArray[j, k];
-								if (tileData.prison == this.curTileData.prison && tileData.chunkID == this.startingChunk)
+								TileData tile = streamingTileArray.tileArray[j, k];
+								if (tile.prison == this.curTileData.prison && tile.chunkID == this.startingChunk)
 								{
-									tileData.panicRoom = true;
+									tile.panicRoom = true;
 								}
 							}
 						}
@@ -770,10 +770,10 @@ public class Door : ObjectReal
 				{
 					for (int m = 0; m < 160; m++)
 					{
-						TileData tileData2 = gc.tileInfo.tileArray[l, m];
-						if (tileData2.prison == this.curTileData.prison && tileData2.chunkID == this.startingChunk)
+						TileData tile = gc.tileInfo.tileArray[l, m];
+						if (tile.prison == this.curTileData.prison && tile.chunkID == this.startingChunk)
 						{
-							tileData2.panicRoom = true;
+							tile.panicRoom = true;
 						}
 					}
 				}
