@@ -1708,11 +1708,11 @@ public class StreamingGen : MonoBehaviour
                                             {
                                                 checkedDeportationCenter = true;
                                                 List<ChunkData> deportationChunks = new List<ChunkData>();
-                                                for (int n = 0; n < chunkPool.Count; ++n)
+                                                for (int poolIndex = 0; poolIndex < chunkPool.Count; ++poolIndex)
                                                 {
-                                                    if (chunkPool[n].description == "DeportationCenter" && chunkShape == chunkPool[n].shape)
+                                                    if (chunkPool[poolIndex].description == "DeportationCenter" && chunkShape == chunkPool[poolIndex].shape)
                                                     {
-                                                        deportationChunks.Add(chunkPool[n]);
+                                                        deportationChunks.Add(chunkPool[poolIndex]);
                                                     }
                                                 }
 
@@ -1728,11 +1728,11 @@ public class StreamingGen : MonoBehaviour
                                             {
                                                 checkedConfiscationCenter = true;
                                                 List<ChunkData> confiscationChunks = new List<ChunkData>();
-                                                for (int n = 0; n < chunkPool.Count; ++n)
+                                                for (int poolIndex = 0; poolIndex < chunkPool.Count; ++poolIndex)
                                                 {
-                                                    if (chunkPool[n].description == "ConfiscationCenter" && chunkShape == chunkPool[n].shape)
+                                                    if (chunkPool[poolIndex].description == "ConfiscationCenter" && chunkShape == chunkPool[poolIndex].shape)
                                                     {
-                                                        confiscationChunks.Add(chunkPool[n]);
+                                                        confiscationChunks.Add(chunkPool[poolIndex]);
                                                     }
                                                 }
 
