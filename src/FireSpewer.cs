@@ -1151,12 +1151,12 @@ public class FireSpewer : ObjectReal
                         List<GameObject> dynamicColliders = dangerHelper.danger.colliderList;
                         for (int i = 0; i < dynamicColliders.Count; i++)
                         {
-                            GameObject go = dynamicColliders[i];
-                            if (go != null)
+                            GameObject colliderObject = dynamicColliders[i];
+                            if (colliderObject != null)
                             {
-                                if (go.CompareTag("AgentSprite"))
+                                if (colliderObject.CompareTag("AgentSprite"))
                                 {
-                                    Agent myAgent = go.GetComponent<ObjectSprite>().agent;
+                                    Agent myAgent = colliderObject.GetComponent<ObjectSprite>().agent;
                                     myAgent.SetTempDontMove(false);
                                     myAgent.SetTempRun(true);
                                 }
@@ -1170,12 +1170,12 @@ public class FireSpewer : ObjectReal
                         List<GameObject> dynamicColliders = dangerHelper.danger.colliderList;
                         for (int i = 0; i < dynamicColliders.Count; i++)
                         {
-                            GameObject go = dynamicColliders[i];
-                            if (go != null)
+                            GameObject colliderObject = dynamicColliders[i];
+                            if (colliderObject != null)
                             {
-                                if (go.CompareTag("AgentSprite"))
+                                if (colliderObject.CompareTag("AgentSprite"))
                                 {
-                                    Agent myAgent = go.GetComponent<ObjectSprite>().agent;
+                                    Agent myAgent = colliderObject.GetComponent<ObjectSprite>().agent;
                                     myAgent.pathfindingAI.rePath = true;
                                     if (MustStop(myAgent))
                                     {
@@ -1235,12 +1235,12 @@ public class FireSpewer : ObjectReal
                                 List<GameObject> dynamicColliders = dangerHelper.danger.colliderList;
                                 for (int i = 0; i < dynamicColliders.Count; i++)
                                 {
-                                    GameObject go = dynamicColliders[i];
-                                    if (go != null)
+                                    GameObject colliderObject = dynamicColliders[i];
+                                    if (colliderObject != null)
                                     {
-                                        if (go.CompareTag("AgentSprite"))
+                                        if (colliderObject.CompareTag("AgentSprite"))
                                         {
-                                            Agent myAgent = go.GetComponent<ObjectSprite>().agent;
+                                            Agent myAgent = colliderObject.GetComponent<ObjectSprite>().agent;
                                             if (MustStop(myAgent))
                                             {
                                                 myAgent.SetTempDontMove(true);
