@@ -272,9 +272,9 @@ public class NetworkVisibilityPlayer : NetworkBehaviour
 
 			// The test runs on each observer, but the connection removed is always netConnection.
 			// Every player agent is then rebuilt from what remains of the shared list.
-			foreach (NetworkConnection item in new List <NetworkConnection> (agent.networkIdentity.observers)) {
+			foreach (NetworkConnection observer in new List <NetworkConnection> (agent.networkIdentity.observers)) {
 				try {
-					if (item.playerControllers.Count == 0 || item.clientOwnedObjects.Count == 0) {
+					if (observer.playerControllers.Count == 0 || observer.clientOwnedObjects.Count == 0) {
 						if (net2 != null && netConnection != null) {
 							Debug.Log ("Removed PlayerController 0 Connection");
 							if (primaryObserversList.Contains (netConnection)) {
@@ -291,7 +291,7 @@ public class NetworkVisibilityPlayer : NetworkBehaviour
 				} catch {
 					// A null playerControllers or clientOwnedObjects throws here and is logged per
 					// connection.
-					Debug.LogError ("CheckBadConnectionAgain Error - " + item);
+					Debug.LogError ("CheckBadConnectionAgain Error - " + observer);
 				}
 			}
 
