@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 /// level scripts. LevelTransition resets the fields below between levels when no scene change is
 /// made; a scene change makes a fresh component.
 /// This piece holds the fields and the level flow (next level, restart, continue, quit); the level
-/// generation itself is in LoadLevel.2.cs.
+/// generation itself is in LoadLevel.LevelGeneration.cs.
 /// </summary>
 public partial class LoadLevel : MonoBehaviour
 {

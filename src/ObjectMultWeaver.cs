@@ -4,7 +4,7 @@ using Unity;
 
 /// <summary>
 /// The rest of the UNet weaver output for ObjectMult: the hash fields that the static constructor in
-/// ObjectMult.37.cs assigns and registers, the CallRpc senders that ObjectMultGenerated.cs and the
+/// ObjectMult.HandlerRegistration.cs assigns and registers, the CallRpc senders that ObjectMultGenerated.cs and the
 /// other pieces lack, and the Invoke receivers that the constructor registers and no piece declares.
 /// Each sender writes the header, the hash, the netId and its arguments in order; each receiver
 /// checks the side, reads the arguments in that order and calls the method.

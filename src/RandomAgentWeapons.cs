@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// and the Soldier and Worker armour lists by tier. Like RandomAgentItems it keeps no state and
 /// writes into the RandomSelection of the scene, so it must run after fillAgentItems, whose
 /// per-agent lists give the agent names.
-/// Each kind of agent carries the weapons that its character's starting kit names (Agent.5.cs),
+/// Each kind of agent carries the weapons that its character's starting kit names (Agent.SetupStats.cs),
 /// at every tier and in a war zone; a kind not in the table carries none ("Empty", which
 /// InvDatabase treats as nothing to give).
 /// </summary>
