@@ -1416,11 +1416,7 @@ public class Bullet : PlayfieldObject
 		}
 		// The oil-ignition loop never ends on its own, so it must be stopped here before the
 		// bullet is pooled or destroyed.
-		if (floorCheckCoroutine != null)
-		{
-			StopCoroutine(floorCheckCoroutine);
-			floorCheckCoroutine = null;
-		}
+		StopFloorChecks();
 		base.DestroyMe();
 	}
 
@@ -1596,11 +1592,7 @@ public class Bullet : PlayfieldObject
 				{
 					bulletSprite.SetSprite(bulletSprite.GetSpriteIdByName("Clear"));
 				}
-				if (floorCheckCoroutine != null)
-				{
-					StopCoroutine(floorCheckCoroutine);
-					floorCheckCoroutine = null;
-				}
+				StopFloorChecks();
 				base.DestroyMe();
 				return;
 			}
@@ -1615,11 +1607,7 @@ public class Bullet : PlayfieldObject
 					{
 						bulletSprite.SetSprite(bulletSprite.GetSpriteIdByName("Clear"));
 					}
-					if (floorCheckCoroutine != null)
-					{
-						StopCoroutine(floorCheckCoroutine);
-						floorCheckCoroutine = null;
-					}
+					StopFloorChecks();
 					base.DestroyMe();
 					return;
 				}
@@ -1630,11 +1618,7 @@ public class Bullet : PlayfieldObject
 				{
 					bulletSprite.SetSprite(bulletSprite.GetSpriteIdByName("Clear"));
 				}
-				if (floorCheckCoroutine != null)
-				{
-					StopCoroutine(floorCheckCoroutine);
-					floorCheckCoroutine = null;
-				}
+				StopFloorChecks();
 				base.DestroyMe();
 				return;
 			}
@@ -2027,6 +2011,18 @@ public class Bullet : PlayfieldObject
 	public PlayfieldObject stoppingPointObject;
 
 	private Coroutine floorCheckCoroutine;
+
+	/// <summary>
+	/// Stops the oil-ignition loop (FloorChecks2), which never ends on its own.
+	/// </summary>
+	private void StopFloorChecks()
+	{
+		if (floorCheckCoroutine != null)
+		{
+			StopCoroutine(floorCheckCoroutine);
+			floorCheckCoroutine = null;
+		}
+	}
 
 	public bool bulletFireStopped;
 }
