@@ -355,15 +355,8 @@ public class Danger : MonoBehaviour
             {
                 otherAgent.dangersAvoid.Remove(this);
             }
-            // Iterating over a copy lets entries be removed from dangerRels without throwing.
-            // Every matching entry is removed.
-            foreach (DangerRel temp in new List<DangerRel>(otherAgent.dangerRels))
-            {
-                if (temp.myDanger == this)
-                {
-                    otherAgent.dangerRels.Remove(temp);
-                }
-            }
+            // Every relation to this danger is removed.
+            otherAgent.dangerRels.RemoveAll(rel => rel.myDanger == this);
         }
         // Releases the don't-move state of agents still inside. Entries without an ObjectSprite
         // throw, and the catch skips them.
