@@ -367,23 +367,16 @@ public class SaveLoadStreaming : MonoBehaviour {
             worldData.originalPosListY.Add (0);
             worldData.newPosListX.Add (0);
             worldData.newPosListY.Add (0);
-            if(myAgent.fakeStreaming){
-                worldData.saveToFile[worldData.xList.Count-1] = true;
-                worldData.wandererList[worldData.xList.Count-1] = true;   //REMEMBER WANDERER - we save this data knowing that when loaded we need to spawn this agent.        
-                worldData.streamingChunkObjectIDList[worldData.xList.Count-1] = myAgent.streamingChunkObjectID;
-            } else {
-                myAgent.SaveWorldData (worldData, worldData.xList.Count - 1);
-            }
-        } else {
-            if(myAgent.fakeStreaming){
-                worldData.saveToFile[elementNum] = true;
-                worldData.wandererList[elementNum] = true;   //REMEMBER WANDERER - we save this data knowing that when loaded we need to spawn this agent.        
-                worldData.streamingChunkObjectIDList[elementNum] = myAgent.streamingChunkObjectID;
-            } else {
-                myAgent.SaveWorldData (worldData, elementNum);
-            }
+            elementNum = worldData.xList.Count - 1;
         }
-        if(worldData.saveToFile[elementNum == -1 ? worldData.xList.Count-1 : elementNum]){
+        if(myAgent.fakeStreaming){
+            worldData.saveToFile[elementNum] = true;
+            worldData.wandererList[elementNum] = true;   //REMEMBER WANDERER - we save this data knowing that when loaded we need to spawn this agent.        
+            worldData.streamingChunkObjectIDList[elementNum] = myAgent.streamingChunkObjectID;
+        } else {
+            myAgent.SaveWorldData (worldData, elementNum);
+        }
+        if(worldData.saveToFile[elementNum]){
             Debug.LogError ("SAVE AGENT TO FILE: " + myAgent + " - " + chunkX + "," + chunkY + " - " + tileX + "," + tileY);
             allWorldDataAgentSave[key] = worldData;
         }
