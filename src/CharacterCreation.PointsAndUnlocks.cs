@@ -576,10 +576,6 @@ public partial class CharacterCreation : MonoBehaviour
             {
                 listUnlocksItems.Add(unlock);
             }
-            foreach (Unlock myUnlock in myUnlockList)
-            {
-                if (!listUnlocksItems.Contains(myUnlock)) listUnlocksItems.Add(myUnlock);
-            }
             Unlock clearAllItems = new Unlock("ClearAllItems", "Item", true);
             // The clear-all entry is inserted last at index 0, so it always heads the list. Only
             // items and traits get one.
@@ -599,10 +595,6 @@ public partial class CharacterCreation : MonoBehaviour
             {
                 listUnlocksTraits.Add(unlock);
             }
-            foreach (Unlock myUnlock in myUnlockList)
-            {
-                if (!listUnlocksTraits.Contains(myUnlock)) listUnlocksTraits.Add(myUnlock);
-            }
             Unlock clearAllTraits = new Unlock("ClearAllTraits", "Trait", true);
             listUnlocksTraits.Insert(0, clearAllTraits);
         }
@@ -620,10 +612,6 @@ public partial class CharacterCreation : MonoBehaviour
             {
                 listUnlocksAbilities.Add(unlock);
             }
-            foreach (Unlock myUnlock in myUnlockList)
-            {
-                if (!listUnlocksAbilities.Contains(myUnlock)) listUnlocksAbilities.Add(myUnlock);
-            }
         }
         else if (unlockType == "Agent")
         {
@@ -639,10 +627,6 @@ public partial class CharacterCreation : MonoBehaviour
             {
                 listUnlocksBigQuests.Add(unlock);
             }
-            foreach (Unlock myUnlock in myUnlockList)
-            {
-                if (!listUnlocksBigQuests.Contains(myUnlock)) listUnlocksBigQuests.Add(myUnlock);
-            }
         }
         else if (unlockType == "BigQuest")
         {
@@ -657,10 +641,6 @@ public partial class CharacterCreation : MonoBehaviour
             foreach (Unlock unlock in lockedList)
             {
                 listUnlocksBigQuests.Add(unlock);
-            }
-            foreach (Unlock myUnlock in myUnlockList)
-            {
-                if (!listUnlocksBigQuests.Contains(myUnlock)) listUnlocksBigQuests.Add(myUnlock);
             }
         }
     }
