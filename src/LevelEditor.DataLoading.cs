@@ -213,6 +213,7 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 		{
 			CampaignData campaignData = null;
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
+			binaryFormatter.Binder = new SaveDataBinder();
 			FileStream fileStream = File.Open(text + text2 + myFileName + "/" + myFileName + ".dat", FileMode.Open);
 			campaignData = (CampaignData)binaryFormatter.Deserialize(fileStream);
 			fileStream.Close();

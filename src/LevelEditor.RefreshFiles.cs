@@ -200,6 +200,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                 try
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new SaveDataBinder();
                     FileStream serializationStream = File.Open(text2 + text + name + "/" + name + ".dat", FileMode.Open);
                     CampaignData campaignData = (CampaignData)binaryFormatter.Deserialize(serializationStream);
                     for (int i = 0; i < campaignData.levelList.Count; i++)
@@ -404,6 +405,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                 try
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new SaveDataBinder();
                     FileStream serializationStream = File.Open(text2 + text + name + "/" + name + ".dat", FileMode.Open);
                     CampaignData campaignData = (CampaignData)binaryFormatter.Deserialize(serializationStream);
                     for (int i = 0; i < campaignData.levelList.Count; i++)
@@ -502,6 +504,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                 try
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new SaveDataBinder();
                     FileStream serializationStream = File.Open(text2 + text + name + "/" + name + ".dat", FileMode.Open);
                     CampaignData campaignData = (CampaignData)binaryFormatter.Deserialize(serializationStream);
                     for (int i = 0; i < campaignData.chunkPackToCampaignList.Count; i++)
