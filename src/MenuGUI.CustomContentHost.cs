@@ -161,6 +161,7 @@ public partial class MenuGUI : MonoBehaviour
               }
               Directory.Exists(text + directoryName + "/" + fileName + "/");
               System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+              binaryFormatter.Binder = new LevelEditor.SaveDataBinder();
               FileStream fileStream = File.Open(text + directoryName + "/" + fileName + "/" + fileName + ".dat", FileMode.Open);
               CampaignData result = (CampaignData)binaryFormatter.Deserialize(fileStream);
               fileStream.Close();
