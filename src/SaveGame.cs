@@ -2358,6 +2358,7 @@ public class SaveGame : MonoBehaviour
                         {
                             CampaignData mySaveData = null;
                             BinaryFormatter binaryFormatter = new BinaryFormatter();
+                            binaryFormatter.Binder = new LevelEditor.SaveDataBinder();
                             file = File.Open(path, FileMode.Open);
                             mySaveData = (CampaignData)binaryFormatter.Deserialize(file);
                             file.Close();
