@@ -848,6 +848,7 @@ public class SteamGog : MonoBehaviour
 					}
 					datName = file.Name;
 					BinaryFormatter binaryFormatter = new BinaryFormatter();
+					binaryFormatter.Binder = new LevelEditor.SaveDataBinder();
 					FileStream fileStream = file.OpenRead();
 					try
 					{
