@@ -851,6 +851,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerUpHandler, IPointerDow
                     try
                     {
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new SaveDataBinder();
                         FileStream file = File.Open(destination + "/Chunks/" + fileName, FileMode.Open);
                         curLevelChunkList.Add((ChunkData)bf.Deserialize(file));
                         file.Close();

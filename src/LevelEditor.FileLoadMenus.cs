@@ -142,6 +142,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
                     try
                     {
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new SaveDataBinder();
                         FileStream file2 = File.Open((filePath + "/Chunks/") + myFileName, FileMode.Open);
                         ChunkData data2 = (ChunkData)bf.Deserialize(file2);
                         file2.Close();
@@ -1167,6 +1168,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
 
             // Open file
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveDataBinder();
             FileStream file = File.Open(savePath + "/Chunks/" + myFileName + ".dat", FileMode.Open);
             data = (ChunkData)bf.Deserialize(file);
             file.Close();

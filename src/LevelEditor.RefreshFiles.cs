@@ -605,6 +605,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
             try
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new SaveDataBinder();
                 FileStream serializationStream = File.Open(path + "/Chunks/" + name, FileMode.Open);
                 chunkDataList.Add((ChunkData)binaryFormatter.Deserialize(serializationStream));
                 serializationStream.Close();
@@ -713,6 +714,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
             try
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new SaveDataBinder();
                 FileStream serializationStream = File.Open(path + "/Chunks/" + name, FileMode.Open);
                 chunkDataList.Add((ChunkData)binaryFormatter.Deserialize(serializationStream));
                 serializationStream.Close();

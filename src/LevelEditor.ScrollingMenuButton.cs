@@ -460,6 +460,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
                 {
                     ChunkData fileChunkData = null;
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new SaveDataBinder();
                     FileStream fileStream = File.Open(string.Concat(new string[]
                     {
                         dataPath,
