@@ -399,6 +399,7 @@ public class ReadChunks : MonoBehaviour
                 if (!gc.switchVersion)
                 {
                     BinaryFormatter bf = new BinaryFormatter();
+                    bf.Binder = new LevelEditor.SaveDataBinder();
                     file = File.Open(destFile + "/Chunks/" + myFileName + ".dat", FileMode.Open);
                     data = (ChunkData)bf.Deserialize(file);
                     Debug.LogError(data.chunkName);
