@@ -31,6 +31,7 @@ public void LoadLevelData(string myFileName, bool lightLoad)
 		{
 			LevelData levelData = null;
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
+			binaryFormatter.Binder = new SaveDataBinder();
 			FileStream fileStream = File.Open(dataPath + "/Levels/" + myFileName + ".dat", FileMode.Open);
 			levelData = (LevelData)binaryFormatter.Deserialize(fileStream);
 			fileStream.Close();

@@ -434,6 +434,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
         }
 
         BinaryFormatter bf = new BinaryFormatter();
+        bf.Binder = new SaveDataBinder();
         FileStream file = File.Open((filePath + "/Levels/") + fileName + ".dat", FileMode.Open);
         LevelData data = (LevelData)bf.Deserialize(file);
         file.Close();

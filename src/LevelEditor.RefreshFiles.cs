@@ -104,6 +104,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
                 try
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new SaveDataBinder();
                     FileStream serializationStream = File.Open(path + "/Levels/" + name, FileMode.Open);
                     LevelData levelData = (LevelData)binaryFormatter.Deserialize(serializationStream);
                     for (int i = 0; i < levelData.chunkList.Count; i++)
@@ -788,6 +789,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IEventSys
             try
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new SaveDataBinder();
                 FileStream serializationStream = File.Open(path + "/Levels/" + name, FileMode.Open);
                 levelDataList.Add((LevelData)binaryFormatter.Deserialize(serializationStream));
                 serializationStream.Close();
