@@ -109,6 +109,7 @@ public partial class CharacterCreation : MonoBehaviour
 				else
 				{
 					BinaryFormatter binaryFormatter = new BinaryFormatter();
+					binaryFormatter.Binder = new LevelEditor.SaveDataBinder();
 					fileStream = File.Open(text2 + text3, FileMode.Open);
 					saveCharacterData = (SaveCharacterData)binaryFormatter.Deserialize(fileStream);
 					fileStream.Close();
@@ -248,6 +249,7 @@ public partial class CharacterCreation : MonoBehaviour
 				else
 				{
 					BinaryFormatter binaryFormatter = new BinaryFormatter();
+					binaryFormatter.Binder = new LevelEditor.SaveDataBinder();
 					fileStream = File.Open(path + text, FileMode.Open);
 					saveCharacterData = (SaveCharacterData)binaryFormatter.Deserialize(fileStream);
 					fileStream.Close();
