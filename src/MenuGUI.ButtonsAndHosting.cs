@@ -699,7 +699,7 @@ public partial class MenuGUI : MonoBehaviour
 					"^",
 					gc.version,
 					"^",
-					myHostPassword,
+					gc.sessionDataBig.passwordProtection ? "x" : "",
 					"^",
 					gc.steamGog.GetID(),
 					"^",

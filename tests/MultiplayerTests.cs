@@ -72,6 +72,26 @@ public class MultiplayerTests
 	}
 
 	[Fact]
+	public void AMatchPasswordIsNotPublishedInTheListedMatchName()
+	{
+		GameController gc = Menu();
+		Type("HostNameField", "Evening game");
+		Type("HostPlayerNameField", "Ann");
+		Type("HostPasswordField", "secret");
+		// Builds on UNet's matchmaking list the match under this name.
+		gc.usingUNetMatchmaking = true;
+		gc.menuGUI.PressedStartHostMatch();
+		Engine.Run(5);
+		// The name handed to the matchmaker is what every browsing player gets in the match list.
+		string listedName = gc.networkManagerB.savedMatchName;
+		Assert.StartsWith("Evening game^", listedName);
+		Assert.DoesNotContain("secret", listedName);
+
+		// Its password field only marks the match as protected: the browser then asks for the password.
+		Assert.Equal("x", listedName.Split('^')[4]);
+	}
+
+	[Fact]
 	public void AGameNameTooLongOrBlankIsRefusedBeforeConnecting()
 	{
 		GameController gc = Menu();
