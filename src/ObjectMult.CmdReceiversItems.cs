@@ -309,6 +309,19 @@ public partial class ObjectMult : ObjectMultPlayfield
 		}
 	}
 
+	protected static void InvokeCmdCmdObjectActionExtraObjectIDAndFloat(NetworkBehaviour obj, NetworkReader reader)
+	{
+		bool flag = !NetworkServer.active;
+		if (flag)
+		{
+			Debug.LogError("Command CmdObjectActionExtraObjectIDAndFloat called on client.");
+		}
+		else
+		{
+			((ObjectMult)obj).CmdObjectActionExtraObjectIDAndFloat(reader.ReadNetworkId(), reader.ReadString(), reader.ReadNetworkId(), reader.ReadSingle());
+		}
+	}
+
 	/// <summary>
 	/// Here the string comes before the id, which is the reverse of the CmdObjectAction family.
 	/// </summary>

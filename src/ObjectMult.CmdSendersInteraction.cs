@@ -670,6 +670,32 @@ public partial class ObjectMult : ObjectMultPlayfield
         }
     }
 
+    public void CallCmdObjectActionExtraObjectIDAndFloat(NetworkInstanceId objectID, string myAction, NetworkInstanceId extraObjectID, float extraFloat)
+    {
+        if (!NetworkClient.active)
+        {
+            Debug.LogError((object)"Command function CmdObjectActionExtraObjectIDAndFloat called on server.");
+            return;
+        }
+        if (isServer)
+        {
+            this.CmdObjectActionExtraObjectIDAndFloat(objectID, myAction, extraObjectID, extraFloat);
+        }
+        else
+        {
+            NetworkWriter networkWriter = new NetworkWriter();
+            networkWriter.Write((short)0);
+            networkWriter.Write((short)5);
+            networkWriter.WritePackedUInt32((uint)ObjectMult.kCmdCmdObjectActionExtraObjectIDAndFloat);
+            networkWriter.Write(GetComponent<NetworkIdentity>().netId);
+            networkWriter.Write(objectID);
+            networkWriter.Write(myAction);
+            networkWriter.Write(extraObjectID);
+            networkWriter.Write(extraFloat);
+            this.SendCommandInternal(networkWriter, 0, "CmdObjectActionExtraObjectIDAndFloat");
+        }
+    }
+
     /// <summary>
     /// The action string comes before the affected object's id here, the reverse of the
     /// CallCmdObjectAction family, so these readers are not interchangeable.

@@ -166,6 +166,8 @@ public partial class ObjectMult : ObjectMultPlayfield
         NetworkBehaviour.RegisterCommandDelegate(typeof(ObjectMult), kCmdCmdObjectActionExtraFloat, new NetworkBehaviour.CmdDelegate(ObjectMult.InvokeCmdCmdObjectActionExtraFloat));
         kCmdCmdObjectActionExtraObjectID = -2002182202;
         NetworkBehaviour.RegisterCommandDelegate(typeof(ObjectMult), kCmdCmdObjectActionExtraObjectID, new NetworkBehaviour.CmdDelegate(ObjectMult.InvokeCmdCmdObjectActionExtraObjectID));
+        kCmdCmdObjectActionExtraObjectIDAndFloat = -1881955157;
+        NetworkBehaviour.RegisterCommandDelegate(typeof(ObjectMult), kCmdCmdObjectActionExtraObjectIDAndFloat, new NetworkBehaviour.CmdDelegate(ObjectMult.InvokeCmdCmdObjectActionExtraObjectIDAndFloat));
         kCmdCmdSpecialAbility = -1530887296;
         NetworkBehaviour.RegisterCommandDelegate(typeof(ObjectMult), kCmdCmdSpecialAbility, new NetworkBehaviour.CmdDelegate(ObjectMult.InvokeCmdCmdSpecialAbility));
         kCmdCmdEnslaveAnnoy = 1603808876;

@@ -371,6 +371,10 @@ public partial class ObjectMult : ObjectMultPlayfield
 				CallRpcObjectAction(objectID, myAction);
 			}
 		}
+		else if (extraObjectID != NetworkInstanceId.Invalid && extraFloat != -999f)
+		{
+			CallCmdObjectActionExtraObjectIDAndFloat(objectID, myAction, extraObjectID, extraFloat);
+		}
 		else if (extraFloat != -999f)
 		{
 			CallCmdObjectActionExtraFloat(objectID, myAction, extraFloat);
@@ -518,6 +522,23 @@ public partial class ObjectMult : ObjectMultPlayfield
 				PlayfieldObject playfieldObject = gameObject2.GetComponent<PlayfieldObject>();
 				Debug.Log("CmdObjectActionExtraObjectID - " + playfieldObject + " - " + myAction + " - " + extraObjectID);
 				component.ObjectAction(myAction, "", -999f, agent, playfieldObject);
+			}
+		}
+	}
+
+	[Command]
+	public void CmdObjectActionExtraObjectIDAndFloat(NetworkInstanceId objectID, string myAction, NetworkInstanceId extraObjectID, float extraFloat)
+	{
+		GameObject gameObject = NetworkServer.FindLocalObject(objectID);
+		if (gameObject != null)
+		{
+			PlayfieldObject component = gameObject.GetComponent<PlayfieldObject>();
+			GameObject gameObject2 = NetworkServer.FindLocalObject(extraObjectID);
+			if (gameObject2 != null)
+			{
+				PlayfieldObject playfieldObject = gameObject2.GetComponent<PlayfieldObject>();
+				Debug.Log("CmdObjectActionExtraObjectIDAndFloat - " + playfieldObject + " - " + myAction + " - " + extraObjectID + " - " + extraFloat);
+				component.ObjectAction(myAction, "", extraFloat, agent, playfieldObject);
 			}
 		}
 	}

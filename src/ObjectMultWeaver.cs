@@ -74,6 +74,7 @@ public partial class ObjectMult : ObjectMultPlayfield
     private static int kCmdCmdObjectActionExtraString;
     private static int kCmdCmdObjectActionExtraFloat;
     private static int kCmdCmdObjectActionExtraObjectID;
+    private static int kCmdCmdObjectActionExtraObjectIDAndFloat;
     private static int kCmdCmdSpecialAbility;
     private static int kCmdCmdEnslaveAnnoy;
     private static int kCmdCmdClientUseItem;
