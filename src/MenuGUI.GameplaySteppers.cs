@@ -941,11 +941,11 @@ public partial class MenuGUI : MonoBehaviour
         Text component = this.settingsGraphicsContent.transform.Find("SoftwareCursorButton").transform.Find("Text2").GetComponent<Text>();
         if (this.gc.sessionDataBig.softwareCursor)
         {
-            component.text = this.gc.nameDB.GetName("Off", "Interface");
+            component.text = this.gc.nameDB.GetName("On", "Interface");
         }
         else
         {
-            component.text = this.gc.nameDB.GetName("On", "Interface");
+            component.text = this.gc.nameDB.GetName("Off", "Interface");
         }
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The player's data folder between starts of the game: wiped, damaged, looked into.</summary>
@@ -96,5 +97,20 @@ public class MenuAndSettingsTests
 
 		gc = GameStart.ToMainMenu();
 		Assert.Equal(!freezeFrames, gc.sessionDataBig.freezeFramesDisabled);
+	}
+
+	[Fact]
+	public void TheSoftwareCursorSettingShowsOnWhenItIsSwitchedOn()
+	{
+		GameController gc = SaveFiles.FirstStart();
+		MenuGUI menu = gc.menuGUI;
+		menu.PressedSettings();
+		menu.PressedSettingsGraphics();
+		Text label = menu.settingsGraphicsContent.transform.Find("SoftwareCursorButton/Text2").GetComponent<Text>();
+		Assert.False(gc.sessionDataBig.softwareCursor);
+		Assert.Equal(gc.nameDB.GetName("Off", "Interface"), label.text);
+		menu.PressedIncreaseSoftwareCursor();
+		Assert.True(gc.sessionDataBig.softwareCursor);
+		Assert.Equal(gc.nameDB.GetName("On", "Interface"), label.text);
 	}
 }
