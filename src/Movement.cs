@@ -106,8 +106,8 @@ public class Movement : MonoBehaviour
 
     public void MoveNormal(int speed, tk2dCamera myCamera)
     {
-        RotateToObject(objectTarget);
-        MoveForwardAtSpeed(30);
+        RotateToMouse(myCamera);
+        MoveForwardAtSpeed(speed);
     }
     public void SetPositionTransform(int x, int y)
     {
