@@ -3673,7 +3673,6 @@ public class InvDatabase : MonoBehaviour
 			{
 				agent.objectMultPlayfield.SpawnStatusText("OutOfAmmo", myMelee.invItemName, "Item", agent.objectNetID, "", "");
 			}
-			DestroyItem(myMelee);
 			if (myMelee.canFix)
 			{
 				ChooseWeapon();

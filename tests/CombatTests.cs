@@ -59,4 +59,25 @@ public class CombatTests
 		Level.Seconds(1f);
 		Assert.Equal(count - 1, gun.invItemCount);
 	}
+
+	// A knife that can be fixed, worn to its last point (taken in hand as it is picked up), is worn out by a stab at an
+	// NPC: it stays in the inventory and the fist is taken in hand.
+	[Fact]
+	public void AFixableMeleeWeaponWornOutByAHitIsKept()
+	{
+		Agent player = Level.Playable();
+		InvItem knife = player.inventory.AddItem("Knife", 1);
+		knife.canFix = true;
+		Engine.Run(2);
+		Assert.Same(knife, player.inventory.equippedWeapon);
+		Agent npc = Level.Spawn("Hobo", new Vector2(0.64f, 0f));
+		float before = npc.health;
+		Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(npc.tr.position);
+		Level.Hold("AttackK", 0.05f);
+		Level.Seconds(0.6f);
+		Assert.True(npc.health < before);
+		Assert.Equal(0, knife.invItemCount);
+		Assert.Contains(knife, player.inventory.InvItemList);
+		Assert.Same(player.inventory.fist, player.inventory.equippedWeapon);
+	}
 }
