@@ -128,18 +128,18 @@ public class WallDestroyDetector : MonoBehaviour {
 
     /// <summary>
     /// Lowers every break threshold when a player agent knocked this one with an agent at a speed
-    /// above 9. The "2" trait is checked first and returns, so it gives 2 even when both traits are
-    /// present. With it, normal walls break above 20; with the other trait alone, above 14.
+    /// above 9. The "2" trait is checked first and returns, so it gives 8 even when both traits are
+    /// present. With it, normal walls break above 14; with the other trait alone, above 20.
     /// </summary>
     public void SetBreakModifier(float magnitude) {
 		this.breakSpeedModifier = 0;
 		if (magnitude > 9f && agent.knockedByObject != null && agent.lastHitByAgent != null && agent.knockedByObject.isAgent && agent.lastHitByAgent.isPlayer > 0) {
             if (agent.lastHitByAgent.statusEffects.hasTrait("MoreKnockingThroughWalls2")) {
-                this.breakSpeedModifier = 2;
+                this.breakSpeedModifier = 8;
                 return;
             }
             if (agent.lastHitByAgent.statusEffects.hasTrait("MoreKnockingThroughWalls")) {
-                this.breakSpeedModifier = 8;
+                this.breakSpeedModifier = 2;
             }
         }
     }

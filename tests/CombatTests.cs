@@ -80,4 +80,29 @@ public class CombatTests
 		Assert.Contains(knife, player.inventory.InvItemList);
 		Assert.Same(player.inventory.fist, player.inventory.equippedWeapon);
 	}
+
+	// A punch knocks a MechPilot (who takes more knockback) into a wall beside it: with the knock-through-walls trait the
+	// speed that walls break at is lowered, and once the upgraded trait is added too, lowered further.
+	[Fact]
+	public void TheUpgradedKnockThroughWallsTraitLowersTheWallBreakSpeedFurther()
+	{
+		Agent player = Level.Playable("Gangbanger");
+		Vector2 c = new Vector2((int)((player.tr.position.x + 0.32f) / 0.64f) * 0.64f, (int)((player.tr.position.y + 0.32f) / 0.64f) * 0.64f);
+		for (int dy = -2; dy <= 2; dy++)
+			foreach (float dx in new[] { -1.92f, 1.92f })
+				Level.gc.tileInfo.BuildWallTileAtPosition(c.x + dx, c.y + dy * 0.64f, wallMaterialType.Normal);
+		Engine.Run(3);
+		int[] lowered = new int[2];
+		string[] traits = { "MoreKnockingThroughWalls", "MoreKnockingThroughWalls2" };
+		for (int t = 0; t < 2; t++)
+		{
+			player.statusEffects.AddTrait(traits[t], true);
+			Agent npc = Level.Spawn("MechPilot", new Vector2(t == 0 ? 0.64f : -0.64f, 0f));
+			Input.mousePosition = player.agentCamera.actualCamera.ScreenCamera.WorldToScreenPoint(npc.tr.position);
+			Level.Hold("AttackK", 0.05f);
+			Level.Seconds(0.2f);
+			lowered[t] = npc.wallDestroyDetector.breakSpeedModifier;
+		}
+		Assert.True(lowered[0] > 0 && lowered[1] > lowered[0], string.Join(", ", lowered));
+	}
 }
