@@ -195,7 +195,7 @@ public class StreamingGen : MonoBehaviour
             {
                 for (int u = 0; u < levelSizeAxis; ++u)
                 {
-                    if (mapChunkArray[i, u].chunkID == q && gc.levelTheme != 3)
+                    if (mapChunkArray[i, u].chunkID == q)
                     {
                         if (u == levelNorth && !placedNorthEnd)
                         {

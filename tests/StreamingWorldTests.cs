@@ -91,6 +91,22 @@ public class StreamingWorldTests
 			Assert.False(Loaded(gc, (int)start.x + x, (int)start.y - 2), "chunk " + x + ",-2 still loaded");
 	}
 
+	// The world's map is laid out in every level theme: in theme 3 too, the path's southernmost and northernmost rows
+	// give the start and the exit, and the fill puts the elevators there.
+	[Fact]
+	public void TheWorldMapIsLaidOutInTheme3()
+	{
+		GameController gc = GameStart.Start("streaming");
+		gc.levelTheme = 3;
+		foreach (WorldChunk w in gc.streamingWorldController.worldChunks) if (w != null) w.chunkName = "";
+		gc.streamingGen.CreateInitialMap("Main");
+		gc.streamingGen.FillMapChunks("Main");
+		for (int i = 0; i < 3000 && gc.streamingGen.fillingMapChunks; i++) Engine.Step();
+		string[] names = gc.streamingWorldController.worldChunks.Cast<WorldChunk>().Where(w => w != null).Select(w => w.chunkName).ToArray();
+		Assert.Contains("ElevatorDown", names);
+		Assert.Contains("ElevatorUp", names);
+	}
+
 	static StreamingTileArray ChunkAt(GameController gc, Vector2 pos)
 	{
 		return gc.streamingWorldController.tileArrays.First(t => t.pos == pos && t.chunk != null && t.chunk.gameObject.activeSelf);
