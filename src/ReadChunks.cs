@@ -684,6 +684,7 @@ public class Relationship
                 if (oldStatus == relStatus.Loyal)
                 {
                     thisAgent.relationships.loyalList.Remove(agent);
+                    thisAgent.relationships.alignedLoyalList.Remove(agent);
                 }
                 if (oldStatus == relStatus.Hostile)
                 {
@@ -693,6 +694,10 @@ public class Relationship
             case "Loyal":
                 relTypeCode = relStatus.Loyal;
                 thisAgent.relationships.alignedList.Remove(agent);
+                if (oldStatus == relStatus.Aligned)
+                {
+                    thisAgent.relationships.alignedLoyalList.Remove(agent);
+                }
                 if (!thisAgent.relationships.loyalList.Contains(agent))
                 {
                     thisAgent.relationships.loyalList.Add(agent);

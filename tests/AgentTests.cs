@@ -31,6 +31,22 @@ public class AgentTests
 		Assert.Contains(player, npc.relationships.hateList);
 	}
 
+	// An NPC Aligned with the player, then Loyal, then back to Aligned holds the player once in its team list, and
+	// none once it turns on the player.
+	[Fact]
+	public void AnAlignedOrLoyalAgentIsInTheTeamListOnce()
+	{
+		Agent player = Level.Start();
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
+		npc.relationships.SetRel(player, "Aligned");
+		npc.relationships.SetRel(player, "Loyal");
+		Assert.Single(npc.relationships.alignedLoyalList, a => a == player);
+		npc.relationships.SetRel(player, "Aligned");
+		Assert.Single(npc.relationships.alignedLoyalList, a => a == player);
+		npc.relationships.SetRel(player, "Hateful");
+		Assert.DoesNotContain(player, npc.relationships.alignedLoyalList);
+	}
+
 	[Fact]
 	public void AFollowerLeftBehindSetsOffAfterItsLeader()
 	{
