@@ -565,8 +565,8 @@ public partial class Agent : PlayfieldObject
 	{
 		walkingToPlayerFirstTime = true;
 		yield return new WaitForSeconds(8f);
-		SetTraversable(curTraversable);
 		walkingToPlayerFirstTime = false;
+		SetTraversable(curTraversable);
 	}
 
 	public IEnumerator AgentFell(Hole myHole, TrapDoor trapDoor)

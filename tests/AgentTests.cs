@@ -47,6 +47,20 @@ public class AgentTests
 		Assert.DoesNotContain(player, npc.relationships.alignedLoyalList);
 	}
 
+	// A fan's first walk to the player opens tags to it (tag 6 among them) for eight seconds; then its paths are its own again.
+	[Fact]
+	public void AFansWideFirstWalkToThePlayerEndsAfterEightSeconds()
+	{
+		Level.Start();
+		Agent npc = Level.Spawn("Hobo", new Vector2(1.5f, 0f));
+		npc.StartCoroutine(npc.SetWalkingToPlayerFirstTime());
+		npc.SetTraversable("Normal");
+		Assert.Equal(64, npc.pathSeeker.traversableTags & 64);
+		for (int i = 0; i < 2000 && npc.walkingToPlayerFirstTime; i++) Engine.Step();
+		Assert.False(npc.walkingToPlayerFirstTime);
+		Assert.Equal(0, npc.pathSeeker.traversableTags & 64);
+	}
+
 	[Fact]
 	public void AFollowerLeftBehindSetsOffAfterItsLeader()
 	{
